@@ -1,0 +1,46 @@
+using System.Drawing.Printing;
+
+using Syncfusion.DocIO.DLS;
+using Syncfusion.Pdf;
+using Syncfusion.Pdf.Grid;
+using Syncfusion.DocIO;
+using Syncfusion.DocIO.Rendering;
+using Syncfusion.DocToPDFConverter;
+
+using de.allalia.ChampionSeries.Modules.Configurator.data.printobjects;
+using de.allalia.ChampionSeries.Modules.Configurator.io.pdfdocument;
+using de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultBook.ResultBookPages;
+using de.allalia.ChampionSeries.Modules.Configurator.logic.service;
+using de.allalia.ChampionSeries.Modules.Configurator.logic.service.result;
+using de.allalia.ChampionSeries.Modules.Configurator.logic.service.competition;
+
+using Csproperties = CSProperties.CSProperties;
+using StadaxCore.Objects;
+
+using de.allalia.ChampionSeries.Modules.UpdateService.Version;
+using de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultBook;
+using de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultBook.ResultBookPage;
+using OfficeExport;
+using System.Drawing.Imaging;
+using de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultBook.ResultBookEditions;
+
+namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultBook.ResultBookPages
+{
+	/// <summary>
+	/// Each result book page renders itself to PDF, Word, Excel and HTML.
+	/// </summary>
+	internal interface IResultBookPage
+	{
+		void PrintPage(PdfSharp.Drawing.XGraphics gfx);
+		/// <summary>
+		/// Writes into a document that is already open; this method does not create it.
+		/// </summary>
+		void ExportPageToWord(global::Word.Document wdDocument);
+		/// <summary>
+		/// Receives the next free worksheet row and returns the row the next page should start at.
+		/// Pages are written one after another, so this returned value chains them together.
+		/// </summary>
+		int ExportPageToExcel(SpreadsheetLight.SLDocument xlWorksheet, int iXlRow);
+		void ExportPageToHTML();
+	}
+}

@@ -1,0 +1,25 @@
+using System.Windows.Forms;
+using Objects;
+
+using de.allalia.Libraries.IO.err;
+using csreslib = CSResourceslibrary.CSResourcesLibrary;
+using de.allalia.ChampionSeries.Modules.Configurator.data.competition;
+using de.allalia.ChampionSeries.Modules.Configurator.logic.manager;
+using de.allalia.ChampionSeries.Modules.Configurator.logic.persistence.basisdata;
+using de.allalia.ChampionSeries.Modules.Configurator.persistence;
+
+namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_1_DisciplinesConfig {
+  /// <summary>
+  /// Raised without arguments, so listeners must read the changed discipline state themselves.
+  /// </summary>
+  public delegate void OnDisciplineChangedHandler();
+
+  /// <summary>
+  /// Kinds of node in the discipline tree: the single root and the group nodes below it.
+  /// </summary>
+  public enum NodeType {
+    ROOT_NODE,
+    GROUP_NODE
+  }
+
+}

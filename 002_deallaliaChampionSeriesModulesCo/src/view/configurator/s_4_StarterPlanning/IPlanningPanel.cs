@@ -1,0 +1,17 @@
+using System.Windows.Forms;
+using Objects;
+using de.allalia.ChampionSeries.Modules.Configurator.persistence;
+using csreslib = CSResourceslibrary.CSResourcesLibrary;
+using debug = de.allalia.Libraries.Debug.Debug;
+
+namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_4_StarterPlanning
+{
+	/// <summary>
+	/// Actions that a planning panel exposes to other parts of the program.
+	/// </summary>
+	public interface IPlanningPanel
+	{
+		void SelectTeam();
+		void CheckDpDiff();
+	}
+}

@@ -1,0 +1,43 @@
+namespace C1.Win.C1SplitContainer
+{
+	using TableLayout.Framework;
+
+	/// <summary>
+	/// Thin line drawn beside a panel that has no draggable splitter; vertical selects which
+	/// dimension takes the fixed line width.
+	/// </summary>
+	internal class FixedLineRenderer : bb
+	{
+		private C1SplitterPanel panel;
+		private bool vertical;
+
+		internal FixedLineRenderer(C1SplitterPanel panel, bool vertical) : base((av)null)
+		{
+			this.panel = panel;
+			this.vertical = vertical;
+		}
+
+		internal C1SplitterPanel Panel()
+		{
+			return this.panel;
+		}
+
+		internal void ApplyStyle(StyleSheet styles)
+		{
+			C1SplitContainer container = this.panel.SplitContainer;
+			// The shared style is copied before its colour is set, so other users of the FixedLine
+			// style keep theirs.
+			av style = styles.a(ScStyles.FixedLine).f();
+			style.d(container.FixedLineColor);
+			if (this.vertical)
+			{
+				this.j(container.FixedLineWidth);
+			}
+			else
+			{
+				this.i(container.FixedLineWidth);
+			}
+			this.b(style);
+		}
+	}
+}

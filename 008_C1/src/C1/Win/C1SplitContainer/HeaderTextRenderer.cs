@@ -1,0 +1,83 @@
+namespace C1.Win.C1SplitContainer
+{
+	using System;
+	using System.Drawing;
+	using System.Text;
+	using System.Windows.Forms;
+	using TableLayout.Framework;
+
+	/// <summary>
+	/// Draws a caption, dropping characters from the end and ending it with an ellipsis until it
+	/// fits the bounds.
+	/// </summary>
+	internal class HeaderTextRenderer : h
+	{
+		private IHeaderTextHost host;
+
+		internal HeaderTextRenderer(IHeaderTextHost host)
+		{
+			this.host = host;
+		}
+
+		public override void b(Graphics graphics, Rectangle bounds)
+		{
+			string text = this.b();
+			av style = this.at();
+			bool truncated = false;
+			if (this.host.a())
+			{
+				StringBuilder builder = new StringBuilder(text);
+				int length = text.Length;
+				bool fits = false;
+				// Always keeps at least one character, so a one-letter caption is drawn even if it
+				// overflows.
+				while (length > 1 && !fits)
+				{
+					Rectangle needed = Rectangle.Empty;
+					needed.Size = style.a(this, graphics, text, -1);
+					needed = style.c(needed);
+					fits = true;
+					if (needed.Width > this.ay() || needed.Height > this.ao())
+					{
+						if (!truncated)
+						{
+							// The full text is reported once, before the first cut.
+							this.host.a(text);
+							truncated = true;
+						}
+						length--;
+						bool evenAmpersands = true;
+						// An odd run of '&' before the cut would turn the ellipsis into a
+						// mnemonic, so one more character is dropped.
+						for (int index = length - 2; index >= 0; index--)
+						{
+							if (builder[index] != '&')
+							{
+								break;
+							}
+							evenAmpersands = !evenAmpersands;
+						}
+						if (!evenAmpersands)
+						{
+							length--;
+						}
+						// Trailing spaces are removed so the ellipsis follows visible text.
+						while (length > 1 && char.IsWhiteSpace(builder[length - 2]))
+						{
+							length--;
+						}
+						builder.Length = length;
+						builder[length - 1] = '…';
+						text = builder.ToString();
+						fits = false;
+					}
+				}
+			}
+			if (!truncated)
+			{
+				this.host.a(string.Empty);
+			}
+			style.b(graphics, this, text, bounds);
+		}
+	}
+}

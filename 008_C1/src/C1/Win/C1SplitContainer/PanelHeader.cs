@@ -1,0 +1,244 @@
+namespace C1.Win.C1SplitContainer
+{
+	using System;
+	using System.ComponentModel;
+	using System.ComponentModel.Design;
+	using System.Drawing;
+	using System.Windows.Forms;
+	using TableLayout.Framework;
+
+	/// <summary>
+	/// Header strip of a panel: a custom drawer hosting the caption text, plus an optional fixed
+	/// line below it.
+	/// </summary>
+	internal class PanelHeader : ac, IHeaderTextHost, b
+	{
+		private C1SplitterPanel panel;
+
+		private HeaderTextRenderer textRenderer;
+
+		private bb drawer;
+
+		private FixedLineRenderer fixedLine;
+
+		private string fullText = string.Empty;
+
+		internal PanelHeader(C1SplitterPanel panel)
+		{
+			this.panel = panel;
+			this.m(false);
+			this.i(true);
+			this.drawer = new PanelHeader.HeaderCustomDrawer(panel);
+			this.textRenderer = new HeaderTextRenderer(this);
+			this.fixedLine = new FixedLineRenderer(panel, false);
+			this.drawer.r().Add(this.textRenderer);
+			this.r().Add(this.drawer);
+			this.r().Add(this.fixedLine);
+		}
+
+		/// <summary>
+		/// Always allows the caption to be trimmed with an ellipsis when it doesn't fit.
+		/// </summary>
+		bool IHeaderTextHost.a()
+		{
+			return true;
+		}
+
+		/// <summary>
+		/// Stores the untrimmed caption while the drawn text is shortened; an empty string means
+		/// the caption was not trimmed.
+		/// </summary>
+		void IHeaderTextHost.a(string text)
+		{
+			this.fullText = text;
+		}
+
+		string b.a()
+		{
+			return this.fullText;
+		}
+
+		public C1SplitterPanel SplitterPanel()
+		{
+			return this.panel;
+		}
+
+		internal void ApplyHeaderStyle(StyleSheet styles)
+		{
+			this.textRenderer.a(this.panel.Text);
+			this.b(styles.a(ScStyles.PanelHeader));
+			av style = this.textRenderer.ar();
+			// A bold font created on an earlier pass is disposed here, so restyling doesn't leak
+			// one font per call.
+			if (style != null && style.c() != null)
+			{
+				style.c().Dispose();
+				style.a(null);
+				if (style.t() != null)
+				{
+					style.t().a(null);
+				}
+			}
+			PanelTextAlign align = this.panel.HeaderTextAlign;
+			style = styles.a(ScStyles.PanelHeaderText).f();
+			// In right-to-left mode Left and Right swap, so the alignment follows the reading
+			// direction while Center stays as is.
+			if (this.panel.Rtl)
+			{
+				style.e(true);
+				switch (align)
+				{
+				case PanelTextAlign.Left:
+					align = PanelTextAlign.Right;
+					break;
+				case PanelTextAlign.Right:
+					align = PanelTextAlign.Left;
+					break;
+				}
+			}
+			switch (align)
+			{
+			case PanelTextAlign.Left:
+				style.a(a3.Left);
+				break;
+			case PanelTextAlign.Right:
+				style.a(a3.Right);
+				break;
+			case PanelTextAlign.Center:
+				style.a(a3.Center);
+				break;
+			}
+			C1SplitContainer container = this.panel.SplitContainer;
+			Color color = this.panel.h();
+			if (color.IsEmpty)
+			{
+				color = container.ForeColor;
+			}
+			style.b(color);
+			if (container.BoldHeaderFont)
+			{
+				// This font is built here and owned by the header; it is disposed on the next call
+				// to this method.
+				style.a(new Font(container.Font, container.Font.Style | FontStyle.Bold));
+				style.t().a(style.c());
+			}
+			this.textRenderer.b(style);
+			style = styles.a(ScStyles.PanelTextCell).f();
+			// The configurable offset goes on the aligned side and a 3 pixel pad on the other;
+			// centred text gets 3 on both sides.
+			switch (align)
+			{
+			case PanelTextAlign.Left:
+				style.b(new a5(container.HeaderTextOffset, 0, 3, 0));
+				break;
+			case PanelTextAlign.Right:
+				style.b(new a5(3, 0, container.HeaderTextOffset, 0));
+				break;
+			case PanelTextAlign.Center:
+				style.b(new a5(3, 0, 3, 0));
+				break;
+			}
+			color = this.panel.s();
+			if (color.IsEmpty)
+			{
+				color = Color.Transparent;
+			}
+			style.d(color);
+			this.drawer.b(style);
+			if (container.LineBelowHeader)
+			{
+				int lineWidth = container.HeaderLineWidth;
+				if (lineWidth == 0)
+				{
+					lineWidth = container.FixedLineWidth;
+				}
+				// The line is taken out of the header height so the whole header keeps
+				// HeaderHeight; e.g. 24 high with a 1 wide line leaves 23 for the drawer.
+				this.drawer.i(Math.Max(0, container.HeaderHeight - lineWidth));
+				style = styles.a(ScStyles.FixedLine).f();
+				style.d(this.panel.d());
+				this.fixedLine.i(lineWidth);
+				this.fixedLine.b(style);
+				// Added only when it is not already attached, so the line never appears twice.
+				if (this.fixedLine.aw() == null)
+				{
+					this.r().Add(this.fixedLine);
+					return;
+				}
+			}
+			else
+			{
+				this.drawer.i(container.HeaderHeight);
+				if (this.fixedLine.aw() != null)
+				{
+					this.r().Remove(this.fixedLine);
+				}
+			}
+		}
+
+		public override void b(EventArgs args)
+		{
+			base.b(args);
+			// At runtime a click is passed on to the panel; at design time it selects the panel in
+			// the designer instead.
+			if (!this.panel.InDesignMode)
+			{
+				this.panel.e();
+				return;
+			}
+			if (this.panel.Site != null)
+			{
+				ISelectionService selectionService = (ISelectionService)this.panel.Site.GetService(typeof(ISelectionService));
+				if (selectionService != null)
+				{
+					selectionService.SetSelectedComponents(new IComponent[]
+					{
+						this.panel
+					}, SelectionTypes.Auto);
+				}
+			}
+		}
+
+		public override void e(EventArgs args)
+		{
+			base.e(args);
+			if (!this.panel.InDesignMode)
+			{
+				this.panel.u();
+			}
+		}
+
+		private class HeaderCustomDrawer : bb
+		{
+			private C1SplitterPanel panel;
+
+			private bool finished;
+
+			internal HeaderCustomDrawer(C1SplitterPanel panel)
+			{
+				this.panel = panel;
+			}
+
+			public override void b(Graphics graphics, Rectangle bounds)
+			{
+				base.b(graphics, bounds);
+				Region clip = graphics.Clip;
+				graphics.IntersectClip(bounds);
+				DrawHeaderEventArgs drawHeaderEventArgs = new DrawHeaderEventArgs(graphics, bounds);
+				this.panel.a(drawHeaderEventArgs);
+				// When the handler reports Finished, the default content drawing is skipped for
+				// this paint.
+				this.finished = drawHeaderEventArgs.Finished;
+				graphics.Clip = clip;
+			}
+
+			public override void c(Graphics graphics, Rectangle bounds)
+			{
+				if (!this.finished)
+				{
+					base.c(graphics, bounds);
+				}
+			}
+		}
+	}
+}

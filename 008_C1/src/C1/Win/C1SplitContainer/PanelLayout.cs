@@ -1,0 +1,82 @@
+namespace C1.Win.C1SplitContainer
+{
+	using System.Windows.Forms;
+	using TableLayout.Framework;
+
+	/// <summary>
+	/// Host for one panel: its splitter on the side facing the rest of the container, then its
+	/// content with an optional header.
+	/// </summary>
+	internal class PanelLayout : w
+	{
+		private C1SplitterPanel panel;
+
+		private w content;
+
+		private SplitterBar splitter;
+
+		private PanelHeader header;
+
+		internal PanelLayout(C1SplitterPanel panel)
+		{
+			this.panel = panel;
+			this.content = new w();
+			this.splitter = new SplitterBar(panel);
+			this.header = new PanelHeader(panel);
+		}
+
+		internal C1SplitterPanel Panel()
+		{
+			return this.panel;
+		}
+
+		internal void ApplyLayout(StyleSheet styles)
+		{
+			// Children are rebuilt from scratch on every call so changed dock or visibility
+			// settings never leave stale parts.
+			this.r().Clear();
+			this.content.r().Clear();
+			this.b(styles.a(ScStyles.PanelHost));
+			if (this.panel.p())
+			{
+				this.splitter.a(styles);
+				// The splitter goes on the side opposite the dock edge, e.g. a Left docked panel
+				// gets it on its right.
+				switch (this.panel.EffectiveDock)
+				{
+				case PanelDockStyle.Left:
+					this.a(this.splitter, DockStyle.Right);
+					break;
+				case PanelDockStyle.Right:
+					this.a(this.splitter, DockStyle.Left);
+					break;
+				case PanelDockStyle.Top:
+					this.a(this.splitter, DockStyle.Bottom);
+					break;
+				case PanelDockStyle.Bottom:
+					this.a(this.splitter, DockStyle.Top);
+					break;
+				}
+			}
+			if (this.panel.Visible)
+			{
+				av style = styles.a(ScStyles.OuterPanel);
+				if (this.panel.BorderWidth > 0)
+				{
+					// Copied before the border is set so the shared OuterPanel style is left
+					// unchanged.
+					style = style.f();
+					style.c(new a5(this.panel.BorderWidth));
+					style.e(this.panel.i());
+				}
+				this.content.b(style);
+				this.a(this.content, DockStyle.Fill);
+				if (this.panel.HasCaption)
+				{
+					this.header.ApplyHeaderStyle(styles);
+					this.content.a(this.header, DockStyle.Top);
+				}
+			}
+		}
+	}
+}

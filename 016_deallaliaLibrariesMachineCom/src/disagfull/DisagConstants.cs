@@ -1,0 +1,22 @@
+namespace de.allalia.Libraries.MachineCom.disagfull
+{
+	/// <summary>
+	/// Zusammenfassung für DisagConstants.
+	/// </summary>
+	public class DisagConstants
+	{
+		public DisagConstants()
+		{
+		}
+		/// <summary>
+		/// Serial control bytes for the DISAG full protocol, with the same values as the Disag
+		/// namespace.
+		/// </summary>
+		public const byte EOT=0x04;
+		public const byte ENQ=0x05;
+		public const byte ACK=0x06;
+		public const byte STX=0x02;
+		public const byte NAK=0x0f;
+		public const byte CR=0x0d;		
+	}
+}
