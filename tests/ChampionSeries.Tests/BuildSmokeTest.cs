@@ -1,0 +1,10 @@
+using Xunit;
+
+namespace ChampionSeries.Tests
+{
+    public class BuildSmokeTest
+    {
+        [Fact]
+        public void TestAssemblyLoads() => Assert.True(true);
+    }
+}
