@@ -167,7 +167,7 @@ namespace de.allalia.ChampionSeries.ChampionShot
             // Titel setzen
             Text = ApplicationTitle;
             // Lizenz einlesen
-            LicenceHost.CreateInstace(this);
+            LicenceHost.CreateInstance(this);
             // Startbildschirm öffnen
             openStartscreen();
         }

@@ -5,7 +5,7 @@ using de.allalia.Framework;
 using de.allalia.Framework.Licence;
 using de.allalia.Framework.Modules;
 using de.allalia.Libraries;
-using de.allalia.Libraries.IO.Log;
+using static de.allalia.Libraries.IO.Log;
 using de.allalia.Libraries.Properties;
 using de.allalia.Libraries.IO.Output;
 using de.allalia.Libraries.Manager;

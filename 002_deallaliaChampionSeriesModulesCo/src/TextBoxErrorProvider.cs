@@ -2,7 +2,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using de.allalia.Libraries.Components.Textbox;
 using de.allalia.Framework.Modules;
-using de.allalia.Libraries.IO.Log;
+using static de.allalia.Libraries.IO.Log;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator
 {

@@ -1,4 +1,3 @@
-using de.allalia.Framework.Database.Properties;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -39,7 +39,7 @@ namespace de.allalia.Framework.Database
                 case Constants.DbType.MS_SQL_SERVER:
                     return dataSource;
                 case Constants.DbType.SQLITE:
-                    return "Data Source=" + dataSource + ";Version=3;";
+                    return "Data Source=" + dataSource.Replace('\\', System.IO.Path.DirectorySeparatorChar) + ";Version=3;";
                 default:
                     return null;
             }

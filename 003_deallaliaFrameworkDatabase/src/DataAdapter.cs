@@ -21,7 +21,7 @@ namespace de.allalia.Framework.Database
         /// Connect throws on failure instead of returning false, so failures surface as exceptions.
         /// A null credentials argument keeps the Connection's default key.
         /// </summary>
-        public Connection? Open(Constants.DbType dbtype, string dbfile, string? credentials)
+        public Connection? Open(Constants.DbType dbtype, string dbfile, string? credentials = null)
         {
             Connection connection = new (dbtype);
             connection.DataSource = dbfile;

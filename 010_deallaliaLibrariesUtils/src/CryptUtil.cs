@@ -17,7 +17,7 @@ namespace de.allalia.Libraries.Utils
 			PasswordDeriveBytes passitgen = new PasswordDeriveBytes(
 				APPENDIX, new byte[0]);
 			
-			cryptoProvider.Key = passitgen.CryptDeriveKey("RC2", "MD5", 128, new byte[8]);
+			cryptoProvider.Key = CryptDeriveKey(APPENDIX);
 
 			MemoryStream mStream = new MemoryStream(message.Length*2);
 			CryptoStream encStream = new CryptoStream(mStream,
@@ -48,7 +48,7 @@ namespace de.allalia.Libraries.Utils
 			PasswordDeriveBytes passitgen = new PasswordDeriveBytes(
 				APPENDIX, new byte[0]);
 			
-			cryptoProvider.Key = passitgen.CryptDeriveKey("RC2", "MD5", 128, new byte[8]);
+			cryptoProvider.Key = CryptDeriveKey(APPENDIX);
 
 			byte[] buf = Convert.FromBase64String(enc_message);
 			MemoryStream mStream = new MemoryStream(enc_message.Length);
@@ -64,6 +64,18 @@ namespace de.allalia.Libraries.Utils
 			mStream.Read(buf2, 0, (int)mStream.Length);
 			encStream.Close();
 			return ASCIIEncoding.UTF8.GetString(buf2);
+		}
+
+		/// <summary>
+		/// Schlüssel wie PasswordDeriveBytes.CryptDeriveKey("RC2", "MD5", 128, ...), das Mono nicht
+		/// kennt (CSP): bei 128 Bit aus MD5 ist der Schlüssel der MD5-Hash des Kennworts (UTF-8).
+		/// </summary>
+		private static byte[] CryptDeriveKey(string password)
+		{
+			using (MD5 md5 = MD5.Create())
+			{
+				return md5.ComputeHash(new UTF8Encoding(false).GetBytes(password));
+			}
 		}
 	}
 }

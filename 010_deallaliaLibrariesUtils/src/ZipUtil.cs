@@ -270,7 +270,7 @@ namespace de.allalia.Libraries.Utils
 						if (entry.Name != String.Empty)
 						{
 							//Filename für das Entpacken...	
-							int nameidx		= entry.Name.LastIndexOf('\\');
+							int nameidx		= entry.Name.LastIndexOfAny(new[] { '\\', '/' });
 							string filename = entry.Name.Substring(nameidx+1);
 							string path 	= GetPathInsideFolder(_import_path+"\\", _import_path+"\\"+filename);			
 							
@@ -344,7 +344,7 @@ namespace de.allalia.Libraries.Utils
             s.SetLevel(1); //0 - store only to 9 - means best compression
 
             DirectoryInfo di = new DirectoryInfo(path);
-            string parentPath = di.Parent.FullName + "\\";
+            string parentPath = di.Parent.FullName + Path.DirectorySeparatorChar;
 
             GoSubdirs(ref s, path, parentPath);
 

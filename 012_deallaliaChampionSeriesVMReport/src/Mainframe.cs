@@ -126,7 +126,7 @@ namespace de.allalia.ChampionSeries.VMReport
             InitializeComponent();
             this.Text = this.ApplicationTitle;
 
-            LicenceHost.CreateInstace(this);
+            LicenceHost.CreateInstance(this);
             openStartscreen();
         }
 

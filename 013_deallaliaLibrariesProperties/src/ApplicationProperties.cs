@@ -95,8 +95,8 @@ namespace de.allalia.Libraries.Properties
                             case IMAGE:
                                 abs = property_value.StartsWith(@"\");
                                 value = _startup_dir + (abs ? "" : @"\") + property_value;
-                                // Image.FromFile keeps the file open until the image is disposed.
-                                value = System.Drawing.Image.FromFile(value.ToString());
+                                // Read through System.IO: libgdiplus (Mono) opens a backslash path itself and fails.
+                                value = System.Drawing.Image.FromStream(new MemoryStream(File.ReadAllBytes(value.ToString())));
                                 break;
                             case REGISTRY_ENTRY:
                                 value = property_value;

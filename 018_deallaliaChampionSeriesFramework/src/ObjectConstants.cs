@@ -57,7 +57,8 @@ namespace de.allalia.ChampionSeries.Framework.Objects
                 REGION = 3,
                 JOIN = 4,
                 TRANSMISSION = 5,
-                EXCHANGE_RTRANSM = 6
+                EXCHANGE_RTRANSM = 6,
+                VM_IMPORT = 7
             }
 
             public class RTM_VALUES { 

@@ -5,12 +5,9 @@ namespace de.allalia.Libraries.StaDaX
     using System.Windows.Forms;
     using System.Xml;
 
-    using de.allalia.ChampionSeries.Framework.Arguments;
     using de.allalia.ChampionSeries.Framework.Objects;
     using de.allalia.ChampionSeries.Framework.Objects.StaticData;
-    using de.allalia.ChampionSeries.Framework.Objects.Event;
     using de.allalia.ChampionSeries.Framework.Objects.accounting;
-    using de.allalia.ChampionSeries.Settings;
 
 	public class StadaReader
 	{
@@ -44,7 +41,7 @@ namespace de.allalia.Libraries.StaDaX
 			// sub-club elements are visited as clubs of their own.
 			while (xmlReader.ReadToFollowing("club"))
 			{
-				var club = new Club(  Club.Associations.BSP  );
+				var club = new Club(  Club.Associations.NONE  );
 				if (xmlReader.ReadToDescendant("club_id"))
 				{
 					// The first character of club_id is dropped before parsing; a non-numeric rest
@@ -115,9 +112,9 @@ namespace de.allalia.Libraries.StaDaX
 						// Only the exact value "Einzug" selects direct debit; any other text,
 						// including an empty one, becomes invoice.
 						if (xmlReader.ReadString().CompareTo("Einzug") == 0)
-							club.BankData.PaymentMethod = BankData.PaymentMethods.COLLECTION;
+							club.BankData.PaymentMethod = BankData.PaymentMethods.Einzug;
 						else
-							club.BankData.PaymentMethod = BankData.PaymentMethods.INVOICE;
+							club.BankData.PaymentMethod = BankData.PaymentMethods.Ueberweisung;
 					}
 					else
 					{

@@ -35,7 +35,7 @@ namespace de.allalia.Libraries.StaDaX
             List<CSClass> injuredClasses,
             List<CSClass> benchrestClasses,
             List<CSClass> archeryClasses,
-            bool bOnlyActiveMember)
+            bool bOnlyActiveMember = false)
         {
             this.sPath = sPath;
             this.pidList = pidList;
@@ -82,7 +82,7 @@ namespace de.allalia.Libraries.StaDaX
             }
             while (clubNode.MoveNext())
             {
-                Club club = new Club(Club.Associations.Undefined);
+                Club club = new Club(Club.Associations.NONE);
                 // club_id must be the first child element that MoveToChild finds, and name and
                 // contactlist must follow it in this order because MoveToNext only moves forward.
                 if (clubNode.Current.MoveToChild("club_id", ""))
@@ -275,10 +275,10 @@ namespace de.allalia.Libraries.StaDaX
                     switch (personNode.Current.Value)
                     {
                         case "m":
-                            person.Sex = ObjectConstants.DB.Sex.Male;
+                            person.Sex = ObjectConstants.DB.Sex.MALE;
                             break;
                         case "w":
-                            person.Sex = ObjectConstants.DB.Sex.Female;
+                            person.Sex = ObjectConstants.DB.Sex.FEMALE;
                             break;
                         default:
                             this.LogEntryList.Add(new LogEntry(LogEntry.LogTypes.MemberError, person.Fullname + "; Ungültige Angabe für Geschlecht (Error M1041) --> wird nicht eingelesen", personNode.Current.OuterXml));

@@ -132,7 +132,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data
                 Selfmade = true,
                 Code = "",
                 Label = "Neue Disziplin",
-                GroupId = DisciplineGroup.GroupID.Others,
+                GroupId = DisciplineGroup.GroupID.Sonstiges,
                 MaxTeamSize = 3
             };
         }

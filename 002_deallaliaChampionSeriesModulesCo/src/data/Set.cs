@@ -164,17 +164,17 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data
 
             switch( this.Discipline.SportType )
             {
-                case SportType.Aerial:
+                case SportType.Blowgun_AB:
                     standList = manualStands?
                         .SelectMany( i => "AB".Select( letter => string.Format( "{0}{1}", i, letter ) ) )
                         .ToList();
                     break;
-                case SportType.Fieldarchery:
+                case SportType.Archery_AD:
                     standList = manualStands?
                         .SelectMany( i => "ABCD".Select( letter => string.Format( "{0}{1}", i, letter ) ) )
                         .ToList();
                     break;
-                case SportType.Bowhunting:
+                case SportType.Archery_AF:
                     standList = manualStands?
                         .SelectMany( i => "ABCDEF".Select( letter => string.Format( "{0}{1}", i, letter ) ) )
                         .ToList();

@@ -92,7 +92,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
                 {
                     // Replaces any existing Connection without closing it, so callers disconnect
                     // first, as GetExportConfig does.
-                    Connection = DataAdapter.Open(DbType.CHAMPIONSERIES, file, null);
+                    Connection = DataAdapter.Open(DbType.SQLITE, file, null);
                 }
 
                 // Log erfolgreicher Verbindungsaufbau
@@ -162,7 +162,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
         /// <summary>
         /// All helpers here use the CHAMPIONSERIES database type, so callers never pass one.
         /// </summary>
-        private const DbType sqlite = DbType.CHAMPIONSERIES;
+        private const DbType sqlite = DbType.SQLITE;
 
         /// <summary>
         /// Liefert einen Wert als Boolean

@@ -71,7 +71,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
                     "INSERT INTO CS_ADDRESSES (vid, name, firstname, street, plz, city, tel, fax, email, institute, blz, ktonr, owner, paysmanual, mandatref, mandatval)" +
                     String.Format("VALUES ({0}, '{1}', '{2}', '{3}', '{4}', '{5}', ", club.VID, EscapeSql(club.Adress.Name), EscapeSql(club.Adress.Firstname), EscapeSql(club.Adress.Street), EscapeSql(club.Adress.ZipCode), EscapeSql(club.Adress.City)) +
                     "'" + EscapeSql(club.Adress.Telefone) + "', '" + EscapeSql(club.Adress.Fax) + "', '" + EscapeSql(club.Adress.EMail) + "', " +
-                    "'" + EscapeSql(club.BankData.Institution) + "', '" + EscapeSql(club.BankData.BankCode) + "', '" + EscapeSql(club.BankData.AccountNo) + "', '" + EscapeSql(club.BankData.Owner) + "', " + (club.BankData.PaymentMethod == BankData.PaymentMethods.manual_pay ? "true":"false")+", '"+EscapeSql(club.BankData.MandateIdentification)+"', '"+EscapeSql(club.BankData.MandateDateOfSignature)+"');";
+                    "'" + EscapeSql(club.BankData.Institution) + "', '" + EscapeSql(club.BankData.BankCode) + "', '" + EscapeSql(club.BankData.AccountNo) + "', '" + EscapeSql(club.BankData.Owner) + "', " + (club.BankData.PaymentMethod == BankData.PaymentMethods.Ueberweisung ? "true":"false")+", '"+EscapeSql(club.BankData.MandateIdentification)+"', '"+EscapeSql(club.BankData.MandateDateOfSignature)+"');";
                 DBAccess.Connection.Execute(sql);
 
                 // Bankdaten übertragen
@@ -311,7 +311,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
             cmd.Parameters.Add(new SQLiteParameter(DbType.String, _club.BankData.AccountNo));
             cmd.Parameters.Add(new SQLiteParameter(DbType.String, _club.BankData.Owner));
             // true means manual payment; every other method is stored as false.
-            cmd.Parameters.Add(new SQLiteParameter(DbType.Boolean, _club.BankData.PaymentMethod == BankData.PaymentMethods.manual_pay));
+            cmd.Parameters.Add(new SQLiteParameter(DbType.Boolean, _club.BankData.PaymentMethod == BankData.PaymentMethods.Ueberweisung));
             cmd.Parameters.Add(new SQLiteParameter(DbType.String, _club.BankData.MandateIdentification));
             cmd.Parameters.Add(new SQLiteParameter(DbType.String, _club.BankData.MandateDateOfSignature));
             cmd.ExecuteNonQuery();
@@ -492,7 +492,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
                 club.BankData.Institution = dt.Rows[0]["Institut"].ToString();
                 club.BankData.Owner = dt.Rows[0]["Inhaber"].ToString();
                 // Boolscher Wert von SQLite '0' oder '1'. Ist dies '1' so wird manuell gezahlt.
-                club.BankData.PaymentMethod = DBObjects.GetBoolean(dt.Rows[0]["paysmanual"]) ? BankData.PaymentMethods.manual_pay : BankData.PaymentMethods.sepa_directdebit;
+                club.BankData.PaymentMethod = DBObjects.GetBoolean(dt.Rows[0]["paysmanual"]) ? BankData.PaymentMethods.Ueberweisung : BankData.PaymentMethods.Einzug;
                 //Sepa
                 club.BankData.MandateIdentification = dt.Rows[0]["mandatref"].ToString();
                 club.BankData.MandateDateOfSignature = dt.Rows[0]["mandatval"].ToString();

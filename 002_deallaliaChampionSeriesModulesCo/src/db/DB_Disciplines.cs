@@ -4,7 +4,7 @@ using de.allalia.ChampionSeries.Module.Business;
 using de.allalia.ChampionSeries.Modules.Configurator.controls;
 using de.allalia.ChampionSeries.Modules.Configurator.data;
 using de.allalia.Framework.Database;
-using de.allalia.Libraries.IO.Log;
+using static de.allalia.Libraries.IO.Log;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -530,10 +530,10 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
 
             switch (DBAccess.Connection.GetInt(SQL, -1))
             {
-                case 100: return StaticData.ValuationTypes.ScheibenringMax;
-                case 200: return StaticData.ValuationTypes.TeilerMax;
-                case 300: return StaticData.ValuationTypes.ScheibenringMin;
-                default: return StaticData.ValuationTypes.ScheibenringMax;
+                case 100: return StaticData.ValuationTypes.RINGE;
+                case 200: return StaticData.ValuationTypes.ZEHNTELRINGE;
+                case 300: return StaticData.ValuationTypes.TEILER;
+                default: return StaticData.ValuationTypes.RINGE;
             }
         }
 

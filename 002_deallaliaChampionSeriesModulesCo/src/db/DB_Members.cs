@@ -83,7 +83,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
                 member.WKP = DBObjects.GetString(row["WKP"]);
                 member.Name = DBObjects.GetString(row["Lastname"]) + ", " + DBObjects.GetString(row["Firstname"]);
                 member.PID = DBObjects.GetInt(row["PID"]);
-                member.Club = new Club(DBObjects.GetInt(row["vid"]), DBObjects.GetString(row["ClubStr"]), Club.Associations.none);
+                member.Club = new Club(DBObjects.GetInt(row["vid"]), DBObjects.GetString(row["ClubStr"]), Club.Associations.NONE);
                 member.ClassName = "";
             }
             dataTable.Dispose();

@@ -1032,7 +1032,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
                 starter.RuleBreak = DBObjects.GetBoolean(drow["rulebreak"]);
                 starter.Birthdate = DBObjects.GetDate(drow["birth"]);
                 starter.Result = DBObjects.GetDecimal(drow["Ergebnis"], 0.0m);
-                starter.Renouncement = DBObjects.GetInt(drow["renounce"]) == -1 ? RenouncementLevel.Unknown : DBObjects.GetInt(drow["renounce"]) == 1 ? RenouncementLevel.PartForAll : DBObjects.GetInt(drow["renounce"]) == 2 ? RenouncementLevel.PartForAllNoTeams : RenouncementLevel.Unknown;
+                starter.Renouncement = DBObjects.GetInt(drow["renounce"]) == -1 ? RenouncementLevel.NONE : DBObjects.GetInt(drow["renounce"]) == 1 ? RenouncementLevel.KM : DBObjects.GetInt(drow["renounce"]) == 2 ? RenouncementLevel.BM : RenouncementLevel.NONE;
 
                 var start2 = starter;
                 start2.Forward = DB_Forward.IsStarterForward(start2);
@@ -1283,7 +1283,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
 
 
 
-                starter.Renouncement = DBObjects.GetInt(drow["renounce"]) == -1 ? RenouncementLevel.Unknown : DBObjects.GetInt(drow["renounce"]) == 1 ? RenouncementLevel.PartForAll : DBObjects.GetInt(drow["renounce"]) == 2 ? RenouncementLevel.PartForAllNoTeams : RenouncementLevel.Unknown;
+                starter.Renouncement = DBObjects.GetInt(drow["renounce"]) == -1 ? RenouncementLevel.NONE : DBObjects.GetInt(drow["renounce"]) == 1 ? RenouncementLevel.KM : DBObjects.GetInt(drow["renounce"]) == 2 ? RenouncementLevel.BM : RenouncementLevel.NONE;
                 Starter2 start2 = starter;
                 start2.Forward = DB_Forward.IsStarterForward(start2);
 
@@ -1374,7 +1374,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
                 }
                 else
                 {
-                    start2.Renouncement = RenouncementLevel.Unknown;
+                    start2.Renouncement = RenouncementLevel.NONE;
                 }
 
                 start2.SeriesString = String.Join(",", start2.Series);

@@ -404,7 +404,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
 					{
 						TID = DBObjects.GetInt(dr["TID"]),
 						Contest = ContestControl.Get(DBObjects.GetInt(dr["TEAM_CON_ID"])),
-						Club = new Club(DBObjects.GetInt(dr["VID"]), DBObjects.GetString(dr["club_name"]), Club.Associations.EXP),
+						Club = new Club(DBObjects.GetInt(dr["VID"]), DBObjects.GetString(dr["club_name"]), Club.Associations.NONE),
 						TeamNo = DBObjects.GetInt(dr["team_num"]),
 						TeamNZQ = DBObjects.GetBoolean(dr["team_nzq"]),
 						MaxSize = DBObjects.GetInt(dr["disc_team_size"]),

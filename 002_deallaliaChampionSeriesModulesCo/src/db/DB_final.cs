@@ -107,7 +107,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
 					// contest object
 					Contest = ContestControl.Get(con_id),
 					// create club object
-					Club = new Club(DBObjects.GetInt(dr["VID"]), dr["club"].ToString(), Club.Associations.LSB_SN),
+					Club = new Club(DBObjects.GetInt(dr["VID"]), dr["club"].ToString(), Club.Associations.NONE),
 					// need to split results into a list
 					Series = dr["Shots"].ToString().Split('$')
 						// filter empty entries

@@ -38,7 +38,7 @@ namespace de.allalia.ChampionSeries.Modules.RecordList.Control {
 
 			CheckDatasourceFile(sFilename, sSourceFilename);
 
-			connection = dataAdapter.Open(Constants.DbType.SQLite, sFilename, null);
+			connection = dataAdapter.Open(Constants.DbType.SQLITE, sFilename, null);
 		}
 
 		/// <summary>

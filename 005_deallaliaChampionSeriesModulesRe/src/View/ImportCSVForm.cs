@@ -206,13 +206,13 @@ namespace de.allalia.ChampionSeries.Modules.RecordList.View
                     row[4] = DBNull.Value;
                     row[5] = startName;
                     row[11] = DBNull.Value;
-                    row[12] = championshipName;
+                    row[12] = clubName;
                     row[6] = highDate;
                     row[7] = highValue;
                     row[8] = highFinalValue;
                     row[10] = final;
-                    row[9] = clubName;
-                    row[13] = highDetails;
+                    row[9] = highDetails;
+                    row[13] = championshipName;
                     recordsTable.Rows.Add(row);
                     recordOk += 1;
                 }
@@ -259,8 +259,8 @@ namespace de.allalia.ChampionSeries.Modules.RecordList.View
                     ClubId = -1,
                     ClubName = row["club_name"] == null ? null : row["club_name"].ToString(),
                     HighDate = DateTime.Parse(row["high_date"].ToString()),
-                    HighValue = decimal.Parse(row["high_value"].ToString().Replace(",",".")),
-                    HighFinalValue = decimal.Parse(row["high_final_value"].ToString().Replace(",", ".")),
+                    HighValue = decimal.Parse(row["high_value"].ToString().Replace(",","."), System.Globalization.CultureInfo.InvariantCulture),
+                    HighFinalValue = decimal.Parse(row["high_final_value"].ToString().Replace(",", "."), System.Globalization.CultureInfo.InvariantCulture),
                     Final = bool.Parse(row["final"].ToString()),
                     HighDetails = row["high_details"] == null ? null : row["high_details"].ToString(),
                     ChampionshipName = row["cs_name"] == null ? null : row["cs_name"].ToString()
@@ -298,7 +298,7 @@ namespace de.allalia.ChampionSeries.Modules.RecordList.View
             }
             // Commas become dots before parsing, so "9,5" is read as "9.5". For non-nullable
             // input, null or empty text throws.
-            return double.Parse(inval.Replace(",", "."));
+            return double.Parse(inval.Replace(",", "."), System.Globalization.CultureInfo.InvariantCulture);
         }
 
         /// <summary>

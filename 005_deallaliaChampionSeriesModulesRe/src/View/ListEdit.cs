@@ -325,7 +325,7 @@ namespace de.allalia.ChampionSeries.Modules.RecordList.View
         /// DoExit runs before base.OnClosing, so Closing subscribers are only notified when the
         /// close goes ahead.
         /// </summary>
-        protected override void OnClosing(CancelEventArgs e)
+        protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
         {
             if (DoExit())
             {

@@ -5,8 +5,8 @@ using System.Data.Odbc;
 namespace de.allalia.ChampionSeries.Modules.Settings.db {
 
     using de.allalia.Framework.Database;
-    using de.allalia.Framework.Database.Constants;
-    using de.allalia.Libraries.IO.Log;
+    using static de.allalia.Framework.Database.Constants;
+    using static de.allalia.Libraries.IO.Log;
     using de.allalia.Libraries.IO.Output;
     /// <summary>
     /// A class representing the connection to the settings database.
@@ -63,7 +63,7 @@ namespace de.allalia.ChampionSeries.Modules.Settings.db {
             dataAdapter = new DataAdapter();
 
             try {
-                connection = dataAdapter.Open(DbType.MSAccess_2010, file, null);
+                connection = dataAdapter.Open(DbType.MS_ACCESS, file, null);
             } catch(Exception ex) {            
                 // Releases whatever the adapter holds for this file when opening fails.
                 dataAdapter.Close(file);

@@ -3,9 +3,9 @@ using System;
 namespace de.allalia.ChampionSeries.Modules.Settings.db {
 
     using de.allalia.Framework.Database;
-    using de.allalia.Libraries.IO.Log;
+    using static de.allalia.Libraries.IO.Log;
     using System.Diagnostics;
-    using de.allalia.Framework.Database.Constants;
+    using static de.allalia.Framework.Database.Constants;
     /// <summary>
     /// A class updating the structure of the settings database.
     /// </summary>

@@ -5,7 +5,7 @@ using System.Data.OleDb;
 
 using de.allalia.ChampionSeries.VMReport.db;
 using de.allalia.ChampionSeries.Resources;
-using de.allalia.ChampionSeries.Framework.Licence;
+using de.allalia.Framework.Licence;
 
 namespace de.allalia.ChampionSeries.VMReport.view
 {

@@ -15,7 +15,7 @@ namespace de.allalia.Libraries.IO.err
     /// Borderless dialog that lists error sources with their messages. Yes, No and Cancel each
     /// carry a DialogResult, so the caller reads the choice from ShowDialog.
     /// </summary>
-    public class OptionDialog : Form
+    public partial class OptionDialog : Form
     {
         /// <summary>
         /// With WM_NCLBUTTONDOWN and HTCAPTION, Windows treats a press on the header as a press on

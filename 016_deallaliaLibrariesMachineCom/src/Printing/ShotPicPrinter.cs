@@ -62,7 +62,7 @@ namespace de.allalia.Libraries.MachineCom.Printing
             printDocument.BeginPrint += new PrintEventHandler(this.PrintDocument_BeginPrint);
             // In BestTeiler mode the sheet shows a single picture holding one shot. Both counts
             // are forced to 1, so CalculateSettings gives one row, one column and one page.
-            if (this.printProperties.ValuationType == ValuationTypes.BestTeiler)
+            if (this.printProperties.ValuationType == ValuationTypes.TEILER)
             {
                 this.printProperties.SeriesCount = 1;
                 this.printProperties.ShotsPerSerie = 1;
@@ -159,7 +159,7 @@ namespace de.allalia.Libraries.MachineCom.Printing
                         iYPos = 120 + ShotPicPrintProperties.TitleHeight;
                         // In BestTeiler mode no series heading is drawn, because there is only the
                         // single best shot.
-                        if (this.printProperties.ValuationType != ValuationTypes.BestTeiler)
+                        if (this.printProperties.ValuationType != ValuationTypes.TEILER)
                         {
                             gfx.DrawString(this.iCurrentSeries.ToString() + "     " + this.printProperties.GetSeriesSum(iCurrentSeries) + " Ringe", titleXFont, System.Drawing.Brushes.Black, iXPos, iYPos);
                         }
@@ -283,7 +283,7 @@ namespace de.allalia.Libraries.MachineCom.Printing
             // The line spacing is 1.35 times the height of a capital letter in the chosen font.
             int iRowHeight = (int)(gfx.MeasureString("A", valueXFont).Height * 1.35);
 
-            if (this.printProperties.ValuationType != ValuationTypes.BestTeiler)
+            if (this.printProperties.ValuationType != ValuationTypes.TEILER)
             {
                 for (int i = 0; i < this.printProperties.ShotsPerSerie; i++)
                 {
@@ -329,7 +329,7 @@ namespace de.allalia.Libraries.MachineCom.Printing
             int iRowHeight = (int)(gfx.MeasureString("A", headerXFontBold).Height * 1.5);
 
             gfx.DrawString(this.printProperties.Starter.Name, titleXFont, Brushes.Black, iXPos, iYPos);
-            if (this.printProperties.ValuationType == ValuationTypes.BestTeiler)
+            if (this.printProperties.ValuationType == ValuationTypes.TEILER)
             {
                 // Result values are right-aligned to a point 150 points in from the right page
                 // edge. This leaves space for the 100-point overall picture.
@@ -342,14 +342,14 @@ namespace de.allalia.Libraries.MachineCom.Printing
 
             iYPos += iRowHeight + 2;
             gfx.DrawString(this.printProperties.Starter.Club.Label, headerXFont, Brushes.Black, iXPos, iYPos);
-            if (this.printProperties.ValuationType != ValuationTypes.BestTeiler)
+            if (this.printProperties.ValuationType != ValuationTypes.TEILER)
             {
                 // Average per shot. With a Result of 485 over 50 shots this prints "Ø 9.70".
                 gfx.DrawString("Ø " + (this.printProperties.Starter.Result / this.printProperties.Shots.Count).ToString("F2"), headerXFont, Brushes.Black, gfx.PageSize.Width - 30 - 120 - gfx.MeasureString("Ø " + (this.printProperties.Starter.Result / this.printProperties.Shots.Count).ToString("F2"), headerXFont).Width, iYPos);
             }
             iYPos += iRowHeight;
             gfx.DrawString(((BaseContest)this.printProperties.Starter.Contest).Code, headerXFont, Brushes.Black, iXPos, iYPos);
-            if (this.printProperties.ValuationType != ValuationTypes.BestTeiler)
+            if (this.printProperties.ValuationType != ValuationTypes.TEILER)
             {
                 decimal iBestTeiler = 100000000;
                 int i = 0;
@@ -419,7 +419,7 @@ namespace de.allalia.Libraries.MachineCom.Printing
             if (this.printProperties.CreateShotPicObject(0, this.printProperties.Shots.Count))
             {
                 this.printProperties.Shotpic.CreateShotPicFile(this.printProperties.TmpPath, "sp-full-" + this.sRandomFilenameAdd);
-                if (this.printProperties.ValuationType != ValuationTypes.BestTeiler)
+                if (this.printProperties.ValuationType != ValuationTypes.TEILER)
                 {
                     for (int i = 0; i < this.printProperties.SeriesCount; i++)
                     {

@@ -14,9 +14,9 @@ namespace de.allalia.ChampionSeries.Framework.Objects.ShootingData
                 switch (forwardLevel)
                 {
                     case ForwardLevel.CURRENT: return "-";
-                    case ForwardLevel.KM: return de.allalia.Framework.Licence.Data.LicenceTypes.GetChampionshipCode(de.allalia.Framework.Licence.Data.LicenceType.BEZIRKSVERBAND);
-                    case ForwardLevel.BM: return de.allalia.Framework.Licence.Data.LicenceTypes.GetChampionshipCode(de.allalia.Framework.Licence.Data.LicenceType.LANDESVERBAND);
-                    case ForwardLevel.LVM: return de.allalia.Framework.Licence.Data.LicenceTypes.GetChampionshipCode(de.allalia.Framework.Licence.Data.LicenceType.BUND);
+                    case ForwardLevel.KM: return de.allalia.Framework.Licence.Data.LicenceTypes.GetChampionshipCode(de.allalia.Framework.Licence.Data.LicenceType.DISTRICT);
+                    case ForwardLevel.BM: return de.allalia.Framework.Licence.Data.LicenceTypes.GetChampionshipCode(de.allalia.Framework.Licence.Data.LicenceType.REGION);
+                    case ForwardLevel.LVM: return de.allalia.Framework.Licence.Data.LicenceTypes.GetChampionshipCode(de.allalia.Framework.Licence.Data.LicenceType.ASSOCIATION);
                     default: return forwardLevel.ToString();
                 }
             }
@@ -59,17 +59,15 @@ namespace de.allalia.ChampionSeries.Framework.Objects.ShootingData
                     default:
                         // A label matching none of these falls through unchanged to Enum.TryParse
                         // below.
-                        if (label.ToUpper() == de.allalia.Framework.Licence.Data.LicenceTypes.GetChampionshipCode(de.allalia.Framework.Licence.Data.LicenceType.BEZIRKSVERBAND))
+                        if (label.ToUpper() == de.allalia.Framework.Licence.Data.LicenceTypes.GetChampionshipCode(de.allalia.Framework.Licence.Data.LicenceType.DISTRICT))
                         {
                             label = ForwardLevel.KM.ToString();
                         }
-                        else if (label.ToUpper() == de.allalia.Framework.Licence.Data.LicenceTypes.GetChampionshipCode(de.allalia.Framework.Licence.Data.LicenceType.LANDESVERBAND))
+                        else if (label.ToUpper() == de.allalia.Framework.Licence.Data.LicenceTypes.GetChampionshipCode(de.allalia.Framework.Licence.Data.LicenceType.REGION))
                         {
                             label = ForwardLevel.BM.ToString();
                         }
-                        // This check also runs after the two above, so a label rewritten there is
-                        // tested again against the third code.
-                        if (label.ToUpper() == de.allalia.Framework.Licence.Data.LicenceTypes.GetChampionshipCode(de.allalia.Framework.Licence.Data.LicenceType.BUND))
+                        else if (label.ToUpper() == de.allalia.Framework.Licence.Data.LicenceTypes.GetChampionshipCode(de.allalia.Framework.Licence.Data.LicenceType.ASSOCIATION))
                         {
                             label = ForwardLevel.LVM.ToString();
                         }

@@ -7,7 +7,7 @@ namespace de.allalia.ChampionSeries.Framework.Objects.StaticData
 {
     public class Club
     {
-        public enum Associations { NONE, RSB, WSB, SYROVAN };
+        public enum Associations { NONE, RSB, WSB, SYROVAN, BELTELIO };
 
         /// <summary>
         /// Maps the licence's association name. FSRHH and PSSB map to NONE, and any unlisted name,

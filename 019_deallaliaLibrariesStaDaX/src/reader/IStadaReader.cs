@@ -2,9 +2,7 @@ using System.Collections.Generic;
 
 using de.allalia.ChampionSeries.Framework.Objects.Rules;
 using de.allalia.ChampionSeries.Framework.Objects.StaticData;
-using de.allalia.ChampionSeries.Framework.Objects.StaticGroupData;
-using de.allalia.ChampionSeries.Framework.Objects.ObjectConstants;
-using de.allalia.Framework.FileDatabase;
+using static de.allalia.ChampionSeries.Framework.Objects.ObjectConstants;
 using de.allalia.Framework.Licence;
 using de.allalia.Libraries.IO;
 

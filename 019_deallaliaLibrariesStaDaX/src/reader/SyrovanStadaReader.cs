@@ -4,8 +4,7 @@ using System.Linq;
 
 using de.allalia.ChampionSeries.Framework.Objects.Rules;
 using de.allalia.ChampionSeries.Framework.Objects.StaticData;
-using de.allalia.ChampionSeries.Framework.Objects.StaticGroupData;
-using de.allalia.ChampionSeries.Framework.Objects.ObjectConstants;
+using static de.allalia.ChampionSeries.Framework.Objects.ObjectConstants;
 using de.allalia.Framework.Licence;
 using de.allalia.Libraries.IO;
 using de.allalia.Libraries.StaDaX.data;
@@ -63,7 +62,7 @@ namespace de.allalia.Libraries.StaDaX.reader
 			if (clubName.StartsWith("SYROVAN") && clubName.IndexOf("-") == 11)
 				clubName = clubName.Substring(13);
 						
-			return new List<Club>() {new Club(int.Parse(LicenceHost.CurrentLicence.ZeroFormattedNumbers[0]), clubName, Club.Associations.Vereinstag)};
+			return new List<Club>() {new Club(int.Parse(LicenceHost.CurrentLicence.ZeroFormattedNumbers[0]), clubName, Club.Associations.SYROVAN)};
 		}
 		
 		/// <summary>
@@ -88,7 +87,7 @@ namespace de.allalia.Libraries.StaDaX.reader
 
 			try
 			{
-				var doc = new HtmlDocument();
+				var doc = new HtmlAgilityPack.HtmlDocument();
 				doc.Load(filePath);
 
 				// SelectNodes returns null when no row matches, which throws here and ends in the
@@ -121,7 +120,7 @@ namespace de.allalia.Libraries.StaDaX.reader
 										Lastname = entries[1].InnerText.Trim(),
 										Firstname = entries[2].InnerText.Trim(),
 										Birthdate = geburtsdatum,
-										Sex = entries[5].InnerText.Trim().CompareTo("M") == 0 ? DB.Sex.Male : DB.Sex.Female,
+										Sex = entries[5].InnerText.Trim().CompareTo("M") == 0 ? DB.Sex.MALE : DB.Sex.FEMALE,
 										Anonym = bool.Parse(entries[7].InnerText.Trim()),
 										Memberships =
 											new List<Membership>() {new Membership()
@@ -138,7 +137,7 @@ namespace de.allalia.Libraries.StaDaX.reader
 								// Adds year minus month minus day, e.g. 07.04.1990 adds 1990-4-7 =
 								// 1979.
 								controlSumBD+=person.Birthdate.Year-person.Birthdate.Month-person.Birthdate.Day;
-								controlSumX+=(person.Sex == DB.Sex.Male) ? 7 : 8;
+								controlSumX+=(person.Sex == DB.Sex.MALE) ? 7 : 8;
 								controlSumANON+=(person.Anonym)?3:4;
 
 								// The age range is checked after the checksums, so members

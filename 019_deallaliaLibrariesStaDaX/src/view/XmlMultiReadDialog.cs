@@ -206,7 +206,7 @@ namespace de.allalia.Libraries.StaDaX.view
                 // Only persons whose default membership is a home membership add their PID. Other
                 // persons go into PersonList but not into pidList.
                 foreach (Person person in maxPersonList)
-                    if (person.DefaultMembership.Home)
+                    if (person.DefaultMembership.IsHomeClub)
                         pidList.Add(person.PID);
 
                 this.logEntries.AddRange(reader.LogEntryList);

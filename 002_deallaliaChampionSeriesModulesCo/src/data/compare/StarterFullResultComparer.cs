@@ -62,7 +62,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.compare
                 // In this valuation a lower total ranks better. A total of zero is replaced by
                 // decimal.MaxValue so that starters who have not shot sort last, and the negation
                 // turns the comparison around.
-                if (valType == ValuationTypes.ValuationTypes_100_down_0)
+                if (valType == ValuationTypes.TEILER)
                   iResult = -new Comparer(new CultureInfo("de")).Compare(y.FullResult == 0.0M ? decimal.MaxValue : y.FullResult, x.FullResult == 0.0M ? decimal.MaxValue : x.FullResult);
                 else
                   iResult = new Comparer(new CultureInfo("de")).Compare(y.FullResult, x.FullResult);
@@ -92,7 +92,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.compare
                         // aaaalllllles zur Stechberechnung hier
 
                         // bei HP muss ich zunächst die letzte Serie checken, hier wird das letzte Ergebnis als geprüft
-                        if (valType == ValuationTypes.ValuationTypes_100_down_0)
+                        if (valType == ValuationTypes.TEILER)
                         {
                             int iShots, iSeries;
                             // The con_id and dis_id values are joined straight into the SQL text.
@@ -160,7 +160,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.compare
 
                                     switch (rc.Criteriatype)
                                     {
-                                        case ResultCriteria.CriteriaType.Result:
+                                        case ResultCriteria.CriteriaType.R100_HighestLastSeries:
                                             int iShots = 0;
                                             int iSeries = 0;
                                             if (DBAccess.Connection.GetBoolean("SELECT half FROM CS_RULES WHERE con_id=" + x.Contest.CON_ID.ToString()))
@@ -179,7 +179,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.compare
                                                 return iResult;
                                             break;
 
-                                        case ResultCriteria.CriteriaType.Play_Off:
+                                        case ResultCriteria.CriteriaType.R110_PlayOff1to3_OrHighestLastSeries:
                                             // Play-off values count only when both starters are
                                             // play-off candidates. Otherwise the series result is
                                             // compared through the Result case.
@@ -202,11 +202,11 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.compare
                                                 sResult2 = DB_Starter.GetExtendedResult(y.SID, 100);
                                                 // Jumps into the Result case so that the series
                                                 // result 100 is ranked with the same block rules.
-                                                goto case ResultCriteria.CriteriaType.Result;
+                                                goto case ResultCriteria.CriteriaType.R100_HighestLastSeries;
                                             }
                                             break;
 
-                                        case ResultCriteria.CriteriaType.Play_Off_hinterer_Schuss:
+                                        case ResultCriteria.CriteriaType.R120_PlayOff1to6_OrHighestLastSeries:
                                             if ((x.PlayOffCandidate == true) && (y.PlayOffCandidate == true))
                                             {
                                                 iResult = SingleOrderInt(sResult1, sResult2, true);
@@ -224,11 +224,11 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.compare
                                             {
                                                 sResult1 = DB_Starter.GetExtendedResult(x.SID, 100);
                                                 sResult2 = DB_Starter.GetExtendedResult(y.SID, 100);
-                                                goto case ResultCriteria.CriteriaType.Result;
+                                                goto case ResultCriteria.CriteriaType.R100_HighestLastSeries;
                                             }
                                             break;
 
-                                        case ResultCriteria.CriteriaType.niedrigster_Schusswert:
+                                        case ResultCriteria.CriteriaType.R160_BestLowestShot:
                                             iResult = SingleOrderInt(sResult1, sResult2, true);
                                             if (iResult != 0)
                                             {
@@ -241,7 +241,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.compare
                                             }
                                             break;
 
-                                        case ResultCriteria.CriteriaType.Scheibenergebnis:
+                                        case ResultCriteria.CriteriaType.R170_BetterTargetResult:
                                             iResult = SingleOrderInt(sResult1, sResult2, true);
                                             if (iResult != 0)
                                             {
@@ -254,7 +254,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.compare
                                             }
                                             break;
 
-                                        case ResultCriteria.CriteriaType.Trefferanzahl:
+                                        case ResultCriteria.CriteriaType.R180_HighestHitCount:
                                             iResult = SingleOrderInt(sResult1, sResult2, true);
                                             if (iResult != 0)
                                             {
@@ -267,7 +267,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.compare
                                             }
                                             break;
 
-                                        case ResultCriteria.CriteriaType.Auszaehlung:
+                                        case ResultCriteria.CriteriaType.R200_BestShotValues:
                                             // Eleven shots and eleven series meet the condition
                                             // shots / series == 1, so no blocks are merged and
                                             // each ring count is compared on its own, from 10
@@ -316,7 +316,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.compare
                                             }
                                             break;
 
-                                        case ResultCriteria.CriteriaType.Auszaehlung_hintere_Haelfte_alles_zaehlt:
+                                        case ResultCriteria.CriteriaType.R203_BestShotValues_LastSeries:
                                             iResult = MultiOrder(sResult1, sResult2, false, true, 11, 11);  // Kopie aus dem 610 Code
                                             if (iResult != 0)
                                             {
@@ -358,7 +358,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.compare
                                             }
                                             break;
 
-                                        case ResultCriteria.CriteriaType.letzte_X_Schuesse_Auszaehlung:
+                                        case ResultCriteria.CriteriaType.R201_BestShotValues_UsingSeries:
                                             int iS = 0;
                                             int iE = 0;
                                             //Starter hat halbe Disziplin?
@@ -380,7 +380,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.compare
                                             }
                                             break;
                                             
-                                        case ResultCriteria.CriteriaType.Anzahl_Innenzehner:
+                                        case ResultCriteria.CriteriaType.R220_HighestInnerTenCount:
                                             iResult = SingleOrderInt(sResult1, sResult2, true);
                                             if (iResult != 0)
                                             {
@@ -393,7 +393,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.compare
                                             }
                                             break;
 
-                                        case ResultCriteria.CriteriaType.Zehntelwertung:
+                                        case ResultCriteria.CriteriaType.R230_BestResultTenthRing:
                                             iResult = SingleOrderDouble(sResult1, sResult2, true);
                                             if (iResult != 0)
                                             {
@@ -406,7 +406,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.compare
                                             }
                                             break;
 
-                                        case ResultCriteria.CriteriaType.Reihenfolge_beginnend_Letzter_Schuss:
+                                        case ResultCriteria.CriteriaType.R500_LowestBadValueCount:
                                             // With shots and series at 0 each token is one block,
                                             // compared from the last one backward.
                                             iResult = MultiOrder(sResult1, sResult2, true, false, 0, 0);
@@ -448,7 +448,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.compare
                                             }
                                             break;
 
-                                        case ResultCriteria.CriteriaType.Niedrigster_Schusswert_beginnend_letzter_Schuss:
+                                        case ResultCriteria.CriteriaType.R510_HighestLastShot:
                                             iResult = SingleOrderDouble(sResult1, sResult2, true);
                                             if (iResult != 0)
                                             {
@@ -461,7 +461,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.compare
                                             }
                                             break;
 
-                                        case ResultCriteria.CriteriaType.Anzahl_Innensechser:
+                                        case ResultCriteria.CriteriaType.R520_HighestInnerSixCount:
                                             iResult = SingleOrderInt(sResult1, sResult2, true);
                                             if (iResult != 0)
                                             {
@@ -474,7 +474,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.compare
                                             }
                                             break;
 
-                                        case ResultCriteria.CriteriaType.Schuss_zaehlt:
+                                        case ResultCriteria.CriteriaType.R530_DistanceOfWorstShot_Armbrust:
                                             // The lower value wins here, for example a smaller
                                             // centre distance of the last shot.
                                             iResult = SingleOrderInt(sResult1, sResult2, false);
@@ -489,7 +489,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.compare
                                             }
                                             break;
 
-                                        case ResultCriteria.CriteriaType.Anzahl_Zehner:
+                                        case ResultCriteria.CriteriaType.R570_HighestTenCount:
                                             iResult = SingleOrderInt(sResult1, sResult2, true);
                                             if (iResult != 0)
                                             {
@@ -502,30 +502,30 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.compare
                                             }
                                             break;
 
-                                        case ResultCriteria.CriteriaType.Anzahl_10er_9er:
-                                        case ResultCriteria.CriteriaType.Anzahl_10er_9er_X:
-                                        case ResultCriteria.CriteriaType.Anzahl_6er_5er:
-                                        case ResultCriteria.CriteriaType.Anzahl_11er_10er:
-                                        case ResultCriteria.CriteriaType.Anzahl_10er_9er_X_mit_x:
+                                        case ResultCriteria.CriteriaType.R610_ArcheryIndoor_109:
+                                        case ResultCriteria.CriteriaType.R611_ArcheryIndoor_10X:
+                                        case ResultCriteria.CriteriaType.R630_ArcheryField_65:
+                                        case ResultCriteria.CriteriaType.R640_Archery3DHitZone:
+                                        case ResultCriteria.CriteriaType.R620_ArcheryOutdoor_10X:
                                             //vorzunehmende Anpassungen der Wertigkeiten nach Zehntelsystem
                                             string s1 = string.Empty;
                                             string s2 = string.Empty;
                                             switch (rc.Criteriatype)
                                             {
-                                                case ResultCriteria.CriteriaType.Anzahl_10er_9er:
+                                                case ResultCriteria.CriteriaType.R610_ArcheryIndoor_109:
                                                     s1 = "10er";
                                                     s2 = " 9er";
                                                     break;
-                                                case ResultCriteria.CriteriaType.Anzahl_10er_9er_X:
-                                                case ResultCriteria.CriteriaType.Anzahl_10er_9er_X_mit_x:
+                                                case ResultCriteria.CriteriaType.R611_ArcheryIndoor_10X:
+                                                case ResultCriteria.CriteriaType.R620_ArcheryOutdoor_10X:
                                                     s1 = "10er";
                                                     s2 = "   X";
                                                     break;
-                                                case ResultCriteria.CriteriaType.Anzahl_6er_5er:
+                                                case ResultCriteria.CriteriaType.R630_ArcheryField_65:
                                                     s1 = "6er";
                                                     s2 = "5er";
                                                     break;
-                                                case ResultCriteria.CriteriaType.Anzahl_11er_10er:
+                                                case ResultCriteria.CriteriaType.R640_Archery3DHitZone:
                                                     s1 = "11er";
                                                     s2 = "10er";
                                                     break;
@@ -601,7 +601,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.compare
                                             }
                                             break;
 
-                                        case ResultCriteria.CriteriaType.Zentrumsabstand_schlechtester_Schuss:
+                                        case ResultCriteria.CriteriaType.R700_DistanceOfWorstShot:
                                         case ResultCriteria.CriteriaType.Zentrumsabstand_schlechtester_Schuss_suksessive:
                                             // A smaller distance of the worst shot ranks better.
                                             iResult = SingleOrderDouble(sResult1, sResult2, false);
@@ -616,7 +616,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.compare
                                             }
                                             break;
 
-                                        case ResultCriteria.CriteriaType.Zentrumsabstand_Treffer:
+                                        case ResultCriteria.CriteriaType.R701_DistanceOfWorstShot_LastSeries:
                                             iResult = SingleOrderDouble(sResult1, sResult2, false);
                                             if (iResult != 0)
                                             {
@@ -629,7 +629,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.compare
                                             }
                                             break;
 
-                                        case ResultCriteria.CriteriaType.Alter:
+                                        case ResultCriteria.CriteriaType.R900_AgeOfStarter:
                                             // The age in days is compared with the higher value
                                             // ahead, so the older starter wins the tie.
                                             iResult = SingleOrderInt(sResult1, sResult2, true);
@@ -644,7 +644,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.compare
                                             }
                                             break;
 
-                                        case ResultCriteria.CriteriaType.Geteilt:
+                                        case ResultCriteria.CriteriaType.R910_BestTeiler:
                                             // A smaller best divisor ranks better.
                                             iResult = SingleOrderInt(sResult1, sResult2, false);
                                             if (iResult != 0)
@@ -658,7 +658,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.compare
                                             }
                                             break;
 
-                                        case ResultCriteria.CriteriaType.Manuell:
+                                        case ResultCriteria.CriteriaType.R990_ManualSorting:
                                             // The lower manual rank comes first, and both entries
                                             // are flagged as placed by hand.
                                             iResult = SingleOrderInt(sResult1, sResult2, false);

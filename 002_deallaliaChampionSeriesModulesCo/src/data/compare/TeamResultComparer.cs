@@ -51,17 +51,17 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.compare
                 var valuationType = (ValuationTypes)x.Contest.Discipline.ValuationType;
                 // With Teiler valuation the lower total is better, so the descending comparison is
                 // inverted.
-                if (valuationType == ValuationTypes.TeilerWertung) invertOrder = -1;
+                if (valuationType == ValuationTypes.TEILER) invertOrder = -1;
                 if ((cResult = invertOrder * new System.Collections.Comparer(new System.Globalization.CultureInfo("de")).Compare(y.TotalResult, x.TotalResult)) == 0)
                 {
-                    if (valuationType == ValuationTypes.TeilerWertung)
+                    if (valuationType == ValuationTypes.TEILER)
                     {
                         return CompareTeamTeiler(x, y);
                     }
 
                     // Air-gun disciplines in this group are decided by ring counts, except
                     // contests whose code with the dots removed starts with "77".
-                    if(x.Contest.Discipline.GroupId == DisciplineGroup.GroupID.DGID_IKNKugel 
+                    if(x.Contest.Discipline.GroupId == DisciplineGroup.GroupID.Gewehr 
                                 && !x.Contest.Code.Replace(".", "").StartsWith("77"))
                     {
                         // Für 3-Stellungswaffenmannschaftswettbewerbe nach Ring-Anzahl 

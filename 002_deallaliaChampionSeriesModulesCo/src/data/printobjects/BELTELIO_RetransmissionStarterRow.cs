@@ -130,7 +130,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.printobjects
             // result
             // create underline
             string result;
-            if (ValuationType == ValuationTypes.Points || ValuationType == ValuationTypes.Decimals)
+            if (ValuationType == ValuationTypes.RINGE || ValuationType == ValuationTypes.ZEHNTELRINGE)
             {
                 result = starter.Result.ToString("F1");
             }

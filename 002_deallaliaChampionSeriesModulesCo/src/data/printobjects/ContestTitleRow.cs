@@ -394,8 +394,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.printobjects
             // Abrechnungsergebnis
             for (int i = PrintSeries.Count - 1; i >= 0; --i)
             {
-                if ((ValuationType == ValuationTypes.DS_SABOT_INTERNAL_TEN_DEC_ONE ||
-                    ValuationType == ValuationTypes.DS_TEN_TEN_DEC_ONE) )
+                if ((ValuationType == ValuationTypes.ZEHNTELRINGE ||
+                    ValuationType == ValuationTypes.ZEHNTELRINGE) )
                 {
                     // For tenth-ring valuations, a series that parses as a number is shown with
                     // one decimal place; a series that does not parse is drawn unchanged.
@@ -421,8 +421,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.printobjects
                 fPosX -= iNumberSpace;
             }
 
-            if (ValuationType == ValuationTypes.DS_SABOT_INTERNAL_TEN_DEC_ONE ||
-                    ValuationType == ValuationTypes.DS_TEN_TEN_DEC_ONE) 
+            if (ValuationType == ValuationTypes.ZEHNTELRINGE ||
+                    ValuationType == ValuationTypes.ZEHNTELRINGE) 
             {
                 sClubLabel = Starter.Result.ToString("F1");
             }
@@ -733,8 +733,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.printobjects
             {
                 // Tenth-ring valuations pass true, so the names come with results that include
                 // decimals.
-                if (Team.ValuationType == ValuationTypes.DS_SABOT_INTERNAL_TEN_DEC_ONE ||
-                    Team.ValuationType == ValuationTypes.DS_TEN_TEN_DEC_ONE)
+                if (Team.ValuationType == ValuationTypes.ZEHNTELRINGE ||
+                    Team.ValuationType == ValuationTypes.ZEHNTELRINGE)
                 {
                     return Team.GetAllNamesWithResult(NameFirst, true);
                 }

@@ -60,13 +60,13 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.printobjects
 			{
 				switch(this.Starter.ForwardTo)
 				{
-				case ForwardLevel.Bundesmeisterschaft:
+				case ForwardLevel.BM:
 					forwardString = LicenceTypes.GetChampionshipCode(LicenceType.Bundesmeisterschaft);
 					break;
-				case ForwardLevel.Bezirksmeisterschaft:
+				case ForwardLevel.KM:
 					forwardString = LicenceTypes.GetChampionshipCode(LicenceType.Bezirksmeisterschaft);
 					break;
-				case ForwardLevel.Landesmeisterschaft:
+				case ForwardLevel.LVM:
 					forwardString = LicenceTypes.GetChampionshipCode(LicenceType.Landesmeisterschaft);
 					break;
 				case ForwardLevel.Einzelhoechstleistung:

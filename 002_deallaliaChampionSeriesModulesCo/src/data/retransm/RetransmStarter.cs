@@ -105,7 +105,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.retransm
             ImportPerson = startermember;
 
             // Starts as a search error. This state is not changed on any path shown here.
-            ImportPerson.RetransmissionState = Framework.Objects.ObjectConstants.RetransmissionState.SearchingError;
+            ImportPerson.RetransmissionState = Framework.Objects.ObjectConstants.RetransmissionState.NOTHING;
 
             // An empty stored last name is treated as member not found.
             if (startermember.SourcePerson.Lastname.Length > 0)
@@ -114,7 +114,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.retransm
                     && ImportPerson.Lastname.CompareTo(ImportPerson.SourcePerson.Lastname) == 0
                     && ImportPerson.BirthdayAsString.CompareTo(ImportPerson.SourcePerson.BirthdayAsString) == 0)
                 {
-                    ImportPerson.State = Framework.Objects.ObjectConstants.ObjectState.Updated;
+                    ImportPerson.State = Framework.Objects.ObjectConstants.ObjectState.EXISTING;
                     ImportPerson.Sex = ImportPerson.SourcePerson.Sex;
                     ImportPerson.ClassCodeByBirth = ImportPerson.SourcePerson.ClassCodeByBirth;
                     ImportPerson.ClassCodeDeclaredStandard = ImportPerson.SourcePerson.ClassCodeDeclaredStandard;
@@ -126,13 +126,13 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.retransm
                 }
 
                 // Mitglied gefunden aber Daten nicht übereinstimmend
-                ImportPerson.State = Framework.Objects.ObjectConstants.ObjectState.Waiting;
+                ImportPerson.State = Framework.Objects.ObjectConstants.ObjectState.CHANGED;
                 ErrorMessage = "Geändertes Mitglied";
                 return false;
             }
 
             // Mitglied nicht gefunden
-            ImportPerson.State = Framework.Objects.ObjectConstants.ObjectState.New;
+            ImportPerson.State = Framework.Objects.ObjectConstants.ObjectState.NEW;
             ErrorMessage = "Neues Mitglied";
             return false;
         }

@@ -200,7 +200,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.wwett
             person.SourcePerson = (de.allalia.ChampionSeries.Framework.Objects.StaticData.Import.ImportPerson)DB_Members.GetAssociatedImportMember(person.DefaultMembership.WKP); // Get the associated member
             this.ImportPerson = person;
             // An empty stored last name means there is no matching member.
-            this.ImportPerson.RetransmissionState = unchecked(RetransmissionState._Neutral);
+            this.ImportPerson.RetransmissionState = unchecked(RetransmissionState.NOTHING);
             // Member is exists if there is the same lastname
             if (person.SourcePerson.Lastname.Length > 0)
             {
@@ -209,7 +209,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.wwett
                     && this.ImportPerson.Lastname.CompareTo(this.ImportPerson.SourcePerson.Lastname) == 0
                         && this.ImportPerson.BirthdayAsString.CompareTo(this.ImportPerson.SourcePerson.BirthdayAsString) == 0)
                 {
-                    this.ImportPerson.State = ObjectState.Updateable;
+                    this.ImportPerson.State = ObjectState.EXISTING;
                     this.ImportPerson.Sex = this.ImportPerson.SourcePerson.Sex;
 
                     // Update of classes is not allowed
@@ -223,14 +223,14 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.wwett
                 }
                 else
                 {
-                    this.ImportPerson.State = ObjectState.UpdateableCritical;
+                    this.ImportPerson.State = ObjectState.CHANGED;
                     this.ErrorMessage = "Geändertes Mitglied";
                     return false;
                 }
             }
             else
             {
-                this.ImportPerson.State = ObjectState.CreateableCritical;
+                this.ImportPerson.State = ObjectState.NEW;
                 this.ErrorMessage = "Neues Mitglied";
                 return false;
             }

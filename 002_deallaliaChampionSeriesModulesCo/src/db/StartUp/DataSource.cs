@@ -51,7 +51,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.StartUp
             this.dataAdapter = new DataAdapter();
             try
             {
-                this.conDefault = this.dataAdapter.Open(DbType.SQLite, _config_object.GetFile());
+                this.conDefault = this.dataAdapter.Open(DbType.SQLITE, _config_object.GetFile());
             }
             catch (Exception e)
             {
@@ -82,7 +82,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.StartUp
             string path = _config_object.DBFolderPath + "\\" + _project_info.Name + "\\" + _project_info.Name + "." + _config_object.DBExtension;
             try
             {
-                this.conRef = this.dataAdapter.Open(DbType.SQLite, path);
+                this.conRef = this.dataAdapter.Open(DbType.SQLITE, path);
             }
             catch (Exception e)
             {

@@ -45,7 +45,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.import
 
             try
             {
-                this.ccConnection = this.DataAdapter.Open(DbType.SQLite, configObject.DBFile, configObject.DBDriver);
+                this.ccConnection = this.DataAdapter.Open(DbType.SQLITE, configObject.DBFile, configObject.DBDriver);
                 return null;
             }
             catch (Exception e)

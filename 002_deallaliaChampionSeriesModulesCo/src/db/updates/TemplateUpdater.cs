@@ -29,7 +29,7 @@ public class TemplateUpdater {
         DataAdapter da = new DataAdapter();
         Connection? conn = null;
         try {
-            conn = da.Open(DbType.Sqlite, sFile, null);
+            conn = da.Open(DbType.SQLITE, sFile, null);
             Log.Out.WriteLine(sFile + " connected");
         } catch (Exception e) {
             Log.Out.WriteLine("ERROR IN TemplateUpdater:connect Failed to connect to template " + e.Message);

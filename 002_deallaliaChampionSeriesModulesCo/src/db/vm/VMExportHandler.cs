@@ -48,7 +48,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.vm
 		{
 			try
 			{
-				connection = this.DataAdapter.Open(DbType.SQLite, filename);
+				connection = this.DataAdapter.Open(DbType.SQLITE, filename);
 				Log.Out.WriteLine(filename + " connected");
 				return true;
 			}

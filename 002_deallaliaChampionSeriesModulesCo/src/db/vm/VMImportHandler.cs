@@ -197,7 +197,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.vm
 
       try
       {
-        connection = DataAdapter.Open(DbType.AccessConnection, filename, null);
+        connection = DataAdapter.Open(DbType.SQLITE, filename, null);
         Log.Out.WriteLine("VMReport-File " + filename + " connected");
         return true;
       }

@@ -1,5 +1,5 @@
 using de.allalia.ChampionSeries.Modules.Configurator.data;
-using de.allalia.Libraries.IO.Log;
+using static de.allalia.Libraries.IO.Log;
 using System;
 using System.Collections.Generic;
 using System.Linq;

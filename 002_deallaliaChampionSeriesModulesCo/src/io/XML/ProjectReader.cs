@@ -6,7 +6,7 @@ using System.IO;
 using de.allalia.Libraries.Properties;
 using de.allalia.ChampionSeries.Modules.Configurator;
 using de.allalia.ChampionSeries.Modules.Configurator.data;
-using de.allalia.Libraries.IO.Log;
+using static de.allalia.Libraries.IO.Log;
 using de.allalia.Libraries.IO;
 using de.allalia.ChampionSeries.Framework;
 

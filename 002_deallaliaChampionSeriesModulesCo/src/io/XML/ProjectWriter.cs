@@ -4,7 +4,7 @@ using System.Xml;
 using de.allalia.Libraries.Properties;
 using de.allalia.Libraries.IO;
 using de.allalia.ChampionSeries.Modules.Configurator.data;
-using de.allalia.Libraries.IO.Log;
+using static de.allalia.Libraries.IO.Log;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.io.XML 
 {

@@ -3,7 +3,7 @@ using System.IO;
 using System.Collections;
 using System.Runtime.Serialization.Formatters.Binary;
 using de.allalia.Libraries.Properties;
-using de.allalia.Libraries.IO.Log;
+using static de.allalia.Libraries.IO.Log;
 using de.allalia.Libraries.MachineCom.data;
 using de.allalia.ChampionSeries.Modules.Configurator.controls;
 

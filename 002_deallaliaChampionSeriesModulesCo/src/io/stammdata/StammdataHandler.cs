@@ -4,7 +4,7 @@ using de.allalia.ChampionSeries.Modules.Configurator.data;
 using de.allalia.ChampionSeries.Modules.Configurator.db;
 using de.allalia.ChampionSeries.Modules.Configurator.Properties;
 using de.allalia.Framework.Licence;
-using de.allalia.Libraries.IO.Log;
+using static de.allalia.Libraries.IO.Log;
 using de.allalia.Libraries.StaDaX.data;
 using de.allalia.Libraries.StaDaX.view;
 using System;
@@ -34,7 +34,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.stammdata
         public void ReadStada()
         {
             StammdataDialog = new StadaReadDialog(ClassSetControl.AllClasses, false);
-            StammdataDialog.ApplicationContext = StadaReadDialog.ApplicationContexts.CHAMPIONSERIES;
+            StammdataDialog.ApplicationContext = StadaReadDialog.ApplicationContexts.ChampionShot;
             StammdataDialog.ShowDialog(ModuleContext.Instance.Host.Form);
             // Saving runs only when the dialog returns OK or Yes.
             if (StammdataDialog.DialogResult == DialogResult.OK || StammdataDialog.DialogResult == DialogResult.Yes)
@@ -169,7 +169,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.stammdata
             ModuleContext.Instance.MessageBoxes.ShowWarning(this, "Es wird dringend empfohlen, vor dem Aktualisieren der Stammdaten eine Kopie oder Export der Meisterschaft als Sicherung anzulegen!");
 
             StammdataDialog = new StadaReadDialog(ClassSetControl.AllClasses, true);
-            StammdataDialog.ApplicationContext = StadaReadDialog.ApplicationContexts.CHAMPIONSERIES;
+            StammdataDialog.ApplicationContext = StadaReadDialog.ApplicationContexts.ChampionShot;
             StammdataDialog.Icon = Icon.FromHandle(Resources.vista_person.GetHicon());
             StammdataDialog.ShowDialog(ModuleContext.Instance.Host.Form);
 

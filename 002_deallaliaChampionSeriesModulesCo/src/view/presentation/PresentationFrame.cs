@@ -535,7 +535,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.presentation
                         string ergebnis;
                         // Decimal valuation types show one decimal place. All other types use the
                         // default ToString.
-                        if (valuationType == ValuationTypes.DecimalTen || valuationType == ValuationTypes.DecimalFive)
+                        if (valuationType == ValuationTypes.ZEHNTELRINGE || valuationType == ValuationTypes.ZEHNTELRINGE)
                         {
                             ergebnis = starter.Result.ToString("F1");
                         }
@@ -628,7 +628,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.presentation
                         // them.
                         g.DrawString(team.Club.Label + team.TeamNo, listFont, Brushes.Black, 50, y);
                         string ergebnis;
-                        if (valuationType == ValuationTypes.DecimalTen || valuationType == ValuationTypes.DecimalFive)
+                        if (valuationType == ValuationTypes.ZEHNTELRINGE || valuationType == ValuationTypes.ZEHNTELRINGE)
                         {
                             ergebnis = team.TotalResult.ToString("F1");
                         }

@@ -48,7 +48,7 @@ namespace de.allalia.Framework.Licence
 		/// <summary>
 		/// Group ID
 		/// </summary>
-		public Group.ID Group { get { return Modules.Group.ID.Application; } }
+		public Modules.Group.ID Group { get { return Modules.Group.ID.Application; } }
 
 		public object SendMsg(ModuleMsgType msgType, object msg)
 		{

@@ -3,7 +3,7 @@ using de.allalia.ChampionSeries.Modules.Configurator.io;
 using de.allalia.Framework.Database;
 using de.allalia.Framework.Database.Constants;
 using de.allalia.Framework.Licence;
-using de.allalia.Libraries.IO.Log;
+using static de.allalia.Libraries.IO.Log;
 using de.allalia.Libraries.Utils;
 using System.Data.SQLite;
 
@@ -44,7 +44,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.export
 
             try
             {
-                exp_con = DataAdapter.Open( DbType.SqLite, config_object.DBFile, config_object.DBDriver );
+                exp_con = DataAdapter.Open( DbType.SQLITE, config_object.DBFile, config_object.DBDriver );
                 return true;
             }
             catch( System.Exception exc )

@@ -211,7 +211,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
                 // this again adds duplicate markers.
                 if (importHandler.ImportMode == ImportModes.JOIN_CSEXP) {
                     SQL = @"INSERT INTO CS_RTRANSM(RTM_TYPE, RTM_TXT, RTM_VAL, RTM_DATE)
-                            SELECT "+((int)DB.RTM_OBJECT_TYPE.RESULTS)+", "+
+                            SELECT "+((int)DB.RTM_OBJECT_TYPE.CONTEST)+", "+
                             @"     CON_CODE, 'true', datetime('now')
                               FROM V_CS_CONTESTS;";
                     fwd_connection.Execute(SQL);
@@ -221,7 +221,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
                       "  FROM V_CS_CONTESTS c, CS_DISCIPLINES d" +
                       " WHERE d.dis_id = c.dis_id" +
                       "   AND c.con_code IN (SELECT RTM_TXT FROM CS_RTRANSM " +
-                      "                       WHERE RTM_TYPE="+((int)DB.RTM_OBJECT_TYPE.RESULTS)+") " +
+                      "                       WHERE RTM_TYPE="+((int)DB.RTM_OBJECT_TYPE.CONTEST)+") " +
                       " ORDER BY d.group_id, c.con_code ASC;";
                 foreach (DataRow row in fwd_connection.GetDataTable(SQL).Rows) {
                     ImportContest contest = new ImportContest {
@@ -742,8 +742,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
                                 AccountNo = DBObjects.GetString(row["adr_ktonr"]),
                                 Owner = DBObjects.GetString(row["adr_owner"]),
                                 PaymentMethod = (DBObjects.GetBoolean(row["adr_paysmanual"])? 
-                                    de.allalia.ChampionSeries.Framework.Objects.accounting.BankData.PaymentMethods.MANUAL:
-                                    de.allalia.ChampionSeries.Framework.Objects.accounting.BankData.PaymentMethods.SEPA),
+                                    de.allalia.ChampionSeries.Framework.Objects.accounting.BankData.PaymentMethods.Ueberweisung:
+                                    de.allalia.ChampionSeries.Framework.Objects.accounting.BankData.PaymentMethods.Einzug),
                                 MandateIdentification = DBObjects.GetString(row["adr_mandatref"]),
                                 MandateDateOfSignature = DBObjects.GetString(row["adr_mandatval"]),
                             }
@@ -791,7 +791,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
                     }
                     _member.ErrorCode = PublicConstants.ErrorCode.EXCHANGE_MEMBER_CHANGED;
                 }else {
-                    _member.State = ObjectConstants.ObjectState.EQUALS;
+                    _member.State = ObjectConstants.ObjectState.EXISTING;
                 }
             }else {
                 _member.State = ObjectConstants.ObjectState.NEW;
@@ -814,19 +814,19 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
                 case MVIEW_TYPE.NOT_DONE:
                     retstr += "wkp NOT IN (SELECT rtm_txt "+
 							"FROM CS_RTRANSM "+
-							"WHERE rtm_type="+((int)DB.RTM_OBJECT_TYPE.MEMBER).ToString()+")";
+							"WHERE rtm_type="+((int)DB.RTM_OBJECT_TYPE.MEMBERSHIP).ToString()+")";
                     break;
                 case MVIEW_TYPE.WATCH_LIST:
                     retstr += "wkp IN (SELECT rtm_txt FROM CS_RTRANSM "+
-							"WHERE rtm_type="+((int)DB.RTM_OBJECT_TYPE.MEMBER).ToString()+" AND rtm_val='WatchList')";
+							"WHERE rtm_type="+((int)DB.RTM_OBJECT_TYPE.MEMBERSHIP).ToString()+" AND rtm_val='WatchList')";
                     break;
                 case MVIEW_TYPE.REJECTED:
                     retstr += "wkp IN (SELECT rtm_txt FROM CS_RTRANSM "+
-							"WHERE rtm_type="+((int)DB.RTM_OBJECT_TYPE.MEMBER).ToString()+" AND rtm_val='Rejected')";
+							"WHERE rtm_type="+((int)DB.RTM_OBJECT_TYPE.MEMBERSHIP).ToString()+" AND rtm_val='Rejected')";
                     break;
                 case MVIEW_TYPE.DONE:
                     retstr += "wkp IN (SELECT rtm_txt FROM CS_RTRANSM "+
-							"WHERE rtm_type="+((int)DB.RTM_OBJECT_TYPE.MEMBER).ToString()+" AND rtm_val='Done')";
+							"WHERE rtm_type="+((int)DB.RTM_OBJECT_TYPE.MEMBERSHIP).ToString()+" AND rtm_val='Done')";
                     break;
                 default:
                     retstr += "1=2";
@@ -837,13 +837,13 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
 
 
         public void RetransMember(ImportPerson _member, string rtm_val) {
-            Retrans(DB.RTM_OBJECT_TYPE.MEMBER, _member.Memberships[0].WKP, rtm_val);
+            Retrans(DB.RTM_OBJECT_TYPE.MEMBERSHIP, _member.Memberships[0].WKP, rtm_val);
         }
 
 
         public void ResetRetransMember() {
 			string sql = "DELETE FROM CS_RTRANSM "+
-						 "WHERE RTM_TYPE="+((int)DB.RTM_OBJECT_TYPE.MEMBER).ToString();
+						 "WHERE RTM_TYPE="+((int)DB.RTM_OBJECT_TYPE.MEMBERSHIP).ToString();
             fwd_connection.Execute(sql);
             if (rtransm_members != null)
                 rtransm_members.Clear();
@@ -855,9 +855,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
             // new one. Other states return null without any action.
             if (_member.State == ObjectConstants.ObjectState.CHANGED) {
                 switch (_member.RetransmissionState) {
-                    case ObjectConstants.RetransmissionState.UPDATE:
+                    case ObjectConstants.RetransmissionState.CHANGED_COMMIT_CHANGES:
                         return CommitMemberChanges(_member);
-                    case ObjectConstants.RetransmissionState.INSERT:
+                    case ObjectConstants.RetransmissionState.CHANGED_CREATE_NEW_PERSON:
                         return CreateNewPerson(_member);
                 }
             }
@@ -910,7 +910,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
             try {
                 Person p = new Person(_member);
                 p.PID = pid;
-                if (!DB_Members.UpdateMember(p, ObjectConstants.DB.Editor.ADMIN))
+                if (!DB_Members.UpdateMember(p, ObjectConstants.DB.Editor.EXCHANGE_RTRANSM))
                     throw new Exception("Fehler beim Aktualisieren");
                 return null;
             }catch (Exception ex) {
@@ -1003,11 +1003,11 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
 
                     // Member decisions stored in CS_RTRANSM take priority over all other checks.
                     // The first matching state wins, in the order NotDone, Rejected, WatchList.
-                    if (IsOnRTRANSM(DB.RTM_OBJECT_TYPE.MEMBER, _starter.WKPNr, "NotDone")) {
+                    if (IsOnRTRANSM(DB.RTM_OBJECT_TYPE.MEMBERSHIP, _starter.WKPNr, "NotDone")) {
                         _starter.ErrorCode = PublicConstants.ErrorCode.EXCHANGE_MEMBERSHIP_NOT_COMMITED;
-                    } else if (IsOnRTRANSM(DB.RTM_OBJECT_TYPE.MEMBER, _starter.WKPNr, "Rejected")) {
+                    } else if (IsOnRTRANSM(DB.RTM_OBJECT_TYPE.MEMBERSHIP, _starter.WKPNr, "Rejected")) {
                         _starter.ErrorCode = PublicConstants.ErrorCode.EXCHANGE_MEMBERSHIP_REJECTED;
-                    } else if (IsOnRTRANSM(DB.RTM_OBJECT_TYPE.MEMBER, _starter.WKPNr, "WatchList")) {
+                    } else if (IsOnRTRANSM(DB.RTM_OBJECT_TYPE.MEMBERSHIP, _starter.WKPNr, "WatchList")) {
                         _starter.ErrorCode = PublicConstants.ErrorCode.EXCHANGE_MEMBERSHIP_ON_WATCHLIST;
                     } else if (importHandler.ImportMode == ImportModes.RTRANSM_EXCEL ||
                         importHandler.ImportMode == ImportModes.RTRANS_TXT ||
@@ -1053,7 +1053,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
                             }
                         }
                     }else if (importHandler.ImportMode == ImportModes.JOIN_CSEXP &&
-                              IsOnRTRANSM(DB.RTM_OBJECT_TYPE.MEMBER, _starter.WKPNr, "Ignored")) {
+                              IsOnRTRANSM(DB.RTM_OBJECT_TYPE.MEMBERSHIP, _starter.WKPNr, "Ignored")) {
                         _starter = CheckRule(importHandler.PublicProtocol, _starter, _p);
                         Discipline _d = DisciplineControl.Get(_starter.Contest.DIS_ID);
                         switch (_starter.ErrorCode) {
@@ -1330,7 +1330,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
             // For an auto-corrected starter, the new contest code is recorded first, together with
             // the start decision.
             if (_starter.ErrorCode == PublicConstants.ErrorCode.EXCHANGE_CONTEST_AUTOFIX_DONE)
-                Retrans(DB.RTM_OBJECT_TYPE.CON_ID, _starter.SID.ToString(), _starter.Contest.Code);
+                Retrans(DB.RTM_OBJECT_TYPE.CONTEST_AUTOFIX, _starter.SID.ToString(), _starter.Contest.Code);
             Retrans(DB.RTM_OBJECT_TYPE.START, _starter.SID.ToString(), rtm_val);
         }
 
@@ -1342,10 +1342,10 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
 			// Only start numbers allocated for starters ('SID') are dropped, so team allocations
 			// stay. The cached list is reset too, so the next allocation reloads from the file.
 			sql = "DELETE FROM CS_RTRANSM "+
-						 "WHERE RTM_TYPE="+((int)DB.RTM_OBJECT_TYPE.ALLOCATED_STARTNUMBER).ToString()+" AND RTM_TXT='SID';";
+						 "WHERE RTM_TYPE="+((int)DB.RTM_OBJECT_TYPE.ALLOCATION).ToString()+" AND RTM_TXT='SID';";
             fwd_connection.Execute(sql);
             sql = "DELETE FROM CS_RTRANSM "+
-						 "WHERE RTM_TYPE="+((int)DB.RTM_OBJECT_TYPE.CON_ID).ToString()+";";
+						 "WHERE RTM_TYPE="+((int)DB.RTM_OBJECT_TYPE.CONTEST_AUTOFIX).ToString()+";";
             fwd_connection.Execute(sql);
             if (lstAllocatedSIDs!=null) {
                 lstAllocatedSIDs.Clear();
@@ -1457,7 +1457,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
             if (lstAllocatedSIDs == null) {
                 lstAllocatedSIDs = new List<int>();
                 string sqlGetalloSID = "SELECT rtm_val as SID FROM CS_RTRANSM WHERE rtm_type=" +
-                    ((int)DB.RTM_OBJECT_TYPE.ALLOCATED_STARTNUMBER).ToString() + " AND rtm_txt='SID'";
+                    ((int)DB.RTM_OBJECT_TYPE.ALLOCATION).ToString() + " AND rtm_txt='SID'";
                 DataTable alltable = fwd_connection.GetDataTable(sqlGetalloSID);
                 foreach (DataRow dr in alltable.Rows) {
                     int newSID = DBObjects.GetInt(dr["SID"]);
@@ -1522,7 +1522,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
             // Each allocation is recorded in the forwarded file as well as in the in-memory list.
             // A later session reloading lstAllocatedSIDs then skips it, and so does the next call
             // in this run.
-            Retrans(DB.RTM_OBJECT_TYPE.ALLOCATED_STARTNUMBER, "SID", firstfree.ToString());
+            Retrans(DB.RTM_OBJECT_TYPE.ALLOCATION, "SID", firstfree.ToString());
             lstAllocatedSIDs.Add(firstfree);
             return sn;
         }
@@ -1768,17 +1768,17 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
                     // invalid, and it is listed with that error.
                     bool rtmchecksumerr = false;
                     foreach (ImportStarter _starter in _team.Starter) {
-                        if (IsOnRTRANSM(DB.RTM_OBJECT_TYPE.MEMBER, _starter.WKPNr, "NotDone")) {
+                        if (IsOnRTRANSM(DB.RTM_OBJECT_TYPE.MEMBERSHIP, _starter.WKPNr, "NotDone")) {
                             _starter.ErrorCode = PublicConstants.ErrorCode.EXCHANGE_MEMBERSHIP_NOT_COMMITED;
                             rtmchecksumerr = true;
                             continue;
                         }
-                        if (IsOnRTRANSM(DB.RTM_OBJECT_TYPE.MEMBER, _starter.WKPNr, "WatchList")) {
+                        if (IsOnRTRANSM(DB.RTM_OBJECT_TYPE.MEMBERSHIP, _starter.WKPNr, "WatchList")) {
                             _starter.ErrorCode = PublicConstants.ErrorCode.EXCHANGE_MEMBERSHIP_ON_WATCHLIST;
                             rtmchecksumerr = true;
                             continue;
                         }
-                        if (IsOnRTRANSM(DB.RTM_OBJECT_TYPE.MEMBER, _starter.WKPNr, "Rejected")) {
+                        if (IsOnRTRANSM(DB.RTM_OBJECT_TYPE.MEMBERSHIP, _starter.WKPNr, "Rejected")) {
                             _team.ErrorCode = PublicConstants.ErrorCode.EXCHANGE_TEAM_INCOMPLETE;
                             _starter.ErrorCode = PublicConstants.ErrorCode.EXCHANGE_MEMBERSHIP_REJECTED;
                             rtmchecksumerr = true;
@@ -1889,7 +1889,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
 			// Only team allocations ('TID') are dropped. lstAllocatedTIDs is not reset, so numbers
 			// cached in memory stay blocked.
 			sql = "DELETE FROM CS_RTRANSM "+
-						 "WHERE RTM_TYPE="+((int)DB.RTM_OBJECT_TYPE.ALLOCATED_STARTNUMBER).ToString()+" AND RTM_TXT='TID';";
+						 "WHERE RTM_TYPE="+((int)DB.RTM_OBJECT_TYPE.ALLOCATION).ToString()+" AND RTM_TXT='TID';";
             fwd_connection.Execute(sql);
         }
 
@@ -2006,7 +2006,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
                 string sqlGetalloTID = "SELECT rtm_val as TID"+
                         "   FROM CS_RTRANSM"+
                         "   WHERE "+
-                        "     rtm_type="+((int)DB.RTM_OBJECT_TYPE.ALLOCATED_STARTNUMBER)+" AND "+
+                        "     rtm_type="+((int)DB.RTM_OBJECT_TYPE.ALLOCATION)+" AND "+
                         "     rtm_txt='TID'";
                 DataTable alltable = fwd_connection.GetDataTable(sqlGetalloTID);
                 foreach (DataRow dr in alltable.Rows) {
@@ -2059,7 +2059,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
             
             // This records the number in CS_RTRANSM under 'TID', so ResetRetransTeams can drop
             // exactly these entries again.
-            Retrans(DB.RTM_OBJECT_TYPE.ALLOCATED_STARTNUMBER, "TID", firstfree.ToString());
+            Retrans(DB.RTM_OBJECT_TYPE.ALLOCATION, "TID", firstfree.ToString());
             lstAllocatedTIDs.Add(firstfree);
             return sn;
         }
@@ -2099,7 +2099,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
                         "INNER JOIN CS_CONTESTS ON CS_STARTS.CON_ID = CS_CONTESTS.CON_ID), "+
                         "(SELECT a.rtm_txt as sid, b.rtm_val as notice FROM cs_rtransm a, cs_rtransm b "+
                         "WHERE a.rtm_txt=b.rtm_txt AND a.rtm_type="+(int)DB.RTM_OBJECT_TYPE.START+" "+
-                        "AND b.rtm_type="+(int)DB.RTM_OBJECT_TYPE.NOTICE+" AND a.rtm_val='Done') SNVIEW "+
+                        "AND b.rtm_type="+(int)DB.RTM_OBJECT_TYPE.RTM_NOTICE+" AND a.rtm_val='Done') SNVIEW "+
                         "WHERE CS_STARTS.SID>0 AND SNVIEW.SID=cast(CS_STARTS.SID as text) "+
                         "AND SNVIEW.notice is not null AND length(SNVIEW.notice)>0 ";
             DataTable dt = fwd_connection.GetDataTable(sql);
@@ -2130,20 +2130,20 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
 
 
         public void RetransNotice(Starter2 _starter) {
-            Retrans(DB.RTM_OBJECT_TYPE.NZQ_REASON, _starter.SID.ToString(), _starter.PlanningReason);
+            Retrans(DB.RTM_OBJECT_TYPE.RTM_NOTICE, _starter.SID.ToString(), _starter.PlanningReason);
         }
 
 
         public void ResetRetransNotice() {
 			string sql = "DELETE FROM CS_RTRANSM "+
-						 "WHERE RTM_TYPE="+((int)DB.RTM_OBJECT_TYPE.NZQ_REASON).ToString()+";";
+						 "WHERE RTM_TYPE="+((int)DB.RTM_OBJECT_TYPE.RTM_NOTICE).ToString()+";";
             fwd_connection.Execute(sql);
         }
 
 
         public List<ImportStarter> NoticedStartsSummary() {
             string sql = "SELECT rtm_txt as SID, rtm_val as reason FROM CS_RTRANSM WHERE rtm_type="+
-                         (int)DB.RTM_OBJECT_TYPE.NZQ_REASON+";";
+                         (int)DB.RTM_OBJECT_TYPE.RTM_NOTICE+";";
             DataTable dt = fwd_connection.GetDataTable(sql);
 
             List<ImportStarter> lst = new List<ImportStarter>();
@@ -2426,10 +2426,10 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
                             
                                 case PublicConstants.ErrorCode.SOLVED:
                                     switch (_location.RetransmissionState) {
-                                        case ObjectConstants.RetransmissionState.UPDATE:
+                                        case ObjectConstants.RetransmissionState.CHANGED_COMMIT_CHANGES:
                                             entry.LocationID = _location.SourceLocation.LID;
                                             break;
-                                        case ObjectConstants.RetransmissionState.INSERT:
+                                        case ObjectConstants.RetransmissionState.CHANGED_CREATE_NEW_PERSON:
                                             entry.LocationID = _location.NewLID;
                                             break;
                                     }
@@ -2468,10 +2468,10 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
                             
                                     case PublicConstants.ErrorCode.SOLVED:
                                         switch (_location.RetransmissionState) {
-                                            case ObjectConstants.RetransmissionState.UPDATE:
+                                            case ObjectConstants.RetransmissionState.CHANGED_COMMIT_CHANGES:
                                                 se2.LocationID = _location.SourceLocation.LID;
                                                 break;
-                                            case ObjectConstants.RetransmissionState.INSERT:
+                                            case ObjectConstants.RetransmissionState.CHANGED_CREATE_NEW_PERSON:
                                                 se2.LocationID = _location.NewLID;
                                                 break;
                                         }
@@ -2624,7 +2624,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
 
 
         public string ImportLocation(ImportLocation location) {
-            if (location.RetransmissionState == ObjectConstants.RetransmissionState.INSERT) {
+            if (location.RetransmissionState == ObjectConstants.RetransmissionState.CHANGED_CREATE_NEW_PERSON) {
                 try {
                     location.NewLID = DB_Locations.Insert(location);
                     return null;
@@ -2632,7 +2632,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
                     Log.Err.WriteLine(this, "Error saving location "+location.Label+": "+ex.Message);
                     return "FEHLER: Austragungsort "+location.Label+" wurde nicht übernommen";
                 }
-            }else if (location.RetransmissionState == ObjectConstants.RetransmissionState.UPDATE) {
+            }else if (location.RetransmissionState == ObjectConstants.RetransmissionState.CHANGED_COMMIT_CHANGES) {
                 try {
                     // Update runs under the local LID. Afterwards LID returns to the forwarded id,
                     // and NewLID holds the local id. The same happens in the catch, so both ids
@@ -2747,15 +2747,15 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
             try {
                 // A final start is refused while its member or start has an open, watched or
                 // rejected decision. The first match decides the message.
-                if (IsOnRTRANSM(DB.RTM_OBJECT_TYPE.MEMBER, start.WKP, "NotDone")) {
+                if (IsOnRTRANSM(DB.RTM_OBJECT_TYPE.MEMBERSHIP, start.WKP, "NotDone")) {
                     return "Final-Starter "+start.SID+" ("+start.WKP+") nicht übernommen: "+
                              ErrorCodes.GetErrorMessage(PublicConstants.ErrorCode.EXCHANGE_MEMBERSHIP_NOT_COMMITED);
                 }
-                if (IsOnRTRANSM(DB.RTM_OBJECT_TYPE.MEMBER, start.WKP, "WatchList")) {
+                if (IsOnRTRANSM(DB.RTM_OBJECT_TYPE.MEMBERSHIP, start.WKP, "WatchList")) {
                     return "Final-Starter "+start.SID+" ("+start.WKP+") nicht übernommen: "+
                              ErrorCodes.GetErrorMessage(PublicConstants.ErrorCode.EXCHANGE_MEMBERSHIP_ON_WATCHLIST);
                 }
-                if (IsOnRTRANSM(DB.RTM_OBJECT_TYPE.MEMBER, start.WKP, "Rejected")) {
+                if (IsOnRTRANSM(DB.RTM_OBJECT_TYPE.MEMBERSHIP, start.WKP, "Rejected")) {
                     return "Final-Starter "+start.SID+" ("+start.WKP+") nicht übernommen: "+
                              ErrorCodes.GetErrorMessage(PublicConstants.ErrorCode.EXCHANGE_MEMBERSHIP_REJECTED);
                 }
@@ -2860,7 +2860,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
             dt.Dispose();
             string sql1 = "SELECT RTM_TXT as WKP"+
                         " FROM CS_RTRANSM"+
-                        " WHERE RTM_VAL='WatchList' AND RTM_TYPE="+(int)DB.RTM_OBJECT_TYPE.MEMBER;
+                        " WHERE RTM_VAL='WatchList' AND RTM_TYPE="+(int)DB.RTM_OBJECT_TYPE.MEMBERSHIP;
             string sql2 = "(";
             foreach (int i in lstSIDS) {
                 sql2+=i+",";
@@ -2878,7 +2878,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
 
 
 
-            s = "DELETE FROM CS_RTRANSM WHERE NOT RTM_TYPE="+((int)DB.RTM_OBJECT_TYPE.RESULTS);
+            s = "DELETE FROM CS_RTRANSM WHERE NOT RTM_TYPE="+((int)DB.RTM_OBJECT_TYPE.CONTEST);
             fwd_connection.Execute(s);
         }
 

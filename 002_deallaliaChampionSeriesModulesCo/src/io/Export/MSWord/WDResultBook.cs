@@ -1,5 +1,6 @@
 using System;
-using Word;
+using Microsoft.Office.Interop.Word;
+using Word = Microsoft.Office.Interop.Word;
 using de.allalia.ChampionSeries.Modules.Configurator.data.printobjects;
 using System.Collections.Generic;
 using de.allalia.ChampionSeries.Modules.Configurator.data;

@@ -1,7 +1,7 @@
 using de.allalia.ChampionSeries.Modules.Configurator.db;
 using de.allalia.ChampionSeries.Modules.Configurator.io.printing;
 using de.allalia.ChampionSeries.Modules.Configurator.io.printing.StartInfo;
-using de.allalia.Libraries.IO.Log;
+using static de.allalia.Libraries.IO.Log;
 using Syncfusion.DocIO.DLS;
 using Syncfusion.DocToPDFConverter;
 using Syncfusion.Pdf;

@@ -3,7 +3,7 @@ using de.allalia.ChampionSeries.Framework.Objects;
 using de.allalia.ChampionSeries.Framework.Objects.Rules;
 using de.allalia.ChampionSeries.Framework.Objects.ShootingData;
 using de.allalia.Framework.Components.Printing;
-using de.allalia.Libraries.IO.Log;
+using static de.allalia.Libraries.IO.Log;
 using PdfSharp;
 using PdfSharp.Drawing;
 using System;

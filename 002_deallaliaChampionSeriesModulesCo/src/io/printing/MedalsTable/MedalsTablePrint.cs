@@ -10,6 +10,7 @@ using de.allalia.ChampionSeries.Modules.Configurator.db;
 using PdfSharp.Drawing;
 
 using SpreadsheetLight;
+using Word = Microsoft.Office.Interop.Word;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.MedalsTable
 {

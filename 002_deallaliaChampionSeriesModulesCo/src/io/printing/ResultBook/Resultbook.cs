@@ -20,6 +20,7 @@ using de.allalia.ChampionSeries.Framework.Objects.StaticData;
 using de.allalia.Libraries.Application.Service;
 using de.allalia.Libraries.Properties;
 using Starter = de.allalia.ChampionSeries.Modules.Configurator.data.Starter;
+using Word = Microsoft.Office.Interop.Word;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultBook
 {

@@ -4,6 +4,7 @@ using de.allalia.ChampionSeries.Modules.Configurator.db;
 using de.allalia.ChampionSeries.Modules.Configurator.view.controlforms;
 using de.allalia.ChampionSeries.Modules.Configurator.view.controlforms.conteschooser;
 using de.allalia.ChampionSeries.Modules.Configurator.view.monitoring;
+using PdfSharp;
 using PdfSharp.Drawing;
 using PdfSharp.Pdf;
 using System;

@@ -3,7 +3,7 @@ using de.allalia.ChampionSeries.Framework.Objects.StaticData;
 using de.allalia.ChampionSeries.Modules.Configurator.db;
 using de.allalia.ChampionSeries.Presentation;
 using de.allalia.Framework.Components.Printing;
-using de.allalia.Libraries.IO.Log;
+using static de.allalia.Libraries.IO.Log;
 using PdfSharp;
 using PdfSharp.Drawing;
 using System;

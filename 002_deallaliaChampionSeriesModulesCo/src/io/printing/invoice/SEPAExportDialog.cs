@@ -606,7 +606,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.invoice
 				invoice.InvoiceID = invoiceNumber.ToString();
 				invoiceNumber++;
 
-				if (invoice.Club.BankData.PaymentMethod == BankData.PaymentMethods.DirectDebit)
+				if (invoice.Club.BankData.PaymentMethod == BankData.PaymentMethods.Einzug)
                 {
 					// create sepa transaction
 					SepaDirectDebitTransactionInformation transaction = (SepaDirectDebitTransactionInformation)paymentInfo.NewTransactionInformation();

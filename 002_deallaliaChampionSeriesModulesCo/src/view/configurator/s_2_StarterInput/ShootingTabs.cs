@@ -194,10 +194,10 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_2_S
 			starterDelOpt = (PublicConstants.DB.StarterDeletionOption)db.DBAccess.Settings.GetInt(PublicConstants.Settings.Names.STARTER_DEL_OPTION, (int)PublicConstants.Settings.DefaultValues.STARTER_DEL_OPTION);
 			CSProperties.AddListener(this);
 
-			cbForwardKM.Tag = ForwardLevel.TO_KM;
-			cbForwardBM.Tag = ForwardLevel.TO_BM;
-			cbForwardLVM.Tag = ForwardLevel.TO_LVM;
-			cbForwardDM.Tag = ForwardLevel.TO_DM;
+			cbForwardKM.Tag = ForwardLevel.KM;
+			cbForwardBM.Tag = ForwardLevel.BM;
+			cbForwardLVM.Tag = ForwardLevel.LVM;
+			cbForwardDM.Tag = ForwardLevel.DM;
 
             if (LicenceHost.CurrentLicence.LicenceType != LicenceType.BELTELIO)
 			{
@@ -936,14 +936,14 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_2_S
 				}
 				s.NZQ_Reason = nzq_reason;
 
-                s.Renouncement = cbRenounceKM.Checked ? RenouncementLevel.TO_KM : (cbRenounceBM.Checked ? RenouncementLevel.TO_BM : RenouncementLevel.NULL);
+                s.Renouncement = cbRenounceKM.Checked ? RenouncementLevel.KM : (cbRenounceBM.Checked ? RenouncementLevel.BM : RenouncementLevel.NONE);
 
 
                 if (LicenceHost.CurrentLicence.IsPSSB)
 				{
 					s.Forward = cbForward.Checked;
 					if (cbForward.Checked)
-						s.ForwardTo = ForwardLevel.TO_DM;
+						s.ForwardTo = ForwardLevel.DM;
 				}
 				else
 				{
@@ -973,15 +973,15 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_2_S
 					// the level the user picked. Forward itself is read from the box chosen per
 					// licence type in the switch above; licence types not listed leave it unset.
 					if (cbForwardDM.Checked)
-						s.ForwardTo = ForwardLevel.TO_DM;
+						s.ForwardTo = ForwardLevel.DM;
 					else if (cbForwardLVM.Checked)
-						s.ForwardTo = ForwardLevel.TO_LVM;
+						s.ForwardTo = ForwardLevel.LVM;
 					else if (cbForwardBM.Checked)
-						s.ForwardTo = ForwardLevel.TO_BM;
+						s.ForwardTo = ForwardLevel.BM;
 					else if (cbForwardKM.Checked)
-						s.ForwardTo = ForwardLevel.TO_KM;
+						s.ForwardTo = ForwardLevel.KM;
 					else
-						s.ForwardTo = ForwardLevel.NULL;
+						s.ForwardTo = ForwardLevel.CURRENT;
 				}
 
 				//Team
@@ -1070,7 +1070,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_2_S
 				s.SID = int.Parse(dtbStartNr.Text);
 				s.WKPNr = lWKPN.Text.Substring(0, 5) + lWKPN.Text.Substring(6);
 				s.Contest = ContestControl.Get(discipline.DIS_ID, thisCla.CLA_ID);
-                s.Renouncement = cbRenounceKM.Checked ? RenouncementLevel.TO_KM : (cbRenounceBM.Checked ? RenouncementLevel.TO_BM : RenouncementLevel.NULL);
+                s.Renouncement = cbRenounceKM.Checked ? RenouncementLevel.KM : (cbRenounceBM.Checked ? RenouncementLevel.BM : RenouncementLevel.NONE);
                 
 				if (PRERESULT != PRERESULT_MODE.CC_NO_PRERESULT)
 				{
@@ -1099,7 +1099,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_2_S
 				{
 					s.Forward = cbForward.Checked;
 					if (cbForward.Checked)
-						s.ForwardTo = ForwardLevel.TO_DM;
+						s.ForwardTo = ForwardLevel.DM;
 				}
 				else
 				{
@@ -1126,15 +1126,15 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_2_S
 					}
 
 					if (cbForwardDM.Checked)
-						s.ForwardTo = ForwardLevel.TO_DM;
+						s.ForwardTo = ForwardLevel.DM;
 					else if (cbForwardLVM.Checked)
-						s.ForwardTo = ForwardLevel.TO_LVM;
+						s.ForwardTo = ForwardLevel.LVM;
 					else if (cbForwardBM.Checked)
-						s.ForwardTo = ForwardLevel.TO_BM;
+						s.ForwardTo = ForwardLevel.BM;
 					else if (cbForwardKM.Checked)
-						s.ForwardTo = ForwardLevel.TO_KM;
+						s.ForwardTo = ForwardLevel.KM;
 					else
-						s.ForwardTo = ForwardLevel.NULL;
+						s.ForwardTo = ForwardLevel.CURRENT;
 				}
 
 
@@ -1311,22 +1311,22 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_2_S
 			{
 				switch ((ForwardLevel)s.Tag)
 				{
-					case ForwardLevel.TO_DM:
+					case ForwardLevel.DM:
 						{
 							cbForwardDM.Checked = true;
-							goto case ForwardLevel.TO_LVM;
+							goto case ForwardLevel.LVM;
 						}
-					case ForwardLevel.TO_LVM:
+					case ForwardLevel.LVM:
 						{
 							cbForwardLVM.Checked = true;
-							goto case ForwardLevel.TO_BM;
+							goto case ForwardLevel.BM;
 						}
-					case ForwardLevel.TO_BM:
+					case ForwardLevel.BM:
 						{
 							cbForwardBM.Checked = true;
-							goto case ForwardLevel.TO_KM;
+							goto case ForwardLevel.KM;
 						}
-					case ForwardLevel.TO_KM:
+					case ForwardLevel.KM:
 						{
 							cbForwardKM.Checked = true;
 							break;
@@ -1337,22 +1337,22 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_2_S
 			{
 				switch ((ForwardLevel)s.Tag)
 				{
-					case ForwardLevel.TO_KM:
+					case ForwardLevel.KM:
 						{
 							cbForwardKM.Checked = false;
-							goto case ForwardLevel.TO_BM;
+							goto case ForwardLevel.BM;
 						}
-					case ForwardLevel.TO_BM:
+					case ForwardLevel.BM:
 						{
 							cbForwardBM.Checked = false;
-							goto case ForwardLevel.TO_LVM;
+							goto case ForwardLevel.LVM;
 						}
-					case ForwardLevel.TO_LVM:
+					case ForwardLevel.LVM:
 						{
 							cbForwardLVM.Checked = false;
-							goto case ForwardLevel.TO_DM;
+							goto case ForwardLevel.DM;
 						}
-					case ForwardLevel.TO_DM:
+					case ForwardLevel.DM:
 						{
 							cbForwardDM.Checked = false;
 							break;
@@ -2365,35 +2365,35 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_2_S
 					int intForwardTo = DBObjects.GetInt(drSTD["forwardTo"]);
 					switch (intForwardTo)
 					{
-						case (int)ForwardLevel.TO_DM:
+						case (int)ForwardLevel.DM:
 							cbForwardDM.Checked = true;
 							break;
-						case (int)ForwardLevel.TO_LVM:
+						case (int)ForwardLevel.LVM:
 							cbForwardLVM.Checked = true;
 							break;
-						case (int)ForwardLevel.TO_BM:
+						case (int)ForwardLevel.BM:
 							cbForwardBM.Checked = true;
 							break;
-						case (int)ForwardLevel.TO_KM:
+						case (int)ForwardLevel.KM:
 							cbForwardKM.Checked = true;
 							break;
 					}
 
 					switch ((RenouncementLevel)DBObjects.GetInt(drSTD[ "renounce"]))
                     {
-						case RenouncementLevel.NULL:
+						case RenouncementLevel.NONE:
 							{
 								cbRenounceKM.Checked = false;
 								cbRenounceBM.Checked = false;
 							}                            
 							break;
-						case RenouncementLevel.TO_KM:
+						case RenouncementLevel.KM:
 							{
 								cbRenounceKM.Checked = true;
 								cbRenounceBM.Checked = false;
 							}
 							break;
-						case RenouncementLevel.TO_BM:
+						case RenouncementLevel.BM:
 							{
 								cbRenounceKM.Checked = false;
 								cbRenounceBM.Checked = true;

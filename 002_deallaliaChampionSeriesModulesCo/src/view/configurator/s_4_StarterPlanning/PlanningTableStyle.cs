@@ -102,9 +102,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_4_S
                 {
                     SportType sportType = dgPlanning.Contest.Discipline.SportType;
                     // This relies on the numeric order of SportType, so every value declared
-                    // between Motorcycle and Horse shades by lane; the other sport types shade by
+                    // between Archery_AD and Blowgun_AB shades by lane; the other sport types shade by
                     // round.
-                    if (sportType >= SportType.Motorcycle && sportType <= SportType.Horse)
+                    if (sportType >= SportType.Archery_AD && sportType <= SportType.Blowgun_AB)
                     {
                         object objStand = dr["Stand"];
                         if (objStand == DBNull.Value)

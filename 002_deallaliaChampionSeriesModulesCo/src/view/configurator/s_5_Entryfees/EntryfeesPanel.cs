@@ -8,7 +8,7 @@ using de.allalia.Framework.Database;
 using de.allalia.Framework.Modules;
 using de.allalia.Libraries.Components.Gradient;
 using de.allalia.Libraries.IO.err;
-using de.allalia.Libraries.IO.Log;
+using static de.allalia.Libraries.IO.Log;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

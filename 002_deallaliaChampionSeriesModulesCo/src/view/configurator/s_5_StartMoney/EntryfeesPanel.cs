@@ -12,7 +12,7 @@ using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.settings;
 using de.allalia.ChampionSeries.Modules.Configurator.view.monitoring;
 using de.allalia.Framework.Modules;
 using de.allalia.Libraries.IO.err;
-using de.allalia.Libraries.IO.Log;
+using static de.allalia.Libraries.IO.Log;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_5_StartMoney{
 	/// <summary>

@@ -1042,7 +1042,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_7_C
                         WKPNr = taf["WKP"].ToString(),
                         Contest = (AbstractContest) ContestControl.Get(DBObjects.GetInt(taf["CON_ID"])),
                         Name = DBObjects.GetString(taf["Name"]) + ", " + DBObjects.GetString(taf["Firstname"]),
-                        Club = new Club(DBObjects.GetInt(taf["VID"]), DBObjects.GetString(taf["Verein"]), Club.Associations.CLUB)
+                        Club = new Club(DBObjects.GetInt(taf["VID"]), DBObjects.GetString(taf["Verein"]), Club.Associations.NONE)
                     };
 
                     // This check is skipped under the SYROVAN licence, and that licence also uses

@@ -6,7 +6,7 @@ using System.Linq;
 using de.allalia.Framework.Licence;
 using de.allalia.Framework.Licence.Data;
 using de.allalia.Libraries.Properties;
-using de.allalia.Libraries.IO.Log;
+using static de.allalia.Libraries.IO.Log;
 using de.allalia.Libraries.IO.err;
 using de.allalia.Libraries.Components.Textbox;
 using de.allalia.ChampionSeries.Modules.Configurator.controls;

@@ -40,7 +40,7 @@ namespace C1.Win.C1SplitContainer
 		{
 			// The item list is rebuilt before every layout pass, so changes to visibility, docking
 			// or Resizable take effect here.
-			if (!splitContainer.Initializing && NeedsLayout())
+			if (!splitContainer.Initializing && NeedsLayout)
 			{
 				this.RebuildItems();
 				base.PaintSplitter(graphics);

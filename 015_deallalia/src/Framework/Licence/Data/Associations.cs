@@ -4,7 +4,7 @@ namespace de.allalia.Framework.Licence.Data {
     /// <summary>
     /// Get also maps the string "NONE", and every unknown string, to NONE.
     /// </summary>
-    public enum Associations {SYROVAN, RSB, PSSB, WSB, NONE }
+    public enum Associations {SYROVAN, RSB, PSSB, WSB, NONE, UNKNOWN = NONE, RENNEFEN, MIROREL, LANRINIA }
 
     public static class AssociationExt {
         /// <summary>
@@ -23,8 +23,14 @@ namespace de.allalia.Framework.Licence.Data {
         public static bool IsWSB(String association) {
             return association.CompareTo(Associations.WSB.ToString()) == 0;
         }
+        public static bool IsRENNEFEN(String association) {
+            return association.CompareTo(Associations.RENNEFEN.ToString()) == 0;
+        }
+        public static bool IsMIROREL(String association) {
+            return association.CompareTo(Associations.MIROREL.ToString()) == 0;
+        }
 
-        public static bool IsSYROVAN(Associations association) {
+        public static bool IsSYROVAN(this Associations association) {
             return association == Associations.SYROVAN;
         }
         public static bool IsRSB(Associations association) {
@@ -35,6 +41,9 @@ namespace de.allalia.Framework.Licence.Data {
         }
         public static bool IsWSB(Associations association) {
             return association == Associations.WSB;
+        }
+        public static bool IsLANRINIA(this Associations association) {
+            return association == Associations.LANRINIA;
         }
 
         /// <summary>

@@ -1,9 +1,9 @@
 using System;
 using de.allalia.Framework.Database;
-using de.allalia.Framework.Database.Constants;
+using static de.allalia.Framework.Database.Constants;
 using de.allalia.Framework.Licence.Data;
 using de.allalia.Libraries;
-using de.allalia.Libraries.IO.Log;
+using static de.allalia.Libraries.IO.Log;
 using de.allalia.Libraries.Properties;
 using System.IO;
 using System.Windows.Forms;

@@ -1,6 +1,6 @@
 using de.allalia.Framework.Database;
-using de.allalia.Framework.Database.Constants;
-using de.allalia.Libraries.IO.Log;
+using static de.allalia.Framework.Database.Constants;
+using static de.allalia.Libraries.IO.Log;
 using de.allalia.Libraries.Properties;
 using System;
 
@@ -23,7 +23,7 @@ namespace de.allalia.Framework.Licence.Data {
 
         public bool Connect()
         {
-            _connection = new Connection(DbType.SQL_LICENCE)
+            _connection = new Connection(DbType.SQLITE)
             {
                 DataSource = ApplicationProperties.Get("de.allalia.ChampionSeries.Framework.Licence.DataSource").ToString()
             };

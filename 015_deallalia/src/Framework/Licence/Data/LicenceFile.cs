@@ -436,6 +436,16 @@ namespace de.allalia.Framework.Licence.Data
             get { return AssociationExt.IsWSB(Association); }
         }
 
+        public bool IsRENNEFEN
+        {
+            get { return AssociationExt.IsRENNEFEN(Association); }
+        }
+
+        public bool IsMIROREL
+        {
+            get { return AssociationExt.IsMIROREL(Association); }
+        }
+
         /// <summary>
         /// A district licence for number 12 or 41 also counts as region level.
         /// </summary>

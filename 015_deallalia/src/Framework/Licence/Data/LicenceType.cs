@@ -1,5 +1,7 @@
 namespace de.allalia.Framework.Licence.Data
 {
+    // Keine weiteren Namen mit schon vergebenem Wert: Enum.ToString() liefert sonst u.U. den
+    // zweiten Namen, und LicenceFile.ToString() (der signierte Text) nutzt ToString().
     /// <summary>
     /// Values 0 to 5 rise with the level; the enum names are also used as text in ToString.
     /// </summary>

@@ -23,6 +23,7 @@ using de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultBook.Resu
 using OfficeExport;
 using System.Drawing.Imaging;
 using de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultBook.ResultBookEditions;
+using Word = Microsoft.Office.Interop.Word;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultBook.ResultBookPages
 {
@@ -35,7 +36,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultBook.
 		/// <summary>
 		/// Writes into a document that is already open; this method does not create it.
 		/// </summary>
-		void ExportPageToWord(global::Word.Document wdDocument);
+		void ExportPageToWord(Word.Document wdDocument);
 		/// <summary>
 		/// Receives the next free worksheet row and returns the row the next page should start at.
 		/// Pages are written one after another, so this returned value chains them together.

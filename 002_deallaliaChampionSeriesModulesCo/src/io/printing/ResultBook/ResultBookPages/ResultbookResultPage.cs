@@ -8,6 +8,7 @@ using PdfSharp.Drawing;
 using SpreadsheetLight;
 using de.allalia.Framework.Licence;
 using de.allalia.Libraries.Utils;
+using Word = Microsoft.Office.Interop.Word;
 
 #nullable enable
 namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultBook.ResultBookPages {

@@ -2,6 +2,7 @@ using System;
 using de.allalia.ChampionSeries.Modules.Configurator.data.printobjects;
 using PdfSharp.Drawing;
 using SpreadsheetLight;
+using Word = Microsoft.Office.Interop.Word;
 
 #nullable enable
 namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultBook.ResultBookPages {

@@ -4,6 +4,7 @@ using de.allalia.ChampionSeries.Modules.Configurator.controls;
 using de.allalia.ChampionSeries.Modules.Configurator.db;
 using PdfSharp.Drawing;
 using SpreadsheetLight;
+using Word = Microsoft.Office.Interop.Word;
 
 #nullable enable
 namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultBook.ResultBookPages {

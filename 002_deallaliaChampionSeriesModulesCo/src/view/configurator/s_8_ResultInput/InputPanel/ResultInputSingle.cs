@@ -54,7 +54,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_R
         private List<ResultTextBox> resultboxes = new List<ResultTextBox>();
         private readonly List<IResultCriteriaComponent> extendeResultComponentsList = new List<IResultCriteriaComponent>();
         private readonly DisabledColorTextBox tbEndResult = new DisabledColorTextBox();
-        private ValuationTypes valuationType = ValuationTypes.Points;
+        private ValuationTypes valuationType = ValuationTypes.RINGE;
         private Contest loadedContest = null;
 
         /// <summary>
@@ -123,10 +123,10 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_R
             tbFirstName.Visible = false;
             tbSurName.Visible = false;
 
-            cbForwardKM.Tag = ForwardLevel.KMFORWARD;
-            cbForwardBM.Tag = ForwardLevel.BMFORWARD;
-            cbForwardLVM.Tag = ForwardLevel.LVMFORWARD;
-            cbForwardDM.Tag = ForwardLevel.DMFORWARD;
+            cbForwardKM.Tag = ForwardLevel.KM;
+            cbForwardBM.Tag = ForwardLevel.BM;
+            cbForwardLVM.Tag = ForwardLevel.LVM;
+            cbForwardDM.Tag = ForwardLevel.DM;
 
             // DM forwarding is offered only with a DBSV licence. PSSB replaces the four level
             // boxes with one forward box.
@@ -495,16 +495,16 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_R
                 var forwardTo = (ForwardLevel)(int)row["forwardTo"];
                 switch (forwardTo)
                 {
-                    case ForwardLevel.DMFORWARD:
+                    case ForwardLevel.DM:
                         cbForwardDM.Checked = true;
                         break;
-                    case ForwardLevel.LVMFORWARD:
+                    case ForwardLevel.LVM:
                         cbForwardLVM.Checked = true;
                         break;
-                    case ForwardLevel.BMFORWARD:
+                    case ForwardLevel.BM:
                         cbForwardBM.Checked = true;
                         break;
-                    case ForwardLevel.KMFORWARD:
+                    case ForwardLevel.KM:
                         cbForwardKM.Checked = true;
                         break;
                 }
@@ -545,7 +545,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_R
                             cbRenounceBM.Enabled = false;
                         }
                         break;
-                    case RenouncementLevel.LM:
+                    case RenouncementLevel.BM:
                         cbRenounceKM.Checked = false;
                         cbRenounceBM.Checked = true;
                         break;
@@ -1167,13 +1167,13 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_R
             {
                 switch((ForwardLevel)c.Tag)
                 {
-                    case ForwardLevel.KMFORWARD: cbForwardKM.Checked = true;
+                    case ForwardLevel.KM: cbForwardKM.Checked = true;
                         break;
-                    case ForwardLevel.BMFORWARD: cbForwardBM.Checked = true; cbForwardKM.Checked = true;
+                    case ForwardLevel.BM: cbForwardBM.Checked = true; cbForwardKM.Checked = true;
                         break;
-                    case ForwardLevel.LVMFORWARD: cbForwardLVM.Checked = true; cbForwardBM.Checked = true; cbForwardKM.Checked = true;
+                    case ForwardLevel.LVM: cbForwardLVM.Checked = true; cbForwardBM.Checked = true; cbForwardKM.Checked = true;
                         break;
-                    case ForwardLevel.DMFORWARD: cbForwardDM.Checked = true; cbForwardLVM.Checked = true; cbForwardBM.Checked = true; cbForwardKM.Checked = true;
+                    case ForwardLevel.DM: cbForwardDM.Checked = true; cbForwardLVM.Checked = true; cbForwardBM.Checked = true; cbForwardKM.Checked = true;
                         break;
                 }
             }
@@ -1181,13 +1181,13 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_R
             {
                 switch ((ForwardLevel)c.Tag)
                 {
-                    case ForwardLevel.KMFORWARD: cbForwardDM.Checked = false; cbForwardLVM.Checked = false; cbForwardBM.Checked = false; cbForwardKM.Checked = false;
+                    case ForwardLevel.KM: cbForwardDM.Checked = false; cbForwardLVM.Checked = false; cbForwardBM.Checked = false; cbForwardKM.Checked = false;
                         break;
-                    case ForwardLevel.BMFORWARD: cbForwardDM.Checked = false; cbForwardLVM.Checked = false; cbForwardBM.Checked = false;
+                    case ForwardLevel.BM: cbForwardDM.Checked = false; cbForwardLVM.Checked = false; cbForwardBM.Checked = false;
                         break;
-                    case ForwardLevel.LVMFORWARD: cbForwardDM.Checked = false; cbForwardLVM.Checked = false;
+                    case ForwardLevel.LVM: cbForwardDM.Checked = false; cbForwardLVM.Checked = false;
                         break;
-                    case ForwardLevel.DMFORWARD: cbForwardDM.Checked = false;
+                    case ForwardLevel.DM: cbForwardDM.Checked = false;
                         break;
                 }
             }
@@ -1401,14 +1401,14 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_R
             }
 
             var forward = false;
-            var requestedForwardLevel = ForwardLevel.NOFORWARD;
+            var requestedForwardLevel = ForwardLevel.CURRENT;
             // PSSB has a single forward box, which always maps to the DM level.
             if (LicenceHost.CurrentLicence.IsPSSB)
             {
                 forward = cbForward.Checked;
                 if (cbForward.Checked)
                 {
-                    requestedForwardLevel = ForwardLevel.DMFORWARD;
+                    requestedForwardLevel = ForwardLevel.DM;
                 }
             }
             else
@@ -1436,29 +1436,29 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_R
                 }
                 if (cbForwardDM.Checked)
                 {
-                    requestedForwardLevel = ForwardLevel.DMFORWARD;
+                    requestedForwardLevel = ForwardLevel.DM;
                 }
                 else if (cbForwardLVM.Checked)
                 {
-                    requestedForwardLevel = ForwardLevel.LVMFORWARD;
+                    requestedForwardLevel = ForwardLevel.LVM;
                 }
                 else if (cbForwardBM.Checked)
                 {
-                    requestedForwardLevel = ForwardLevel.BMFORWARD;
+                    requestedForwardLevel = ForwardLevel.BM;
                 }
                 else if (cbForwardKM.Checked)
                 {
-                    requestedForwardLevel = ForwardLevel.KMFORWARD;
+                    requestedForwardLevel = ForwardLevel.KM;
                 }
                 else 
                 {
-                    requestedForwardLevel = ForwardLevel.NOFORWARD;
+                    requestedForwardLevel = ForwardLevel.CURRENT;
                 }
             }
             var sid = int.Parse(lStartNr.Text);
             // KM takes precedence if both boxes were somehow checked. If neither is, the value is
             // UNASSIGNED.
-            var renounce = cbRenounceKM.Checked ? RenouncementLevel.KM : cbRenounceBM.Checked ? RenouncementLevel.LM : RenouncementLevel.UNASSIGNED; 
+            var renounce = cbRenounceKM.Checked ? RenouncementLevel.KM : cbRenounceBM.Checked ? RenouncementLevel.BM : RenouncementLevel.NONE; 
             DB_Starter.SetResult(sid, serien, tbEndResult.Text, cbNZQ.Checked, cbDisq.Checked, cbAbort.Checked, forward, (int)requestedForwardLevel, grund, cbRuleBreak.Checked, renounce);
             DB_Forward.SetRtmMsg(sid, tbRtmMsg.Text);
             if (!ModuleContext.Instance.IsVMReport)

@@ -1,0 +1,39 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace de.allalia.Libraries.Components.DataGrid
+{
+	/// <summary>
+	/// The check box counterpart of TeamMarkedTextColumn: team rows (first column filled) are
+	/// painted in the team colours. The constructor's flag is AllowNull, so empty cells show no
+	/// tick.
+	/// </summary>
+	public class TeamMarkedBoolColumn : DataGridBoolColumn
+	{
+		public Color TeamBackColor { get; set; } = Color.LightSteelBlue;
+		public Color TeamForeColor { get; set; } = Color.Black;
+		public Color TeamSelectionBackColor { get; set; } = SystemColors.Highlight;
+		public Color TeamSelectionForeColor { get; set; } = SystemColors.HighlightText;
+
+		public TeamMarkedBoolColumn(bool allowNull)
+		{
+			AllowNull = allowNull;
+		}
+
+		protected override void Paint(Graphics g, Rectangle bounds, CurrencyManager source, int rowNum, Brush backBrush, Brush foreBrush, bool alignToRight)
+		{
+			if (!Utils.IsTeamRow(source, rowNum))
+			{
+				base.Paint(g, bounds, source, rowNum, backBrush, foreBrush, alignToRight);
+				return;
+			}
+			bool selected = DataGridTableStyle != null && DataGridTableStyle.DataGrid != null && DataGridTableStyle.DataGrid.IsSelected(rowNum);
+			using (Brush back = new SolidBrush(selected ? TeamSelectionBackColor : TeamBackColor))
+			using (Brush fore = new SolidBrush(selected ? TeamSelectionForeColor : TeamForeColor))
+			{
+				base.Paint(g, bounds, source, rowNum, back, fore, alignToRight);
+			}
+		}
+	}
+}
