@@ -1,9 +1,6 @@
-using de.allalia.ChampionSeries.Modules.Configurator.ResultCalc;
 using System;
 using System.Drawing;
 using System.Reflection;
-using de.allalia.ChampionSeries.Modules.Configurator.view.elements.PresentationDecoration.DecorationProviders;
-using de.allalia.ChampionSeries.Modules.Configurator.view.elements.PresentationDecoration;
 using de.allalia.ChampionSeries.Modules.Settings;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator

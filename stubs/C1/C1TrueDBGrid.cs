@@ -164,7 +164,19 @@ namespace C1.Win.C1TrueDBGrid
         /// <summary>Setzt die Breite auf den breitesten Inhalt (Überschrift und Zellen).</summary>
         public void AutoSize()
         {
-            Column.Width = Math.Max(Column.MinimumWidth, Column.GetPreferredWidth(DataGridViewAutoSizeColumnMode.AllCells, true));
+            DataGridView view = Column.DataGridView;
+            if (view == null)
+                return;
+            Font headerFont = view.ColumnHeadersDefaultCellStyle.Font ?? view.Font;
+            Font cellFont = Column.DefaultCellStyle.Font ?? view.DefaultCellStyle.Font ?? view.Font;
+            int width = TextRenderer.MeasureText(Column.HeaderText ?? string.Empty, headerFont).Width + 20;
+            foreach (DataGridViewRow row in view.Rows)
+            {
+                object value = row.Cells[Column.Index].FormattedValue;
+                string text = value == null ? string.Empty : value.ToString();
+                width = Math.Max(width, TextRenderer.MeasureText(text, cellFont).Width + 8);
+            }
+            Column.Width = Math.Max(Column.MinimumWidth, width);
         }
     }
 
@@ -345,6 +357,7 @@ namespace C1.Win.C1TrueDBGrid
         private MarqueeEnum marqueeStyle = MarqueeEnum.DottedCellBorder;
         private MultiSelectEnum multiSelect = MultiSelectEnum.Simple;
         private int bookmark = -1;
+        private int dirtyRow = -1;
         private bool updatingFilterBar;
 
         public event FetchRowStyleEventHandler FetchRowStyle;
@@ -361,7 +374,8 @@ namespace C1.Win.C1TrueDBGrid
             view.AllowUserToDeleteRows = false;
             view.RowHeadersWidth = 24;
             view.CellFormatting += View_CellFormatting;
-            view.RowValidating += View_RowValidating;
+            view.RowLeave += View_RowLeave;
+            view.CellValueChanged += (s, e) => { if (e.RowIndex >= 0) dirtyRow = e.RowIndex; };
             view.ColumnWidthChanged += (s, e) => LayoutFilterBar();
             view.Scroll += (s, e) => LayoutFilterBar();
             view.DataBindingComplete += (s, e) => LayoutFilterBar();
@@ -661,24 +675,37 @@ namespace C1.Win.C1TrueDBGrid
             }
         }
 
-        /// <summary>Vor dem Übernehmen einer geänderten Zeile: BeforeUpdate, Cancel hält die Zeile im Bearbeitungsmodus.</summary>
-        private void View_RowValidating(object sender, DataGridViewCellCancelEventArgs e)
+        /// <summary>
+        /// Beim Verlassen einer geänderten Zeile: BeforeUpdate. Cancel führt zurück in die Zeile,
+        /// sie bleibt in Bearbeitung.
+        /// </summary>
+        private void View_RowLeave(object sender, DataGridViewCellEventArgs e)
         {
-            if (BeforeUpdate == null || !view.IsCurrentRowDirty)
+            if (BeforeUpdate == null || (dirtyRow != e.RowIndex && !view.IsCurrentRowDirty))
                 return;
-            view.EndEdit();
             bookmark = e.RowIndex;
+            CancelEventArgs args = new CancelEventArgs();
             try
             {
-                CancelEventArgs args = new CancelEventArgs();
                 BeforeUpdate(this, args);
-                if (args.Cancel)
-                    e.Cancel = true;
             }
             finally
             {
                 bookmark = -1;
             }
+            if (!args.Cancel)
+            {
+                dirtyRow = -1;
+                return;
+            }
+            int row = e.RowIndex;
+            int column = Math.Max(0, e.ColumnIndex);
+            if (view.IsHandleCreated)
+                view.BeginInvoke((MethodInvoker)delegate
+                {
+                    if (row < view.Rows.Count && column < view.Columns.Count)
+                        view.CurrentCell = view.Rows[row].Cells[column];
+                });
         }
 
         #endregion

@@ -856,11 +856,23 @@ namespace Syncfusion.WinForms.DataGrid
                 result = indexed.ConvertAll(pair => pair.Value);
             }
 
+            // Die Auswahl bleibt an den Datensätzen, nicht an den Zeilennummern.
+            List<object> selected = initializing ? new List<object>() : CurrentSelection();
             records = result;
             if (!initializing)
             {
                 view.RowCount = 0;
                 view.RowCount = records.Count;
+                if (selected.Count > 0)
+                {
+                    view.ClearSelection();
+                    foreach (object item in selected)
+                    {
+                        int row = records.IndexOf(item);
+                        if (row >= 0)
+                            view.Rows[row].Selected = true;
+                    }
+                }
                 view.Invalidate();
             }
         }

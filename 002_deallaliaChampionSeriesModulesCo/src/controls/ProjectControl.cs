@@ -10,7 +10,6 @@ using de.allalia.ChampionSeries.Modules.Configurator.data;
 using de.allalia.ChampionSeries.Modules.Configurator.view.monitoring;
 using de.allalia.ChampionSeries.Modules.Configurator.view.managers.projectmanager;
 using de.allalia.ChampionSeries.Modules.Configurator.db.StartUp;
-using de.allalia.Constants;
 using static de.allalia.Libraries.IO.Log;
 using de.allalia.Libraries.Properties;
 using de.allalia.Libraries.Utils;

@@ -5,13 +5,9 @@ using System.Windows.Forms;
 using de.allalia.ChampionSeries.Modules.Configurator.db;
 using de.allalia.ChampionSeries.Modules.Configurator.data;
 using de.allalia.ChampionSeries.Modules.Settings;
-using de.allalia.Framework.Objects.Random;
 using de.allalia.ChampionSeries.Framework.Objects.StaticData;
 using de.allalia.ChampionSeries.Modules.Configurator.view.configurator;
 using de.allalia.ChampionSeries.Framework.Objects.Rules;
-using de.allalia.ChampionSeries.Framework.Objects.Contests;
-using de.allalia.ChampionSeries.Modules.Configurator.view.certifying;
-using de.allalia.ChampionSeries.Modules.Configurator.View;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.controls
 {

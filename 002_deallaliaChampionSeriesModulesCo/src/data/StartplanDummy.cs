@@ -1,4 +1,4 @@
-using de.allalia.ChampionSeries.Modules.Configurator.PublicConstants.DB;
+using static de.allalia.ChampionSeries.Modules.Configurator.PublicConstants.DB;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.data
 {

@@ -1,5 +1,4 @@
 using de.allalia.ChampionSeries.Modules.Configurator.controls;
-using de.allalia.ChampionSeries.Modules.Configurator.forms.child;
 using System.Collections.Generic;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.data

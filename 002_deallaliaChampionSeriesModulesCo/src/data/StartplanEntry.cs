@@ -3,9 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using de.allalia.ChampionSeries.Framework.Objects.Rules;
 using de.allalia.ChampionSeries.Framework.Objects.StaticData;
-using de.allalia.ChampionSeries.Framework.Objects.StaticData.Favors;
 using de.allalia.ChampionSeries.Modules.Configurator.db;
-using de.allalia.ChampionSeries.Modules.Configurator.utils;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.data
 {

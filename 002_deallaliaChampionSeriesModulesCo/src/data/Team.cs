@@ -1,10 +1,6 @@
-using de.allalia.ChampionSeries.Framework.Lang;
 using de.allalia.ChampionSeries.Framework.Objects.ShootingData;
 using System.Collections
     ;
-using de.allalia.ChampionSeries.Framework.Lang.Resource;
-using de.allalia.ChampionSeries.Modules.Configurator.db.Favors;
-using de.allalia.ChampionSeries.Framework.Objects.StaticData.Favors;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.data
 {

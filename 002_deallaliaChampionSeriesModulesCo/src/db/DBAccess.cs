@@ -4,10 +4,9 @@ using System.Windows.Forms;
 
 
 using de.allalia.Framework.Database;
-using de.allalia.Framework.Database.Constants;
+using static de.allalia.Framework.Database.Constants;
 
 using de.allalia.Libraries.IO;
-using de.allalia.Libraries.IO.FileExt;
 using de.allalia.Libraries.Utils;
 
 using de.allalia.Framework.Licence;
@@ -17,7 +16,6 @@ using de.allalia.ChampionSeries.Framework.Objects.Rules;
 using SelectCollections = de.allalia.ChampionSeries.Modules.Configurator.db.SelectCollections;
 
 using de.allalia.ChampionSeries.Modules.Configurator.Properties;
-using de.allalia.ChampionSeries.Modules.Configurator.tools;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.db
 {

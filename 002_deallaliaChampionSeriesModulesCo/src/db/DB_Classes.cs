@@ -8,9 +8,7 @@ using de.allalia.Framework.Licence;
 using de.allalia.ChampionSeries.Modules.Configurator.controls;
 using de.allalia.ChampionSeries.Modules.Configurator.data;
 using de.allalia.ChampionSeries.Framework;
-using de.allalia.ChampionSeries.Framework.Rules;
 using de.allalia.ChampionSeries.Framework.Objects.Rules;
-using de.allalia.ChampionSeries.Framework.Objects.Rules.Wertung;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.db
 {

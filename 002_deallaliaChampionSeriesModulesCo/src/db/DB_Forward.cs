@@ -1,6 +1,5 @@
 using de.allalia.ChampionSeries.Framework.Objects.ShootingData;
 using de.allalia.ChampionSeries.Framework.Objects.Rules;
-using de.allalia.ChampionSeries.Framework.Xml.Elements;
 using de.allalia.Framework.Licence;
 using de.allalia.Framework.Licence.Data;
 using de.allalia.Libraries.IO;

@@ -9,7 +9,7 @@ using de.allalia.ChampionSeries.Modules.Configurator.data.import;
 using de.allalia.Framework.Database;
 using de.allalia.Framework.Licence;
 using System.Data;
-using de.allalia.ChampionSeries.Framework.Objects.ObjectConstants;
+using static de.allalia.ChampionSeries.Framework.Objects.ObjectConstants;
 using de.allalia.ChampionSeries.Modules.Configurator.data;
 using de.allalia.ChampionSeries.Modules.Configurator.data.GridObjects;
 using de.allalia.ChampionSeries.Modules.Configurator.controls;

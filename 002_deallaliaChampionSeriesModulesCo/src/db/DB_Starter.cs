@@ -19,10 +19,8 @@ using de.allalia.ChampionSeries.Framework.Objects.ShootingData;
 using de.allalia.ChampionSeries.Modules.Configurator.data.import;
 using de.allalia.ChampionSeries.Modules.Configurator.data.retransm;
 using de.allalia.ChampionSeries.Framework.Objects.StaticData;
-using de.allalia.ChampionSeries.Modules.Configurator.data.resolver;
 using de.allalia.ChampionSeries.Framework.Objects;
 using de.allalia.Framework.Licence;
-using de.allalia.ChampionSeries.Modules.Configurator.db_manager;
 
 
 using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_9_Forward;

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using de.allalia.Framework.Database;
 using de.allalia.Framework.Licence;
-using de.allalia.Framework.Security;
 
 using de.allalia.ChampionSeries.Framework.Objects;
 using de.allalia.ChampionSeries.Framework.Objects.Rules;

@@ -4,15 +4,12 @@ using System.Data;
 using System.Linq;
 using de.allalia.ChampionSeries.Framework.Objects.ShootingData;
 using de.allalia.Framework.Database;
-using de.allalia.Framework.Exceptions;
 using de.allalia.Framework.Licence;
 using de.allalia.ChampionSeries.Modules.Configurator.data;
 using de.allalia.ChampionSeries.Modules.Configurator.data.compare;
 using de.allalia.ChampionSeries.Modules.Configurator.data.statistics;
 using de.allalia.ChampionSeries.Modules.Configurator.controls;
 using de.allalia.ChampionSeries.Modules.Configurator.db;
-using de.allalia.ChampionSeries.Modules.Configurator.print;
-using de.allalia.ChampionSeries.Modules.Configurator.gui.contest;
 using de.allalia.ChampionSeries.Framework.Objects.StaticData;
 using de.allalia.ChampionSeries.Framework.Objects.Rules;
 

@@ -10,7 +10,6 @@ using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_9_Forwa
 using de.allalia.ChampionSeries.Modules.Configurator.view.monitoring;
 using de.allalia.ChampionSeries.Modules.RecordList.Data;
 using de.allalia.Framework.Database;
-using de.allalia.Framework.IO;
 using de.allalia.Framework.Licence;
 using de.allalia.Framework.Licence.Data;
 using de.allalia.Libraries.IO.err;

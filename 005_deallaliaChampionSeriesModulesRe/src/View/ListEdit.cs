@@ -682,6 +682,8 @@ namespace de.allalia.ChampionSeries.Modules.RecordList.View
             new System.Data.UniqueConstraint("Constraint1", new string[] {
                         "ID"}, false)});
             this.highValDataSet.HighVal.TableName = "HighVal";
+            // Mono's BindingSource clears DataMember when DataSource is set: name it again
+            this.highValBindingSource.DataMember = "HighVal";
             // 
             // c1tpSingleHighValuesEdit
             // 
@@ -734,6 +736,7 @@ namespace de.allalia.ChampionSeries.Modules.RecordList.View
             new System.Data.UniqueConstraint("Constraint1", new string[] {
                         "ID"}, false)});
             this.highValEntriesDataSet.HighValEntries.TableName = "HighValEntries";
+            this.highValEntriesBindingSource.DataMember = "HighValEntries";
             // 
             // c1tpTeamRecords
             // 
@@ -784,6 +787,7 @@ namespace de.allalia.ChampionSeries.Modules.RecordList.View
             new System.Data.UniqueConstraint("Constraint1", new string[] {
                         "ID"}, false)});
             this.highValTeamDataSet.HighValTeam.TableName = "HighVal";
+            this.highValTeamBindingSource.DataMember = "HighVal";
             // 
             // c1tpTeamHighValuesEdit
             // 
@@ -835,6 +839,7 @@ namespace de.allalia.ChampionSeries.Modules.RecordList.View
             new System.Data.UniqueConstraint("Constraint1", new string[] {
                         "ID"}, false)});
             this.highValTeamEntriesDataSet.HighValTeamEntries.TableName = "HighVal";
+            this.highValTeamEntriesBindingSource.DataMember = "HighVal";
             // 
             // ofdImportFile
             // 

@@ -33,11 +33,18 @@ namespace ChampionSeries.Tests.Documents
             DrawPage(XGraphics.FromPdfPage(page));
             document.Close();
 
-            string pdf = Encoding.ASCII.GetString(File.ReadAllBytes(file));
-            Assert.Contains("/MediaBox[0 0 420 595]", pdf);
-            // The content stream (Flate) holds the text at 50 pt from the top: 595 - 50 = 545.
-            StringBuilder content = new StringBuilder();
+            Assert.Contains("/MediaBox[0 0 420 595]", File.ReadAllText(file));
+            // The content stream holds the text at 50 pt from the top: 595 - 50 = 545.
+            Assert.Contains("50 545 Td\n(ERGEBNISLISTE) Tj", PdfContent(file));
+            File.Delete(file);
+        }
+
+        /// <summary>The inflated (Flate) streams of a PDF file.</summary>
+        internal static string PdfContent(string file)
+        {
             byte[] raw = File.ReadAllBytes(file);
+            string pdf = Encoding.ASCII.GetString(raw);
+            StringBuilder content = new StringBuilder();
             for (int i = pdf.IndexOf("stream\n"); i >= 0; i = pdf.IndexOf("stream\n", i + 1))
             {
                 try
@@ -48,10 +55,8 @@ namespace ChampionSeries.Tests.Documents
                 }
                 catch (System.Exception) { } // not a Flate stream
             }
-            Assert.Contains("50 545 Td\n(ERGEBNISLISTE) Tj", content.ToString());
-            File.Delete(file);
+            return content.ToString();
         }
-
         [Fact]
         public void PaperPageTextLandsOnBitmapAboveBaseLine()
         {

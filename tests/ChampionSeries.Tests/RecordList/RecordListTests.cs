@@ -147,6 +147,9 @@ namespace ChampionSeries.Tests.RecordList
             ((Button)import.Controls.Find("btCommit", true)[0]).PerformClick();
             import.Dispose();
 
+            { var g = (Control)Field(form, "c1TrueDBGridEntries"); var v = (DataGridView)g.GetType().GetField("view", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(g);
+              var bs = (BindingSource)Field(form, "highValEntriesBindingSource");
+              Console.WriteLine("table=" + SingleEntries(form).Rows.Count + " bs=" + bs.Count + " view=" + v.Rows.Count + " vis=" + v.Visible + " created=" + v.IsHandleCreated + " ds=" + v.DataSource + " dm=" + bs.DataMember + " tn=" + SingleEntries(form).TableName + " list=" + bs.List.GetType()); }
             var export = new ExportCSVForm(RecordType.SingleRecord, form);
             ((SaveFileDialog)Field(export, "sfdExportFile")).FileName = exported;
             using (Answer(DialogResult.OK))

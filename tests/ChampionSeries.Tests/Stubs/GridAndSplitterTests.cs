@@ -60,6 +60,30 @@ namespace ChampionSeries.Tests.Stubs
             }
         }
 
+        // Dragging the splitter 20 px down turns the new height into a ratio of the last full
+        // size: (74 + 20) * 100 / 296.
+        [Fact]
+        public void SplitContainer_DraggedSplitter_SetsSizeRatioOfFirstPanel()
+        {
+            var container = new C1SplitContainer { Dock = DockStyle.Fill, HeaderHeight = 0 };
+            var first = new C1SplitterPanel { SizeRatio = 25 };
+            container.Panels.Add(first);
+            container.Panels.Add(new C1SplitterPanel());
+            using (Host(container))
+            {
+                container.Refresh();
+                Application.DoEvents();
+                var mouse = typeof(Control);
+                const System.Reflection.BindingFlags Priv = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+                mouse.GetMethod("OnMouseDown", Priv).Invoke(container, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 200, 76, 0) });
+                mouse.GetMethod("OnMouseMove", Priv).Invoke(container, new object[] { new MouseEventArgs(MouseButtons.Left, 0, 200, 96, 0) });
+                mouse.GetMethod("OnMouseUp", Priv).Invoke(container, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 200, 96, 0) });
+
+                Assert.Equal(94 * 100.0 / 296, first.SizeRatio, 6);
+                Assert.Equal(94, ((Control)first).Height);
+            }
+        }
+
         [Fact]
         public void TrueDBGrid_ShowsDataTable_AndFiltersThroughFilterBar()
         {

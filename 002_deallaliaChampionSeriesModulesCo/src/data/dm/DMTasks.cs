@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using de.allalia.ChampionSeries.Framework.DataManager;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.data.dm
 {

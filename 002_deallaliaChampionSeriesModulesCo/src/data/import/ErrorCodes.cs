@@ -1,6 +1,6 @@
 using System;
 using de.allalia.Framework.Licence;
-using de.allalia.ChampionSeries.Modules.Configurator.PublicConstants;
+using static de.allalia.ChampionSeries.Modules.Configurator.PublicConstants;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.data.import
 {

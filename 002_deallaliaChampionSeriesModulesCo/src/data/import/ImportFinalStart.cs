@@ -1,8 +1,6 @@
-using de.allalia.ChampionSeries.Framework.Objects.Final;
 using de.allalia.ChampionSeries.Framework.Objects.ShootingData;
 using de.allalia.ChampionSeries.Modules.Configurator.controls;
-using de.allalia.ChampionSeries.Modules.Configurator.data.utils;
-using de.allalia.ChampionSeries.Modules.Configurator.PublicConstants;
+using static de.allalia.ChampionSeries.Modules.Configurator.PublicConstants;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.data.import
 {

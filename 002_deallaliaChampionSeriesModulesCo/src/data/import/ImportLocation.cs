@@ -1,5 +1,5 @@
-using de.allalia.ChampionSeries.Framework.Objects.ObjectConstants;
-using de.allalia.ChampionSeries.Modules.Configurator.PublicConstants;
+using static de.allalia.ChampionSeries.Framework.Objects.ObjectConstants;
+using static de.allalia.ChampionSeries.Modules.Configurator.PublicConstants;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.data.import
 {

@@ -1,6 +1,6 @@
 using de.allalia.ChampionSeries.Framework.Objects.Rules;
 using de.allalia.ChampionSeries.Framework.Objects.ShootingData;
-using de.allalia.ChampionSeries.Modules.Configurator.PublicConstants;
+using static de.allalia.ChampionSeries.Modules.Configurator.PublicConstants;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.data.import
 {

@@ -5,9 +5,6 @@ using de.allalia.ChampionSeries.Framework.Objects.ShootingData;
 using de.allalia.ChampionSeries.Framework.Objects.StaticData;
 using de.allalia.ChampionSeries.Modules.Configurator.db;
 using de.allalia.Libraries.Utils;
-using de.allalia.Libraries.Print;
-using de.allalia.ChampionSeries.Framework.Lang.Utils;
-using de.allalia.Framework.Language;
 using PdfSharp.Drawing;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.data.printobjects

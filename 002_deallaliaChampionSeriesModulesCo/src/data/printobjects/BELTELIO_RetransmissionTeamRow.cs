@@ -3,7 +3,6 @@ using PdfSharp.Drawing;
 using System;
 using System.Drawing.Printing;
 using System.Drawing;
-using de.allalia.ChampionSeries.Framework.Objects.Organisation;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.data.printobjects
 {

@@ -1,10 +1,7 @@
 using System;
 using System.Drawing;
 using System.Drawing.Printing;
-using de.allalia.ChampionSeries.Framework.Lang.Utils;
 using de.allalia.ChampionSeries.Framework.Objects.ShootingData;
-using de.allalia.Framework.Language;
-using de.allalia.Libraries.Print;
 using PdfSharp.Drawing;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.data.printobjects

@@ -1,6 +1,5 @@
 using System;
 using de.allalia.ChampionSeries.Modules.Configurator.data.import;
-using de.allalia.Libraries.Data.prn;
 using System.Drawing;
 using PdfSharp.Drawing;
 using System.Drawing.Printing;

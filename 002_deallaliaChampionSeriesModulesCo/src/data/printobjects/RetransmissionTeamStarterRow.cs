@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Drawing.Printing;
-using de.allalia.ChampionSeries.Framework.Objects.Organisation;
 using PdfSharp.Drawing;
 using de.allalia.Framework.Licence;
 

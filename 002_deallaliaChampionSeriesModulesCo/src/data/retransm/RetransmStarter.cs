@@ -1,5 +1,4 @@
 using System;
-using de.allalia.ChampionSeries.Framework.Lang.Person;
 using de.allalia.ChampionSeries.Framework.Objects.Rules;
 using de.allalia.ChampionSeries.Framework.Objects.ShootingData;
 using de.allalia.ChampionSeries.Framework.Objects.StaticData;

@@ -2,7 +2,7 @@ using System;
 
 using de.allalia.ChampionSeries.Modules.Configurator.controls;
 using de.allalia.ChampionSeries.Modules.Configurator.data.import;
-using de.allalia.ChampionSeries.Framework.Objects.ObjectConstants;
+using static de.allalia.ChampionSeries.Framework.Objects.ObjectConstants;
 using de.allalia.ChampionSeries.Modules.Configurator.db;
 
 using de.allalia.Libraries.Utils;

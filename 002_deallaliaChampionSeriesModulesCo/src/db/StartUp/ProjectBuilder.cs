@@ -10,7 +10,6 @@ using de.allalia.ChampionSeries.Modules.Configurator.view.managers.projectmanage
 using de.allalia.Framework.Database;
 using System.Data;
 using de.allalia.Libraries.IO;
-using de.allalia.Strings;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.db.StartUp
 {

@@ -6,7 +6,6 @@ using System.Text;
 
 using de.allalia.Framework;
 using de.allalia.Framework.Licence.Data;
-using de.allalia.ChampionSeries.Framework.ForwardCheck;
 using de.allalia.Libraries.Properties;
 
 using de.allalia.ChampionSeries.Modules.Configurator.controls;

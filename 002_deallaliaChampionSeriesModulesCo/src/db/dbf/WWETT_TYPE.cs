@@ -1,4 +1,3 @@
-using de.allalia.Libraries.Utils.log;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.db.dbf
 {

@@ -1,10 +1,9 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using de.allalia.ChampionSeries.Utils.Notify;
 using de.allalia.ChampionSeries.Modules.Configurator.io;
 using de.allalia.Framework.Database;
-using de.allalia.Framework.Database.Constants;
+using static de.allalia.Framework.Database.Constants;
 using de.allalia.Framework.Licence;
 using de.allalia.Libraries.Utils;
 

@@ -1,7 +1,7 @@
 using System;
 using de.allalia.ChampionSeries.Modules.Configurator.db.StartUp;
 using de.allalia.Framework.Database;
-using de.allalia.Framework.Database.Constants;
+using static de.allalia.Framework.Database.Constants;
 using de.allalia.Libraries.IO;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.db.updates;

@@ -1,8 +1,7 @@
-using de.allalia.ChampionSeries.Framework.Objects.ObjectConstants.DB;
+using static de.allalia.ChampionSeries.Framework.Objects.ObjectConstants.DB;
 using de.allalia.ChampionSeries.Framework.Objects.Rules;
 using de.allalia.ChampionSeries.Framework.Objects.ShootingData;
 using de.allalia.ChampionSeries.Framework.Objects.StaticData;
-using de.allalia.ChampionSeries.Framework.Objects.StaticData.WKP;
 using de.allalia.ChampionSeries.Modules.Configurator.data.import;
 using de.allalia.ChampionSeries.Modules.Configurator.view.monitoring;
 using de.allalia.ChampionSeries.Libraries.Monitoring;

@@ -1,7 +1,7 @@
 using de.allalia.ChampionSeries.Framework.Objects.Rules;
 using de.allalia.ChampionSeries.Modules.Configurator.io;
 using de.allalia.Framework.Database;
-using de.allalia.Framework.Database.Constants;
+using static de.allalia.Framework.Database.Constants;
 using de.allalia.Framework.Licence;
 using static de.allalia.Libraries.IO.Log;
 using de.allalia.Libraries.Utils;

@@ -1,6 +1,5 @@
 using de.allalia.ChampionSeries.Framework.consts;
 using de.allalia.ChampionSeries.Framework.Objects.ShootingData;
-using de.allalia.ChampionSeries.Framework.Objects.ShootingData.Team;
 using de.allalia.ChampionSeries.Modules.Configurator.db;
 using de.allalia.ChampionSeries.Modules.Configurator.Properties;
 using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.settings;
