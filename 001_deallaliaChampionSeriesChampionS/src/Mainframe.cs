@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using de.allalia.Framework.Modules;
+using de.allalia.Framework.Components.Forms;
 using de.allalia.Framework.Database;
 using de.allalia.Framework.Licence;
 using de.allalia.ChampionSeries.ChampionShot.db;
@@ -14,12 +15,9 @@ using System.Runtime.InteropServices;
 using de.allalia.Libraries.IO;
 using de.allalia.Libraries.Components.Screen;
 using de.allalia.Libraries.Properties;
-using de.allalia.ChampionSeries.ChampionShot.controls.ukd.forms;
 using de.allalia.ChampionSeries.Modules.RecordList;
-using de.allalia.ChampionSeries.ChampionShot.controls.highval;
 using de.allalia.ChampionSeries.Modules.Configurator.db.Settings;
 using de.allalia.ChampionSeries.ChampionShot.Intro;
-using de.allalia.Framework.Licence.controls;
 using de.allalia.ChampionSeries.Modules.Configurator.help;
 
 namespace de.allalia.ChampionSeries.ChampionShot
@@ -219,8 +217,8 @@ namespace de.allalia.ChampionSeries.ChampionShot
             Program.Configurator.ProjectControl.OnProjectsChanged += ProjectControl_OnProjectsChanged;
 
             // Projekte laden.
-            Program.Configurator.ProjectControl.readProjects();
-            Program.Configurator.ProjectControl.refreshList();
+            Program.Configurator.ProjectControl.ReadProjects();
+            Program.Configurator.ProjectControl.RefreshList();
 
             // Timer für Statusleiste erzeugen
             _timer = new Timer();
@@ -924,7 +922,7 @@ namespace de.allalia.ChampionSeries.ChampionShot
                 ApplicationProperties.Set("MOD_HVAL#1.0", highValModule);
             }
             // If getView returns no Form, nothing is shown.
-            Form form = highValModule.getView() as Form;
+            Form form = highValModule.GetView() as Form;
             if(form != null) 
             {
                 form.Show();
@@ -1193,22 +1191,22 @@ namespace de.allalia.ChampionSeries.ChampionShot
         /// </summary>
         /// <param name="moduleId">ID des anzuzeigenden Moduls</param>
         /// <param name="statusBarPart">Optionaler Wert für den StatusBar-Bereich</param> 
-        /// <param name="enable">Option an=true oder aus=false</param>
+        /// <param name="state">Option an=Enable oder aus=Disable/None</param>
         public void EnableAdvancedOptions(
             string moduleId,
             string statusBarPart,
-            bool enable
+            ControlState state
             )
         {
             if(string.IsNullOrEmpty(statusBarPart) || statusBarPart.Equals(string.Empty))
             {
                 // A null or empty part shows or hides both the presentation and the machine
                 // indicator together.
-                this.enableConfiguratorFunctions(enable);
+                this.enableConfiguratorFunctions(state == ControlState.Enable);
             }
             else if(!string.IsNullOrEmpty(statusBarPart) && statusBarPart.Equals("MACHINE"))
             {
-                // For "MACHINE" the indicator is switched on whatever enable says. Any other
+                // For "MACHINE" the indicator is switched on whatever state says. Any other
                 // non-empty statusBarPart changes nothing.
                 this.MachineMode = true;
             }

@@ -368,7 +368,7 @@ namespace C1.Win.C1TrueDBGrid
 
         public C1TrueDBGrid()
         {
-            view = new DataGridView();
+            view = new GridView();
             view.Dock = DockStyle.Fill;
             view.AllowUserToAddRows = false;
             view.AllowUserToDeleteRows = false;
@@ -841,6 +841,35 @@ namespace C1.Win.C1TrueDBGrid
         public void EndInit()
         {
             ((ISupportInitialize)view).EndInit();
+        }
+
+        /// <summary>
+        /// Mono's DataGridView starts a new row in the bound list (AddNew) whenever the list's position
+        /// moves onto the add-new row, e.g. when the first item enters an empty list; the added items
+        /// then go missing from the view and an empty row is left pending. A row is started only on a
+        /// user's click or key, as in the grid this stands in for.
+        /// </summary>
+        private class GridView : DataGridView
+        {
+            private bool userInput;
+
+            protected override void OnMouseDown(MouseEventArgs e)
+            {
+                userInput = true;
+                try { base.OnMouseDown(e); } finally { userInput = false; }
+            }
+
+            protected override void OnKeyDown(KeyEventArgs e)
+            {
+                userInput = true;
+                try { base.OnKeyDown(e); } finally { userInput = false; }
+            }
+
+            protected override void OnUserAddedRow(DataGridViewRowEventArgs e)
+            {
+                if (userInput)
+                    base.OnUserAddedRow(e);
+            }
         }
     }
 }

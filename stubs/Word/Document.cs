@@ -63,17 +63,23 @@ namespace Microsoft.Office.Interop.Word
             Name = System.IO.Path.GetFileName(path);
         }
 
-        /// <summary>Replaces characters start to end with the text; returns the new end.</summary>
+        /// <summary>Bold for newly typed text, switched by setting Bold on an empty range.</summary>
+        internal bool InsertionBold;
+
+        /// <summary>
+        /// Replaces characters start to end with the text and returns the new end. Characters the
+        /// old and new text begin with alike keep their formatting; the others are typed anew.
+        /// </summary>
         internal int Replace(int start, int end, string value)
         {
             // Word takes a line feed as a paragraph mark.
             value = (value ?? "").Replace("\r\n", "\r").Replace('\n', '\r');
-            bool bold = start < Bold.Count && start > 0 ? Bold[start - 1] : false;
-            Text.Remove(start, end - start);
-            Bold.RemoveRange(start, end - start);
-            Text.Insert(start, value);
-            Bold.InsertRange(start, new bool[value.Length]);
-            for (int i = 0; i < value.Length; i++) Bold[start + i] = bold;
+            int keep = 0;
+            while (keep < value.Length && start + keep < end && Text[start + keep] == value[keep]) keep++;
+            Text.Remove(start + keep, end - start - keep);
+            Bold.RemoveRange(start + keep, end - start - keep);
+            Text.Insert(start + keep, value.Substring(keep));
+            for (int i = keep; i < value.Length; i++) Bold.Insert(start + i, InsertionBold);
             if (Text.Length == 0 || Text[Text.Length - 1] != '\r')
             {
                 Text.Append('\r');

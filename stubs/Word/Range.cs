@@ -66,6 +66,8 @@ namespace Microsoft.Office.Interop.Word
             }
             set
             {
+                // On an empty range (a cursor) it switches bold for the text typed next.
+                if (range.Start == range.End) document.InsertionBold = value != 0;
                 for (int i = range.Start; i < range.End; i++) document.Bold[i] = value != 0;
             }
         }
@@ -107,7 +109,18 @@ namespace Microsoft.Office.Interop.Word
             this.start = start;
         }
 
-        /// <summary>The paragraph's text up to the document's final paragraph mark.</summary>
-        public Range Range => new Range(document, start, Math.Max(start, document.Text.Length - 1));
+        /// <summary>
+        /// The paragraph text is appended to: from its start, or from behind the last paragraph
+        /// mark typed into it, up to the document's final paragraph mark.
+        /// </summary>
+        public Range Range
+        {
+            get
+            {
+                int end = Math.Max(start, document.Text.Length - 1);
+                int open = end > 0 ? document.Text.ToString(0, end).LastIndexOf('\r') + 1 : 0;
+                return new Range(document, Math.Max(start, open), end);
+            }
+        }
     }
 }

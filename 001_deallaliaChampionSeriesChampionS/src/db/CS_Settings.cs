@@ -119,7 +119,7 @@ namespace de.allalia.ChampionSeries.ChampionShot.db
             // it. A row whose val is NULL returns an empty string here.
             if (result == null)
             {
-                string value = de.allalia.ChampionSeries.Modules.Configurator.PublicConstants.Settings.DefaultValues.getValue(_param);
+                string value = de.allalia.ChampionSeries.Modules.Configurator.PublicConstants.Settings.DefaultValues.GetValue(_param);
                 setString(_param, value);
                 return value;
             }

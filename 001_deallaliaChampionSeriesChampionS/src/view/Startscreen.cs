@@ -550,7 +550,7 @@ namespace de.allalia.ChampionSeries.ChampionShot.view
 			if ( e.ColumnIndex == 0 && e.RowIndex >= 0 
 				&& e.RowIndex < _dgv_projects.Rows.Count ) {
 
-				ProjectControl.openProject(
+				ProjectControl.OpenProject(
 					(CSProject) _dgv_projects.Rows[e.RowIndex].Cells[e.ColumnIndex].Value
 				);
 			}

@@ -2,7 +2,6 @@ using de.allalia.ChampionSeries.Framework.Objects;
 using de.allalia.ChampionSeries.Framework.Objects.Rules;
 using de.allalia.ChampionSeries.Modules.Configurator.controls;
 using de.allalia.ChampionSeries.Modules.Configurator.db;
-using de.allalia.ChampionSeries.Modules.Configurator.db.exchange.export;
 using de.allalia.ChampionSeries.Modules.Configurator.db.StartUp;
 using de.allalia.ChampionSeries.Modules.Configurator.view.managers.projectmanager.Startup.project;
 using de.allalia.ChampionSeries.Modules.Configurator.view.monitoring;

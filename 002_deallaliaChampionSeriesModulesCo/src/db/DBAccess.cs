@@ -13,7 +13,6 @@ using de.allalia.Framework.Licence;
 using de.allalia.Framework.Licence.Data;
 
 using de.allalia.ChampionSeries.Framework.Objects.Rules;
-using SelectCollections = de.allalia.ChampionSeries.Modules.Configurator.db.SelectCollections;
 
 using de.allalia.ChampionSeries.Modules.Configurator.Properties;
 

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Text;
-using static de.allalia.ChampionSeries.Modules.Configurator.DBAccess;
+using static de.allalia.ChampionSeries.Modules.Configurator.db.DBAccess;
 using de.allalia.ChampionSeries.Modules.Configurator.controls;
 using de.allalia.ChampionSeries.Modules.Configurator.data;
 using System.Data.SQLite;
@@ -15,7 +15,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
 {
 	public class DB_Entryfees
     {
-        private static readonly Libraries.Components.Collections.NullableDictionary<int, entryfees.ClassesEntryfees> dictClasses = new();
+        private static readonly de.allalia.Libraries.Components.Collections.NullableDictionary<int, entryfees.ClassesEntryfees> dictClasses = new();
         private static entryfees.DisciplinesEntryfees _disciplines_entrefees;
 
         public static de.allalia.ChampionSeries.Modules.Configurator.data.invoice.InvoiceCollection GetStartsForClub(int vid, List<Contest> alContests, bool bIncludeZeroSingle, bool bIncludeZeroTeam, bool bNoNzQCalculation, int iRenouncementsCalculation)

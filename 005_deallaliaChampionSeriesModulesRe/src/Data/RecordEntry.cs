@@ -4,7 +4,10 @@ namespace de.allalia.ChampionSeries.Modules.RecordList.Data {
 	
 	public enum RecordType { 
 		SingleRecord,
-		TeamRecord
+		TeamRecord,
+		// the names the result input (Configurator) uses
+		Individual = SingleRecord,
+		Team = TeamRecord
 	}
 
 	/// <summary>
@@ -15,7 +18,12 @@ namespace de.allalia.ChampionSeries.Modules.RecordList.Data {
 		NO_RECORD = -1,
 		SAME_AS_RECORD = 0,
 		RECORD = 1,
-		NEW_RECORD = 2
+		NEW_RECORD = 2,
+		// the names the result input (Configurator) uses: an equal value leaves the holder of the
+		// record in place ("Rekord eingestellt"), a better one makes the new holder
+		NotRecordHolder = SAME_AS_RECORD,
+		RecordHolder = RECORD,
+		New = NEW_RECORD
 	}
 
 	public class RecordEntry {

@@ -112,7 +112,7 @@ namespace de.allalia.ChampionSeries.VMReport.db
 				// ExecuteScalar returns null when no row matches. The key's default from
 				// DefaultValues is then stored and returned.
 				if (retValue == null) {
-					string val = PublicConstants.Settings.DefaultValues.getValue(_param);
+					string val = PublicConstants.Settings.DefaultValues.GetValue(_param);
 					setString(_param, val);
 					return val;
 				}

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Data.OleDb;
 
 using de.allalia.ChampionSeries.VMReport.db;
-using de.allalia.ChampionSeries.Resources;
 using de.allalia.Framework.Licence;
 
 namespace de.allalia.ChampionSeries.VMReport.view
@@ -302,13 +301,13 @@ namespace de.allalia.ChampionSeries.VMReport.view
 			// The three licence fields are separated by blank lines. The list is reloaded because
 			// which projects show depends on the current licence.
 			lLicensee.Text = LicenceHost.CurrentLicence.Name + "\n\n" + LicenceHost.CurrentLicence.Licensee + "\n\n" + LicenceHost.CurrentLicence.LicenceTypeName;
-			refreshProjectSource();
+			RefreshProjectSource();
 		}
 		
 		/// <summary>
 		/// Lädt die Projektliste neu
 		/// </summary>
-		public void refreshProjectSource() {
+		public void RefreshProjectSource() {
 			// Rows are cleared before the readiness checks, so a missing or uninitialised project
 			// control leaves the list empty.
 			_dgv_projects.Rows.Clear();
@@ -334,7 +333,7 @@ namespace de.allalia.ChampionSeries.VMReport.view
 		
 		private void bMAS_Click(object sender, EventArgs e)
 		{
-			Mainframe.Instance.openMAS();
+			Mainframe.Instance.OpenMAS();
 		}
 		
 		private void Startscreen_Maximize(object sender, EventArgs e)
@@ -362,7 +361,7 @@ namespace de.allalia.ChampionSeries.VMReport.view
 		{
 			// Only column 0, the title link, opens a project. The header row reports RowIndex -1.
 			if (e.ColumnIndex == 0 && e.RowIndex >= 0 && e.RowIndex < _dgv_projects.Rows.Count)
-				de.allalia.ChampionSeries.Modules.Configurator.controls.ProjectControl.openProject((de.allalia.ChampionSeries.Modules.Configurator.data.CSProject)_dgv_projects.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
+				de.allalia.ChampionSeries.Modules.Configurator.controls.ProjectControl.OpenProject((de.allalia.ChampionSeries.Modules.Configurator.data.CSProject)_dgv_projects.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
 		}
 	}
 }

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Threading;
 using de.allalia.Libraries.MachineCom.data;
-using de.allalia.UI.Dialogs;
 
 namespace de.allalia.Libraries.MachineCom.Rika
 {

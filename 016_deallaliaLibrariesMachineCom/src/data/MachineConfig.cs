@@ -14,6 +14,7 @@ namespace de.allalia.Libraries.MachineCom.data
 		/// </summary>
 		public enum CardType:int
 		{
+			Unknown = 0,
 			LG = 10,
 			LP = 15,
 			KK50 = 20,
@@ -52,6 +53,7 @@ namespace de.allalia.Libraries.MachineCom.data
 		/// </summary>
 		public enum MachineType:int
 		{
+			UNKNOWN=0,
 			RIKA_EASYSCORE=10,
 			DISAG_RM3=20,
 			MEYTON_ELECTRONIC=110,
@@ -59,6 +61,12 @@ namespace de.allalia.Libraries.MachineCom.data
 			DISAG_ELECTRONIC=130,
 			QUANTUM_ELECTRONIC = 140,
 			HAERING_ELECTRONIC = 100,
+			// Namen, unter denen die Aufrufer dieselben Systeme nennen
+			HAERING = HAERING_ELECTRONIC, Haering = HAERING_ELECTRONIC,
+			MEYTON = MEYTON_ELECTRONIC, Meyton = MEYTON_ELECTRONIC, MEYTO = MEYTON_ELECTRONIC,
+			SIUS = SIUS_ELECTRONIC, Sius = SIUS_ELECTRONIC,
+			DISAG = DISAG_ELECTRONIC, Disag = DISAG_ELECTRONIC,
+			SPORTQUANTUM = QUANTUM_ELECTRONIC, QUANTUM = QUANTUM_ELECTRONIC, Quantum = QUANTUM_ELECTRONIC,
                 
 		};
 

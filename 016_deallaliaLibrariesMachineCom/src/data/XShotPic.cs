@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Imaging;
-using de.allalia.MachineConfig;
 
 namespace de.allalia.Libraries.MachineCom.data
 {

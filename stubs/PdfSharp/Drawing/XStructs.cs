@@ -30,8 +30,6 @@ namespace PdfSharp.Drawing
         public double Width { get; set; }
         public double Height { get; set; }
 
-        public static implicit operator XSize(Size size) => new XSize(size.Width, size.Height);
-        public static implicit operator XSize(SizeF size) => new XSize(size.Width, size.Height);
     }
 
     public struct XRect
@@ -50,6 +48,5 @@ namespace PdfSharp.Drawing
         public double Height { get; set; }
 
         public static implicit operator XRect(Rectangle rect) => new XRect(rect.X, rect.Y, rect.Width, rect.Height);
-        public static implicit operator XRect(RectangleF rect) => new XRect(rect.X, rect.Y, rect.Width, rect.Height);
     }
 }

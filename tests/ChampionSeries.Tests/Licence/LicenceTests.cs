@@ -10,39 +10,31 @@ using de.allalia.Framework.Licence.Data;
 using de.allalia.Framework.Licence.UI;
 using de.allalia.Framework.Modules;
 using de.allalia.Libraries.Properties;
+using ChampionSeries.Tests.Fixture;
 using Xunit;
 
 namespace ChampionSeries.Tests.Licence
 {
     /// <summary>
-    /// Licence host, both readers and the licence manager, with the properties the licence code
-    /// reads set in memory. No licence is valid: there is no key to sign one.
+    /// Licence host, both readers and the licence manager, behind the settings check with the
+    /// shipped settings; only the licence folder and the licence DB are private to each test.
+    /// No licence is valid: there is no key to sign one.
     /// </summary>
     public class LicenceTests : IDisposable
     {
-        private const string P = "de.allalia.ChampionSeries.";
+        private const string P = BehindChecks.P;
         private readonly string dir = Path.Combine(Path.GetTempPath(), "cs_lic_" + Guid.NewGuid().ToString("N"));
         private readonly string licDir;
         private readonly Dictionary<string, object> saved = new Dictionary<string, object>();
 
         public LicenceTests()
         {
-            new ApplicationProperties(); // serves Get/Set unless a fixture made one before
+            BehindChecks.Start();
             licDir = Path.Combine(dir, "lic");
             Directory.CreateDirectory(licDir);
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "licence.db"), Path.Combine(dir, "licence.db"));
-            Set("Application.Name", "ChampionShot");
-            Set("Application.URL", "localhost");
-            Set("Application.Logo", new Bitmap(16, 16));
-            Set("Application.Pathes.Log", dir);
-            Set("Framework.Licence.Modulus", "");
-            Set("Framework.Licence.Exponent", "");
-            Set("Framework.Licence.VerifyMode", "CHAMPIONSHOT");
+            File.Copy(Path.Combine(BehindChecks.Output, "data", "licence.db"), Path.Combine(dir, "licence.db"));
             Set("Framework.Licence.DataSource", Path.Combine(dir, "licence.db"));
             Set("Framework.Security.Licence.Path", licDir);
-            Set("Framework.Security.Licence.FileExtension", "lic");
-            Set("Framework.Security.Licence.UsedLicence", Path.Combine(dir, "used.lic"));
-            Set("Framework.Security.Licence.DemoLicence", Path.Combine(dir, "demo.lic"));
         }
 
         private void Set(string key, object value)

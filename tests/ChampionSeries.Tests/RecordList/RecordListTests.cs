@@ -67,10 +67,10 @@ namespace ChampionSeries.Tests.RecordList
             return timer;
         }
 
-        /// <summary>ListEdit from the module, shown, on the tab "Einzelrekorde verwalten".</summary>
-        private ListEdit OpenEditTab()
+        /// <summary>ListEdit from the module (GetView), shown, on the tab "Einzelrekorde verwalten".</summary>
+        private static ListEdit OpenEditTab(ModuleContext module)
         {
-            var form = (ListEdit)new ModuleContext(licence).GetView();
+            var form = (ListEdit)module.GetView();
             form.Show();
             ((TabControl)form.Controls.Find("c1DockingTab", true)[0]).SelectedIndex = 1;
             return form;
@@ -101,9 +101,7 @@ namespace ChampionSeries.Tests.RecordList
         {
             var module = new ModuleContext(licence);
             module.DataSouce.AddValue(Entry(RecordType.SingleRecord, 380m));
-            var form = (ListEdit)module.GetView();
-            form.Show();
-            ((TabControl)form.Controls.Find("c1DockingTab", true)[0]).SelectedIndex = 1;
+            ListEdit form = OpenEditTab(module);
             SingleEntries(form).Rows[0]["high_value"] = 382.5;
             using (Answer(DialogResult.OK))
                 ((Button)form.Controls.Find("btSaveSingleEntries", true)[0]).PerformClick();
@@ -139,7 +137,7 @@ namespace ChampionSeries.Tests.RecordList
             File.WriteAllLines(csv, new[] {
                 "1.10;Luftgewehr;09.05.2026;Serie 1;40;0;Anna Berg;KM 2026;381,5;0;SV Tell",
                 "1.40;Luftpistole;10.05.2026;;60;J;Ben Kurz;KM 2026;570;98,2;SG Nord" });
-            ListEdit form = OpenEditTab();
+            ListEdit form = OpenEditTab(new ModuleContext(licence));
             var import = new ImportCSVForm(RecordType.SingleRecord, form);
             import.Show();
             ((OpenFileDialog)Field(import, "ofdImportFile")).FileName = csv;
@@ -147,9 +145,6 @@ namespace ChampionSeries.Tests.RecordList
             ((Button)import.Controls.Find("btCommit", true)[0]).PerformClick();
             import.Dispose();
 
-            { var g = (Control)Field(form, "c1TrueDBGridEntries"); var v = (DataGridView)g.GetType().GetField("view", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(g);
-              var bs = (BindingSource)Field(form, "highValEntriesBindingSource");
-              Console.WriteLine("table=" + SingleEntries(form).Rows.Count + " bs=" + bs.Count + " view=" + v.Rows.Count + " vis=" + v.Visible + " created=" + v.IsHandleCreated + " ds=" + v.DataSource + " dm=" + bs.DataMember + " tn=" + SingleEntries(form).TableName + " list=" + bs.List.GetType()); }
             var export = new ExportCSVForm(RecordType.SingleRecord, form);
             ((SaveFileDialog)Field(export, "sfdExportFile")).FileName = exported;
             using (Answer(DialogResult.OK))
@@ -174,7 +169,7 @@ namespace ChampionSeries.Tests.RecordList
             string csv = Path.Combine(temp, "in.csv");
             const string bad = "1.40;Luftpistole;10.05.2026;;60;1;Ben Kurz;KM 2026;570;SG Nord";
             File.WriteAllLines(csv, new[] { "1.10;Luftgewehr;09.05.2026;;40;0;Anna Berg;KM 2026;381;0;SV Tell", bad });
-            ListEdit form = OpenEditTab();
+            ListEdit form = OpenEditTab(new ModuleContext(licence));
             var import = new ImportCSVForm(RecordType.SingleRecord, form);
             import.Show();
             ((OpenFileDialog)Field(import, "ofdImportFile")).FileName = csv;

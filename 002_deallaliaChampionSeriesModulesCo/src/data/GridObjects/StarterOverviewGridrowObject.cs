@@ -1,5 +1,4 @@
 using de.allalia.ChampionSeries.Modules.Configurator.data;
-using de.allalia.ChampionSeries.Modules.Configurator.io.exchange.export;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.data.GridObjects
 {

@@ -15,7 +15,6 @@ using de.allalia.Framework.Licence.Data;
 using de.allalia.Libraries.IO;
 using de.allalia.Libraries.Properties;
 
-using de.allalia.ChampionSeries.Framework.Licence.Data;
 using de.allalia.ChampionSeries.Framework.Objects;
 using de.allalia.ChampionSeries.Framework.Objects.Rules;
 using de.allalia.ChampionSeries.Framework.Objects.ShootingData;

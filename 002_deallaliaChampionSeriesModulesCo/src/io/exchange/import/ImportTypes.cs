@@ -13,7 +13,15 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.exchange.import
 		/// <summary>Startplan zusammenführen</summary>
 		JOIN_CSEXP,
 		/// <summary>Mannschaftswertung zusammenführen</summary>
-		MERGE_GROUP_CSCOM
+		MERGE_GROUP_CSCOM,
+		/// <summary>Nachmeldungen aus einer erzeugten Weitermeldung</summary>
+		GEN_RTRANS,
+		/// <summary>Meisterschaftsdatenbank importieren</summary>
+		DB_IMPORT,
+		/// <summary>Meisterschaftsdatenbank zusammenführen</summary>
+		JOIN_DB,
+		/// <summary>Nachmeldungen aus einer Excel-Weitermeldung</summary>
+		RTRANSM_EXCEL
 	}
 
 	/// <summary>
@@ -26,6 +34,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.exchange.import
 		/// <summary>Berechnet Startnummern neu</summary>
 		RECALC,
 		/// <summary>Startet einen manuellen Import</summary>
-		MANUAL
+		MANUAL,
+		/// <summary>Behält die vorhandenen Startnummern</summary>
+		KEEP
 	}
 }

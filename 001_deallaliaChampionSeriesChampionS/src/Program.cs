@@ -1,0 +1,64 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using de.allalia.Libraries.IO;
+using de.allalia.Libraries.Properties;
+
+namespace de.allalia.ChampionSeries.ChampionShot
+{
+    /// <summary>
+    /// Startet ChampionShot: Programmeinstellungen, Protokoll, Einstellungs-Modul, Konfigurator
+    /// und das Hauptfenster.
+    /// </summary>
+    public static class Program
+    {
+        /// <summary>
+        /// Der Konfigurator, den Hauptfenster und Startseite verwenden.
+        /// </summary>
+        public static Modules.Configurator.ModuleContext Configurator;
+
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+
+            // Programmeinstellungen laden (Pfade relativ zum Startordner)
+            string startDir = Application.StartupPath;
+            try
+            {
+                new ApplicationProperties().LoadConfig(startDir, Path.Combine(startDir, "config", "properties.xml"));
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine(e.Message);
+                Environment.ExitCode = 1;
+                return;
+            }
+
+            // Protokoll beginnen
+            Log.Out.WriteLine("Application start");
+
+            // Einstellungs-Modul verbinden
+            Modules.Settings.ModuleContext settings = new Modules.Settings.ModuleContext();
+            if (!settings.Connect())
+            {
+                Environment.ExitCode = 1;
+                return;
+            }
+
+            // Konfigurator vor dem Hauptfenster initialisieren (Titel, Projekte)
+            Configurator = new Modules.Configurator.ModuleContext();
+            Configurator.Init();
+
+            // Einstellungen des Konfigurators öffnen (Start-Einführung)
+            if (!Modules.Configurator.db.Settings.CS_Settings.ConnectSettingsDB())
+            {
+                Environment.ExitCode = 1;
+                return;
+            }
+
+            Application.Run(new Mainframe());
+        }
+    }
+}
