@@ -135,7 +135,7 @@ namespace de.allalia.ChampionSeries.ChampionShot
         public string ApplicationTitle
         {
             // Reads Program.Configurator, which must already exist when the constructor sets Text.
-            get { return Libraries.Properties.ApplicationProperties.Get("de.allalia.ChampionSeries.Application.Name") + " V" + Program.Configurator.ApplicationVersion; }
+            get { return de.allalia.Libraries.Properties.ApplicationProperties.Get("de.allalia.ChampionSeries.Application.Name") + " V" + Program.Configurator.ApplicationVersion; }
         }
 
         /// <summary>

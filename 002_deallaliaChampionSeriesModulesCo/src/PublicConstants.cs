@@ -176,9 +176,10 @@ namespace de.allalia.ChampionSeries.Modules.Configurator
             public enum StartPlanExtra
             {
                 /// <summary>
-                /// Numbered 0, 1 and 2; StartPlanExtraExists checks ints against these values.
+                /// Numbered 0 to 3; StartPlanExtraExists checks ints against these values. MANUAL marks a
+                /// row planned by hand.
                 /// </summary>
-                DUMMY, BREAK, DAYSWITCH
+                DUMMY, BREAK, DAYSWITCH, MANUAL
             }
 
             /// <summary>
@@ -332,6 +333,16 @@ namespace de.allalia.ChampionSeries.Modules.Configurator
             CONFIGURATOR_EXIT = 0,
             STEP_CHANGE = 1,
             BUFFER = 2
+        }
+
+        /// <summary>
+        /// Art eines Eintrags in CS_RTRANSM, den die Weitermeldung schreibt; Manu (ein von Hand zur
+        /// Weitermeldung gewählter Wettbewerb) hat den Wert, unter dem der Import Wettbewerbe liest
+        /// (ObjectConstants.DB.RTM_OBJECT_TYPE.CONTEST).
+        /// </summary>
+        public enum ResultTransferType
+        {
+            Manu = 1
         }
 
         public static class Configurator

@@ -618,7 +618,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data
         /// <returns></returns>
         public string GetNextBackupName( bool checkForToday, int maxNumberOfBackups )
         {
-            string backupDir = Path.Combine( Location, "Backup" );
+            string backupDir = System.IO.Path.Combine( Location, "Backup" );
             if( !Directory.Exists( backupDir ) )
             {
                 Directory.CreateDirectory( backupDir );
@@ -643,12 +643,12 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data
             string fileName = FileUtil.GetNextFreeFileName( backupDir, maxNumberOfBackups, root, "csexp" );
             if( fileName != null )
             {
-                return Path.Combine( backupDir, fileName );
+                return System.IO.Path.Combine( backupDir, fileName );
             }
             fileName = FileUtil.GetOldestFileName( backupDir, "Backup*.csexp" );
             if( fileName != null )
             {
-                return Path.Combine( backupDir, fileName );
+                return System.IO.Path.Combine( backupDir, fileName );
             }
             throw new System.ApplicationException( "Keine verfügbare Backup-Datei gefunden" );
         }

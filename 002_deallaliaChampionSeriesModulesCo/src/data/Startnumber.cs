@@ -43,12 +43,12 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data
         public Startnumber() { }
 
         /// <summary>
-        /// The conflict message is only meaningful when bHasConflict is true.
+        /// The conflict message is only meaningful when isRangeExeeded is true.
         /// </summary>
-        public Startnumber(int iStartnumber, bool bHasConflict, string sConflictMessage)
+        public Startnumber(int iStartnumber, bool isRangeExeeded, string sConflictMessage = "")
         {
             this.iStartnumber = iStartnumber;
-            this.bHasRegionConflict = bHasConflict;
+            this.bHasRegionConflict = isRangeExeeded;
             this.sConflictMessage = sConflictMessage;
         }
         #endregion

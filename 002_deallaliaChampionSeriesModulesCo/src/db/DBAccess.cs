@@ -33,6 +33,15 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
         }
 
         /// <summary>
+        /// Kennwort der Einstellungsdatenbank (Jet); wie in den anderen Einstellungsklassen nicht
+        /// mitgeliefert.
+        /// </summary>
+        public static string DB_DRIVER
+        {
+            get { return "<database-password>"; }
+        }
+
+        /// <summary>
         /// Data Adapter DBS
         /// </summary>
         private static DataAdapter DataAdapter { get; set; }
@@ -93,7 +102,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
                 }
 
                 // Log erfolgreicher Verbindungsaufbau
-                Libraries.IO.Log.Out.WriteLine(file + " connected");
+                de.allalia.Libraries.IO.Log.Out.WriteLine(file + " connected");
 
                 // ------------------------------------------------
                 // Datenbank-spezifische Einstellungen aktualisieren
@@ -102,13 +111,13 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
                 // ignored.
                 try
                 {
-                    Libraries.IO.Log.Out.WriteLine("DB-Version: " + Settings.GetString("DBVersion"));
+                    de.allalia.Libraries.IO.Log.Out.WriteLine("DB-Version: " + Settings.GetString("DBVersion"));
                 }
                 catch (Exception)
                 { }
 
                 //Log
-                Libraries.IO.Log.Out.WriteLine("Log: " + DB_Starter.CountAllStarter() + " Starter in database");
+                de.allalia.Libraries.IO.Log.Out.WriteLine("Log: " + DB_Starter.CountAllStarter() + " Starter in database");
                 return true;
             }
             catch (Exception e)
@@ -147,7 +156,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
             // Settings is used without a null check, so calling Disconnect before any successful
             // Connect throws.
             Settings.DisposePathDataAdapter();
-            Libraries.IO.Log.Out.WriteLine("Configurator disconnected");
+            de.allalia.Libraries.IO.Log.Out.WriteLine("Configurator disconnected");
         }
     }
 

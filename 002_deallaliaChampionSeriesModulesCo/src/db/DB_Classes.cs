@@ -204,7 +204,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
                 dt = dt.AddYears(40);
             // A stored RULESET_YEAR setting overrides the derived year. The result is always
             // January 1, e.g. setting 2024 gives 2024-01-01 whatever min_date holds.
-            return new DateTime(DBAccess.Settings.GetInt(Framework.PublicConstants.Settings.Names.RULESET_YEAR,dt.Year), 1, 1);
+            return new DateTime(DBAccess.Settings.GetInt(PublicConstants.Settings.Names.RULESET_YEAR,dt.Year), 1, 1);
         }
 
         public static DataTable GetClassesPrintOptions(int clsid)

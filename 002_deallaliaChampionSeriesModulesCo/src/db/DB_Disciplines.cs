@@ -24,7 +24,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
         /// front so each row only searches the list instead of running its own query.
         /// </summary>
         public static System.Collections.Generic.List<Discipline> GetDisciplines() {
-            List<Libraries.MachineCom.data.ShotpicType> allTypes = DB_Shotpic.GetShotpicTypes();
+            List<de.allalia.Libraries.MachineCom.data.ShotpicType> allTypes = DB_Shotpic.GetShotpicTypes();
             string SQL = "SELECT DIS_ID, Code, CLS_ID, label, print_label, distance, second_run, second_run_duration, vp_shots, vp_series, vp_prepare_time, vp_shot_time, vp_duration, vp_elect_shot_time, vp_elect_dur, hp_shots, hp_series, hp_prepare_time, hp_shot_time, hp_duration, hp_elect_shot_time, hp_elect_dur, selfmade, VALUATION_TYPE, VALUATION_LABEL, team_size, group_id, sport_type, shotpic_type FROM CS_DISCIPLINES ORDER BY group_id, Code";
             DataTable dt = DBAccess.Connection.GetDataTable(SQL);
 
@@ -68,7 +68,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
                 discipline.SportType = (SportType)DBObjects.GetInt(_row["sport_type"]);
                 // Find returns null when no shotpic type has this id, so ShotpicType can be null
                 // for such rows.
-                discipline.ShotpicType = allTypes.Find((Libraries.MachineCom.data.ShotpicType spt) => { return spt.Type_id == DBObjects.GetInt(_row["shotpic_type"]); });
+                discipline.ShotpicType = allTypes.Find((de.allalia.Libraries.MachineCom.data.ShotpicType spt) => { return spt.Type_id == DBObjects.GetInt(_row["shotpic_type"]); });
 
                 // Keeps the class id as loaded, so a later change to CLS_ID can be detected by
                 // comparing the two.

@@ -1,5 +1,5 @@
 using de.allalia.ChampionSeries.Framework.Objects.accounting;
-using de.allalia.Framework.Database;
+using DBObjects = de.allalia.Framework.Database.DBObjects;
 using de.allalia.Framework.Licence;
 using System;
 using System.Collections.Generic;

@@ -73,11 +73,11 @@ WHERE V_CS_CONTESTS.CON_ID in (" + con_id_comma_list + ") AND CS_STARTS.SID NOT 
         }
 
         /// <summary>
-        /// Message rows are keyed by type MESSAGE_TO_SID, with the SID stored as text in rtm_txt.
+        /// Message rows are keyed by type RTM_NOTICE, with the SID stored as text in rtm_txt.
         /// </summary>
         public static string GetRtmMsg(int sid)
         {
-            string sql = "SELECT rtm_val FROM CS_RTRANSM WHERE rtm_type=" + ((int)(enMessagePart.MESSAGE_TO_SID)).ToString()+
+            string sql = "SELECT rtm_val FROM CS_RTRANSM WHERE rtm_type=" + ((int)(Framework.Objects.ObjectConstants.DB.RTM_OBJECT_TYPE.RTM_NOTICE)).ToString()+
             " AND rtm_txt='" + sid.ToString() + "';";
 
             return DBAccess.Connection.GetString(sql);
@@ -88,12 +88,12 @@ WHERE V_CS_CONTESTS.CON_ID in (" + con_id_comma_list + ") AND CS_STARTS.SID NOT 
         /// </summary>
         public static int SetRtmMsg(int sid, string rtm_msg)
         {
-            string sql = "UPDATE CS_RTRANSM SET rtm_val='" + SqlText(rtm_msg) + "', rtm_date=datetime('now') WHERE rtm_type=" + ((int)(enMessagePart.MESSAGE_TO_SID)).ToString() +
+            string sql = "UPDATE CS_RTRANSM SET rtm_val='" + SqlText(rtm_msg) + "', rtm_date=datetime('now') WHERE rtm_type=" + ((int)(Framework.Objects.ObjectConstants.DB.RTM_OBJECT_TYPE.RTM_NOTICE)).ToString() +
             " AND rtm_txt='" + sid.ToString() + "';";
             int retval = DBAccess.Connection.Execute(sql);
             if (retval == 0)
             {
-                sql = "INSERT INTO CS_RTRANSM (RTM_TYPE, RTM_TXT, RTM_VAL, RTM_DATE) VALUES (" + ((int)(enMessagePart.MESSAGE_TO_SID)).ToString() + ", '" + sid.ToString() + "', '" + SqlText(rtm_msg) + "', datetime('now'));";
+                sql = "INSERT INTO CS_RTRANSM (RTM_TYPE, RTM_TXT, RTM_VAL, RTM_DATE) VALUES (" + ((int)(Framework.Objects.ObjectConstants.DB.RTM_OBJECT_TYPE.RTM_NOTICE)).ToString() + ", '" + sid.ToString() + "', '" + SqlText(rtm_msg) + "', datetime('now'));";
                 retval = DBAccess.Connection.Execute(sql);
             }
             return retval;
@@ -104,7 +104,7 @@ WHERE V_CS_CONTESTS.CON_ID in (" + con_id_comma_list + ") AND CS_STARTS.SID NOT 
         /// </summary>
         public static void UpsertRtmMsg(int sid, string rtm_msg)
         {
-            string sql = "UPDATE CS_RTRANSM SET rtm_val='" + SqlText(rtm_msg) + "' WHERE rtm_type=" + ((int)(enMessagePart.MESSAGE_TO_SID)).ToString() +
+            string sql = "UPDATE CS_RTRANSM SET rtm_val='" + SqlText(rtm_msg) + "' WHERE rtm_type=" + ((int)(Framework.Objects.ObjectConstants.DB.RTM_OBJECT_TYPE.RTM_NOTICE)).ToString() +
             " AND rtm_txt='" + sid.ToString() + "';";
             int retval = DBAccess.Connection.Execute(sql);
             if (retval == 0)
@@ -114,7 +114,7 @@ WHERE V_CS_CONTESTS.CON_ID in (" + con_id_comma_list + ") AND CS_STARTS.SID NOT 
         }
         public static void DeleteRtmMsg(int sid)
         {
-            string sql = "DELETE FROM CS_RTRANSM WHERE rtm_type=" + ((int)(enMessagePart.MESSAGE_TO_SID)).ToString() +
+            string sql = "DELETE FROM CS_RTRANSM WHERE rtm_type=" + ((int)(Framework.Objects.ObjectConstants.DB.RTM_OBJECT_TYPE.RTM_NOTICE)).ToString() +
             " AND rtm_txt='" + sid.ToString() + "';";
             int retval = DBAccess.Connection.Execute(sql);
         }

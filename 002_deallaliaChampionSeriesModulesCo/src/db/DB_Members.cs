@@ -810,7 +810,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
                     personChangeList.Add(new PersonChange() { ChangeID = iChangeID++,
                         MemberID = importPerson.PID, FullName = importPerson.Fullname, ChangeTypeText = "Geburtsdatum geändert", IsChangeable = !ex || importPerson.ClassCodeByBirth == dbPerson.ClassCodeByBirth, OriginalValue = dbPerson.BirthdayAsString, ChangedValue = importPerson.BirthdayAsString,
                         LogEntry = dbPerson.PID + " - " + dbPerson.Lastname + ", " + dbPerson.Firstname + ": Geburtsdatum geändert: [Meisterschaft] " + dbPerson.BirthdayAsString + " <-> " + importPerson.BirthdayAsString + " [Stammdaten]" + (!ex || importPerson.ClassCodeByBirth == dbPerson.ClassCodeByBirth ? "" : "(Starts vorhanden, Löschung nicht möglich!)"),
-                        SqlCommands = new List<string>() { string.Format("UPDATE CS_PERSONS SET birth='{0}' WHERE pid={1}", importPerson.Birthdate.ToSqliteDate(), dbPerson.PID), string.Format("UPDATE CS_PERSONS SET ak_birth='{0}' WHERE pid={1}", importPerson.ClassCodeByBirth, dbPerson.PID) }
+                        SqlCommands = new List<string>() { string.Format("UPDATE CS_PERSONS SET birth='{0}' WHERE pid={1}", DBObjects.ToSqliteDate(importPerson.Birthdate), dbPerson.PID), string.Format("UPDATE CS_PERSONS SET ak_birth='{0}' WHERE pid={1}", importPerson.ClassCodeByBirth, dbPerson.PID) }
                     });
                 }
                 if (importPerson.Sex != dbPerson.Sex)
@@ -863,7 +863,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
                             LogEntry = importPerson.PID + " - " + importPerson.Lastname + ", " + importPerson.Firstname + ": Neue Person/Mitglied",
                             SqlCommands = new List<string>() {
                                 "INSERT INTO CS_PERSONS (PID, name, firstname, birth, sex, AK_birth, AK_declared_standard, AK_declared_benchrest, AK_declared_archery, AK_disabled_gun, AK_disabled_pistol, injured, changedbyuser) VALUES (" +
-                                importPerson.PID + ", '" + EscapeSql(importPerson.Lastname) + "', '" + EscapeSql(importPerson.Firstname) + "', '" + importPerson.Birthdate.ToSqliteDate() + "', " + (int)importPerson.Sex + ", '" + importPerson.ClassCodeByBirth + "', " +
+                                importPerson.PID + ", '" + EscapeSql(importPerson.Lastname) + "', '" + EscapeSql(importPerson.Firstname) + "', '" + DBObjects.ToSqliteDate(importPerson.Birthdate) + "', " + (int)importPerson.Sex + ", '" + importPerson.ClassCodeByBirth + "', " +
                                 (importPerson.ClassCodeDeclaredStandard == null ? "null," : "'" + importPerson.ClassCodeDeclaredStandard + "',") +
                                 (importPerson.ClassCodeDeclaredBenchrest == null ? "null," : "'" + importPerson.ClassCodeDeclaredBenchrest + "',") +
                                 (importPerson.ClassCodeDeclaredArchery == null ? "null," : "'" + importPerson.ClassCodeDeclaredArchery + "',") +

@@ -933,11 +933,11 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
                                             bool showDisqStarts,
                                             bool showNameFirst,
                                             bool bIgnoreAnonymization,
-                                            bool bIgnoreNZQ,
-                                            bool bUseForwardMapping,
-                                            bool bNoNZQ,
-                                            bool bIgnoreRenounce,
-                                            bool calculatePlaces)
+                                            bool bIgnoreNZQ = false,
+                                            bool bUseForwardMapping = false,
+                                            bool bNoNZQ = false,
+                                            bool bIgnoreRenounce = false,
+                                            bool calculatePlaces = false)
         {
             Contest aContest = ContestControl.Get(con_id);
 

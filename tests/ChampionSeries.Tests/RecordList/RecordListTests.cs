@@ -83,6 +83,7 @@ namespace ChampionSeries.Tests.RecordList
         {
             var source = new HighValDataSource(licence);
             source.Connect();
+            Assert.True(File.Exists(Path.Combine(BehindChecks.StartFolder, "data", "highval" + licence + ".db")));
             Assert.Equal(RecordStatus.NEW_RECORD, source.CheckRecord(Entry(type, 380m)));
             source.AddValue(Entry(type, 380m));
             Assert.Equal(RecordStatus.SAME_AS_RECORD, source.CheckRecord(Entry(type, 380m)));

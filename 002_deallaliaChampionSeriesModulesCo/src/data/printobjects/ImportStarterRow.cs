@@ -70,7 +70,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.printobjects
         /// Columns start at X+23 and advance by 100, 185, 130 and 50. The result is right-aligned
         /// so that it ends at the class column plus 35.
         /// </summary>
-        public int print(System.Drawing.Printing.PrintPageEventArgs pea, Font f, Point p)
+        public int Print(System.Drawing.Printing.PrintPageEventArgs pea, Font f, Point p)
         {
             Graphics gfx = pea.Graphics;
             Point current = new Point(p.X + 23, p.Y);
@@ -93,7 +93,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.printobjects
             return p.Y + f.Height + 3;
         }
 
-        public int print(PdfSharp.Drawing.XGraphics gfx, PdfSharp.Drawing.XFont f, Point p)
+        public int Print(PdfSharp.Drawing.XGraphics gfx, PdfSharp.Drawing.XFont f, Point p)
         {
             Point current = new Point(p.X + 23, p.Y);
 
@@ -114,7 +114,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.printobjects
         }
 
         /// <summary>
-        /// Callers must use the value returned by print to advance rows; asking for the height
+        /// Callers must use the value returned by Print to advance rows; asking for the height
         /// beforehand throws.
         /// </summary>
         public int GetPrintHeight()

@@ -50,7 +50,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.printobjects
 
         #region IPrintRow Member
 
-        public int print(PrintPageEventArgs pea, System.Drawing.Font f, Point p)
+        public int Print(PrintPageEventArgs pea, System.Drawing.Font f, Point p)
         {
             Graphics g = pea.Graphics;
             Point cp = new Point(p.X + 23, p.Y);
@@ -71,7 +71,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.printobjects
             return p.Y + f.Height + 3;
         }
 
-        public int print(XGraphics gfx, XFont f, Point p)
+        public int Print(XGraphics gfx, XFont f, Point p)
         {
             // The name column is indented 23 units from the given origin in both paths.
             Point cp = new Point(p.X + 23, p.Y);

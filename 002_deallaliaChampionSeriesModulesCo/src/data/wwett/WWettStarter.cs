@@ -20,8 +20,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.wwett
             set{ _sid = value; }
         }
 
-        PublicConstants.Configurator.Forward _forwardTo;
-        public PublicConstants.Configurator.Forward ForwardTo
+        de.allalia.ChampionSeries.Framework.Objects.ShootingData.ForwardLevel _forwardTo;
+        public de.allalia.ChampionSeries.Framework.Objects.ShootingData.ForwardLevel ForwardTo
         {
             get { return _forwardTo; }
             set { _forwardTo = value; }

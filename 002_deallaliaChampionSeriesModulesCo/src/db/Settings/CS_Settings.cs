@@ -149,7 +149,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.Settings
             // ToString, which gives an empty string.
             if (value == null)
             {
-                string defValue = PublicConstants.Settings.DefaultValues.getValue(_param);
+                string defValue = PublicConstants.Settings.DefaultValues.GetValue(_param);
                 setString(_param, defValue);
                 return defValue;
             }

@@ -8,7 +8,7 @@ using de.allalia.ChampionSeries.Modules.Configurator.view.managers.projectmanage
 using de.allalia.ChampionSeries.Modules.Configurator.view.managers.projectmanager.Startup.contents;
 using de.allalia.ChampionSeries.Modules.Configurator.view.managers.projectmanager.Startup.project;
 using de.allalia.Framework.Database;
-using static de.allalia.Framework.Database.Constants;
+using DbType = de.allalia.Framework.Database.Constants.DbType;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.db.StartUp
 {
