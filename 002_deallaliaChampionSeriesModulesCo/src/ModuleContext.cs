@@ -395,7 +395,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator
         /// </summary>
         public Group.ID Group
         {
-            get { return Group.ID.PROJECTMANAGEMENT; }
+            get { return de.allalia.Framework.Modules.Group.ID.PROJECTMANAGEMENT; }
         }
 
         /// <summary>

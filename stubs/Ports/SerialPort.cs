@@ -4,7 +4,8 @@
 // device path (a COM<n> link in the working folder reaches a socat pty), keeps a reader thread that
 // buffers incoming bytes, and raises DataReceived from an event thread whenever bytes arrive.
 // Line settings (baud rate, parity, DTR/RTS ...) are kept; a pty has no line to apply them to.
-// Compiled into the part like the OleDb stand-in, so it takes the place of System.dll's class.
+// Compiled into the part like the OleDb stand-in (internal to it), so it takes the place of
+// System.dll's class there.
 using System.ComponentModel;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -13,9 +14,9 @@ using System.Threading;
 
 namespace System.IO.Ports
 {
-    public delegate void SerialDataReceivedEventHandler(object sender, SerialDataReceivedEventArgs e);
+    internal delegate void SerialDataReceivedEventHandler(object sender, SerialDataReceivedEventArgs e);
 
-    public class SerialDataReceivedEventArgs : EventArgs
+    internal class SerialDataReceivedEventArgs : EventArgs
     {
         public SerialDataReceivedEventArgs(SerialData eventType)
         {
@@ -25,7 +26,7 @@ namespace System.IO.Ports
         public SerialData EventType { get; }
     }
 
-    public class SerialPort : Component
+    internal class SerialPort : Component
     {
         public const int InfiniteTimeout = -1;
 

@@ -80,6 +80,14 @@ namespace ScoringMachine
             }
         }
 
+        /// <summary>
+        /// Answer to the identification probe: 30 bytes, as many as the service probes read.
+        /// </summary>
+        protected static string Ident(string name)
+        {
+            return name.PadRight(29) + "\r";
+        }
+
         protected static string Show(IEnumerable<byte> bytes)
         {
             return string.Join(" ", bytes.Select(x => x >= 0x20 && x < 0x7F ? ((char)x).ToString() : x.ToString("X2")));
@@ -113,7 +121,7 @@ namespace ScoringMachine
             Log("<- \"" + command + "\"");
             if (command == "E")
             {
-                Send("DISAG RM IV\r");
+                Send(Ident("DISAG RM IV"));
             }
             else if (command.Length == 9 && command.Substring(3, 3) == "513")
             {
@@ -244,7 +252,7 @@ namespace ScoringMachine
                 return;
             if (command[0] == 'E')
             {
-                Send("RIKA SAG2\r");
+                Send(Ident("RIKA SAG2"));
                 return;
             }
             if (command[0] == 'S')

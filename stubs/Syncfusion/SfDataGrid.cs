@@ -417,6 +417,7 @@ namespace Syncfusion.WinForms.DataGrid
     {
         private readonly DataGridView view;
         private readonly Panel filterPanel;
+        private readonly Panel detailsPanel;
         private readonly Columns columns;
         private readonly Dictionary<GridColumnBase, TextBox> filterBoxes = new Dictionary<GridColumnBase, TextBox>();
         private readonly List<GridViewDefinition> detailsViewDefinitions = new List<GridViewDefinition>();
@@ -481,8 +482,13 @@ namespace Syncfusion.WinForms.DataGrid
             filterPanel.Height = 22;
             filterPanel.Visible = false;
 
+            detailsPanel = new Panel();
+            detailsPanel.Dock = DockStyle.Bottom;
+            detailsPanel.Visible = false;
+
             Controls.Add(view);
             Controls.Add(filterPanel);
+            Controls.Add(detailsPanel);
         }
 
         internal DataGridView GridView
@@ -715,6 +721,7 @@ namespace Syncfusion.WinForms.DataGrid
             sourceList = list ?? new object[0];
             properties = dataSource == null ? new PropertyDescriptorCollection(null) : ListBindingHelper.GetListItemProperties(sourceList);
             expanded.Clear();
+            detailsPanel.Visible = false;
 
             if (autoGenerateColumns && !generated && dataSource != null && columns.Count == 0)
             {
@@ -1168,24 +1175,38 @@ namespace Syncfusion.WinForms.DataGrid
             e.Cancel = args.Cancel;
         }
 
-        /// <summary>Klappt die Detailansicht eines Datensatzes auf oder zu und zeigt seine Unterliste.</summary>
+        /// <summary>
+        /// Klappt die Detailansicht eines Datensatzes auf oder zu: das Grid der Detaildefinition
+        /// zeigt unter den Zeilen die Unterliste (Eigenschaft RelationalColumn) des Datensatzes.
+        /// Es ist immer nur ein Datensatz aufgeklappt.
+        /// </summary>
         private void ToggleDetails(int row)
         {
             object record = RecordAt(row);
             if (record == null)
                 return;
-            if (!expanded.Remove(record))
+            bool open = !expanded.Contains(record);
+            expanded.Clear();
+            if (open)
                 expanded.Add(record);
             foreach (GridViewDefinition definition in detailsViewDefinitions)
             {
-                if (definition.DataGrid == null)
+                SfDataGrid details = definition.DataGrid;
+                if (details == null)
                     continue;
                 PropertyDescriptor property = FindProperty(definition.RelationalColumn);
-                bool open = expanded.Contains(record) && property != null;
-                definition.DataGrid.DataSource = open ? property.GetValue(record) : null;
-                definition.DataGrid.Visible = open;
+                bool show = open && property != null;
+                if (show && details.Parent != detailsPanel)
+                {
+                    details.Parent = detailsPanel;
+                    details.Dock = DockStyle.Fill;
+                }
+                details.DataSource = show ? property.GetValue(record) : null;
+                details.Visible = show;
             }
-            view.InvalidateRow(row);
+            detailsPanel.Height = Math.Max(60, Height / 3);
+            detailsPanel.Visible = open;
+            view.Invalidate();
         }
 
         private List<object> CurrentSelection()

@@ -58,7 +58,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
         /// <returns>DBUpdates</returns>
         public static updates.DBUpdater CreateUpdater()
         {
-            return new updates.DBUpdater(Connection, Settings, true, LicenceHost.CurrentLicence.Association.Get());
+            return new updates.DBUpdater(Connection, Settings, true, AssociationExt.Get(LicenceHost.CurrentLicence.Association));
         }
 
         /// <summary>

@@ -21,6 +21,7 @@ using de.allalia.ChampionSeries.Modules.Configurator.data.retransm;
 using de.allalia.ChampionSeries.Framework.Objects.StaticData;
 using de.allalia.ChampionSeries.Framework.Objects;
 using de.allalia.Framework.Licence;
+using de.allalia.Framework.Licence.Data;
 
 
 using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_9_Forward;

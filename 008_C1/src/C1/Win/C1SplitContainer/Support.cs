@@ -205,34 +205,44 @@ namespace C1.Win.C1SplitContainer
         [DllImport("user32.dll", EntryPoint = "SetLayeredWindowAttributes")]
         private static extern bool SetLayeredWindowAttributesNative(IntPtr hWnd, int crKey, byte alpha, int flags);
 
+        private static bool unavailable;
+
         public static bool ValidateRect(IntPtr hWnd, IntPtr rect)
         {
+            if (unavailable)
+                return false;
             try
             {
                 return ValidateRectNative(hWnd, rect);
             }
             catch (DllNotFoundException)
             {
+                unavailable = true;
                 return false;
             }
             catch (EntryPointNotFoundException)
             {
+                unavailable = true;
                 return false;
             }
         }
 
         public static bool SetLayeredWindowAttributes(IntPtr hWnd, int crKey, byte alpha, int flags)
         {
+            if (unavailable)
+                return false;
             try
             {
                 return SetLayeredWindowAttributesNative(hWnd, crKey, alpha, flags);
             }
             catch (DllNotFoundException)
             {
+                unavailable = true;
                 return false;
             }
             catch (EntryPointNotFoundException)
             {
+                unavailable = true;
                 return false;
             }
         }
