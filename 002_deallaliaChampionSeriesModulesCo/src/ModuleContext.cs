@@ -24,7 +24,6 @@ using System.Drawing;
 using de.allalia.ChampionSeries.Modules.Configurator.data;
 using System.Timers;
 using System.IO;
-using de.allalia.ChampionSeries.Modules.Configurator.view.controlforms;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator
 {
@@ -186,6 +185,11 @@ namespace de.allalia.ChampionSeries.Modules.Configurator
         public bool Inited { get; private set; }
 
         public ColorControl ColorControl { get; }
+
+        /// <summary>
+        /// Funktionen des Hauptprogramms (z.B. die Update-Prüfung), die der Host setzt.
+        /// </summary>
+        public ChampionShotFunctions ChampionShotFunctions { get; } = new ChampionShotFunctions();
 
         private StatusBarWorker statusBarWorker;
         public StatusBarWorker StatusBarWorker

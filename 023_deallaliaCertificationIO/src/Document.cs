@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using System.Drawing.Imaging;
 using System.Drawing.Printing;
 using System.Globalization;
 using System.IO;
-using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
 
@@ -268,9 +266,9 @@ namespace de.allalia.Certification.IO
 		}
 
 		/// <summary>
-		/// Zeichnet die Seite in Millimetern, vergrößert um scale. rotate dreht sie um 90° (z.B.
-		/// eine Querformat-Vorlage auf Hochformat-Papier). textOf liefert den Text eines Feldes;
-		/// Felder ohne Text bleiben leer.
+		/// Zeichnet die Seite (Maße in mm) verkleinert/vergrößert um scale. rotate dreht sie um 90°
+		/// (z.B. eine Querformat-Vorlage auf Hochformat-Papier). textOf liefert den Text eines
+		/// Feldes; Felder ohne Text bleiben leer.
 		/// </summary>
 		internal void Render(Graphics g, float scale, bool rotate, Func<DocumentField, string> textOf)
 		{
@@ -279,18 +277,21 @@ namespace de.allalia.Certification.IO
 			GraphicsState state = g.Save();
 			try
 			{
-				g.PageUnit = GraphicsUnit.Millimeter;
+				// Gerechnet wird in Geräte-Pixeln: libgdiplus (Mono) setzt bei DrawString die
+				// PageUnit nicht um.
+				g.PageUnit = GraphicsUnit.Pixel;
 				g.PageScale = 1f;
-				g.ScaleTransform(scale, scale);
+				float px = g.DpiX / 25.4f * scale;
+				float py = g.DpiY / 25.4f * scale;
 				if (rotate)
 				{
-					g.TranslateTransform(PageSize.Height, 0);
+					g.TranslateTransform(PageSize.Height * py, 0);
 					g.RotateTransform(90);
 				}
 
 				if (background != null)
 				{
-					g.DrawImage(background, new RectangleF(0, 0, PageSize.Width, PageSize.Height));
+					g.DrawImage(background, new RectangleF(0, 0, PageSize.Width * px, PageSize.Height * py));
 				}
 
 				foreach (DocumentField field in fields)
@@ -301,12 +302,12 @@ namespace de.allalia.Certification.IO
 						continue;
 					}
 
-					using (Font font = field.CreateFont())
+					using (Font font = new Font(field.FontName, field.FontSize * scale, field.FontStyle, GraphicsUnit.Point))
 					using (SolidBrush brush = new SolidBrush(field.Color))
 					using (StringFormat format = new StringFormat())
 					{
 						format.Alignment = field.Alignment;
-						g.DrawString(text, font, brush, field.X, field.Y, format);
+						g.DrawString(text, font, brush, field.X * px, field.Y * py, format);
 					}
 				}
 			}

@@ -14,7 +14,6 @@ using static de.allalia.Libraries.IO.Log;
 using de.allalia.Libraries.Properties;
 using de.allalia.Libraries.Utils;
 using de.allalia.Framework.Licence;
-using de.allalia.ChampionSeries.Modules.Configurator.view.managers.projectmanager.Handler;
 using de.allalia.ChampionSeries.Modules.Configurator.view.managers.projectmanager.Startup2;
 using de.allalia.ChampionSeries.Modules.Configurator.view.managers.projectmanager.Startup.project;
 using de.allalia.Framework.Licence.Data;

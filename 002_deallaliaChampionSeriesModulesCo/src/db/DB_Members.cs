@@ -527,7 +527,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
                 DBAccess.Connection.Execute(sqlStr);
 
                 //ändere die alte WKP in eine neue um, überschreibe aber Angaben
-                sqlStr = "UPDATE CS_MEMBERSHIPS SET PID=" + person.PID + ", changesByUser=" + 6 + " WHERE WKP='" + EscapeSql(person.DefaultMembership.WKP) + "';";
+                sqlStr = "UPDATE CS_MEMBERSHIPS SET PID=" + person.PID + ", changedByUser=" + 6 + " WHERE WKP='" + EscapeSql(person.DefaultMembership.WKP) + "';";
 
                 Log.Out.WriteLine("DB:Exchange:RTRANSM:ChangeWKPForNewPerson(ImportPerson)", sqlStr);
                 DBAccess.Connection.Execute(sqlStr);

@@ -95,6 +95,7 @@ namespace ChampionSeries.Tests.Certification
 
             var doc = new Document();
             Assert.True(doc.Load(file));
+            File.Delete(file);
             Rectangle ink = Print(doc, new PrintObject(), new Dictionary<int, object> { { FieldIDs.NACHNAME, "Mustermann" }, { FieldIDs.VORNAME, "Max" } }, out List<int> fields);
 
             Assert.Equal(new[] { FieldIDs.NACHNAME, FieldIDs.MANNSCHAFT_TEILNEHMERNAME5 }, fields);
@@ -102,13 +103,16 @@ namespace ChampionSeries.Tests.Certification
             Assert.InRange(ink.Left + ink.Width / 2, Px(105) - 6, Px(105) + 6);
             Assert.InRange(ink.Top, Px(100), Px(106));
             Assert.InRange(ink.Bottom, Px(103), Px(110));
+            // and as wide as the name (the place holder "<Nachname>" would be wider)
             using (var bmp = new Bitmap(1, 1))
-            using (Graphics g = Graphics.FromImage(bmp))
-            using (var font = new Font(DocumentField.DEFAULT_FONT, DocumentField.DEFAULT_SIZE))
             {
-                g.PageUnit = GraphicsUnit.Millimeter;
-                float nameMm = g.MeasureString("Mustermann", font).Width;
-                Assert.InRange(ink.Width, Px(nameMm) * 0.75, Px(nameMm) * 1.1);
+                bmp.SetResolution(DPI, DPI);
+                using (Graphics g = Graphics.FromImage(bmp))
+                using (var font = new Font(DocumentField.DEFAULT_FONT, DocumentField.DEFAULT_SIZE))
+                {
+                    float name = g.MeasureString("Mustermann", font).Width;
+                    Assert.InRange(ink.Width, name * 0.85, name * 1.05);
+                }
             }
         }
 
@@ -128,6 +132,20 @@ namespace ChampionSeries.Tests.Certification
             Assert.InRange(ink.Top, Px(50), Px(55));
             // three lines of text: well over two and under four line heights
             Assert.InRange(ink.Height, Px(lineMm * 2.2f), Px(lineMm * 4f));
+        }
+
+        [Fact]
+        public void LandscapeTemplate_OnPortraitPaper_IsTurnedAQuarter()
+        {
+            var doc = new Document { PageSize = new SizeF(297, 210) };
+            doc.Fields.Add(new DocumentField(FieldIDs.NACHNAME, 20, 30) { Alignment = StringAlignment.Near });
+
+            Rectangle ink = Print(doc, new PrintObject(), new Dictionary<int, object> { { FieldIDs.NACHNAME, "Mustermann" } }, out _);
+
+            // template (x, y) lands at paper (210 - y, x): the name runs down from 20 mm, left of 180 mm
+            Assert.InRange(ink.Top, Px(20), Px(22));
+            Assert.InRange(ink.Right, Px(176), Px(180));
+            Assert.True(ink.Height > ink.Width * 3);
         }
     }
 }

@@ -7,8 +7,8 @@ namespace ChampionSeries.Tests.MachineCom
 {
     /// <summary>
     /// A socat pty pair whose one end is the link COM&lt;port&gt; in the working folder and whose
-    /// other end the device stand-in (stubs/ScoringMachine) plays the machine on. Everything is
-    /// bounded in time and removed again on Dispose.
+    /// other end the device stand-in (stubs/ScoringMachine) plays the machine on. socat ends after
+    /// 60 s without traffic (the stand-in with it), and Dispose ends both at once.
     /// </summary>
     public sealed class DeviceLine : IDisposable
     {
@@ -25,7 +25,7 @@ namespace ChampionSeries.Tests.MachineCom
             deviceEnd = Path.Combine(Path.GetTempPath(), name);
             logFile = deviceEnd + ".log";
             File.Delete(ComLink);
-            socat = Start("socat", "pty,raw,echo=0,link=" + ComLink + " pty,raw,echo=0,link=" + deviceEnd);
+            socat = Start("socat", "-T 60 pty,raw,echo=0,link=" + ComLink + " pty,raw,echo=0,link=" + deviceEnd);
             WaitFor(() => File.Exists(ComLink) && File.Exists(deviceEnd), "socat-Links");
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ScoringMachine.exe");
             machine = Start("mono", "\"" + exe + "\" --machine " + machineType + " --port " + deviceEnd + " --log " + logFile + " " + string.Join(" ", shots));
@@ -48,7 +48,9 @@ namespace ChampionSeries.Tests.MachineCom
 
         private static Process Start(string file, string args)
         {
-            return Process.Start(new ProcessStartInfo(file, args) { UseShellExecute = false, CreateNoWindow = true });
+            // own output pipes, so that nothing left behind holds the test runner's
+            return Process.Start(new ProcessStartInfo(file, args)
+                { UseShellExecute = false, CreateNoWindow = true, RedirectStandardOutput = true, RedirectStandardError = true });
         }
 
         public void Dispose()

@@ -52,9 +52,10 @@ namespace ChampionSeries.Tests.MachineCom
 
         /// <summary>
         /// Opens the reading dialog as the result input does and returns the shots it shows once
-        /// count of them came from the machine (the box tags that Commit hands back).
+        /// count of them came from the machine (the box tags that Commit hands back). It closes
+        /// only after the dialog's handler is through (for RIKA: its sync timer polls again).
         /// </summary>
-        private static List<XShot> Read(MachineConfig config, int count)
+        private static List<XShot> Read(MachineConfig config, int count, DeviceLine line)
         {
             config.SeriesCount = 1;
             using (var dialog = new ReadingDialog(config, Starter(), null, true))
@@ -64,6 +65,10 @@ namespace ChampionSeries.Tests.MachineCom
                     .Where(s => s != null && s.MachineCode == config.MachineTypeValue).ToList();
                 DeviceLine.WaitFor(() => read().Count >= count, "Schüsse");
                 List<XShot> shots = read();
+                if (config.MachineTypeValue == MachineConfig.MachineType.RIKA_EASYSCORE)
+                    DeviceLine.WaitFor(() => line.Log.LastIndexOf("<- 16") > line.Log.LastIndexOf("-> SOH"), "Sync nach dem Satz");
+                DateTime settle = DateTime.Now.AddMilliseconds(300);
+                DeviceLine.WaitFor(() => DateTime.Now > settle, "Dialog");
                 dialog.Close();
                 return shots;
             }
@@ -72,11 +77,11 @@ namespace ChampionSeries.Tests.MachineCom
         [Fact]
         public void DisagFullAdapter_ReadsCardOfThreeShots()
         {
-            using (new DeviceLine("disag", 21, "10.4;25.3;12;-30", "9.7;187.0;-150;210", "10.0;80.5;45;60"))
+            using (var line = new DeviceLine("disag", 21, "10.4;25.3;12;-30", "9.7;187.0;-150;210", "10.0;80.5;45;60"))
             {
                 var config = new MachineConfig();
                 config.SetDisagConfig(21, false, 10, 10, 3, MachineConfig.CardFormat.EINZELSCHEIBE, MachineConfig.CardType.LG);
-                var shots = Read(config, 3);
+                var shots = Read(config, 3, line);
 
                 Assert.Equal(new[] { 0, 1, 2 }, shots.Select(s => s.Number));
                 Assert.Equal(new[] { 10.4m, 9.7m, 10.0m }, shots.Select(s => s.Value));
@@ -93,7 +98,7 @@ namespace ChampionSeries.Tests.MachineCom
             {
                 var config = new MachineConfig();
                 config.SetDisagConfig(22, false, 10, 10, 1, MachineConfig.CardFormat.BAND_5, MachineConfig.CardType.LG);
-                XShot shot = Read(config, 1).Single();
+                XShot shot = Read(config, 1, line).Single();
 
                 Assert.True(shot.Error);
                 Assert.Equal(0m, shot.Value);
@@ -104,11 +109,11 @@ namespace ChampionSeries.Tests.MachineCom
         [Fact]
         public void RikaAdapter_ReadsShotRecord()
         {
-            using (new DeviceLine("rika", 23, "10.4;25.3;262;524"))
+            using (var line = new DeviceLine("rika", 23, "10.4;25.3;262;524"))
             {
                 var config = new MachineConfig();
                 config.SetRikaConfig(23, false, 10, 10, 1, MachineConfig.CardFormat.EINZELSCHEIBE, MachineConfig.CardType.LG);
-                XShot shot = Read(config, 1).Single();
+                XShot shot = Read(config, 1, line).Single();
 
                 Assert.Equal(10.4m, shot.Value);
                 Assert.Equal(25.3m, shot.Teiler);

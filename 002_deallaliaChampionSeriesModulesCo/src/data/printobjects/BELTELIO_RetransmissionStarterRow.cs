@@ -148,5 +148,23 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.printobjects
             // Returns the Y position for the next line.
             return p.Y + (int)f.Height;
         }
+
+        /// <summary>
+        /// Paper output: draws the same line through an XGraphics on the printer page.
+        /// </summary>
+        public int Print(PrintPageEventArgs pea, Font f, Point p)
+        {
+            XGraphics gfx = XGraphics.FromGraphics(pea.Graphics, new XSize(pea.PageBounds.Width, pea.PageBounds.Height));
+            return Print(gfx, new XFont(f.FontFamily.Name, f.Size), p);
+        }
+
+        /// <summary>
+        /// Callers must use the value returned by Print to advance rows, as with the other
+        /// retransmission rows.
+        /// </summary>
+        public int GetPrintHeight()
+        {
+            throw new NotSupportedException();
+        }
     }
 }

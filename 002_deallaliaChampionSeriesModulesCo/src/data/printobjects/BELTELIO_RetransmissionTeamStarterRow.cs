@@ -87,5 +87,14 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.printobjects
 
             return p.Y + (int)f.Height + 2;
         }
+
+        /// <summary>
+        /// Callers must use the value returned by Print to advance rows, as with the other
+        /// retransmission rows.
+        /// </summary>
+        public int GetPrintHeight()
+        {
+            throw new NotSupportedException();
+        }
     }
 }

@@ -47,7 +47,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator
         private System.Windows.Forms.ToolStripMenuItem miExtras;
         private System.Windows.Forms.ToolStripMenuItem miExtras_Presentation;
         private System.Windows.Forms.ToolStripMenuItem miAdmin_Clubs;
-        private de.allalia.ChampionSeries.Modules.Configurator.view.help.infobar.CSInfoBar cs_info_bar;
+        private de.allalia.ChampionSeries.Modules.Configurator.help.infobar.CSInfoBar cs_info_bar;
         private System.Windows.Forms.ToolStripMenuItem miAdmin_Locations;
         private System.Windows.Forms.ToolStripSeparator miAdmin_StDataEnd_Div;
         private System.Windows.Forms.ToolStripMenuItem miAdmin_Sorting;
@@ -1442,7 +1442,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator
             this.miHelp = new System.Windows.Forms.ToolStripMenuItem();
             this.miHelp_Online = new System.Windows.Forms.ToolStripMenuItem();
             this.miHelp_Direct = new System.Windows.Forms.ToolStripMenuItem();
-            this.cs_info_bar = new de.allalia.ChampionSeries.Modules.Configurator.view.help.infobar.CSInfoBar();
+            this.cs_info_bar = new de.allalia.ChampionSeries.Modules.Configurator.help.infobar.CSInfoBar();
             this.pStepNavigation.SuspendLayout();
             this.pContentPanel.SuspendLayout();
             this.miMainMenu.SuspendLayout();

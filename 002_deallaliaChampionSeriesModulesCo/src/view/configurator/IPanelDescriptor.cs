@@ -2,13 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using Objects;
-
-using de.allalia.ChampionSeries.Modules.Configurator.logic.manager;
-using de.allalia.ChampionSeries.Modules.Configurator.logic.manager.projekt;
-using de.allalia.ChampionSeries.Modules.Configurator.logic.persistence;
-using de.allalia.ChampionSeries.Modules.Configurator.logic.persistence.basisdata;
-using de.allalia.ChampionSeries.Modules.Configurator.view.managers.projectmanager.logic.manager.projekt.settings;
 using de.allalia.ChampionSeries.Modules.Configurator.view.monitoring;
 
 using de.allalia.Libraries.IO.err;

@@ -44,7 +44,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
         PublicConstants.Configurator.StartnumberMode startnumberMode = PublicConstants.Configurator.StartnumberMode.None;
 
         private readonly ImportHandler importHandler;
-        private readonly DataAdapter dataAdapter;
+        private readonly de.allalia.Framework.Database.DataAdapter dataAdapter;
         private Connection fwd_connection = null;
 
         List<ImportPerson> rtransm_members = null;
@@ -69,7 +69,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
 
         public ImportDataSource(ImportHandler importHandler) {
             this.importHandler=importHandler;
-            dataAdapter = new DataAdapter();
+            dataAdapter = new de.allalia.Framework.Database.DataAdapter();
         }
 
 

@@ -592,7 +592,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.help.infobar.panels
 
 		#endregion
 
-		protected override string getCaption()
+		protected override string GetCaption()
 		{
 			return " Schnellsuche";
 		}

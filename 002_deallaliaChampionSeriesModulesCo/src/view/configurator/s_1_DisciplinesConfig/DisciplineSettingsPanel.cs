@@ -1,5 +1,4 @@
 using de.allalia.ChampionSeries.Framework.Objects.StaticData;
-using de.allalia.ChampionSeries.Framework.Validation;
 using de.allalia.ChampionSeries.Modules.Configurator.controls;
 using de.allalia.ChampionSeries.Modules.Configurator.data;
 using de.allalia.ChampionSeries.Modules.Configurator.db;

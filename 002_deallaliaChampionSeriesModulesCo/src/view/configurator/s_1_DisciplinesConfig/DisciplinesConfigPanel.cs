@@ -3,8 +3,6 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_1_D
     using de.allalia.ChampionSeries.Modules.Configurator.controls;
     using de.allalia.ChampionSeries.Modules.Configurator.data;
     using de.allalia.ChampionSeries.Modules.Configurator.db;
-    using de.allalia.ChampionSeries.Modules.Configurator.exchange;
-    using de.allalia.ChampionSeries.Modules.Configurator.filter;
     using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.settings;
     using de.allalia.ChampionSeries.Modules.Configurator.view.monitoring;
     using de.allalia.Libraries.IO.err;

@@ -183,9 +183,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_1_D
         private de.allalia.Libraries.Components.Gradient.GradientLabel lHeader;
         private System.Windows.Forms.Panel pButtons;
         private System.Windows.Forms.Panel pFillBottom;
-        private Libraries.Components.Gradient.GradientButton btNoClass;
-        private Libraries.Components.Gradient.GradientButton btOpenClass;
-        private Libraries.Components.Gradient.GradientButton btRSBStd;
+        private de.allalia.Libraries.Components.Gradient.GradientButton btNoClass;
+        private de.allalia.Libraries.Components.Gradient.GradientButton btOpenClass;
+        private de.allalia.Libraries.Components.Gradient.GradientButton btRSBStd;
         private System.Windows.Forms.Panel pFillTop;
         private System.Windows.Forms.Panel pBorderMiddle;
         private System.Windows.Forms.Panel pBorderBottom;

@@ -1,6 +1,5 @@
 using System;
-using de.allalia.ChampionSeries.Modules.Configurator.view.entryHandling;
-using de.allalia.ChampionSeries.Modules.Configurator.data.DisciplineGroup;
+using static de.allalia.ChampionSeries.Modules.Configurator.data.DisciplineGroup;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_1_DisciplinesConfig
 {

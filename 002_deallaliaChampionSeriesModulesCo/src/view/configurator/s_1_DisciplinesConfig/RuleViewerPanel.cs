@@ -60,7 +60,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_1_D
         #endregion Konstruktoren/Destruktoren
 
         #region Interface
-        public Libraries.IO.err.ErrorObject DoSave(PublicConstants.ExitType exit_type, ref bool _cancel_exit)
+        public de.allalia.Libraries.IO.err.ErrorObject DoSave(PublicConstants.ExitType exit_type, ref bool _cancel_exit)
         {
             if (this.sfDgRules.DataSource != null)
             {

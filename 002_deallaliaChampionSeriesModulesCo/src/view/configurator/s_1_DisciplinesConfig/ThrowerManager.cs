@@ -1,12 +1,6 @@
 using System.Windows.Forms;
-using Objects;
 
 using de.allalia.Libraries.IO.err;
-using csreslib = CSResourceslibrary.CSResourcesLibrary;
-using de.allalia.ChampionSeries.Modules.Configurator.data.competition;
-using de.allalia.ChampionSeries.Modules.Configurator.logic.manager;
-using de.allalia.ChampionSeries.Modules.Configurator.logic.persistence.basisdata;
-using de.allalia.ChampionSeries.Modules.Configurator.persistence;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_1_DisciplinesConfig {
   /// <summary>

@@ -9,7 +9,7 @@ using System.Windows.Forms;
 using de.allalia.Framework.Modules;
 using de.allalia.Framework.Licence;
 using de.allalia.Framework.Licence.Data;
-using de.allalia.ChampionSeries.Framework.Objects.ObjectConstants;
+using static de.allalia.ChampionSeries.Framework.Objects.ObjectConstants;
 using de.allalia.ChampionSeries.Framework.Objects.Rules;
 using de.allalia.ChampionSeries.Framework.Objects.ShootingData;
 using de.allalia.ChampionSeries.Framework.Objects.StaticData;

@@ -4,7 +4,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_2_S
 
 	using Framework.Objects.ShootingData;
 
-	using Framework.Database;
+	using de.allalia.Framework.Database;
 	using Syncfusion.WinForms.DataGrid;
 	using Syncfusion.WinForms.DataGrid.Events;
 	using Framework.Objects.StaticData;

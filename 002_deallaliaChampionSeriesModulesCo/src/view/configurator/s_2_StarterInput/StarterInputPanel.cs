@@ -10,18 +10,17 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_2_S
 
 	using Framework.Objects.ShootingData;
 	using Framework.Objects.StaticData;
-	using Framework.Objects.Misc;
 
-	using Libraries.IO;
-	using Libraries.IO.err;
-	using Libraries.Components.Collections;
+	using de.allalia.Libraries.IO;
+	using de.allalia.Libraries.IO.err;
+	using de.allalia.Libraries.Components.Collections;
 	using data;
 	using monitoring;
 
 	using d = controls.ChampionshipControl;
 	using System.ComponentModel;
 	using System.Data;
-	using Framework.Database;
+	using de.allalia.Framework.Database;
 	using System.ComponentModel.Design;
 	using System.Drawing;
 

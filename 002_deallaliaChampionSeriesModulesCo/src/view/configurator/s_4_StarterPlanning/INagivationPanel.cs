@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using de.allalia.ChampionSeries.Modules.Configurator.data.competition;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_4_StarterPlanning
 {

@@ -1,8 +1,4 @@
 using System.Windows.Forms;
-using Objects;
-using de.allalia.ChampionSeries.Modules.Configurator.persistence;
-using csreslib = CSResourceslibrary.CSResourcesLibrary;
-using debug = de.allalia.Libraries.Debug.Debug;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_4_StarterPlanning
 {

@@ -12,7 +12,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_4_S
     /// Grid for the start plan that lets rows be dragged, swapped or moved to a round; pinned rows
     /// never take part in a drag, swap chain or drop.
     /// </summary>
-    public class PlanningDataGrid : Libraries.Components.DataGrid.UnsortableDataGrid
+    public class PlanningDataGrid : de.allalia.Libraries.Components.DataGrid.UnsortableDataGrid
     {
         private IPlanningPanel planningPanel;
         private DataTable dataTable = null;
@@ -141,7 +141,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_4_S
             for (int row = 0; row < dataTable.Rows.Count; row++)
             {
                 bool rowIsSpecArranged = false;
-                int dummyType = Framework.Database.DBObjects.GetInt(dataTable.Rows[row]["dummy_type"]);
+                int dummyType = de.allalia.Framework.Database.DBObjects.GetInt(dataTable.Rows[row]["dummy_type"]);
                 if (PublicConstants.DB.StartPlanExtraExists(dummyType))
                 {
                     PublicConstants.DB.StartPlanExtra dummyMode = (PublicConstants.DB.StartPlanExtra)dummyType;
@@ -768,7 +768,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_4_S
             foreach (DataRow startplan_dr in DataTable.Rows)
             {
                 firstRun++;
-                int current_run = Framework.Database.DBObjects.GetInt(startplan_dr["Durchgang"]);
+                int current_run = de.allalia.Framework.Database.DBObjects.GetInt(startplan_dr["Durchgang"]);
                 if (current_run == desired_run)
                 {
                     found = true;
@@ -787,7 +787,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_4_S
             // the search without a match.
             while (firstRun >= 0 && firstRun < DataTable.Rows.Count && current_run_int == desired_run)
             {
-                current_run_int = Framework.Database.DBObjects.GetInt(DataTable.Rows[firstRun]["Durchgang"]);
+                current_run_int = de.allalia.Framework.Database.DBObjects.GetInt(DataTable.Rows[firstRun]["Durchgang"]);
                 if (!db.DBObjects.GetBoolean(DataTable.Rows[firstRun]["pinned"]))
                 {
                     if (current_run_int == desired_run) {

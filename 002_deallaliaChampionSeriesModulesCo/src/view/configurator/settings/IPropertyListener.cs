@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using CSProperties;
+using static de.allalia.ChampionSeries.Modules.Configurator.view.configurator.settings.CSProperties;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.settings
 {

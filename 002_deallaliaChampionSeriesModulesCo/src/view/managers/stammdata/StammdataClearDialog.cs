@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using de.allalia.ChampionSeries.Modules.Configurator.data;
 using de.allalia.ChampionSeries.Modules.Configurator.db.stammdata;
-using de.allalia.ChampionSeries.Modules.Configurator.interfaces;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.view.managers.stammdata
 {
