@@ -75,9 +75,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_1_D
                     }
                     else
                     {
-                        // ALL_CONFIG exits pass false to SaveActual, and every other exit type
-                        // passes true.
-                        if (PublicConstants.ExitType.ALL_CONFIG == exit_type)
+                        // Leaving the configurator passes false to SaveActual, and every other exit
+                        // type passes true.
+                        if (PublicConstants.ExitType.CONFIGURATOR_EXIT == exit_type)
                         {
                             DisciplineModel.SaveActual(false);
                             return null;

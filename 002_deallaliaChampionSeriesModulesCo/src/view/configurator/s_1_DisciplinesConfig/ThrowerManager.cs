@@ -13,7 +13,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_1_D
   /// </summary>
   public enum NodeType {
     ROOT_NODE,
-    GROUP_NODE
+    GROUP_NODE,
+    EVENT_NODE = ROOT_NODE
   }
 
 }

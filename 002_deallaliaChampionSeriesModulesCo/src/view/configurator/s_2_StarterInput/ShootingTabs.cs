@@ -229,8 +229,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_2_S
 
                 rbWKP.Text = wkpColumnName + ":";
                 lStarterWKP.Text = wkpColumnName + ":";
-                cbForwardKM.Text = LicenceTypes.Translate(LicenceType.KM);
-                cbForwardBM.Text = LicenceTypes.Translate(LicenceType.BM);
+                cbForwardKM.Text = LicenceTypes.Translate(LicenceType.DISTRICT);
+                cbForwardBM.Text = LicenceTypes.Translate(LicenceType.REGION);
                 cbForwardLVM.Text = LicenceTypes.Translate(LicenceType.BELTELIO);
 
                 cbForwardKM.Visible = true;
@@ -409,7 +409,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_2_S
 				}
 				cbFix.SelectedIndex = 0;
 				lPreresult.Text = "Ergebnis";
-				lManual.Text = "Bemerkung an " + LicenceTypes.Translate(LicenceType.KM);
+				lManual.Text = "Bemerkung an " + LicenceTypes.Translate(LicenceType.DISTRICT);
 				lManualCause.Text = "";
 			}
 
@@ -954,11 +954,11 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_2_S
 						case LicenceType.BHDSKM:
 							s.Forward = cbForwardKM.Checked;
 							break;
-						case LicenceType.KM:
+						case LicenceType.DISTRICT:
 							s.Forward = cbForwardBM.Checked;
 							break;
-						case LicenceType.BM:
-						case LicenceType.LVM:
+						case LicenceType.REGION:
+						case LicenceType.ASSOCIATION:
 							s.Forward = cbForwardLVM.Checked;
 							break;
 						case LicenceType.BELTELIO:
@@ -1110,11 +1110,11 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_2_S
 						case LicenceType.BHDSKM:
 							s.Forward = cbForwardKM.Checked;
 							break;
-						case LicenceType.KM:
+						case LicenceType.DISTRICT:
 							s.Forward = cbForwardBM.Checked;
 							break;
-						case LicenceType.BM:
-						case LicenceType.LVM:
+						case LicenceType.REGION:
+						case LicenceType.ASSOCIATION:
 							s.Forward = cbForwardLVM.Checked;
 							break;
 						case LicenceType.BELTELIO:
@@ -2414,7 +2414,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_2_S
 					
 					// A negative team number means the starter is in no team, and the field is
 					// left empty.
-					int teamNum = DB_Teams.GetTeamNumberFromStarter(optional_sid);
+					int teamNum = DB_Teams.GetTeamNumberFromStarter(optional_sid, -1);
 					if (teamNum >= 0)
 					{
 						tfTeam.Text = teamNum.ToString();
@@ -2479,7 +2479,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_2_S
 			if (cbRenounceKM.Checked)
 			{
 				cbRenounceBM.Checked = false;
-				if (LicenceHost.CurrentLicence.LicenceType == LicenceType.KM)
+				if (LicenceHost.CurrentLicence.LicenceType == LicenceType.DISTRICT)
 				{
 					tfTeam.Clear();
 					tfTeam.Enabled = false;
@@ -2497,7 +2497,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_2_S
 				}
 			} else
             {
-				if (LicenceHost.CurrentLicence.LicenceType == LicenceType.KM)
+				if (LicenceHost.CurrentLicence.LicenceType == LicenceType.DISTRICT)
 				{
 					tfTeam.Enabled = true;
 					cbManual.Enabled = true;
@@ -2512,7 +2512,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_2_S
             if (cbRenounceBM.Checked)
             {
                 cbRenounceKM.Checked = false;
-                if (LicenceHost.CurrentLicence.LicenceType == LicenceType.BM)
+                if (LicenceHost.CurrentLicence.LicenceType == LicenceType.REGION)
                 {
                     tfTeam.Clear();
                     tfTeam.Enabled = false;
@@ -2531,7 +2531,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_2_S
             }
             else
             {
-                if (LicenceHost.CurrentLicence.LicenceType == LicenceType.BM)
+                if (LicenceHost.CurrentLicence.LicenceType == LicenceType.REGION)
                 {
                     tfTeam.Enabled = true;
                     cbManual.Enabled = true;

@@ -25,10 +25,10 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_2_S
 			Team t = record as Team;
 
 			if(gridcolumnbasev != null && gridcolumnbasev.MappingName == "TotalResult" && t != null) {
-				if(t.ValuationType == ValuationTypes.VtPerTarget) {
+				if(t.ValuationType == ValuationTypes.RINGE) {
 					return string.Format("{0:0}", value);
 				}
-				else if(t.ValuationType == ValuationTypes.VtPerShot || t.ValuationType == ValuationTypes.VtMiss) {
+				else if(t.ValuationType == ValuationTypes.ZEHNTELRINGE || t.ValuationType == ValuationTypes.TEILER) {
 					return string.Format("{0:0.0}", value);
 				}
 			}
@@ -58,7 +58,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_2_S
 				switch(gridcolumnbasev.MappingName) {
 					case "SID":
 						// An SID of 0 is shown as an empty cell.
-						if(value.GetInt() != 0) {
+						if(DBObjects.GetInt(value) != 0) {
 							return value + "";
 						}
 						return "";
@@ -68,11 +68,11 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_2_S
 						if(drv != null) {
 							// Row-based data supplies the valuation type per row; non-DataRowView
 							// records fall through to plain ToString.
-							switch((ValuationTypes)drv["valuation_type"].GetInt()) {
-								case ValuationTypes.VtPerTarget:
+							switch((ValuationTypes)DBObjects.GetInt(drv["valuation_type"])) {
+								case ValuationTypes.RINGE:
 									return string.Format("{0:0}", value);
-								case ValuationTypes.VtPerShot:
-								case ValuationTypes.VtMiss:
+								case ValuationTypes.ZEHNTELRINGE:
+								case ValuationTypes.TEILER:
 									return string.Format("{0:0.0}", value);
 							}
 						}

@@ -41,6 +41,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_4_S
         public DataTable DataTable { get => dataTable; set => dataTable = value; }
         public bool RowMovingEnabled { get => rowMovingEnabled; set => rowMovingEnabled = value; }
         public int CurrentMouseRow { get => currentMouseRow; }
+        public Color BackSelectedRowsColor { get => SelectionBackColor; }
 
         /// <summary>
         /// Saves if drag action shall be executed. If set to true, mouse down row, current mouse row and current row are set to 1.

@@ -14,6 +14,7 @@ using de.allalia.Framework.Database;
 using de.allalia.Framework.Components.Forms;
 using de.allalia.Libraries.IO.err;
 using DataGrid = System.Windows.Forms.DataGrid;
+using DBObjects = de.allalia.Framework.Database.DBObjects;
 using de.allalia.ChampionSeries.Modules.Configurator.controls;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_4_StarterPlanning

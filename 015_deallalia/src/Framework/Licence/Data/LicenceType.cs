@@ -20,6 +20,14 @@ namespace de.allalia.Framework.Licence.Data
         ASSOCIATION = 4,// Association administration
         COUNTRY = 5,    // nationwide administration
 
-        VMREPORT = 10   // VM report
+        VMREPORT = 10,  // VM report
+
+        // Programmvarianten, die 002 (Schritt Starter) abfragt; keine Lizenzdatei trägt sie hier
+        BELTELIO = 20,
+        BELTELIO_TP = 21,
+        BELTELIO_VT = 22,
+        BHDSKM = 23,
+        VBAM_B = 24,
+        Enterprise = 25
     }
 }
