@@ -161,7 +161,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator
             get
             {
                 // True only for the association licence type.
-                return LicenceHost.CurrentLicence.LicenceType == LicenceType.Verbandsvariante;
+                return LicenceHost.CurrentLicence.LicenceType == LicenceType.ASSOCIATION;
             }
         }
 

@@ -332,7 +332,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator
             /// </summary>
             CONFIGURATOR_EXIT = 0,
             STEP_CHANGE = 1,
-            BUFFER = 2
+            BUFFER = 2,
+            CANCEL = 3
         }
 
         /// <summary>
@@ -369,7 +370,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator
                 HELPER_PLAN,
                 CHECK_CONTROL,
                 RESULT_INPUT,
-                FORWARD_MODULE
+                FORWARD_MODULE,
+                // alle Schritte zusammen (Eintrag "Keine Probleme gefunden!" der Überprüfung)
+                ALL
             }
 
             public enum StartnumberMode
@@ -413,6 +416,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator
                         return "Ergebnis-Eingabe";
                     case Steps.FORWARD_MODULE:
                         return "Weitermeldung";
+                    case Steps.ALL:
+                        return "Alle Schritte";
                 }
                 throw new ArgumentOutOfRangeException("step", step, null);
             }

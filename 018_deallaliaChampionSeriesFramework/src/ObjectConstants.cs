@@ -26,6 +26,15 @@ namespace de.allalia.ChampionSeries.Framework.Objects
         }
 
         public static class DB { 
+            /// <summary>
+            /// Klassensätze (CS_CLASSES.CLS_ID), die 002 fest abfragt: die Standardklassen und die
+            /// SYROVAN-Klassen (DBUpdater 4119 ändert CLS_ID 3 für SYROVAN).
+            /// </summary>
+            public enum ClassType {
+                BSSB403 = 0,
+                SYROVAN = 3
+            }
+
             public enum Sex { 
                 MALE,
                 FEMALE,

@@ -125,9 +125,10 @@ CREATE TABLE CS_PERSONS_HIST (PID INT, HIST_DATE TEXT DEFAULT CURRENT_TIMESTAMP,
 CREATE TABLE CS_MEMBERSHIPS (WKP VARCHAR(50), PID INT, VID INT, home BOOLEAN DEFAULT True, key VARCHAR(50), view VARCHAR(50), changedByUser INT DEFAULT 0);
 CREATE TABLE CS_ZUSATZRE (WKP TEXT(100), WKPHOME TEXT(100), WK_ALLOWED TEXT(10));
 
--- sort orders of clubs, regions and dynamic lists (ProjectBuilder drops sort0..sort4 and adds sortN)
-CREATE TABLE CS_SORTING (VID INT, sort0 INT DEFAULT 0, sort1 INT DEFAULT 0);
-CREATE TABLE CS_SORTING_TMP (VID INT, sort0 INT DEFAULT 0, sort1 INT DEFAULT 0);
+-- sort orders of clubs, regions and dynamic lists: one column sort<SORT_NUM> per list in
+-- CS_SORTING_NAMES; ProjectBuilder drops sort0..sort4 before it adds the columns of the lists it copies
+CREATE TABLE CS_SORTING (VID INT, sort0 INT DEFAULT 0, sort1 INT DEFAULT 0, sort2 INT DEFAULT 0, sort3 INT DEFAULT 0, sort4 INT DEFAULT 0);
+CREATE TABLE CS_SORTING_TMP (VID INT, sort0 INT DEFAULT 0, sort1 INT DEFAULT 0, sort2 INT DEFAULT 0, sort3 INT DEFAULT 0, sort4 INT DEFAULT 0);
 CREATE TABLE CS_SORTING_NAMES (SORT_NUM INT, SORT_NAME TEXT(50), SORT_TYPE TEXT(10));
 CREATE TABLE CS_SORTING_DYNAMIC (SORT_NUM INT, SORT_KEY VARCHAR(50), SORT_DESC VARCHAR(255), ROW_NUM INT);
 CREATE TABLE CS_REGIONS (REG_NUM TEXT(10), REG_DESC TEXT(50));
@@ -298,30 +299,33 @@ END;
 -- reference data: the plainest set that lets each job run on two or more items
 -- ---------------------------------------------------------------------------------------------
 
+-- DBVersion: DBUpdater.SetUp starts here (4120 = NEWEST_DB_VERSION, no step left to run);
+-- CSVersion: ChampionshipControl.OpenConfigurator parses it (four digits) before it writes its own
 INSERT INTO CS_SETTINGS (param, val) VALUES ('DBVersion', '4120');
 INSERT INTO CS_SETTINGS (param, val) VALUES ('CSVersion', '6111');
 INSERT INTO CS_SETTINGS (param, val) VALUES ('CS_Title', 'Meisterschaft');
 INSERT INTO CS_SETTINGS (param, val) VALUES ('leader', '');
-INSERT INTO CS_SETTINGS (param, val) VALUES ('stichtag', '');
 INSERT INTO CS_SETTINGS (param, val) VALUES ('stNo_Single', '1');
 INSERT INTO CS_SETTINGS (param, val) VALUES ('stNo_Teams', '1');
 INSERT INTO CS_SETTINGS (param, val) VALUES ('MODE_DRM', '0');
 INSERT INTO CS_SETTINGS (param, val) VALUES ('MODE_SPM', '0');
 INSERT INTO CS_SETTINGS (param, val) VALUES ('MODE_EFM', '0');
-INSERT INTO CS_SETTINGS (param, val) VALUES ('auto_update_check', 'False');
-INSERT INTO CS_SETTINGS (param, val) VALUES ('TeamNZQManual', 'True');
+-- ProjectBuilder only updates this one: it must be there
+INSERT INTO CS_SETTINGS (param, val) VALUES ('startInfoPrintTitle', 'Meisterschaft');
 
 -- CS_PATHES stays empty: DBSettings.GetPathes writes its two default rows on first read.
 
--- class sets and classes (CLA_ID unique over all sets)
+-- class sets and classes (CLA_ID unique over all sets; sex: 0 male, 1 female, 2 both;
+-- type: 0 standard, 1 junior, 2 senior; birth dates from min_date to max_date; dates are
+-- text as DBObjects.ToSqliteDate writes them)
 INSERT INTO CS_CLASS_SETS (CLS_ID, label) VALUES (1, 'Altersklassen');
 INSERT INTO CS_CLASS_SETS (CLS_ID, label) VALUES (2, 'Offene Klassen');
 INSERT INTO CS_CLASSES (CLA_ID, code, CLS_ID, label, print_label, min_date, max_date, sex, injured, selfmade, type) VALUES
-    (110, '10', 1, 'Herren',   'Herren',  '1900-01-01', '2005-12-31', 1, False, False, 0),
-    (111, '11', 1, 'Damen',    'Damen',   '1900-01-01', '2005-12-31', 2, False, False, 0),
-    (120, '20', 1, 'Jugend',   'Jugend',  '2006-01-01', '2099-12-31', 0, False, False, 1),
-    (210, '30', 2, 'Offen',    'Offen',   '1900-01-01', '2099-12-31', 0, False, False, 0),
-    (220, '40', 2, 'Senioren', 'Senioren','1900-01-01', '1965-12-31', 0, False, False, 2);
+    (110, '10', 1, 'Herren',   'Herren',  '1900-01-01 00:00:00', '2005-12-31 00:00:00', 0, False, False, 0),
+    (111, '11', 1, 'Damen',    'Damen',   '1900-01-01 00:00:00', '2005-12-31 00:00:00', 1, False, False, 0),
+    (120, '20', 1, 'Jugend',   'Jugend',  '2006-01-01 00:00:00', '2099-12-31 00:00:00', 2, False, False, 1),
+    (210, '30', 2, 'Offen',    'Offen',   '1900-01-01 00:00:00', '2099-12-31 00:00:00', 2, False, False, 0),
+    (220, '40', 2, 'Senioren', 'Senioren','1900-01-01 00:00:00', '1965-12-31 00:00:00', 2, False, False, 2);
 INSERT INTO CS_CLASS_SORT (CLA_ID, CLS_ID, sort1) SELECT CLA_ID, CLS_ID, CLA_ID FROM CS_CLASSES;
 
 -- discipline groups (ids of DisciplineGroup.GroupID), start number ranges
@@ -373,9 +377,9 @@ UPDATE CS_DISCIPLINES SET entryfees_s = 8.0, entryfees_t = 15.0;
 UPDATE CS_ENTRYFEES SET sm_single = 8.0, sm_team = 15.0;
 UPDATE CS_RULES SET single = 'E', team = 'E', default_single = 'E', default_team = 'E';
 UPDATE CS_RULES_DEFAULT SET default_single = 'E', default_team = 'E';
-UPDATE CS_STARTPLAN SET LID = CASE WHEN CON_ID / 1000 = 6 THEN 2 ELSE 1 END, startdate = '2026-03-07', startbegin = '09:00', startbreak = 0, stands = 10, usedStands = 10, elect = False;
+UPDATE CS_STARTPLAN SET LID = CASE WHEN CON_ID / 1000 = 6 THEN 2 ELSE 1 END, startdate = '2026-03-07 00:00:00', startbegin = '09:00', startbreak = 0, stands = 10, usedStands = 10, elect = False;
 
--- sort orders: clubs sorted in one list, regions in one list
+-- sort orders: two lists for the clubs (columns sort0, sort1), one for the regions (SORT0)
 INSERT INTO CS_SORTING_NAMES (SORT_NUM, SORT_NAME, SORT_TYPE) VALUES (0, 'Vereine', 'CLUBS'), (1, 'Kreise', 'CLUBS'), (0, 'Bezirke', 'REGIONS');
 INSERT INTO CS_REGIONS (REG_NUM, REG_DESC) VALUES ('01', 'Bezirk Nord'), ('02', 'Bezirk Süd');
 INSERT INTO CS_SORTING_REGION (REG_NUM, SORT0) SELECT REG_NUM, 0 FROM CS_REGIONS;

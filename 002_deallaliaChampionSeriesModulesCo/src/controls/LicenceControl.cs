@@ -16,7 +16,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.controls
             switch (lt)
             {
                 case LicenceType.Lecture:
-                case LicenceType.Demo:
+                case LicenceType.DEMO:
                 case LicenceType.SYROVAN_Demo:
                     // Lecture and demo licences allow any level above 0.
                     if (iRetransmissionlevel > 0)
@@ -29,7 +29,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.controls
                         return true;
                     break;
                 case LicenceType.Spectator:
-                case LicenceType.Association:
+                case LicenceType.ASSOCIATION:
                     if (iRetransmissionlevel >= 3)
                         return true;
                     break;

@@ -21,7 +21,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.controls
             bool PSSB = ModuleContext.Instance.IsChampionShot && LicenceHost.CurrentLicence.Association.CompareTo("PSSB") == 0;
             bool SYROVAN = LicenceHost.CurrentLicence.Association.CompareTo("SYROVAN") == 0
                 && (LicenceHost.CurrentLicence.LicenceType == LicenceType.SYROVAN_Demo ||
-                    LicenceHost.CurrentLicence.LicenceType == LicenceType.Demo);
+                    LicenceHost.CurrentLicence.LicenceType == LicenceType.DEMO);
 
             return RSB || SYROVAN || WSB || PSSB || DEMO;
         }

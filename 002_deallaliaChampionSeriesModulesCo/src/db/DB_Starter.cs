@@ -1083,15 +1083,15 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
 
                 if (isFirst)
                 {
-                    RecordStatus rs = DB_Records.IsRecordStarter(start2.SID, con_id, RecordType.Normal);
+                    RecordStatus rs = DB_Records.IsRecordStarter(start2.SID, con_id, RecordType.SingleRecord);
 
                     switch (rs)
                     {
-                        case RecordStatus.Equals:
+                        case RecordStatus.SAME_AS_RECORD:
                             start2.RecordString = " e.R.";
                             break;
                         case RecordStatus.New:
-                        case RecordStatus.NewResult:
+                        case RecordStatus.RECORD:
                             start2.RecordString = " n.R.";
                             break;
                         default:

@@ -141,8 +141,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
 
             foreach (Contest contest in ContestControl.GetAllowedContestsWithoutForwarded(null))//Alle freigegebenen Disziplinen durchgehen
             {
-                // Only contests whose class type is YOUTH take part in this table.
-                if (contest.Class.Type == CSClass.ClassType.YOUTH)
+                // Only contests whose class type is JUNIOR take part in this table.
+                if (contest.Class.Type == CSClass.ClassType.JUNIOR)
                 {
                     contestList = DB_Starter.GetStartsOrderedByResult(contest.CON_ID, false, false, false, false, false, false, false, false, false);
                     int place = 1;

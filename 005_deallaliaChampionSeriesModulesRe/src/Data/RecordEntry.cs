@@ -7,7 +7,9 @@ namespace de.allalia.ChampionSeries.Modules.RecordList.Data {
 		TeamRecord,
 		// the names the result input (Configurator) uses
 		Individual = SingleRecord,
-		Team = TeamRecord
+		Team = TeamRecord,
+		// asked for by the team result marks of the Configurator (DB_Teams); no record carries it
+		STARTER = 2
 	}
 
 	/// <summary>
@@ -23,7 +25,10 @@ namespace de.allalia.ChampionSeries.Modules.RecordList.Data {
 		// record in place ("Rekord eingestellt"), a better one makes the new holder
 		NotRecordHolder = SAME_AS_RECORD,
 		RecordHolder = RECORD,
-		New = NEW_RECORD
+		New = NEW_RECORD,
+		// asked for by the team result marks of the Configurator (DB_Teams); no record carries them
+		TO_RECORD = 3,
+		RECORD_TIED = 4
 	}
 
 	public class RecordEntry {

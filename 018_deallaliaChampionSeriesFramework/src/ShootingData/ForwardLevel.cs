@@ -24,6 +24,24 @@ namespace de.allalia.ChampionSeries.Framework.Objects.ShootingData
 		/// <summary>
 		/// Deutsche Meisterschaft
 		/// </summary>
-		DM = 4
+		DM = 4,
+
+		// Weitermeldungsstufen, die die Datenschicht von 002 abfragt (Verbandsvarianten, alte
+		// Updateschritte); die Starteingabe setzt sie nicht
+		BDN = 10,
+		BELTELIO = 11,
+		DBU = 12,
+		Einzelhoechstleistung = 13,
+		FORWARD_ON_FIRST = 14,
+		FORWARD_ON_SECOND = 15,
+		LFM = 16,
+		LFMF = 17,
+		LVMF = 18,
+		NO_FORWARD = 19,
+		OBERLIGA = 20,
+		RIFLE_LOT = 21,
+		TO_BELTELIO = 22,
+		TO_DSBANDWVDSB = 23,
+		TO_WVDSB = 24
 	}
 }

@@ -37,11 +37,30 @@ namespace de.allalia.ChampionSeries.Framework.Objects.StaticData
             R640_Archery3DHitZone                = 640,
 
             R570_HighestTenCount                 = 570,
+
+            // Namen, unter denen die Bogen-Eingabe (002 ArcheryRunPanel, R6xx_Archery_Count) dieselben
+            // Kriterien nennt
+            GroessteAnzahlZensur10und9           = R610_ArcheryIndoor_109,
+            GroessteAnzahlZensur10undX           = R611_ArcheryIndoor_10X,
+            GroessteAnzahlZensur10und9_DMS       = R620_ArcheryOutdoor_10X,
+            GroessteAnzahlZensur6und5_Feldbogen  = R630_ArcheryField_65,
+            GroessteAnzahlZensur10und9_3D        = R640_Archery3DHitZone,
+            AirboRound1110                       = R610_ArcheryIndoor_109,
+            Airbo101                             = R611_ArcheryIndoor_10X,
+            Bogen121                             = R620_ArcheryOutdoor_10X,
+            Series66                             = R630_ArcheryField_65,
+            SerieRound21110                      = R640_Archery3DHitZone,
+            // Serien- und Braunschweiger Wertung: die Bogen-Eingabe behandelt sie wie "kein
+            // Stechkriterium"; CS_RESULT_CRITERIA der Vorlagen führt sie nicht
+            Series                               = 1,
+            Brunswickscheibe                     = 2,
             #endregion
 
             #region "Treffwertung"
             R700_DistanceOfWorstShot             = 700,
             R701_DistanceOfWorstShot_LastSeries  = 701,
+            // Zentrumsabstand des schlechtesten Schusses, dann des nächstschlechteren usw.
+            Zentrumsabstand_schlechtester_Schuss_suksessive = 702,
             #endregion
 
             #region "Sonstige Wertung"

@@ -51,7 +51,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.printobjects
         {}
 
         /// <summary>
-        /// ClassLabel combines the AK number with the print label from the discipline's class set,
+        /// ClassLabel combines the class code with the print label of the contest's class,
         /// for example "12, " plus the label.
         /// </summary>
         public ImportStarterRow(ImportStarter _starter)
@@ -59,8 +59,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.printobjects
             this.WKP = _starter.WKPNr;
             this.Name = _starter.Name;
             this.Result = _starter.Result;
-            this.ClassLabel = _starter.AK.ToString() + ", " 
-                + controls.ClassSetControl.GetPrintLabel(controls.DisciplineControl.GetDiscipline(_starter.DID).CLSID, _starter.AK);
+            this.ClassLabel = _starter.Contest.Class.Code + ", " 
+                + _starter.Contest.Class.PrintLabel;
             this.Club = _starter.ShortClubLabel;
         }
 

@@ -42,7 +42,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.printobjects
 
         public ImportTeamRow(ImportTeam team)
         {
-            TeamName = team.ClubName;
+            TeamName = team.Club.Label;
             Result = team.TotalResult;
             TeamNo = team.TeamNo;
         }

@@ -79,7 +79,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.dbf
         {
             if (_monitor != null && !_monitor.Disposing) _monitor.Dispose();
             _monitor = new Monitor();
-            _monitor.init("Daten werden vorbereitet...", 2, owner);
+            _monitor.Init("Daten werden vorbereitet...", 2, owner);
             _monitor.Show();
             _monitor.Refresh();
 
@@ -120,7 +120,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.dbf
             int max_steps = starts.Count + teams.Count + 2;
 
             _monitor = new Monitor();
-            _monitor.init("Weitermeldung wird erstellt...", max_steps, owner);
+            _monitor.Init("Weitermeldung wird erstellt...", max_steps, owner);
             _monitor.Show();
             _monitor.Refresh();
 

@@ -3,7 +3,7 @@ using System.Data;
 using System.Windows.Forms;
 using de.allalia.ChampionSeries.Modules.Configurator.io;
 using de.allalia.Framework.Database;
-using static de.allalia.Framework.Database.Constants;
+using DbType = de.allalia.Framework.Database.Constants.DbType;
 using de.allalia.Framework.Licence;
 using de.allalia.Libraries.Utils;
 

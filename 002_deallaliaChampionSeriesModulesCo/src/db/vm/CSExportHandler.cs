@@ -22,7 +22,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.vm
         public void CreateReport(string save_filename)
         {
             var monitor = new Monitor();
-            monitor.init("VMReport-Datei wird erstellt...", 3, ChampionshipControl.Configurator);
+            monitor.Init("VMReport-Datei wird erstellt...", 3, ChampionshipControl.Configurator);
             monitor.Show();
             monitor.Refresh();
 
@@ -32,7 +32,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.vm
 
             // The database file is copied rather than compressed in place, so the live file stays
             // untouched.
-            var champ_filename = ChampionshipControl.Instance.DBFilename;
+            var champ_filename = ChampionshipControl.Instance.ProjectInfo.DBFilename;
             var tmp_path = ApplicationProperties.GetPath("de.allalia.ChampionSeries.Application.Pathes.Temporary");
             var tmp_zipfile = tmp_path + "\\vmreport.dbf";
             // File.Copy without overwrite throws if the target exists, so leftovers from an

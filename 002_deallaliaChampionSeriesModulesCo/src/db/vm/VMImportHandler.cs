@@ -231,7 +231,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.vm
       try
       {
         monitor = new Monitor();
-        monitor.init("Weitermeldung wird geöffnet...", 4, ModuleContext.Instance.Host.Form);
+        monitor.Init("Weitermeldung wird geöffnet...", 4, ModuleContext.Instance.Host.Form);
         monitor.Show();
         monitor.Refresh();
 
@@ -288,7 +288,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.vm
       Monitor monitor = new Monitor();
       // Two extra steps cover list setup and the query; the count query falls back to -1, which
       // still leaves one step.
-      monitor.init("Mitglieder werden gesucht...", step_count + 2, ModuleContext.Instance.Host.Form);
+      monitor.Init("Mitglieder werden gesucht...", step_count + 2, ModuleContext.Instance.Host.Form);
       monitor.Show();
       monitor.Refresh();
 
@@ -385,7 +385,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.vm
       int step_count = connection.GetInt("SELECT count(*) FROM CS_STARTS WHERE SID>0", -1);
 
       Monitor monitor = new Monitor();
-      monitor.init("Starter werden geladen...", 2 + step_count, ModuleContext.Instance.Host.Form);
+      monitor.Init("Starter werden geladen...", 2 + step_count, ModuleContext.Instance.Host.Form);
       monitor.Show();
       monitor.Refresh();
 
@@ -506,7 +506,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.vm
       int step_count = connection.GetInt("SELECT count(*) FROM CS_TEAMS", -1);
 
       Monitor monitor = new Monitor();
-      monitor.init("Mannschaften werden geladen...", 2 + step_count, ModuleContext.Instance.Host.Form);
+      monitor.Init("Mannschaften werden geladen...", 2 + step_count, ModuleContext.Instance.Host.Form);
       monitor.Show();
       monitor.Refresh();
 
@@ -851,7 +851,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.vm
       int step_count = savedNewMemberList.Count + savedChangedMemberList.Count + savedStarterList.Count + savedAlternativeStarterList.Count + savedTeams.Count + savedNoticedStarterList.Count;
 
       Monitor monitor = new Monitor();
-      monitor.init("VMReport-Daten werden importiert...", step_count, ModuleContext.Instance.Host.Form);
+      monitor.Init("VMReport-Daten werden importiert...", step_count, ModuleContext.Instance.Host.Form);
       monitor.Show();
       monitor.Refresh();
 

@@ -1,9 +1,7 @@
 using de.allalia.ChampionSeries.Modules.Configurator.controls;
 using de.allalia.ChampionSeries.Modules.Configurator.data;
 using de.allalia.ChampionSeries.Modules.Configurator.db;
-using de.allalia.ChampionSeries.Modules.Configurator.io.certification;
 using de.allalia.ChampionSeries.Modules.Configurator.io.printing.StartList;
-using de.allalia.ChampionSeries.Modules.Configurator.view.core;
 using de.allalia.Framework.Licence;
 using de.allalia.Libraries.Properties;
 using PdfSharp.Drawing;
@@ -12,7 +10,6 @@ using System;
 using System.Data;
 using System.Drawing;
 using System.Drawing.Printing;
-using DataTools = de.allalia.Framework.Utilities.DataTools;
 using System.Windows.Forms;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing

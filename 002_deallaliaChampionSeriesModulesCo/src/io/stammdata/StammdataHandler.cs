@@ -5,6 +5,7 @@ using de.allalia.ChampionSeries.Modules.Configurator.db;
 using de.allalia.ChampionSeries.Modules.Configurator.Properties;
 using de.allalia.Framework.Licence;
 using static de.allalia.Libraries.IO.Log;
+using de.allalia.Libraries;
 using de.allalia.Libraries.StaDaX.data;
 using de.allalia.Libraries.StaDaX.view;
 using System;

@@ -133,7 +133,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator
             l_9_forward             .Click += new System.EventHandler( Label_Clicked );
 
             // The label group
-            _label_group = new Libraries.Components.Gradient.GradientLabelGroup();
+            _label_group = new global::de.allalia.Libraries.Components.Gradient.GradientLabelGroup();
             _label_group.Add( l_0_common );
             _label_group.Add( l_1_teamconfig );
             _label_group.Add( l_2_starterinput );
@@ -148,7 +148,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator
 
             #region Licence restrictions
 
-            if (false == Framework.Licence.LicenceHost.Instance.Current.IsMIROREL)
+            if (false == global::de.allalia.Framework.Licence.LicenceHost.Instance.Current.IsMIROREL)
             {
                 // schliesse Divider vor ZMI Ergebnisse
                 this.miExport_div2.Dispose();
@@ -158,7 +158,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator
 
             // SYROVAN
             //
-            if (Framework.Licence.LicenceHost.Instance.Current.IsSYROVAN)
+            if (global::de.allalia.Framework.Licence.LicenceHost.Instance.Current.IsSYROVAN)
             {
                 // remove create FinalResult
                 this.miPrint_FinalResult.Dispose();
@@ -237,7 +237,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator
                 this.l_9_forward.Location            = this.l_5_entryfees.Location;
 
                 // Clubs
-                if (Framework.Licence.LicenceHost.CurrentLicence.IsSYROVAN == false)
+                if (global::de.allalia.Framework.Licence.LicenceHost.CurrentLicence.IsSYROVAN == false)
                     this.miAdmin_Clubs.Dispose();
 
                 this.miAdmin_Sorting.Dispose();
@@ -291,7 +291,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator
 
             // Settings for MIROREL only
             //
-            if ((ModuleContext.Instance.IsChampionShot == false) || (Framework.Licence.LicenceHost.CurrentLicence.IsMIRORELRegion() == false))
+            if ((ModuleContext.Instance.IsChampionShot == false) || (global::de.allalia.Framework.Licence.LicenceHost.CurrentLicence.IsMIRORELRegion() == false))
             {
                 this.miAdmin_Preset.Visible         = false;
                 this.miAdmin_Preset_Div.Visible     = false;
@@ -346,7 +346,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator
 
             // Colorizing steps
 
-            foreach( Libraries.Components.Gradient.GradientLabel label in _label_group.Labels )
+            foreach( global::de.allalia.Libraries.Components.Gradient.GradientLabel label in _label_group.Labels )
             {
                 label.ForeColor = ModuleContext.Instance.ColorControl.FontColor;
                 label.GradientColorOne = ModuleContext.Instance.ColorControl.DesktopColor;
@@ -380,7 +380,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator
             }
 
             // SYROVAN: Kein Stammdaten-Warnung anzeigen
-            if (Framework.Licence.LicenceHost.CurrentLicence.IsSYROVAN && Framework.Licence.LicenceHost.CurrentLicence.Application.CompareTo("ChampionShot") == 0)
+            if (global::de.allalia.Framework.Licence.LicenceHost.CurrentLicence.IsSYROVAN && global::de.allalia.Framework.Licence.LicenceHost.CurrentLicence.Application.CompareTo("ChampionShot") == 0)
             {
                 ShowWarning(false);
             }
@@ -495,14 +495,14 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator
         /// </summary>
         public bool Exit()
         {
-            Libraries.IO.err.ErrorObjectCollection collection = new Libraries.IO.err.ErrorObjectCollection();
+            global::de.allalia.Libraries.IO.err.ErrorObjectCollection collection = new global::de.allalia.Libraries.IO.err.ErrorObjectCollection();
 
             foreach( IPanelDescriptor step in configurator_dynamic_steps.Values )
             {
                 if( step.IsPreloaded() == true )
                 {
                     bool canceled = false;
-                    Libraries.IO.err.ErrorObject error = step.DoSave( PublicConstants.ExitType.CONFIGURATOR_EXIT, ref canceled );
+                    global::de.allalia.Libraries.IO.err.ErrorObject error = step.DoSave( PublicConstants.ExitType.CONFIGURATOR_EXIT, ref canceled );
                     
                     if( canceled == true )
                     {
@@ -519,7 +519,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator
 
             if( collection.Count > 0 )
             {
-                Libraries.IO.err.ExitErrorDialog dialog = new Libraries.IO.err.ExitErrorDialog();
+                global::de.allalia.Libraries.IO.err.ExitErrorDialog dialog = new global::de.allalia.Libraries.IO.err.ExitErrorDialog();
                 dialog.ErrorObjects = collection;
                 dialog.ColorTheme = ModuleContext.Instance.ColorControl.BackColor;
                 return System.Windows.Forms.DialogResult.Yes == dialog.ShowDialog();
@@ -606,7 +606,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator
             ( (UserControl) new_step ).BringToFront();
 
             // Setup the help
-            string path = Libraries.Properties.ApplicationProperties.GetPath( "de.allalia.ChampionSeries.Modules.Configurator.Pathes.Help.Quick" ) + @"\" + new_step.GetHelpURL();
+            string path = global::de.allalia.Libraries.Properties.ApplicationProperties.GetPath( "de.allalia.ChampionSeries.Modules.Configurator.Pathes.Help.Quick" ) + @"\" + new_step.GetHelpURL();
             cs_info_bar.HelpPanel.SetRTF( path );
 
             new_step.SetFocus();
@@ -678,17 +678,17 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator
             {
                 IPanelDescriptor panel = ( (IPanelDescriptor) (System.Windows.Forms.Control) c );
                 bool canceled = false;
-                Libraries.IO.err.ErrorObject error = panel.DoSave( PublicConstants.ExitType.STEP_CHANGE, ref canceled );
+                global::de.allalia.Libraries.IO.err.ErrorObject error = panel.DoSave( PublicConstants.ExitType.STEP_CHANGE, ref canceled );
 
                 if( ( error != null ) || ( canceled == true ) )
                 {
-                    Libraries.IO.err.ErrorObjectCollection collection = new Libraries.IO.err.ErrorObjectCollection();
+                    global::de.allalia.Libraries.IO.err.ErrorObjectCollection collection = new global::de.allalia.Libraries.IO.err.ErrorObjectCollection();
                     collection.Add( error );
-                    ModuleContext.Instance.Host.SendMessage( Framework.Modules.MessageType.ERROR, new object[] { "Es konnte nicht alles gespeichert werden!", collection } );
+                    ModuleContext.Instance.Host.SendMessage( global::de.allalia.Framework.Modules.MessageType.ERROR, new object[] { "Es konnte nicht alles gespeichert werden!", collection } );
                 }
                 else
                 {
-                    ModuleContext.Instance.Host.SendMessage( Framework.Modules.MessageType.INFO, new object[] { "Ansicht wurde gespeichert!" } );
+                    ModuleContext.Instance.Host.SendMessage( global::de.allalia.Framework.Modules.MessageType.INFO, new object[] { "Ansicht wurde gespeichert!" } );
                 }
              }
         }
@@ -706,7 +706,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator
             IPanelDescriptor current_iface = GetStep( this.current_step );
 
             bool canceled = false;
-            Libraries.IO.err.ErrorObject error = current_iface.DoSave(PublicConstants.ExitType.STEP_CHANGE, ref canceled );
+            global::de.allalia.Libraries.IO.err.ErrorObject error = current_iface.DoSave(PublicConstants.ExitType.STEP_CHANGE, ref canceled );
 
             // User canceled step change
             if( canceled == true )
@@ -717,13 +717,13 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator
 
             if( error != null )
             {
-                Libraries.IO.err.ErrorObjectCollection collection = new Libraries.IO.err.ErrorObjectCollection();
+                global::de.allalia.Libraries.IO.err.ErrorObjectCollection collection = new global::de.allalia.Libraries.IO.err.ErrorObjectCollection();
                 collection.Add( error );
-                ModuleContext.Instance.Host.SendMessage( Framework.Modules.MessageType.ERROR, new object[] { "Es konnte nicht alles gespeichert werden!", collection } );
+                ModuleContext.Instance.Host.SendMessage( global::de.allalia.Framework.Modules.MessageType.ERROR, new object[] { "Es konnte nicht alles gespeichert werden!", collection } );
             }
             else
             {
-                ModuleContext.Instance.Host.SendMessage( Framework.Modules.MessageType.INFO, new object[] { "Eingaben wurden gespeichert..." } );
+                ModuleContext.Instance.Host.SendMessage( global::de.allalia.Framework.Modules.MessageType.INFO, new object[] { "Eingaben wurden gespeichert..." } );
             }
 
             IPanelDescriptor panel = GetStep( new_step );
@@ -946,7 +946,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator
 
         void MenuAdmin_Record_Click(object sender, EventArgs e)
         {
-            RecordList.ModuleContext.GetInstance(ModuleContext.Instance.Host, Framework.Licence.LicenceHost.CurrentLicence.NumberString).GetWindow().Show();
+            RecordList.ModuleContext.GetInstance(ModuleContext.Instance.Host, global::de.allalia.Framework.Licence.LicenceHost.CurrentLicence.NumberString).GetWindow().Show();
         }
 
 
@@ -1120,7 +1120,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator
 
         void MenuHelp_Online_Click( object sender, EventArgs e )
         {
-            if( !Framework.Licence.LicenceHost.Instance.DemoHandler.IsEnabled() )
+            if( !global::de.allalia.Framework.Licence.LicenceHost.Instance.DemoHandler.IsEnabled() )
             {
                 Modules.Configurator.help.OnlineHelp.Instance.ShowMaximized();
             }
@@ -1144,7 +1144,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator
 
         void MenuAdmin_StData_Delete_Click( object sender, EventArgs e )
         {
-            if( !Framework.Licence.LicenceHost.Instance.DemoHandler.IsEnabled() )
+            if( !global::de.allalia.Framework.Licence.LicenceHost.Instance.DemoHandler.IsEnabled() )
             {
                 this.ShowDialog<view.managers.stammdata.StammdataClearDialog>();
             }
@@ -1153,7 +1153,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator
 
         void MenuAdmin_StData_Compare_Click( object sender, EventArgs e )
         {
-            if( !Framework.Licence.LicenceHost.Instance.DemoHandler.IsEnabled() )
+            if( !global::de.allalia.Framework.Licence.LicenceHost.Instance.DemoHandler.IsEnabled() )
             {
                 // 1) resolve all mismatches
                 io.stammdata.StammdataHandler handler = new io.stammdata.StammdataHandler();

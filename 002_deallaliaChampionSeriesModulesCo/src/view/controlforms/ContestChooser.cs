@@ -6,12 +6,12 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.controlforms
 {
     /// <summary>
     /// Auswahl von Wettbewerben der geöffneten Meisterschaft. onlyAllowed: nur die Wettbewerbe,
-    /// die die Lizenz erlaubt, sonst alle.
+    /// die die Lizenz erlaubt, sonst alle. Bei Abbruch bleibt die vorige Auswahl.
     /// </summary>
     public class ContestChooser : ChooserDialog
     {
         private readonly CurrentProjectModel model;
-        private readonly List<Contest> preselected;
+        private List<Contest> preselected;
         private readonly bool onlyAllowed;
 
         public ContestChooser() : this(CurrentProjectModel.Instance, null, true)
@@ -34,7 +34,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.controlforms
         public List<Contest> GetContests()
         {
             List<Contest> contests = this.onlyAllowed ? this.model.GetAllowedContests() : this.model.GetAllContests();
-            return this.Choose(contests, this.preselected, (a, b) => a.CON_ID == b.CON_ID);
+            // Die Auswahl bleibt für den nächsten Aufruf desselben Choosers vorausgewählt.
+            this.preselected = this.Choose(contests, this.preselected, (a, b) => a.CON_ID == b.CON_ID);
+            return new List<Contest>(this.preselected);
         }
     }
 }

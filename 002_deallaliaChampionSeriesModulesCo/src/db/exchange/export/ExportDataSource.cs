@@ -3,6 +3,7 @@ using de.allalia.ChampionSeries.Modules.Configurator.io;
 using de.allalia.Framework.Database;
 using static de.allalia.Framework.Database.Constants;
 using de.allalia.Framework.Licence;
+using de.allalia.Framework.Licence.Data;
 using static de.allalia.Libraries.IO.Log;
 using de.allalia.Libraries.Utils;
 using System.Data.SQLite;

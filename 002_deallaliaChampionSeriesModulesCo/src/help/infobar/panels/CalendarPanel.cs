@@ -6,6 +6,7 @@ using de.allalia.ChampionSeries.Framework.Objects;
 using de.allalia.ChampionSeries.Modules.Configurator.controls;
 using de.allalia.ChampionSeries.Modules.Configurator.data;
 using de.allalia.ChampionSeries.Modules.Configurator.db;
+using DBObjects = de.allalia.ChampionSeries.Modules.Configurator.db.DBObjects;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.help.infobar.panels
 {

@@ -4,7 +4,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.export.Quantum
    {
       private System.Windows.Forms.FolderBrowserDialog folderBrowser;
       private System.Windows.Forms.Panel ContestChoosePanel;
-      private Libraries.Components.Gradient.GradientPanel pNavigation;
+      private de.allalia.Libraries.Components.Gradient.GradientPanel pNavigation;
       private System.Windows.Forms.Button btExport;
       private System.Windows.Forms.Button btCancel;
       private System.Windows.Forms.Panel panel1;
@@ -22,7 +22,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.export.Quantum
          System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(QuantumExportDialog));
          folderBrowser = new System.Windows.Forms.FolderBrowserDialog();
          ContestChoosePanel = new System.Windows.Forms.Panel();
-         pNavigation = new Libraries.Components.Gradient.GradientPanel();
+         pNavigation = new de.allalia.Libraries.Components.Gradient.GradientPanel();
          btExport = new System.Windows.Forms.Button();
          btCancel = new System.Windows.Forms.Button();
          panel1 = new System.Windows.Forms.Panel();

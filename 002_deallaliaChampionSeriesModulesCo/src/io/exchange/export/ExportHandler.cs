@@ -10,7 +10,6 @@ using de.allalia.ChampionSeries.Modules.Configurator.data;
 using de.allalia.ChampionSeries.Modules.Configurator.db;
 using de.allalia.ChampionSeries.Modules.Configurator.db.exchange.export;
 using de.allalia.ChampionSeries.Modules.Configurator.view.monitoring;
-using de.allalia.Libraries.Logging;
 using de.allalia.Libraries.Properties;
 using de.allalia.Libraries.Utils;
 using de.allalia.Framework.Licence;

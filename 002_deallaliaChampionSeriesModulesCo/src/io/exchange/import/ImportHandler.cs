@@ -9,7 +9,6 @@ using de.allalia.ChampionSeries.Modules.Configurator.data;
 using de.allalia.ChampionSeries.Modules.Configurator.db;
 using de.allalia.ChampionSeries.Framework.Objects.Rules;
 
-using de.allalia.Libraries.IO.FileExt;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.io.exchange.import
 {

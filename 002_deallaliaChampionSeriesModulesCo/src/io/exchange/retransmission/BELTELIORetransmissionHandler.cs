@@ -7,11 +7,9 @@ using de.allalia.ChampionSeries.Framework.Objects.ShootingData;
 using de.allalia.ChampionSeries.Modules.Configurator.data;
 using de.allalia.ChampionSeries.Modules.Configurator.data.retransm;
 using de.allalia.ChampionSeries.Modules.Configurator.db;
-using de.allalia.ChampionSeries.Modules.Configurator.gui.dialogs;
 using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_9_Forward;
 
 using System.Text;
-using de.allalia.ChampionSeries.Framework.Objects.Common;
 using de.allalia.Framework.Licence;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.io.exchange.retransmission

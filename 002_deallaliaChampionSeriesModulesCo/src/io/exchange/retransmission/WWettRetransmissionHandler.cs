@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Collections.Generic;
 
-using de.allalia.Libraries.IO.FileExt;
 using de.allalia.Libraries.Utils;
 using de.allalia.ChampionSeries.Framework.Objects.Rules;
 using de.allalia.ChampionSeries.Modules.Configurator.data;

@@ -468,7 +468,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.Certificate
             {
                 // HasMorePages is not set on this path, so the job ends after the page that
                 // failed. The error is only logged.
-                Libraries.IO.Log.Err.WriteLine(this.GetType().Name, ex.Message);
+                de.allalia.Libraries.IO.Log.Err.WriteLine(this.GetType().Name, ex.Message);
             }
         }
     }

@@ -1,4 +1,3 @@
-using de.allalia.ChampionSeries.Framework.Helpers;
 using de.allalia.ChampionSeries.Framework.Objects;
 using de.allalia.ChampionSeries.Framework.Objects.Rules;
 using de.allalia.ChampionSeries.Framework.Objects.ShootingData;

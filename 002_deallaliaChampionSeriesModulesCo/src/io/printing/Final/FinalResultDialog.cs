@@ -1,9 +1,6 @@
 using de.allalia.ChampionSeries.Modules.Configurator.controls;
 using de.allalia.ChampionSeries.Modules.Configurator.data;
 using de.allalia.ChampionSeries.Modules.Configurator.db;
-using de.allalia.ChampionSeries.Modules.Configurator.forms;
-using de.allalia.ChampionSeries.Modules.Configurator.io.printing.Prints.resx;
-using de.allalia.ChampionSeries.Modules.Stadax._General;
 using System;
 using System.ComponentModel;
 using System.Data;

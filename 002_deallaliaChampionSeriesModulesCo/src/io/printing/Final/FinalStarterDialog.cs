@@ -53,7 +53,7 @@ public class FinalStarterDialog : Form
 		pControl.BackColor = ModuleContext.Instance.ColorControl.BackColor;
 		// The heading is read from the same setting that Preview_Click and Print_Click store.
 		tfTitle.Text = DBAccess.Settings.GetString("startInfoPrintTitle");
-		int[] contestIds = DB_Final.GetContestsWithFinal();
+		var contestIds = DB_Final.GetContestsWithFinal();
 		foreach (int id in contestIds)
 		{
 			clbFinals.Items.Add(ContestControl.Get(id));

@@ -14,6 +14,7 @@ using de.allalia.ChampionSeries.Modules.Configurator.Properties;
 using de.allalia.Framework.Database;
 using de.allalia.Libraries.Components.DataGrid;
 using DataGrid = System.Windows.Forms.DataGrid;
+using DBObjects = de.allalia.Framework.Database.DBObjects;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.PrintPreferences {
     public class PrintPreferences : Form {

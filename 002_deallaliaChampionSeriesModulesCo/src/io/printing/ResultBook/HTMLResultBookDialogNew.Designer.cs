@@ -150,7 +150,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultBook
         }
 
         #endregion
-        private Libraries.Components.Gradient.GradientPanel panelControl;
+        private de.allalia.Libraries.Components.Gradient.GradientPanel panelControl;
         private System.Windows.Forms.Button btExport;
         private System.Windows.Forms.Button btAbort;
         private System.Windows.Forms.ColorDialog colorDialog1;

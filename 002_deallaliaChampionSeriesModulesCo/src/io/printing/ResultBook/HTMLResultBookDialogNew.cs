@@ -1,7 +1,6 @@
 using de.allalia.ChampionSeries.Modules.Configurator.data;
 using de.allalia.ChampionSeries.Modules.Configurator.data.printobjects;
 using de.allalia.ChampionSeries.Modules.Configurator.io.Export.HTML;
-using de.allalia.Libraries.Application.Service;
 using de.allalia.Libraries.Components.Gradient;
 using de.allalia.Libraries.Properties;
 using System.Collections.Generic;

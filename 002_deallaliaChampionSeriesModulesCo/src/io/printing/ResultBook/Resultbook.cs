@@ -17,9 +17,7 @@ using System.Windows.Forms;
 using de.allalia.ChampionSeries.Framework.Objects.Rules;
 using de.allalia.ChampionSeries.Framework.Objects.ShootingData;
 using de.allalia.ChampionSeries.Framework.Objects.StaticData;
-using de.allalia.Libraries.Application.Service;
 using de.allalia.Libraries.Properties;
-using Starter = de.allalia.ChampionSeries.Modules.Configurator.data.Starter;
 using Word = Microsoft.Office.Interop.Word;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultBook
@@ -198,11 +196,11 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultBook
 							// equals the licence type as a number. Other zQ starters print "z.Q.".
 							if ((int)s.Renouncement == (int)LicenceHost.CurrentLicence.LicenceType)
 							{
-								if (LicenceHost.CurrentLicence.LicenceType == LicenceType.Kreismeisterschaft)
+								if (LicenceHost.CurrentLicence.LicenceType == LicenceType.DISTRICT)
 								{
 									lPrintObjects.Add(new StarterRow("V.KM", s));
 								}
-								else if (LicenceHost.CurrentLicence.LicenceType == LicenceType.Bezirksmeisterschaft)
+								else if (LicenceHost.CurrentLicence.LicenceType == LicenceType.REGION)
 								{
 									lPrintObjects.Add(new StarterRow("V.BM", s));
 								}
@@ -286,7 +284,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultBook
 				
 				for(int i = 0; i < medalsTablePrinter.pageCollection.Count; i++)
 				{
-					ResultbookPages.Add(new ResultbookMedalsTablePage(new MedalsTablePrint(medalsTablePrinter.pageCollection[i], 
+					ResultbookPages.Add(new ResultbookMedalsTablePage(new MedalsTablePrint((List<MedalTableEntry>)medalsTablePrinter.pageCollection[i], 
                         medalsTablePrinter.pageDescriptions[i].ToString()), iCount));
 				    iCount++;
                 }

@@ -1,7 +1,6 @@
 using de.allalia.ChampionSeries.Modules.Configurator.data;
 using de.allalia.ChampionSeries.Modules.Configurator.data.printobjects;
 using de.allalia.ChampionSeries.Modules.Configurator.io.Export;
-using de.allalia.ChampionSeries.Modules.Configurator.io.Export.Word;
 using de.allalia.ChampionSeries.Modules.Configurator.io.printing.MedalsTable;
 using de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultBook.ResultBookPages;
 using de.allalia.ChampionSeries.Modules.Configurator.winforms.ModuleGui.ResultBook;

@@ -1,11 +1,8 @@
-using de.allalia.ChampionSeries.Framework.ExceptionHandling;
 using de.allalia.ChampionSeries.Framework.Objects.Rules;
 using de.allalia.ChampionSeries.Framework.Objects.ShootingData;
 using de.allalia.ChampionSeries.Modules.Configurator.data;
 using de.allalia.ChampionSeries.Modules.Configurator.data.printobjects;
 using de.allalia.ChampionSeries.Modules.Configurator.db;
-using de.allalia.ChampionSeries.Modules.Configurator.db.helper;
-using de.allalia.Framework.Design.DatasourceInternals.DatasourceEvents;
 using PdfSharp.Drawing;
 using PdfSharp.Pdf;
 

@@ -68,7 +68,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultList
         private RadioButton rbContinuingPages;
         private CheckBox cbPrintRetransmission;
         private Label lblEinspruchsfrist;
-        private Libraries.Components.Textbox.DigitTextBox dtbEinspruchsfrist;
+        private de.allalia.Libraries.Components.Textbox.DigitTextBox dtbEinspruchsfrist;
         private CheckBox cbPrintEinspruchsfrist;
         private List<Contest> contests = new List<Contest>();
 
@@ -158,7 +158,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultList
             rbPlace = new RadioButton();
             gbOptions = new GroupBox();
             lblEinspruchsfrist = new Label();
-            dtbEinspruchsfrist = new Libraries.Components.Textbox.DigitTextBox();
+            dtbEinspruchsfrist = new de.allalia.Libraries.Components.Textbox.DigitTextBox();
             cbPrintEinspruchsfrist = new CheckBox();
             cbPrintRetransmission = new CheckBox();
             cbPrintSNr = new CheckBox();

@@ -541,8 +541,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultList 
 							if(printExistingResults && starter.Result > 0) {
 								SizeF titleWidth;
 								int referencePoint;
-								if(valuationType == ValuationTypes.VALUATION_INT10Best3 ||
-								   valuationType == ValuationTypes.VALUATION_INT10Best5) {
+								if(valuationType == ValuationTypes.ZEHNTELRINGE ||
+								   valuationType == ValuationTypes.ZEHNTELRINGE) {
 									referencePoint = 41;
 									int positive2 = width - iRetransmissionPlaceholder - referencePoint;
 									titleWidth = g.MeasureString(starter.Result.ToString("F1"), starterFont);
@@ -637,8 +637,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultList 
 
 								if(printTeamExistingResults) {
 									if(team.TotalResult > 0) {
-										if(valuationType == ValuationTypes.VALUATION_INT10Best3 ||
-										   valuationType == ValuationTypes.VALUATION_INT10Best5) {
+										if(valuationType == ValuationTypes.ZEHNTELRINGE ||
+										   valuationType == ValuationTypes.ZEHNTELRINGE) {
 											int referencePoint = 50;
 											int positive2 = width - referencePoint;
 											SizeF titleWidth = g.MeasureString(team.TotalResult.ToString("F1"), starterFont);
@@ -683,8 +683,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultList 
 
 									decimal res = s.Result;
 									if(printTeamExistingResults && res > 0) {
-										if(valuationType == ValuationTypes.VALUATION_INT10Best3 ||
-										valuationType == ValuationTypes.VALUATION_INT10Best5) {
+										if(valuationType == ValuationTypes.ZEHNTELRINGE ||
+										valuationType == ValuationTypes.ZEHNTELRINGE) {
 											int referencePoint = 50;
 											int positive2 = width - referencePoint;
 											SizeF titleWidth = g.MeasureString(res.ToString("F1"), smallFont);
@@ -704,8 +704,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultList 
 
 									//drawBoxes
 									if(printTeamBoxes) {
-										if(valuationType == ValuationTypes.VALUATION_INT10Best3 ||
-										valuationType == ValuationTypes.VALUATION_INT10Best5) {
+										if(valuationType == ValuationTypes.ZEHNTELRINGE ||
+										valuationType == ValuationTypes.ZEHNTELRINGE) {
 											g.DrawRectangle(Pens.Black, width - 116, yPos + 1, 61, 22);
 										} else {
 											g.DrawRectangle(Pens.Black, width - 108, yPos + 1, 53, 22);

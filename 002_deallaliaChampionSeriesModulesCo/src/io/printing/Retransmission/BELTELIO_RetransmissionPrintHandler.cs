@@ -12,7 +12,6 @@ using de.allalia.ChampionSeries.Modules.Configurator.data;
 using de.allalia.ChampionSeries.Modules.Configurator.data.printobjects;
 using de.allalia.ChampionSeries.Modules.Configurator.db;
 using de.allalia.ChampionSeries.Modules.Configurator.io.exchange.retransmission;
-using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_5_Reporting;
 using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_9_Forward;
 using de.allalia.ChampionSeries.Modules.Configurator.view.monitoring;
 using de.allalia.Framework.Components.Printing;

@@ -183,14 +183,14 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.Retransmiss
             }
             else
             {
-                gfx.DrawString(LicenceTypes.GetChampionshipCode(LicenceType.field_bundesliga), f09Regular, XBrushes.Black, location.X, location.Y);
-                gfx.DrawString("Weitermeldung bis zur " + LicenceTypes.GetChampionshipName(LicenceType.field_bundesliga) + " gewünscht", f09Regular, XBrushes.Black, bulletlabel, location.Y);
+                gfx.DrawString(LicenceTypes.GetChampionshipCode(LicenceType.DISTRICT), f09Regular, XBrushes.Black, location.X, location.Y);
+                gfx.DrawString("Weitermeldung bis zur " + LicenceTypes.GetChampionshipName(LicenceType.DISTRICT) + " gewünscht", f09Regular, XBrushes.Black, bulletlabel, location.Y);
                 location.Y += 15;
-                gfx.DrawString(LicenceTypes.GetChampionshipCode(LicenceType.qualification), f09Regular, XBrushes.Black, location.X, location.Y);
-                gfx.DrawString("Weitermeldung bis zur " + LicenceTypes.GetChampionshipName(LicenceType.qualification) + " gewünscht", f09Regular, XBrushes.Black, bulletlabel, location.Y);
+                gfx.DrawString(LicenceTypes.GetChampionshipCode(LicenceType.REGION), f09Regular, XBrushes.Black, location.X, location.Y);
+                gfx.DrawString("Weitermeldung bis zur " + LicenceTypes.GetChampionshipName(LicenceType.REGION) + " gewünscht", f09Regular, XBrushes.Black, bulletlabel, location.Y);
                 location.Y += 15;
-                gfx.DrawString(LicenceTypes.GetChampionshipCode(LicenceType.freihand), f09Regular, XBrushes.Black, location.X, location.Y);
-                gfx.DrawString("Weitermeldung bis zur " + LicenceTypes.GetChampionshipName(LicenceType.freihand) + " gewünscht", f09Regular, XBrushes.Black, bulletlabel, location.Y);
+                gfx.DrawString(LicenceTypes.GetChampionshipCode(LicenceType.ASSOCIATION), f09Regular, XBrushes.Black, location.X, location.Y);
+                gfx.DrawString("Weitermeldung bis zur " + LicenceTypes.GetChampionshipName(LicenceType.ASSOCIATION) + " gewünscht", f09Regular, XBrushes.Black, bulletlabel, location.Y);
                 location.Y += 48;
             }
 
@@ -231,8 +231,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.Retransmiss
             // it uses that licence's own championship code.
             if (LicenceHost.CurrentLicence.IsMIROREL)
             {
-                if (LicenceHost.CurrentLicence.LicenceType == LicenceType.field_bundesliga || 
-                    LicenceHost.CurrentLicence.LicenceType == LicenceType.qualification)
+                if (LicenceHost.CurrentLicence.LicenceType == LicenceType.DISTRICT || 
+                    LicenceHost.CurrentLicence.LicenceType == LicenceType.REGION)
                 {
                     location.Y += 15;
                     gfx.DrawString("V." + LicenceTypes.GetChampionshipCode(LicenceHost.CurrentLicence.LicenceType), f09Regular, XBrushes.Black, location.X, location.Y);

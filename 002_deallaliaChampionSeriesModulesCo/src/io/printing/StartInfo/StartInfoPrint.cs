@@ -7,10 +7,8 @@ using de.allalia.ChampionSeries.Framework.Objects;
 using PdfSharp.Pdf;
 using PdfSharp.Drawing;
 using PdfSharp;
-using de.allalia.ChampionSeries.Framework.Objects.ResultData;
 using de.allalia.ChampionSeries.Framework.Objects.Rules;
 using de.allalia.ChampionSeries.Framework.Objects.ShootingData;
-using de.allalia.ChampionSeries.Framework.Objects.MemberData;
 using de.allalia.Framework.Components.Printing;
 using de.allalia.ChampionSeries.Modules.Configurator.db;
 

@@ -17,6 +17,7 @@ using de.allalia.ChampionSeries.Modules.Configurator.db;
 using de.allalia.ChampionSeries.Modules.Configurator.Properties;
 using de.allalia.Framework.Licence;
 using de.allalia.Libraries.Components.Gradient;
+using de.allalia.Libraries;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.StartInfo
 {

@@ -5,15 +5,9 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using de.allalia.ChampionSeries.Modules.Configurator.data;
 using de.allalia.ChampionSeries.Modules.Configurator.db;
-using de.allalia.ChampionSeries.Modules.Configurator.resx;
-using de.allalia.ChampionSeries.Modules.Configurator.util;
-using de.allalia.ChampionSeries.Modules.Configurator.util.ui;
-using de.allalia.Libraries.Components.PrintPreview;
 using de.allalia.ChampionSeries.Modules.Configurator.view.controlforms;
 using de.allalia.ChampionSeries.Modules.Configurator.view.monitoring;
-using de.allalia.ChampionSeries.Modules.Configurator.view.certification;
 using de.allalia.ChampionSeries.Modules.Configurator.view.controlforms.conteschooser;
-using de.allalia.Logging;
 using PdfSharp.Pdf;
 using PdfSharp.Drawing;
 

@@ -4,8 +4,6 @@ using System.Drawing.Printing;
 using System.Windows.Forms;
 using PdfSharp;
 using PdfSharp.Drawing;
-using de.allalia.Framework.Objects;
-using de.allalia.Framework.Objects.Panel;
 using de.allalia.Framework.Components.Printing;
 using de.allalia.ChampionSeries;
 using de.allalia.ChampionSeries.Framework.Objects.Rules;

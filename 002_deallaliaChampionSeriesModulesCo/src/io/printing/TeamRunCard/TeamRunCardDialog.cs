@@ -24,7 +24,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.TeamRunCard
         private Button btPrint;
         private Button btClose;
         private Button btPreview;
-        private Libraries.Components.Gradient.GradientPanel pNav;
+        private de.allalia.Libraries.Components.Gradient.GradientPanel pNav;
         private TabControl tcPrintOption;
         private TabPage tabPage1;
         private TabPage tabPage2;

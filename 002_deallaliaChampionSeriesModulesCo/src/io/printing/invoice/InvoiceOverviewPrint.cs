@@ -1,7 +1,6 @@
 using de.allalia.ChampionSeries.Framework.Objects.accounting;
 using de.allalia.ChampionSeries.Framework.Objects.StaticData;
 using de.allalia.ChampionSeries.Modules.Configurator.db;
-using de.allalia.ChampionSeries.Presentation;
 using de.allalia.Framework.Components.Printing;
 using static de.allalia.Libraries.IO.Log;
 using PdfSharp;
@@ -159,7 +158,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.invoice
 
             if (iActualPage >= this.alPages.Count)
             {
-                Log.Err.WriteLine(this.GetType().Name, "TOO BIG FOR PAGE " +  iActualPage + " INDEX "+ (iActualPage * 2));
+                Err.WriteLine(this.GetType().Name, "TOO BIG FOR PAGE " +  iActualPage + " INDEX "+ (iActualPage * 2));
                 return null;
             }
 

@@ -15,8 +15,6 @@ using de.allalia.ChampionSeries.Modules.Configurator.Properties;
 using de.allalia.ChampionSeries.Modules.Configurator.view.controlforms;
 using de.allalia.ChampionSeries.Modules.Configurator.view.controlforms.conteschooser;
 using de.allalia.ChampionSeries.Modules.Configurator.view.elements;
-using de.allalia.ChampionSeries.Modules.Configurator.view.forms;
-using de.allalia.ChampionSeries.Modules.Configurator.view.forms.helper;
 using de.allalia.Framework.Licence;
 using de.allalia.Framework.Licence.Data;
 using de.allalia.Libraries.Components.Gradient;

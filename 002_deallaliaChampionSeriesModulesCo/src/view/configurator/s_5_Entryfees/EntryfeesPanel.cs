@@ -16,6 +16,7 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using System.Drawing.Printing;
+using DBObjects = de.allalia.ChampionSeries.Modules.Configurator.db.DBObjects;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_5_Entryfees
 {

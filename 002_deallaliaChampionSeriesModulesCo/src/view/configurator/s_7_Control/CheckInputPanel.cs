@@ -967,7 +967,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_7_C
 
             InvokeMaximum(this.pbSfS1_Rules, DisciplineControl.SortedDisciplines.Count);
 
-            InvokeMaximum(this.pbSfS2_StarterInput, DB_Starter.CountStartObjects());
+            InvokeMaximum(this.pbSfS2_StarterInput, DB_Starter.CountStartObjects(false));
 
             InvokeMaximum(this.pbSfS3_Startplan, DB_RulesConfig.CounAllOpenContests());
 
@@ -1011,7 +1011,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_7_C
                         {
                             ErrorType = Task.TaskIcon.Warning,
                             Message = "Disziplin " + disz.Code + " wurde konfiguriert, enthält aber keinen Starter",
-                            Step = (int)PublicConstants.Configurator.Steps.RULES,
+                            Step = (int)PublicConstants.Configurator.Steps.DISCIPLINES_CONFIG,
                             Item = disz.DIS_ID.ToString()
                         };
                         InvokeMessage(s7ChkObj);
@@ -1259,7 +1259,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_7_C
                     int contId = DBObjects.GetInt(startRow["CON_ID"]);
                     // With "hide without starts" checked, contests whose super contest has no
                     // starters are skipped, but the bar still advances.
-                    if (cbIgnore.Checked && DB_Starter.CountStarterFromSuperContest(contId) == 0)
+                    if (cbIgnore.Checked && DB_Starter.CountStarterFromSuperContest(contId, true) == 0)
                     {
                         InvokeIncrease(pbSfS3_Startplan, token);
                         continue;

@@ -183,7 +183,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_R
             // The total is read back from the label, so the lookup uses the one-decimal value
             // shown.
             Decimal totalResult = Decimal.Parse(this.lTotalResult.Text);
-            Contest contest2 = start.Contest;
+            AbstractContest contest2 = start.Contest;
             using (System.Data.DataTable dt = DB_Final.GetSameResults(contest2.CON_ID, totalResult))
             {
                 // The query also returns this starter, so a single row means no tie.

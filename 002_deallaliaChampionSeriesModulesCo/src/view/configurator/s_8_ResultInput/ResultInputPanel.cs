@@ -1,10 +1,8 @@
-using de.allalia.ChampionSeries.Framework.consts;
 using de.allalia.ChampionSeries.Framework.Objects.ShootingData;
 using de.allalia.ChampionSeries.Modules.Configurator.db;
 using de.allalia.ChampionSeries.Modules.Configurator.Properties;
 using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.settings;
 using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_ResultInput.InputPanel;
-using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_ResultInput.View;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -62,11 +60,11 @@ public class ResultInputPanel : UserControl, IPanelDescriptor, IPropertyListener
     }
 
     #region Implementierung DescriptorInterface        
-    public Libraries.IO.err.ErrorObject DoSave(PublicConstants.ExitType exit_type, ref bool _cancel_exit)
+    public global::de.allalia.Libraries.IO.err.ErrorObject DoSave(PublicConstants.ExitType exit_type, ref bool _cancel_exit)
     {
         // The archery input is saved first; if it returns an error, the exit is cancelled and the
         // single input is not saved at all.
-        Libraries.IO.err.ErrorObject err = pResultInputArchery.DoSave();
+        global::de.allalia.Libraries.IO.err.ErrorObject err = pResultInputArchery.DoSave();
         // The cancel flag reflects only the archery save; an error from the single save is
         // returned but leaves _cancel_exit false.
         _cancel_exit = err != null;

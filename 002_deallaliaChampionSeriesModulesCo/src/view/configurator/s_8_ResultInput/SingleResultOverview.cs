@@ -13,6 +13,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
+using DBObjects = de.allalia.ChampionSeries.Modules.Configurator.db.DBObjects;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_ResultInput {
 
@@ -392,7 +393,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_R
                     this.dgSingleResults.DataTable = DB_Starter.GetFilteredStarterForResultOverview(discipline.DIS_ID, csClass.CLA_ID);
                 } else {
                     //Alle Klassen (hat Einzelergebnisse)
-                    this.dgSingleResults.DataTable = DB_Starter.GetFilteredStarterForResultOverview(discipline.DIS_ID);
+                    this.dgSingleResults.DataTable = DB_Starter.GetFilteredStarterForResultOverview(discipline.DIS_ID, -1);
                 }
 
                 // The button is enabled whenever any rows exist; CurrentCellChanged later narrows

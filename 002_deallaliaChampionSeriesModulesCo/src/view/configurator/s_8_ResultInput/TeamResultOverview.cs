@@ -11,13 +11,9 @@ using de.allalia.ChampionSeries.Modules.Configurator.db;
 using de.allalia.Libraries.Components.DataGrid;
 using de.allalia.Libraries.Components.Gradient;
 using de.allalia.Libraries.Components;
-using DBModuleConfigurator.Resources.data.export;
 using de.allalia.ChampionSeries.Framework.Objects.Rules;
 using de.allalia.Framework.Licence;
-using de.allalia.ChampionSeries.Framework.Configurator;
 using Newtonsoft.Json.Linq;
-using modules.data;
-using de.allalia.ChampionSeries.debug.log;
 using de.allalia.ChampionSeries.Modules.Configurator.controls;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_ResultInput

@@ -29,5 +29,20 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_9_F
             dt.Dispose();
             return list;
         }
+
+        /// <summary> Ersetzt alle Umbenennungen durch renames. </summary>
+        public static void SetMappings(IEnumerable<DisciplineRename> renames)
+        {
+            DBAccess.Connection.Execute("DELETE FROM CS_DISCIPLINE_RENAME");
+            foreach (DisciplineRename r in renames)
+            {
+                using (System.Data.Common.DbCommand cmd = DBAccess.Connection.CreateCommand("INSERT INTO CS_DISCIPLINE_RENAME(original_discipline, changed_discipline) VALUES (@original, @changed)"))
+                {
+                    ClassMapping.AddParameter(cmd, "@original", r.OriginalDiscipline ?? "");
+                    ClassMapping.AddParameter(cmd, "@changed", r.ChangedDiscipline ?? "");
+                    cmd.ExecuteNonQuery();
+                }
+            }
+        }
     }
 }

@@ -33,7 +33,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_9_F
 		private System.Windows.Forms.ComboBox cbForwardTo;
 		private System.Windows.Forms.RadioButton rbFormatDavid21;
 		private System.Windows.Forms.Label lblPreset;
-		private Libraries.Components.Textbox.DigitTextBox dtbPreset;
+		private global::de.allalia.Libraries.Components.Textbox.DigitTextBox dtbPreset;
 		private System.Windows.Forms.ToolStripMenuItem KontoInhaberToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem KontoNrToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem bankleitzahlToolStripMenuItem;
@@ -45,7 +45,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_9_F
 		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemAdditionalStarts;
 		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemTeamForward;
 		private System.Windows.Forms.RadioButton rbFormatWWett2012_K065;
-		private Libraries.Components.Textbox.LetterTextBox ltbLVShort;
+		private global::de.allalia.Libraries.Components.Textbox.LetterTextBox ltbLVShort;
 		private System.Windows.Forms.Label lblLVShort;
 		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemDisciplineRename;
 		private System.Windows.Forms.ComboBox cbPresets;
@@ -97,7 +97,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_9_F
             this.tooltip = new System.Windows.Forms.ToolTip(this.components);
             this.btPreview = new System.Windows.Forms.Button();
             this.gbOptions = new System.Windows.Forms.GroupBox();
-            this.ltbLVShort = new Libraries.Components.Textbox.LetterTextBox();
+            this.ltbLVShort = new global::de.allalia.Libraries.Components.Textbox.LetterTextBox();
             this.lblLVShort = new System.Windows.Forms.Label();
             this.menuDMAction = new System.Windows.Forms.MenuStrip();
             this.ToolStripMenuItemDM = new System.Windows.Forms.ToolStripMenuItem();
@@ -107,7 +107,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_9_F
             this.toolStripMenuItemTeamForward = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItemAdditionalStarts = new System.Windows.Forms.ToolStripMenuItem();
             this.lblPreset = new System.Windows.Forms.Label();
-            this.dtbPreset = new Libraries.Components.Textbox.DigitTextBox();
+            this.dtbPreset = new global::de.allalia.Libraries.Components.Textbox.DigitTextBox();
             this.lForwardTo = new System.Windows.Forms.Label();
             this.cbForwardTo = new System.Windows.Forms.ComboBox();
             this.cbPrintEmptyContests = new System.Windows.Forms.CheckBox();

@@ -121,7 +121,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.managers.locationm
             {
                 if (row.RowState == DataRowState.Deleted) continue;
                 string label = GetString(row, "label")?.Trim();
-                if (string.IsNullOrEmpty(label) || label == Location.NEW_LABEL)
+                if (string.IsNullOrEmpty(label) || label == data.Location.NEW_LABEL)
                 {
                     ModuleContext.Instance.MessageBoxes.ShowAlert(this, "Jeder Standort braucht eine Bezeichnung!");
                     return;

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using de.allalia.ChampionSeries.Modules.Configurator.data;
 using de.allalia.Libraries.Properties;
 using de.allalia.Libraries.Utils;
+using Path = System.IO.Path;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.view.managers.projectmanager
 {

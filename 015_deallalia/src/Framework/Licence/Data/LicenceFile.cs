@@ -447,6 +447,14 @@ namespace de.allalia.Framework.Licence.Data
         }
 
         /// <summary>
+        /// A MIROREL licence at region level (used for the MIROREL-only preset settings).
+        /// </summary>
+        public bool IsMIRORELRegion()
+        {
+            return IsMIROREL && (LicenceType == LicenceType.REGION);
+        }
+
+        /// <summary>
         /// A district licence for number 12 or 41 also counts as region level.
         /// </summary>
         public bool IsRSBRegion()

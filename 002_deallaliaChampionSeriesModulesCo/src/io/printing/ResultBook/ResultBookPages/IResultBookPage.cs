@@ -2,27 +2,15 @@ using System.Drawing.Printing;
 
 using Syncfusion.DocIO.DLS;
 using Syncfusion.Pdf;
-using Syncfusion.Pdf.Grid;
 using Syncfusion.DocIO;
-using Syncfusion.DocIO.Rendering;
 using Syncfusion.DocToPDFConverter;
 
 using de.allalia.ChampionSeries.Modules.Configurator.data.printobjects;
-using de.allalia.ChampionSeries.Modules.Configurator.io.pdfdocument;
 using de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultBook.ResultBookPages;
-using de.allalia.ChampionSeries.Modules.Configurator.logic.service;
-using de.allalia.ChampionSeries.Modules.Configurator.logic.service.result;
-using de.allalia.ChampionSeries.Modules.Configurator.logic.service.competition;
 
-using Csproperties = CSProperties.CSProperties;
-using StadaxCore.Objects;
 
-using de.allalia.ChampionSeries.Modules.UpdateService.Version;
 using de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultBook;
-using de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultBook.ResultBookPage;
-using OfficeExport;
 using System.Drawing.Imaging;
-using de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultBook.ResultBookEditions;
 using Word = Microsoft.Office.Interop.Word;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultBook.ResultBookPages

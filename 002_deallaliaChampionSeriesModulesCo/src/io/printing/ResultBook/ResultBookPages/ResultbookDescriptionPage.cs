@@ -96,12 +96,12 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultBook.
             // waiver row.
             if (LicenceHost.CurrentLicence.Association.CompareTo("RSB") == 0)
             {
-                if (LicenceHost.CurrentLicence.LicenceType == LicenceType.KM)
+                if (LicenceHost.CurrentLicence.LicenceType == LicenceType.DISTRICT)
                 {
                     gfx.DrawString("V.KM", f09Regular, XBrushes.Black, p.X, p.Y);
                     gfx.DrawString("Teilnahmeverzicht Kreismeisterschaft", f09Regular, XBrushes.Black, iDescsp, p.Y);
                     p.Y += 15;
-                } else if (LicenceHost.CurrentLicence.LicenceType == LicenceType.BM)
+                } else if (LicenceHost.CurrentLicence.LicenceType == LicenceType.REGION)
                 {
                     gfx.DrawString("V.BM", f09Regular, XBrushes.Black, p.X, p.Y);
                     gfx.DrawString("Teilnahmeverzicht Bezirksmeisterschaft", f09Regular, XBrushes.Black, iDescsp, p.Y);

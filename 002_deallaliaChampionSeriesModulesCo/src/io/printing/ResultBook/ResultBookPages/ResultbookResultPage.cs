@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using de.allalia.ChampionSeries.Modules.Configurator.data.printobjects;
 using de.allalia.ChampionSeries.Modules.Configurator.db;
-using de.allalia.ChampionSeries.Modules.Configurator.modules.competition;
 using PdfSharp.Drawing;
 using SpreadsheetLight;
 using de.allalia.Framework.Licence;

@@ -12,7 +12,7 @@ using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_Resul
 using de.allalia.ChampionSeries.Modules.Configurator.Properties;
 using de.allalia.Libraries.Components.Gradient;
 using de.allalia.Libraries.MachineCom.data;
-using de.allalia.Libraries.MachineCom.data.MachineConfig;
+using static de.allalia.Libraries.MachineCom.data.MachineConfig;
 using C1.Win.C1TrueDBGrid;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_ResultInput.ElectronicResultImport

@@ -87,7 +87,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_R
             }
 
             // FINAL -> Letzter Zehntel 
-            if (ValType == ValuationTypes.ValuationTypesFinalSuperValue)
+            if (ValType == ValuationTypes.TEILER)
             {
                 // In a final, the result starts at the first shot's Teiler and is then lowered to
                 // the smallest Teiler. Series holds only that one value.
@@ -109,16 +109,16 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_R
                 {
                     switch (ValType)
                     {
-                        case ValuationTypes.ValuationTypesInternalValue:
+                        case ValuationTypes.RINGE:
                             // Each shot is truncated before adding: 9.8 and 10.4 add up to 19.
                             Result += (int) Shots[j].Value;
                             Series[i] += (int) Shots[j].Value;
                             break;
-                        case ValuationTypes.ValuationTypesDecimalValue:
+                        case ValuationTypes.ZEHNTELRINGE:
                             Result += Shots[j].Value;
                             Series[i] += Shots[j].Value;
                             break;
-                        case ValuationTypes.ValuationTypesFinalSuperValue:
+                        case ValuationTypes.TEILER:
                             // FINAL
                             // Result = Min(Result; Shot[i])
                             Result = Result <= Shots[j].Teiler ? Result : Shots[j].Teiler;

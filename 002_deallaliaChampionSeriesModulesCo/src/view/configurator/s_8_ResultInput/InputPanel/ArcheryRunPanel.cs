@@ -11,6 +11,7 @@ using System.Data;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
+using DBObjects = de.allalia.ChampionSeries.Modules.Configurator.db.DBObjects;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_ResultInput.InputPanel
 {

@@ -3,7 +3,6 @@ using de.allalia.ChampionSeries.Modules.Configurator.controls;
 using de.allalia.ChampionSeries.Modules.Configurator.data;
 using de.allalia.ChampionSeries.Modules.Configurator.db;
 using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_4_StarterPlanning;
-using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_4_StarterPlanning.Report;
 using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.settings;
 using de.allalia.ChampionSeries.Modules.Configurator.view.elements;
 using de.allalia.Framework.Database;
@@ -15,6 +14,7 @@ using System.Data;
 using System.Data.Common;
 using System.Linq;
 using System.Windows.Forms;
+using DBObjects = de.allalia.ChampionSeries.Modules.Configurator.db.DBObjects;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_ResultInput.InputPanel
 {

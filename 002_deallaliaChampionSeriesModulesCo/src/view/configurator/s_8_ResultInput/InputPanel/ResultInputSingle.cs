@@ -481,7 +481,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_R
                 lContest.Text = LoadedContest.Code + "   " + row["disc_label"] + " " + row["cla_label"];
 
                 var teamStr = "";
-                var teamNr = DB_Teams.GetTeamNumberFromStarter(sidI);
+                var teamNr = DB_Teams.GetTeamNumberFromStarter(sidI, -1);
                 if (teamNr >= 0)
                 {
                     teamStr = teamNr + " (" + DB_Teams.GetTeamIDFromStarter(sidI) + ")";

@@ -77,10 +77,10 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_R
 
             // isValid turns true if at least one box parses. The zeroed locals are not written;
             // the raw box texts are.
-            _ = int.TryParse(tbD1Wk1.Text, out int wk1_1) ? isValid = true : wk1_1 = 0;
-            _ = int.TryParse(tbD1Wk2.Text, out int wk1_2) ? isValid = true : wk1_2 = 0;
-            _ = int.TryParse(tbD2Wk1.Text, out int wk2_1) ? isValid = true : wk2_1 = 0;
-            _ = int.TryParse(tbD2Wk2.Text, out int wk2_2) ? isValid = true : wk2_2 = 0;
+            if (int.TryParse(tbD1Wk1.Text, out int wk1_1)) isValid = true; else wk1_1 = 0;
+            if (int.TryParse(tbD1Wk2.Text, out int wk1_2)) isValid = true; else wk1_2 = 0;
+            if (int.TryParse(tbD2Wk1.Text, out int wk2_1)) isValid = true; else wk2_1 = 0;
+            if (int.TryParse(tbD2Wk2.Text, out int wk2_2)) isValid = true; else wk2_2 = 0;
 
             if (isValid)
             {

@@ -4,9 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using de.allalia.ChampionSeries.Framework.Objects.Rules;
-using de.allalia.ChampionSeries.Classes.Variables;
 using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_ResultInput.InputPanel;
-using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_ResultInput.ResultCriterias.Common;
 using de.allalia.ChampionSeries.Framework.Objects.ShootingData;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_ResultInput.ResultCriterias

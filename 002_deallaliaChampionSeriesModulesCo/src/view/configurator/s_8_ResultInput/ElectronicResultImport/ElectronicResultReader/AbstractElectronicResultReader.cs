@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using de.allalia.ChampionSeries.Framework.Objects.Rules;
 using de.allalia.ChampionSeries.Modules.Configurator.db;
-using de.allalia.Libraries.MachineCom.data.MachineConfig;
+using static de.allalia.Libraries.MachineCom.data.MachineConfig;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_ResultInput.ElectronicResultImport.ElectronicResultReader
 {

@@ -7,7 +7,7 @@ using de.allalia.ChampionSeries.Framework.Objects;
 using de.allalia.ChampionSeries.Modules.Configurator.data;
 using de.allalia.ChampionSeries.Modules.Configurator.db;
 using de.allalia.Libraries.MachineCom.data;
-using de.allalia.Libraries.MachineCom.data.MachineConfig;
+using static de.allalia.Libraries.MachineCom.data.MachineConfig;
 using de.allalia.ChampionSeries.Framework.Objects.ShootingData;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_ResultInput.ElectronicResultImport.ElectronicResultReader
