@@ -8,8 +8,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.monitoring
 {
     /// <summary>
     /// Statusfenster für mehrstufige Arbeiten (Weitermeldung): Gesamtfortschritt, Fortschritt des
-    /// laufenden Teilprozesses, Textausgabe und Protokoll. Nach dem Ende (EnableExit) kann das
-    /// Protokoll gespeichert und das Fenster geschlossen werden.
+    /// laufenden Teilprozesses, Textausgabe und das Protokoll (Protocol), das die Arbeit führt.
+    /// Nach dem Ende (EnableExit) kann das Protokoll gespeichert und das Fenster geschlossen werden.
     /// </summary>
     public class StatusMonitor : Form, IMonitor
     {
@@ -138,10 +138,14 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.monitoring
             }
         }
 
-        /// <summary> Schreibt eine Zeile in die Ausgabe (eingerückt nach level) und ins Protokoll. </summary>
+        /// <summary>
+        /// Schreibt eine Zeile in die Ausgabe (fünf Leerzeichen Einzug je level) und in den Log,
+        /// damit sie auch nach dem Schließen des Fensters erhalten bleibt.
+        /// </summary>
         public void AddText(int level, string text, bool highlight)
         {
-            string line = this.Protocol.Add(level, text ?? "");
+            string line = new string(' ', Math.Max(level, 0) * 5) + (text ?? "");
+            de.allalia.Libraries.IO.Log.Out.WriteLine(line);
             this.tbOutput.AppendText((highlight ? "» " : "") + line + Environment.NewLine);
         }
 

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using de.allalia.ChampionSeries.Framework.Objects.accounting;
 using de.allalia.ChampionSeries.Framework.Objects.StaticData;
 using de.allalia.ChampionSeries.Modules.Configurator.data.invoice;
+using de.allalia.ChampionSeries.Modules.Configurator.controls;
 using de.allalia.ChampionSeries.Modules.Configurator.db;
 using de.allalia.ChampionSeries.Modules.Configurator.Properties;
 using de.allalia.ChampionSeries.Modules.Configurator.view.controlforms;
@@ -55,10 +56,10 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.invoice
 			this.InitializeComponent();
 			this.Icon = System.Drawing.Icon.FromHandle(Resources.money.GetHicon());
 
-			foreach (Club c in DB_Clubs.getAllClubsAsObject())
-				this.clbClubs.Items.Add(c.VIDLabelString, false);
+			foreach (Club c in DB_Clubs.GetAllClubsAsObject())
+				this.clbClubs.Items.Add(c.VID_LabelString, false);
 
-			this.cbNoNzQCalculation.Checked = DB_Settings.getBoolean("invoicePrintNoNzQCalculation");
+			this.cbNoNzQCalculation.Checked = DB_Settings.GetBoolean("invoicePrintNoNzQCalculation");
 
 			this.pNavigation.BackColor = ModuleContext.Instance.ColorControl.BackColor;
 			this.bSelectAll.BackColor = ModuleContext.Instance.ColorControl.BackColor;
@@ -302,11 +303,11 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.invoice
 			for (int i=0; i<this.clbClubs.Items.Count; i++)
 				this.clbClubs.SetItemChecked(i, true);
 		}
-		private ArrayList PreparateCreation()
+		private List<InvoicePage> PreparateCreation()
 		{
 			// The option is saved before building, so it persists even if the run is cancelled
 			// later.
-			DB_Settings.setBoolean("invoicePrintNoNzQCalculation", this.cbNoNzQCalculation.Checked);
+			DB_Settings.SetBoolean("invoicePrintNoNzQCalculation", this.cbNoNzQCalculation.Checked);
 
 			// Cleared so that repeated runs do not collect earlier selections.
 			this.alPrintClubs.Clear();
@@ -322,7 +323,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.invoice
 		}
 		public void createPreview(object sender, EventArgs e)
 		{	
-			ArrayList pages = PreparateCreation();
+			List<InvoicePage> pages = PreparateCreation();
 			if (pages == null)
 				return; 
 
@@ -332,11 +333,11 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.invoice
 				return;
 			}
 
-			this.calcPrint.preview(pages);
+			this.calcPrint.Preview(pages);
 		}
 		public void createPrint(object sender, EventArgs e)
 		{	
-			ArrayList pages = PreparateCreation();
+			List<InvoicePage> pages = PreparateCreation();
 			if (pages == null)
 				return; 
 
@@ -346,17 +347,17 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.invoice
 				return;
 			}
 
-			this.calcPrint.print(pages);
+			this.calcPrint.Print(pages);
 		}
 
-		private ArrayList getPrintPages(ArrayList alDisz, ArrayList alClubs)
+		private List<InvoicePage> getPrintPages(ArrayList alDisz, ArrayList alClubs)
 		{
 			Monitor monitor = new Monitor();
-			monitor.init("Druckinhalte werden erstellt", alDisz.Count + 1, this);
+			monitor.Init("Druckinhalte werden erstellt", alDisz.Count + 1, this);
 			monitor.Show();
 			monitor.Refresh();
 
-			ArrayList al = new ArrayList();
+			List<InvoicePage> al = new List<InvoicePage>();
 
 			// arInt[0] is a row cursor that runs across all pages; page i is filled until the
 			// cursor reaches PRINT_ROWS_PER_PAGE * i.
@@ -376,11 +377,11 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.invoice
 					ModuleContext.Instance.HostMessageBoxes.LogAlert(this, "divifind vid|clu name failed.");
 					throw new Exception("Could not identify club. Please contact support@vendor-support.example");
 				}
-				int vid = DB_Clubs.getVID(club.Substring(i+1));
-				InvoiceCollection errors = DB_Entryfees.getStartsForClub(vid, alDisz, false, false, this.cbNoNzQCalculation.Checked);
+				int vid = DB_Clubs.GetVID(club.Substring(i+1));
+				InvoiceCollection errors = DB_Entryfees.GetStartsForClub(vid, ContestControl.AllContests.FindAll(c => alDisz.Contains(c.Discipline.ToString())), false, false, this.cbNoNzQCalculation.Checked, 0);
 
 				List<InvoiceBooking> active = errors.Bookings;
-				List<InvoiceBooking> saved = DB_Invoices.getBookingsForClub(vid.ToString());
+				List<InvoiceBooking> saved = DB_Invoices.GetBookingsForClub(vid);
 
 				InvoiceBooking bookingForClub = new InvoiceBooking();
 				bookingForClub.Count = 1;
@@ -396,13 +397,13 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.invoice
 
 				foreach (InvoiceValues badBooking in errors.Errors.Values)
 				{
-					// Faulty entries are merged by WID across all clubs. The first one is kept,
+					// Faulty entries are merged by CON_ID across all clubs. The first one is kept,
 					// and a later one only supplies TeamValue while the kept one still holds -2.
-					InvoiceValues vhtValues = ht[badBooking.WID] as InvoiceValues;
+					InvoiceValues vhtValues = ht[badBooking.CON_ID] as InvoiceValues;
 					if(vhtValues == null)
 					{
 						vhtValues = badBooking;
-						ht[vhtValues.WID] = vhtValues;
+						ht[vhtValues.CON_ID] = vhtValues;
 					}
 					else 
 						if (vhtValues.TeamValue == -2)
@@ -442,7 +443,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.invoice
 				{
 					//----- Seitenzahl berechnen ---------
 					int footerHeight = 4;
-					string[] arStr = DB_Settings.getString("InvoicePrintInfoTextOv").Split(new string[1]{"\r\n"}, StringSplitOptions.None);
+					string[] arStr = DB_Settings.GetString("InvoicePrintInfoTextOv").Split(new string[1]{"\r\n"}, StringSplitOptions.None);
 					int pageCounter = 0;
 					// Rows needed are one per club, one per info-text line, and four for the sum
 					// and gap. Pages are counted in steps of 46 rows, so 50 clubs and 3 text lines
@@ -464,7 +465,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.invoice
 					}
 					//---------------------------------
 
-					double sumValue = 0;
+					decimal sumValue = 0;
 					foreach(InvoiceBooking currentBooking in bookings)
 						sumValue += currentBooking.Sum();
 
@@ -536,7 +537,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.invoice
 
 		private void btPdfPrint_Click(object sender, System.EventArgs e)
 		{
-			ArrayList pages = PreparateCreation();
+			List<InvoicePage> pages = PreparateCreation();
 			if (pages == null)
 				return;
 
@@ -559,13 +560,13 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.invoice
 				pdDoc.Info.Creator = "ChampionShot, www.shooting-app.example";
 				pdDoc.Info.CreationDate = DateTime.Now;
 				// One A4 PDF page is added per prepared page, and the pages are drawn in order.
-				this.calcPrint.initializePdfPrint(pages);
+				this.calcPrint.InitializePdfPrint(pages);
 				for(int i=0;i<pages.Count;i++)
 				{
 					PdfPage curPage = pdDoc.AddPage();
 					curPage.Size = PageSize.A4;
 					XGraphics graph = XGraphics.FromPdfPage(curPage);
-					graph = this.calcPrint.pdDoc_PrintPage(graph);
+					graph = this.calcPrint.Doc_PrintPage(graph);
 				}
 				if(pdDoc.PageCount>0)
 				{

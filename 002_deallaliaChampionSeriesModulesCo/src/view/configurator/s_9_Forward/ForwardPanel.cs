@@ -345,10 +345,10 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_9_F
 				resultPrintHandler.PrintPDF( fwdHandler.FilenameResultbook, false );
 
 				io.printing.Retransmission.BELTELIO_RetransmissionPrintHandler printer = new io.printing.Retransmission.BELTELIO_RetransmissionPrintHandler(
-					new ResultPrintProperties( false, false, false, true, true, true, true, true, true, int.MaxValue, false, false, true, false, false, false, 0, true, true ) {
+					new ResultPrintProperties( false, false, false, true, true, true, true, true, true, int.MaxValue, false, false, true, false, false, false, 0, true, true )
+				) {
 						LvType = fwdHandler.lvType
-					}
-				);
+				};
 				printer.PrintPDF( contests, fwdHandler.FilenameForwardlist, false );
 
 				ModuleContext.Instance.MessageBoxes.ShowInfo( "Die Weitermeldung wurde im folgenden Verzeichnis erstellt:\n" + fwdHandler.ExportPath );

@@ -36,7 +36,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_9_F
 			PreviewTable.Columns.Add( "Weitermeldung", typeof( bool ) );
 			foreach( Contest contest in contests ) {
 				foreach( Starter2 s in DB_Starter.GetStartsByContest4RetransmissionList( contest.CON_ID, false ) ) {
-					PreviewTable.Rows.Add( contest.Code, s.SID, s.Name, s.Club?.Name, s.SeriesString, s.Result, s.NZQ, s.Forward );
+					PreviewTable.Rows.Add( contest.Code, s.SID, s.Name, s.Club?.Label, s.SeriesString, s.Result, s.NZQ, s.Forward );
 				}
 			}
 			dgvPreview.DataSource = PreviewTable;

@@ -95,6 +95,11 @@ namespace de.allalia.Framework.Licence.Data
         SYROVAN = 87,
         DM = 88,
         DBSV = 89,
-        DSPS = 90
+        DSPS = 90,
+
+        // Lizenzarten, die die Weitermeldung von 002 (ForwardPanel, WSB) abfragt; keine Lizenzdatei
+        // trägt sie hier
+        MANNS_DSV = 91,
+        BU = 92
     }
 }
