@@ -316,7 +316,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator
             EXCHANGE_TEAM_INCOMPLETE = 318,
             EXCHANGE_TEAM_INCOMPLETE_RENOUNCE = 319,
             EXCHANGE_LOCATION_EXISTS = 350,
-            EXCHANGE_LOCATION_NEW = 351
+            EXCHANGE_LOCATION_NEW = 351,
+            EXCHANGE_LOCATION_TWICE = 352
 
             #endregion
             #endregion

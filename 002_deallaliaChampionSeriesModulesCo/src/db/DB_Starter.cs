@@ -2522,6 +2522,19 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
             }
         }
 
+        /// <summary>
+        /// Gibt an, ob für den Schützen in der Disziplin schon ein Ersatzstart besteht.
+        /// </summary>
+        public static bool ExistsAlternativeStarter(string wkp, int dis_id)
+        {
+            using (var cmd = DBAccess.Connection.CreateCommand("SELECT count(*) FROM CS_STARTS_ALTERNATIVE WHERE DIS_ID = @dis_id AND WKP = @wkp"))
+            {
+                var p = cmd.CreateParameter(); p.ParameterName = "@dis_id"; p.Value = dis_id; cmd.Parameters.Add(p);
+                p = cmd.CreateParameter(); p.ParameterName = "@wkp"; p.Value = wkp; cmd.Parameters.Add(p);
+                return Convert.ToInt32(cmd.ExecuteScalar()) > 0;
+            }
+        }
+
         public static void ReplaceWithAlternativeStarter(Starter2 starter, Starter2 replacedStarter)
         {
             // Safe existing starter to alternative table

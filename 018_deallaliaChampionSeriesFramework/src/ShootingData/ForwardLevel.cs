@@ -42,6 +42,12 @@ namespace de.allalia.ChampionSeries.Framework.Objects.ShootingData
 		RIFLE_LOT = 21,
 		TO_BELTELIO = 22,
 		TO_DSBANDWVDSB = 23,
-		TO_WVDSB = 24
+		TO_WVDSB = 24,
+
+		// Weitermeldungsstufen, die der Import einer Weitermeldung (002 db/exchange) je Lizenzart prüft
+		CS_ALL = 30,
+		CS_BELTELIO_2 = 31,
+		CS_BELTELIO_3 = 32,
+		CS_BELTELIO_4 = 33
 	}
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using ChampionSeries.Tests.Objects;
 using de.allalia.ChampionSeries.Framework.Objects;
@@ -89,6 +90,8 @@ namespace ChampionSeries.Tests.StaDaX
         public void StadaReadDialog_ReadsFolder_ShowsLogAndReturnsLists()
         {
             TestLicence.Use("RSB");
+            // The worker's completion must come back to this (UI) thread, as in the program's message loop.
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             using var dialog = new StadaReadDialog(Classes(), false);
             dialog.Show();
             typeof(StadaReadDialog).GetField("sPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(dialog, Data);

@@ -78,7 +78,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.StartUp
                              "VALUES (@cla_id, @code, @cls_id, @label, @print_label, @min_date, @max_date, @sex, @injured, @selfmade, @type)";
                     cmd = (SQLiteCommand)connection.CreateCommand(strCmd);
                     cmd.Parameters.Add(new SQLiteParameter("@cla_id", dr["CLA_ID"]));
-                    cmd.Parameters.Add(new SQLiteParameter("@Code", dr["Code"]));
+                    cmd.Parameters.Add(new SQLiteParameter("@code", dr["Code"]));
                     cmd.Parameters.Add(new SQLiteParameter("@cls_id", dr["CLS_ID"]));
                     cmd.Parameters.Add(new SQLiteParameter("@label", dr["label"]));
                     cmd.Parameters.Add(new SQLiteParameter("@print_label", dr["print_label"]));

@@ -534,7 +534,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.vm
             importTeam = null;
           }
 
-          importTeam = new ImportTeam()
+          importTeam = new ImportTeam(DBAccess.Settings.GetBoolean(PublicConstants.Settings.Names.TEAMS_NZQ_MANUAL, false))
           {
             TID = DBObjects.GetInt(dr["TID"]),
             Club = new Club(
@@ -887,7 +887,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.vm
       foreach (ImportStarter start in savedAlternativeStarterList)
       {
 
-        DB_Starter.InsertNewAlternativeStart(start);
+        DB_Starter.InsertAlternativeStarter(start);
         monitor.PerformStep();
       }
       foreach (ImportTeam team in savedTeams)

@@ -164,10 +164,10 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.stammdata
         {
             if (!DB_Members.IsStammDataEntered())
             {
-                ModuleContext.Instance.MessageBoxes.ShowAlert(this, "Es wurden noch keine Stammdaten eingelesen. Lesen Sie zuerst die Stammdaten in Schritt Allgemein ein.");
+                ModuleContext.Instance.MessageBoxes.ShowAlert(ModuleContext.Instance.Host.Form, "Es wurden noch keine Stammdaten eingelesen. Lesen Sie zuerst die Stammdaten in Schritt Allgemein ein.");
                 return;
             }
-            ModuleContext.Instance.MessageBoxes.ShowWarning(this, "Es wird dringend empfohlen, vor dem Aktualisieren der Stammdaten eine Kopie oder Export der Meisterschaft als Sicherung anzulegen!");
+            ModuleContext.Instance.MessageBoxes.ShowWarning(ModuleContext.Instance.Host.Form, "Es wird dringend empfohlen, vor dem Aktualisieren der Stammdaten eine Kopie oder Export der Meisterschaft als Sicherung anzulegen!");
 
             StammdataDialog = new StadaReadDialog(ClassSetControl.AllClasses, true);
             StammdataDialog.ApplicationContext = StadaReadDialog.ApplicationContexts.ChampionShot;

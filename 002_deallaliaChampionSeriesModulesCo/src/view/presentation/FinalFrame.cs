@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using de.allalia.ChampionSeries.Modules.Configurator.data;
 using de.allalia.ChampionSeries.Modules.Configurator.db;
-using de.allalia.ChampionSeries.Modules.Configurator.db.Repositories;
 using de.allalia.ChampionSeries.Framework.Objects.ShootingData;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.view.presentation {

@@ -256,7 +256,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.presentation
             foreach (var contest in contestList)
             {
                 // The second argument controls whether starters without a result are listed.
-                var starter = DB_Starter.GetStartsOrderedByResult(contest.CON_ID, showSingleNoResult);
+                var starter = DB_Starter.GetStartsOrderedByResult(contest.CON_ID, showSingleNoResult, false, false, false);
                 var page = new PresentationPage();
                 var starterCount = 0;
                 var pageCount = 0;
@@ -298,7 +298,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.presentation
             foreach (var contest in contestList)
             {
                 // The flag is inverted here, so showTeamsNoResult = true passes false.
-                var teams = DB_Teams.GetTeamsOrderedByResult(contest.CON_ID, false, !showTeamsNoResult);
+                var teams = DB_Teams.GetTeamsOrderedByResult(contest.CON_ID, false, !showTeamsNoResult, false, false);
 
                 var page = new PresentationPage();
                 var teamCount = 0;

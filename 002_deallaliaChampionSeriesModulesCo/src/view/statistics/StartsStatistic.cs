@@ -73,8 +73,8 @@ public class StartsStatistic : UserControl
                 sql = "SELECT Disziplin, " + GetStarts(starts) + "FROM (" +
                               " SELECT " +
                               " V_CS_CONTESTS.DIS_CODE as Disziplin, " +
-                              " (SELECT count(*) FROM CS_STARTS WHERE CS_STARTS.CON_ID=CS_CONTESTS.CON_ID) as TStarter, " +
-                              " (SELECT count(*) FROM CS_TEAMS WHERE CS_TEAMS.CON_ID=CS_CONTESTS.CON_ID) AS TMannschaften" +
+                              " (SELECT count(*) FROM CS_STARTS WHERE CS_STARTS.CON_ID=V_CS_CONTESTS.CON_ID) as TStarter, " +
+                              " (SELECT count(*) FROM CS_TEAMS WHERE CS_TEAMS.CON_ID=V_CS_CONTESTS.CON_ID) AS TMannschaften" +
                               " FROM V_CS_CONTESTS" +
                               ") ";
                 // The filter must be non-null here; only the TOTAL mode, used by the constructor,

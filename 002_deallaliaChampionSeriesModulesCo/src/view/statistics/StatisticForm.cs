@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using System.Linq;
 
 using de.allalia.ChampionSeries.Libraries;
-using de.allalia.ChampionSeries.Libraries.View;
 using de.allalia.ChampionSeries.Modules.Configurator.controls;
 using de.allalia.ChampionSeries.Modules.Configurator.data;
 using de.allalia.ChampionSeries.Modules.Configurator.db.Settings;
@@ -19,6 +18,7 @@ using de.allalia.Libraries.Components.Charts;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.view.statistics
 {
+    using Settings = de.allalia.ChampionSeries.Modules.Configurator.db.Settings;
 	/// <summary>
 	/// Zusammenfassung für StatisticForm.
 	/// </summary>

@@ -1428,7 +1428,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
             // In one-group mode, or when no discipline is given (negative id), all single start
             // numbers share one range from the stNo_Single setting. Otherwise the range begins at
             // the discipline group's own single start number.
-            if (startnumberMode == PublicConstants.Configurator.StartnumberMode.OneGroup || dis_id < 0) {
+            if (startnumberMode == PublicConstants.Configurator.StartnumberMode.Global || dis_id < 0) {
                 startNr = DBAccess.Settings.GetInt("stNo_Single");
             } else {
                 Discipline _d = DisciplineControl.Get(dis_id);
@@ -1975,7 +1975,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
             // In one-group mode, or without a discipline code, all team numbers share the range
             // from the stNo_Teams setting. Otherwise the discipline group's team start number is
             // used.
-            if (startnumberMode == PublicConstants.Configurator.StartnumberMode.OneGroup || dis_code == null) {
+            if (startnumberMode == PublicConstants.Configurator.StartnumberMode.Global || dis_code == null) {
                 startNr = DBAccess.Settings.GetInt("stNo_Teams");
             } else {
                 Discipline _d = DisciplineControl.Get(dis_code);
@@ -2417,7 +2417,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
                                     entry.LocationID = _location.SourceLocation.LID;
                                     break;
 
-                                case PublicConstants.ErrorCode.EXCHANGE_LOCATION_ALREY_EXISTS:
+                                case PublicConstants.ErrorCode.EXCHANGE_LOCATION_EXISTS:
                                 case PublicConstants.ErrorCode.EXCHANGE_LOCATION_TWICE:
                                     // 0 stands for "no location", so the entry can be saved
                                     // without one.
@@ -2461,7 +2461,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
                                         se2.LocationID = _location.SourceLocation.LID;
                                         break;
 
-                                    case PublicConstants.ErrorCode.EXCHANGE_LOCATION_ALREY_EXISTS:
+                                    case PublicConstants.ErrorCode.EXCHANGE_LOCATION_EXISTS:
                                     case PublicConstants.ErrorCode.EXCHANGE_LOCATION_TWICE:
                                         se2.LocationID = 0; //not standort at all.. force overtake to be happy
                                         break;

@@ -540,7 +540,7 @@ public class HaeringExportDialog : Form
 		{
 			if ((bool)row[0])
 			{
-				int @int = DBObjects.GetInt(row["ID"]);
+				int @int = db.DBObjects.GetInt(row["ID"]);
 				list.Add(DB_Startplan.GetSuperContest(@int));
 			}
 		}
@@ -556,9 +556,9 @@ public class HaeringExportDialog : Form
 		foreach (int item in list)
 		{
 			ContestStartplan contestStartplan = new ContestStartplan(item);
-			monitor.AddText(0, "Export wird erstellt: " + ((de.allalia.ChampionSeries.Framework.Objects.Rules.BaseContest)contestStartplan).Code);
+			monitor.AddText(0, "Export wird erstellt: " + ((de.allalia.ChampionSeries.Framework.Objects.Rules.BaseContest)contestStartplan).Code, false);
 			monitor.Refresh();
-			List<de.allalia.ChampionSeries.Framework.Objects.ShootingData.Start2> allStarts = DB_Startplan.GetAllStarts(item, showRelocations: false, showBackups: true, showPreliminarys: false, showHostageRescuers: false);
+			List<de.allalia.ChampionSeries.Framework.Objects.ShootingData.Start2> allStarts = DB_Startplan.GetAllStarts(item, false, true, false, false);
 			if (allStarts.Count == 0)
 			{
 				continue;
@@ -645,7 +645,7 @@ public class HaeringExportDialog : Form
 		{
 		}
 		streamWriter?.Dispose();
-		monitor.AddText(0, "Export fertiggestellt...", fromNewLine: true);
+		monitor.AddText(0, "Export fertiggestellt...", true);
 		monitor.Refresh();
 		Thread.Sleep(3000);
 		monitor.Finish();

@@ -76,7 +76,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.export.Meyton
 
                 if (!bStands)
                 {
-                    start.Stand = 0;
+                    start.Stand = "0";
                 }
 
                 // Startnummer

@@ -307,9 +307,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.Export.OfficeExporte
                     // club.
                     sClubStarts = "";
 
-                    // A Hashtable does not guarantee enumeration order, so summary lines can
-                    // appear in any order.
-                    System.Collections.Hashtable htStarts = DB_Clubs.GetClubStartsCount (c.VID);
+                    System.Collections.SortedList htStarts = DB_Clubs.GetClubStartsCount (c.VID);
                     foreach (System.Collections.DictionaryEntry deStarts in htStarts)
                     {
                         // Each entry becomes a line of the form "key: value Starter", for example
@@ -326,7 +324,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.Export.OfficeExporte
                     sClubTeams = "";
 
                     // Enumeration order of these entries is unspecified as well.
-                    System.Collections.Hashtable htTeams = DB_Clubs.GetClubTeamsCount (c.VID);
+                    System.Collections.SortedList htTeams = DB_Clubs.GetClubTeamsCount (c.VID);
                     foreach (System.Collections.DictionaryEntry deTeams in htTeams)
                     {
                         // Each entry becomes a line of the form "key: value Mannschaften".
@@ -674,8 +672,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.Export.OfficeExporte
                 // The starter query runs only when the placeholder is used.
                 if (validStarts)
                 {
-                    // Hashtable enumeration order is unspecified.
-                    System.Collections.Hashtable htStarts = DB_Clubs.GetClubStartsCount (c.VID);
+                    System.Collections.SortedList htStarts = DB_Clubs.GetClubStartsCount (c.VID);
                     foreach (System.Collections.DictionaryEntry deStarts in htStarts)
                     {
                         // Each entry becomes a line such as "LG: 3 Starter".
@@ -691,7 +688,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.Export.OfficeExporte
                 if (validTeams)
                 {
                     // Order of entries is unspecified.
-                    System.Collections.Hashtable htTeams = DB_Clubs.GetClubTeamsCount (c.VID);
+                    System.Collections.SortedList htTeams = DB_Clubs.GetClubTeamsCount (c.VID);
                     foreach (System.Collections.DictionaryEntry deTeams in htTeams)
                     {
                         // Each entry becomes a line such as "LG: 2 Mannschaften".
@@ -1254,15 +1251,13 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.Export.OfficeExporte
                                     // The placeholder cell itself is left empty.
                                     cellTitleText [ii] = "";
 
-                                    Hashtable htStarts = DB_Clubs.GetClubStartsCount (c.VID);
+                                    SortedList htStarts = DB_Clubs.GetClubStartsCount (c.VID);
                                     foreach (DictionaryEntry deStarts in htStarts)
                                     {
                                         // The row advances before each entry, so the entries land
                                         // in column 1 on the rows below. Later segments of this
                                         // header line then land on the last of those rows.
                                         rw++;
-                                        // Hashtable order is unspecified, so the order of these
-                                        // rows can vary.
                                         sd.SetCellValue (rw, 1, deStarts.Key + ": " + deStarts.Value + " Starter");
                                     }
                                     break;
@@ -1271,7 +1266,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.Export.OfficeExporte
                                     hasStyle = true;
                                     cellTitleText [ii] = "";
 
-                                    Hashtable htTeams = DB_Clubs.GetClubTeamsCount (c.VID);
+                                    SortedList htTeams = DB_Clubs.GetClubTeamsCount (c.VID);
                                     foreach (DictionaryEntry deTeams in htTeams)
                                     {
                                         // Each entry takes a new row, in column 1.

@@ -118,7 +118,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.exchange.import
                 {
                     // A failed delete is only logged, so that Dispose keeps going and the data
                     // source is still disposed.
-                    Libraries.IO.Log.Out.WriteLine("ImportHandler.Dispose(): ERROR DELETING DB_TMP_FILE");
+                    de.allalia.Libraries.IO.Log.Out.WriteLine("ImportHandler.Dispose(): ERROR DELETING DB_TMP_FILE");
                 }
                 ImportDataSource.Dispose();
             }

@@ -11,6 +11,7 @@ using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_9_Forwa
 
 using System.Text;
 using de.allalia.Framework.Licence;
+using de.allalia.Framework.Licence.Data;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.io.exchange.retransmission
 {
@@ -62,9 +63,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.exchange.retransmiss
             {
                 case "WSB":
                     lvType = LVType.WSB;
-                    if (LicenceHost.CurrentLicence.LicenceType == LicenceHost.LicenceTypes.NORMAL || 
-                        LicenceHost.CurrentLicence.LicenceType == LicenceHost.LicenceTypes.DEMO ||
-                        LicenceHost.CurrentLicence.LicenceType == LicenceHost.LicenceTypes.SUBASSO)
+                    if (LicenceHost.CurrentLicence.LicenceType == LicenceType.NORMAL || 
+                        LicenceHost.CurrentLicence.LicenceType == LicenceType.DEMO ||
+                        LicenceHost.CurrentLicence.LicenceType == LicenceType.SUBASSO)
                     {
                         // WSB normal, demo and sub-association licences build the label from the
                         // first licence number, right-padded with zeros to 4 characters. Other WSB

@@ -119,7 +119,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.exchange.retransmiss
 
 			// Code page 1252 keeps umlauts as single bytes, so each fixed-width field keeps its
 			// byte width; the file is overwritten, not appended.
-			StreamWriter mw = new StreamWriter(filename_team, false, Encoding.GetEncoding(1252));
+			StreamWriter mw = new StreamWriter(filename_team, false, System.Text.Encoding.GetEncoding(1252));
 			_monitor.PerformStep();
 
 			// Jeden Mannschaftsstart durchgehen
@@ -247,7 +247,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.exchange.retransmiss
 			// Einzelstarter
 			// -----------------------------------------------
 
-			StreamWriter sw = new StreamWriter(filename_single, false, Encoding.GetEncoding(1252));
+			StreamWriter sw = new StreamWriter(filename_single, false, System.Text.Encoding.GetEncoding(1252));
 			_monitor.PerformStep();
 
 			// Jeden Extra Einzelstart durchgehen

@@ -509,9 +509,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.Retransmiss
                             // match the contest code is used below.
                             foreach (ClassMapping clMapping in classMappings)
                             {
-                                if (clMapping.OriginalCode.CompareTo(starter.Contest.Class.Code) == 0)
+                                if (clMapping.OriginalClass.CompareTo(starter.Contest.Class.Code) == 0)
                                 {
-                                    teamStarter.ClassCode = clMapping.MappedCode;
+                                    teamStarter.ClassCode = clMapping.MappedClass;
                                 }
                             }
 

@@ -777,7 +777,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.webservice.zmi
             this.clbContests = new System.Windows.Forms.CheckedListBox();
             this.tabSettings = new System.Windows.Forms.TabPage();
             this.lYear = new System.Windows.Forms.Label();
-            this.dtbYear = new Libraries.Components.Textbox.DigitTextBox();
+            this.dtbYear = new de.allalia.Libraries.Components.Textbox.DigitTextBox();
             this.cbTestData = new System.Windows.Forms.CheckBox();
             this.cbTestModus = new System.Windows.Forms.CheckBox();
             this.gbSettingsWsProd = new System.Windows.Forms.GroupBox();
@@ -811,7 +811,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.webservice.zmi
             this.lUrlBaseApiTest = new System.Windows.Forms.Label();
             this.lUrlBaseTest = new System.Windows.Forms.Label();
             this.btCancel = new System.Windows.Forms.Button();
-            this.pButtons = new Libraries.Components.Gradient.GradientPanel();
+            this.pButtons = new de.allalia.Libraries.Components.Gradient.GradientPanel();
             this.btExportZmi = new System.Windows.Forms.Button();
             this.btExportError = new System.Windows.Forms.Button();
             this.btExportProtocol = new System.Windows.Forms.Button();

@@ -10,7 +10,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_0_C
 {
     /// <summary>
     /// Schritt 0 "Allgemeines": die allgemeinen Angaben der Meisterschaft, die andere Teile lesen
-    /// (CS_SETTINGS CS_Title, leader, Meisterschaftstyp, stNo_Single, stNo_Teams, WID_Separator).
+    /// (CS_SETTINGS CS_Title, leader, Meisterschaftstyp, stNo_Single, stNo_Teams, WID_Separator,
+    /// VMPreresult).
     /// Gespeichert wird in DoSave; der Titel geht auch in die Meisterschaftsliste und den
     /// Fenstertitel.
     /// </summary>
@@ -22,6 +23,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_0_C
         public const string STNO_SINGLE = "stNo_Single";
         public const string STNO_TEAMS = "stNo_Teams";
         public const string WID_SEPARATOR = "WID_Separator";
+        public const string VM_PRERESULT = "VMPreresult";
 
         private readonly TextBox tbTitle;
         private readonly TextBox tbLeader;
@@ -29,6 +31,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_0_C
         private readonly NumericUpDown nudStNoSingle;
         private readonly NumericUpDown nudStNoTeams;
         private readonly TextBox tbWidSeparator;
+        private readonly TextBox tbVMPreresult;
         private bool preloaded;
 
         public CommonInfoPanel()
@@ -40,6 +43,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_0_C
             this.nudStNoSingle = new NumericUpDown { Width = 100, Minimum = 0, Maximum = 999999 };
             this.nudStNoTeams = new NumericUpDown { Width = 100, Minimum = 0, Maximum = 999999 };
             this.tbWidSeparator = new TextBox { Width = 40, MaxLength = 3 };
+            this.tbVMPreresult = new TextBox { Width = 80 };
 
             TableLayoutPanel table = new TableLayoutPanel
             {
@@ -54,6 +58,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_0_C
             this.AddRow(table, "Erste Startnummer Einzel:", this.nudStNoSingle);
             this.AddRow(table, "Erste Startnummer Mannschaft:", this.nudStNoTeams);
             this.AddRow(table, "Trennzeichen der Wettbewerbs-ID:", this.tbWidSeparator);
+            this.AddRow(table, "Vorgabe für das Vorergebnis:", this.tbVMPreresult);
 
             Label lHeader = new Label
             {
@@ -106,6 +111,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_0_C
             this.nudStNoSingle.Value = Math.Max(0, Math.Min(this.nudStNoSingle.Maximum, DBAccess.Settings.GetInt(STNO_SINGLE, 0)));
             this.nudStNoTeams.Value = Math.Max(0, Math.Min(this.nudStNoTeams.Maximum, DBAccess.Settings.GetInt(STNO_TEAMS, 0)));
             this.tbWidSeparator.Text = DBAccess.Settings.GetString(WID_SEPARATOR, "");
+            this.tbVMPreresult.Text = DBAccess.Settings.GetString(VM_PRERESULT, "0");
             this.preloaded = true;
         }
 
@@ -145,6 +151,15 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_0_C
             DBAccess.Settings.SetInt(STNO_SINGLE, (int)this.nudStNoSingle.Value);
             DBAccess.Settings.SetInt(STNO_TEAMS, (int)this.nudStNoTeams.Value);
             DBAccess.Settings.SetString(WID_SEPARATOR, this.tbWidSeparator.Text);
+            string preresult = this.tbVMPreresult.Text.Trim();
+            if (decimal.TryParse(preresult.Replace(",", "."), System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out decimal _))
+            {
+                DBAccess.Settings.SetString(VM_PRERESULT, preresult);
+            }
+            else
+            {
+                errors.Add("Die Vorgabe für das Vorergebnis muss eine Zahl sein.");
+            }
 
             return errors.Count > 0 ? new ErrorObject { Source = "Allgemeines", ErrorMessages = errors } : null;
         }

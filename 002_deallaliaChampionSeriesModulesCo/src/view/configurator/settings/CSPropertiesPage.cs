@@ -42,6 +42,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.setti
 			this.CancelButton = this.btCancel;
 			this.BackColor = ModuleContext.Instance.ColorControl.BackColor;
 
+			this.AddPanel(new Contents.ConfigGeneral());
 			this.AddPanel(new Contents.ConfigPathes());
 
 			this.lbCategories.SelectedIndexChanged += this.Categories_SelectedIndexChanged;

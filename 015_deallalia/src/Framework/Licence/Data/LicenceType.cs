@@ -100,6 +100,31 @@ namespace de.allalia.Framework.Licence.Data
         // Lizenzarten, die die Weitermeldung von 002 (ForwardPanel, WSB) abfragt; keine Lizenzdatei
         // trägt sie hier
         MANNS_DSV = 91,
-        BU = 92
+        BU = 92,
+
+        // Lizenzarten, die Weitermeldung, Import und ZMI-Export von 002 (io, db/exchange) abfragen;
+        // keine Lizenzdatei trägt sie hier
+        GS_KK = 200,
+        SPORTPISTOLE = 201,
+        EXTERNAL = 202,
+        ARCHERY = 203,
+        VPSpecial = 204,
+        HPSpecial = 205,
+        NATIONAL = 206,
+        BAYERN = 207,
+        HESSEN = 208,
+        Regional = 209,
+        Standard = 210,
+        BELTELIO_OH = 211,
+        LSB_OH = 212,
+        UNLICENCED = 213,
+        SchuettenverbandRunde = 214,
+        SchuetzenverbandRundeUnlimitiert = 215,
+        GAU = 216,
+        SPORTKREIS = 217,
+        VEREIN = 218,
+        SPORTGAU = 219,
+        NORMAL = 220,
+        SUBASSO = 221
     }
 }

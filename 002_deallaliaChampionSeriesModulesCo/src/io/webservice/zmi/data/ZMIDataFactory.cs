@@ -102,7 +102,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.webservice.zmi.data
             // or Convert.ToInt32 throws and nothing is built.
             SingleResultJson singleResultJson = new SingleResultJson { IstKompletteListe = true, SERFOLGSTAMMDATENID = this.GetStammdatenID(), IMPORTEBENE = this.GetImportEbene(), DISZIPLINNR = StringUtil.First(contest.Discipline.Code, 10), KLASSE = Convert.ToInt32(contest.Class.Code), JAHR = this.Year, SportlicheErfolge = new List<SingleResult>() };
 
-            Framework.Objects.ShootingData.Starter2[] startList = DB_Starter.GetStartsOrderedByResult(contest.CON_ID, false, false, true, true, false, false, false, false, true);
+            Framework.Objects.ShootingData.Starter2[] startList = DB_Starter.GetStartsOrderedByResult(contest.CON_ID, false, false, true, true, false, false, false, false, true).ToArray();
 
             foreach (var start in startList)
             {
@@ -211,7 +211,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.webservice.zmi.data
             // import level.
             TeamResultJson teamResultJson = new TeamResultJson { IstKompletteListe = true, SPORTJAHR = this.Year, Mannschaftsergebnisse = new List<TeamResult>() };
 
-            Team[] teamList = DB_Teams.GetTeamsOrderedByResult(contest.CON_ID, false, true, false, false, false, false);
+            Team[] teamList = DB_Teams.GetTeamsOrderedByResult(contest.CON_ID, false, true, false, false, false, false).ToArray();
             foreach (var team in teamList)
             {
                 TeamResult teamResult = new TeamResult

@@ -1,0 +1,141 @@
+using System;
+using System.Collections;
+using System.Reflection;
+using System.Collections.Generic;
+using System.Data.SQLite;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.IO;
+using System.Linq;
+using ChampionSeries.Tests.Fixture;
+using ChampionSeries.Tests.Objects;
+using de.allalia.ChampionSeries.Modules.Configurator;
+using de.allalia.ChampionSeries.Modules.Configurator.controls;
+using de.allalia.ChampionSeries.Modules.Configurator.data;
+using de.allalia.ChampionSeries.Modules.Configurator.db;
+
+namespace ChampionSeries.Tests.Printing
+{
+    /// <summary>
+    /// A championship made from the shipped template ms_ behind the checks: two clubs, four
+    /// starters in "LG Herren" (1110) with start plan rows and results, opened as the
+    /// Configurator opens it (DBAccess.Connect, then the contest, class set and discipline
+    /// controls).
+    /// </summary>
+    internal static class PrintChampionship
+    {
+        public const int CONTEST = 1110;
+        public static readonly string[] Names = { "Adler", "Becker", "Claasen", "Dorn" };
+        private static readonly object gate = new object();
+        private static string folder;
+
+        public static string Folder { get { Open(); return folder; } }
+
+        public static void Open()
+        {
+            lock (gate)
+            {
+                if (folder != null) return;
+                BehindChecks.Start();
+                _ = BehindChecks.Settings;
+                TestLicence.Use("RSB");
+                if (ModuleContext.Instance == null || !ModuleContext.Instance.Inited) (ModuleContext.Instance ?? new ModuleContext()).Init();
+                string dir = Path.Combine(Path.GetTempPath(), "cs_print_" + Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(dir);
+                string file = Path.Combine(dir, "print.csp");
+                File.Copy(Path.Combine(BehindChecks.Output, "templates", "ms_.csp"), file);
+                Fill(file);
+                if (!DBAccess.Connect(file)) throw new InvalidOperationException("championship did not connect");
+                ContestControl.Init();
+                ClassSetControl.Init();
+                DisciplineControl.Init();
+                var control = new ChampionshipControl(new CSProject { Location = dir, DBFilename = file });
+                typeof(ChampionshipControl).GetProperty("Instance").SetValue(null, control);
+                folder = dir;
+            }
+        }
+
+        public static Contest LgHerren => ContestControl.Get(CONTEST);
+
+        private static void Fill(string file)
+        {
+            using (var c = new SQLiteConnection("Data Source=" + file))
+            {
+                c.Open();
+                Exec(c, "INSERT INTO CS_CLUBS (VID, name, location) VALUES (@v, @n, 'Nord')", ("@v", 10001), ("@n", "SV Nord"));
+                Exec(c, "INSERT INTO CS_CLUBS (VID, name, location) VALUES (@v, @n, 'Sued')", ("@v", 10002), ("@n", "SG Sued"));
+                for (int i = 0; i < Names.Length; i++)
+                {
+                    int pid = i + 1, vid = 10001 + i % 2;
+                    string wkp = "W" + pid;
+                    Exec(c, "INSERT INTO CS_PERSONS (PID, name, firstname, birth, sex, anonym) VALUES (@p, @n, @f, '1980-01-01 00:00:00', 0, 0)",
+                        ("@p", pid), ("@n", Names[i]), ("@f", "Max"));
+                    Exec(c, "INSERT INTO CS_MEMBERSHIPS (WKP, PID, VID, home) VALUES (@w, @p, @v, 1)", ("@w", wkp), ("@p", pid), ("@v", vid));
+                    Exec(c, "INSERT INTO CS_STARTS (SID, CON_ID, WKP, nzq, forward, preresult) VALUES (@s, @c, @w, 0, 0, 0)", ("@s", pid), ("@c", CONTEST), ("@w", wkp));
+                    Exec(c, "INSERT INTO CS_START_PLAN (SID, manual, planned, row, fixed, startrun, starttime, startstand, pinned, STARTDAY) " +
+                        "VALUES (@s, 0, 1, @s, 0, 1, '09:00', @st, 0, '2026-03-07 00:00:00')", ("@s", pid), ("@st", pid.ToString()));
+                    Exec(c, "INSERT INTO CS_START_RESULT (SID, result, series, disq, abort) VALUES (@s, @r, @se, 0, 0)",
+                        ("@s", pid), ("@r", 390 - i * 5), ("@se", (97 - i) + "," + (98 - i)));
+                }
+            }
+        }
+
+        private static void Exec(SQLiteConnection c, string sql, params (string, object)[] values)
+        {
+            using (var cmd = new SQLiteCommand(sql, c))
+            {
+                foreach (var v in values) cmd.Parameters.AddWithValue(v.Item1, v.Item2);
+                cmd.ExecuteNonQuery();
+            }
+        }
+
+        /// <summary>
+        /// Prints the document to a controller that draws every page on a bitmap; returns the
+        /// number of pages drawn.
+        /// </summary>
+        public static int PrintToBitmaps(PrintDocument document)
+        {
+            // No printer is installed here, and Mono's PrintDocument reads the page size only from
+            // a known printer: "Bitmap" is entered into Mono's CUPS printer list for the test.
+            const BindingFlags S = BindingFlags.Static | BindingFlags.NonPublic;
+            _ = PrinterSettings.InstalledPrinters;
+            var printers = (Hashtable)typeof(PrintDocument).Assembly.GetType("System.Drawing.Printing.PrintingServicesUnix")
+                .GetField("installed_printers", S).GetValue(null);
+            printers["Bitmap"] = null;
+            typeof(PrinterSettings).GetField("printer_name", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(document.PrinterSettings, "Bitmap");
+            document.DefaultPageSettings.PaperSize = new PaperSize("A4", 827, 1169);
+            var controller = new BitmapPrintController();
+            document.PrintController = controller;
+            document.Print();
+            return controller.Pages;
+        }
+
+        private sealed class BitmapPrintController : PrintController
+        {
+            private Bitmap page;
+            public int Pages { get; private set; }
+
+            public override Graphics OnStartPage(PrintDocument document, PrintPageEventArgs e)
+            {
+                page = new Bitmap(827, 1169);
+                return Graphics.FromImage(page);
+            }
+
+            public override void OnEndPage(PrintDocument document, PrintPageEventArgs e)
+            {
+                e.Graphics.Dispose();
+                Pages++;
+                page.Dispose();
+            }
+        }
+
+        /// <summary>The text drawn into the PDF file.</summary>
+        public static string PdfText(string file) => Documents.PdfOutputTests.PdfContent(file);
+
+        /// <summary>The number of pages in the PDF file.</summary>
+        public static int PdfPageCount(string file) =>
+            System.Text.RegularExpressions.Regex.Matches(File.ReadAllText(file), @"/Type\s*/Page\b(?!s)").Count;
+
+        public static string NewPdf() => Path.Combine(Folder, Guid.NewGuid().ToString("N") + ".pdf");
+    }
+}

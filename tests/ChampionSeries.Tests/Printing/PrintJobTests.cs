@@ -1,0 +1,170 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing.Printing;
+using System.IO;
+using System.Reflection;
+using de.allalia.ChampionSeries.Framework.Objects.StaticData;
+using de.allalia.ChampionSeries.Modules.Configurator.data;
+using de.allalia.ChampionSeries.Modules.Configurator.data.printobjects;
+using de.allalia.ChampionSeries.Modules.Configurator.db;
+using de.allalia.ChampionSeries.Modules.Configurator.io.Export.HTML;
+using de.allalia.ChampionSeries.Modules.Configurator.io.printing;
+using de.allalia.ChampionSeries.Modules.Configurator.io.printing.ClubStartList;
+using de.allalia.ChampionSeries.Modules.Configurator.io.printing.ContestOverview;
+using de.allalia.ChampionSeries.Modules.Configurator.io.printing.invoice;
+using de.allalia.ChampionSeries.Modules.Configurator.io.printing.Limits;
+using de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultBook;
+using de.allalia.ChampionSeries.Modules.Configurator.io.printing.Retransmission;
+using de.allalia.ChampionSeries.Modules.Configurator.io.printing.RunCard;
+using de.allalia.ChampionSeries.Modules.Configurator.io.printing.StartList;
+using PdfSharp;
+using PdfSharp.Drawing;
+using PdfSharp.Pdf;
+using Xunit;
+using static ChampionSeries.Tests.Printing.PrintChampionship;
+
+namespace ChampionSeries.Tests.Printing
+{
+    /// <summary>
+    /// The print jobs of the Configurator's print menu on the template championship: each job's
+    /// pages written to a PDF hold the starters (read back), and its PrintDocument prints all its
+    /// pages to a controller that draws on bitmaps.
+    /// </summary>
+    public class PrintJobTests
+    {
+        private static List<Contest> Contests => new List<Contest> { LgHerren };
+
+        private static T Field<T>(object o, string name) =>
+            (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+
+        private static void SetPages(object print, string field, IList pages)
+        {
+            foreach (var (name, value) in new (string, object)[] { (field, pages), ("iActualPage", 0), ("iPageCount", pages.Count) })
+                print.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(print, value);
+        }
+
+        /// <summary>Draws pages with the job's own page routine into a PDF and returns its text.</summary>
+        private static string WritePdf<TPage>(IList<TPage> pages, System.Action<XGraphics, TPage> printPage)
+        {
+            string file = NewPdf();
+            var pdf = new PdfDocument(file);
+            foreach (TPage p in pages)
+            {
+                PdfPage page = pdf.AddPage();
+                page.Size = PageSize.A4;
+                printPage(XGraphics.FromPdfPage(page), p);
+            }
+            pdf.Close();
+            return PdfText(file);
+        }
+
+        private static void AssertNames(string text)
+        {
+            foreach (string name in Names) Assert.Contains(name, text);
+        }
+
+        [Fact]
+        public void StartListHoldsThePlannedStarters()
+        {
+            Open();
+            List<StartListPage> pages = StarterListDialog.CreatePages(Contests);
+            var print = new StarterListPrint();
+            AssertNames(WritePdf(pages, print.PrintPage));
+            SetPages(print, "alPages", pages);
+            Assert.Equal(pages.Count, PrintToBitmaps(Field<PrintDocument>(print, "pdDoc")));
+        }
+
+        [Fact]
+        public void ClubStartListHoldsEachClubsStarters()
+        {
+            Open();
+            List<ClubListPage> pages = ClubListDialog.CreatePages(DB_Clubs.GetAllClubsAsObject());
+            Assert.Equal(2, pages.Count);
+            var print = new ClubListPrint();
+            string text = WritePdf(pages, print.PrintPage);
+            AssertNames(text);
+            Assert.Contains("SG Sued", text);
+            SetPages(print, "pageList", pages);
+            Assert.Equal(2, PrintToBitmaps(Field<PrintDocument>(print, "pdDoc")));
+        }
+
+        [Fact]
+        public void ResultBookPdfHoldsStartersAndResults()
+        {
+            Open();
+            var props = new ResultPrintProperties(false, false, false, true, true, true, true, true, true, int.MaxValue, true, true, true, false, false, false, 0, false, true);
+            var handler = new ResultbookPrintHandler(props, Contests, false, null);
+            string file = NewPdf();
+            handler.PrintPDF(file, false);
+            string text = PdfText(file);
+            AssertNames(text);
+            Assert.Contains("390", text);
+            Assert.Equal(handler.Resultbook.PageCount, PrintToBitmaps(Field<PrintDocument>(handler, "printDocument")));
+        }
+
+        [Fact]
+        public void ForwardListPdfHoldsTheStarters()
+        {
+            Open();
+            var props = new ResultPrintProperties(false, false, false, true, true, true, true, true, true, int.MaxValue, false, true, true, true, false, false, 0, false, true);
+            var handler = new RetransmissionPrintHandler(props) { ParentForm = new System.Windows.Forms.Form() };
+            string file = NewPdf();
+            handler.PrintPDF(Contests, file, false);
+            AssertNames(PdfText(file));
+            Assert.Equal(PdfPageCount(file), PrintToBitmaps(Field<PrintDocument>(handler, "printDocument")));
+        }
+
+        [Fact]
+        public void HtmlResultBookHoldsStartersInPlaceOrder()
+        {
+            Open();
+            string file = Path.Combine(Folder, "ergebnisheft.html");
+            var props = new ResultPrintProperties(false, false, false, true, true, true, true, true, true, int.MaxValue, true, true, true, false, false, false, 0, false, true);
+            new HTMLResultBook(Contests, props).Write(file, "Standard - grün");
+            string html = File.ReadAllText(file);
+            Assert.True(html.IndexOf("Adler") < html.IndexOf("Dorn"));
+            Assert.Contains("<td>1.</td><td>Adler", html);
+        }
+
+        [Fact]
+        public void RunCardsHoldOneCardPerStart()
+        {
+            Open();
+            RunCardPrint print = RunCardDialog.CreatePrint(Contests);
+            string file = NewPdf();
+            print.SavePdf(file);
+            AssertNames(PdfText(file));
+            Assert.Equal(1, PrintToBitmaps(print.Document));
+        }
+
+        [Fact]
+        public void ContestOverviewAndLimitListPrintTheContest()
+        {
+            Open();
+            foreach (ListPrint print in new[] { ContestOverviewDialog.CreatePrint(Contests), LimitListDialog.CreatePrint(Contests) })
+            {
+                string file = NewPdf();
+                print.SavePdf(file);
+                Assert.Contains("(" + LgHerren.Code + ") Tj", PdfText(file));
+                Assert.Equal(1, PrintToBitmaps(print.Document));
+            }
+        }
+
+        [Fact]
+        public void InvoicesChargeEachClubsStarts()
+        {
+            Open();
+            List<InvoicePage> pages = CalculationDialog.CreatePages(DB_Clubs.GetAllClubsAsObject(), false);
+            Assert.Equal(2, pages.Count);
+            Assert.Equal(16m, pages[0].SumValue);
+            string file = NewPdf();
+            CalculationDialog.SavePdf(pages, file);
+            string text = PdfText(file);
+            Assert.Contains("SV Nord", text);
+            Assert.Contains("16,00", text);
+            var print = new InvoiceListPrint();
+            print.InitializePdfPrint(pages);
+            Assert.Equal(2, PrintToBitmaps(Field<PrintDocument>(print, "pdDoc")));
+        }
+    }
+}
