@@ -1118,9 +1118,9 @@ namespace de.allalia.ChampionSeries.ChampionShot
                     showError(messages[0].ToString());
                     break;
                 case MessageType.WarningMessage:
-                    // messages[1] must be an ErrorObjectCollection or null, or the cast throws.
+                    // messages[1], if given, must be an ErrorObjectCollection or null, or the cast throws.
                     // With null the warning icon still shows, but clicking it opens no dialog.
-                    showWarning(messages[0].ToString(), (ErrorObjectCollection)messages[1]);
+                    showWarning(messages[0].ToString(), messages.Length > 1 ? (ErrorObjectCollection)messages[1] : null);
                     break;
                 case MessageType.InfoMessage:
                     showInfo(messages[0].ToString());

@@ -995,13 +995,13 @@ namespace de.allalia.ChampionSeries.VMReport
 			switch (messageType)
 			{
 				case MessageType.Error:
-					// Error and Message need messages[0]. Warning also needs messages[1] to be an
+					// Error and Message need messages[0]. Warning's messages[1], if given, must be an
 					// ErrorObjectCollection or null, otherwise the cast throws. The result is
 					// always null.
 					this.ShowError(messages[0].ToString());
 					break;
 				case MessageType.Warning:
-					this.ShowWarning(messages[0].ToString(), (ErrorObjectCollection)messages[1]);
+					this.ShowWarning(messages[0].ToString(), messages.Length > 1 ? (ErrorObjectCollection)messages[1] : null);
 					break;
 				case MessageType.Message:
 					this.ShowInfo(messages[0].ToString());

@@ -233,9 +233,9 @@ SELECT cts.tid, count(*) AS team_starter, sum(cs.preresult) AS team_preresult, s
  GROUP BY cts.tid;
 CREATE VIEW V_CS_TEAM_STARTS AS
 SELECT tm.TID, tm.CON_ID AS TEAM_WID, con.CON_Code AS con_name, con.label AS con_label, con.DIS_ID AS TEAM_DID, con.CLA_ID AS TEAM_KID,
-       con.DIS_ID AS TEAM_DIS_ID, con.CLA_ID AS TEAM_CLA_ID,
+       con.DIS_ID AS TEAM_DIS_ID, con.CLA_ID AS TEAM_CLA_ID, tm.CON_ID AS TEAM_CON_ID, con.CON_Code AS TEAM_Code, con.DIS_ID, con.CLA_ID,
        tm.num AS team_num, tm.nzq AS team_nzq, tm.equalplace AS team_equalplace,
-       s.SID, s.CON_ID AS START_WID, s.WKP AS start_WKP, s.nzq AS START_NZQ,
+       s.SID, s.CON_ID AS START_WID, s.CON_ID AS START_CON_ID, s.WKP AS start_WKP, s.nzq AS START_NZQ,
        s.preresult AS start_preresult, s.forward AS start_forward, s.forwardTo AS start_forwardTo,
        p.PID, p.name AS start_name, p.firstname AS start_firstname, p.name || ', ' || p.firstname AS start_fullname,
        p.birth AS start_birth, p.anonym AS start_anonym,

@@ -75,8 +75,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
 
             string sql = "UPDATE CS_SETTINGS SET val=? where param=?";
             System.Data.Common.DbCommand cmd = Connection.CreateCommand(sql);
-            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(System.Data.DbType.String, _value));
-            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(System.Data.DbType.String, _param));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(System.Data.DbType.String, (object)_value));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(System.Data.DbType.String, (object)_param));
             cmd.ExecuteNonQuery();
             cmd.Dispose();
         }
@@ -85,8 +85,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
         {
             string sql = "INSERT INTO CS_SETTINGS (param, val) VALUES (?, ?);";
             System.Data.Common.DbCommand cmd = Connection.CreateCommand(sql);
-            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(System.Data.DbType.String, _param));
-            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(System.Data.DbType.String, _value));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(System.Data.DbType.String, (object)_param));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(System.Data.DbType.String, (object)_value));
             cmd.ExecuteNonQuery();
             cmd.Dispose();
         }

@@ -85,8 +85,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
             string strSQL = "UPDATE CS_SETTINGS SET val=? where param=?";
             var mCommand = DBAccess.Connection.CreateCommand(strSQL);
 
-            mCommand.Parameters.Add(new SQLiteParameter(DbType.String, _value));
-            mCommand.Parameters.Add(new SQLiteParameter(DbType.String, _param));
+            mCommand.Parameters.Add(new SQLiteParameter(DbType.String, (object)_value));
+            mCommand.Parameters.Add(new SQLiteParameter(DbType.String, (object)_param));
 
             mCommand.ExecuteNonQuery();
             mCommand.Dispose();
@@ -104,8 +104,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
             string strSQL = "INSERT INTO CS_SETTINGS (param, val) VALUES (?, ?);";
             var mCommand = DBAccess.Connection.CreateCommand(strSQL);
 
-            mCommand.Parameters.Add(new SQLiteParameter(DbType.String, _param));
-            mCommand.Parameters.Add(new SQLiteParameter(DbType.String, _value));
+            mCommand.Parameters.Add(new SQLiteParameter(DbType.String, (object)_param));
+            mCommand.Parameters.Add(new SQLiteParameter(DbType.String, (object)_value));
 
             mCommand.ExecuteNonQuery();
             mCommand.Dispose();

@@ -32,6 +32,7 @@ namespace ChampionSeries.Tests.Export
         {
             BehindChecks.Start();
             if (ModuleContext.Instance == null) new ModuleContext();
+            Objects.TestLicence.Use("RSB");
             Directory.CreateDirectory(Dir);
             File = Path.Combine(Dir, "ms2026_01.csp");
             System.IO.File.Copy(Path.Combine(BehindChecks.Output, "templates", "ms_.csp"), File);

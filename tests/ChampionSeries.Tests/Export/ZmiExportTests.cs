@@ -7,7 +7,6 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using ChampionSeries.Tests.Objects;
 using de.allalia.ChampionSeries.Modules.Configurator.data;
 using de.allalia.ChampionSeries.Modules.Configurator.db;
 using de.allalia.ChampionSeries.Modules.Configurator.io.webservice.zmi;
@@ -32,7 +31,8 @@ namespace ChampionSeries.Tests.Export
 
         public ZmiExportTests()
         {
-            TestLicence.Use("RSB");
+            // the import level sent is the licence's first number
+            de.allalia.Framework.Licence.LicenceHost.CurrentLicence.Numbers = new System.Collections.Generic.List<string> { "041" };
             var l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();
             port = ((IPEndPoint)l.LocalEndpoint).Port;
@@ -57,8 +57,8 @@ namespace ChampionSeries.Tests.Export
             Assert.Equal(new[] { "/rest/zmi/token", "/rest/zmi/api/SportlicheErfolge", "/rest/zmi/api/SportlicheErfolgeMannschaft" },
                 lines.Select(l => (string)JObject.Parse(l)["path"]));
             JObject single = JObject.Parse((string)JObject.Parse(lines[1])["body"]);
-            Assert.Equal(ExportChampionship.Starters.Select(s => (string)s[4]).OrderBy(w => w),
-                single["SportlicheErfolge"].Select(r => (string)r["PASSNUMMER"]).OrderBy(w => w));
+            Assert.Equal(ExportChampionship.Starters.Select(s => (int)s[0]).OrderBy(w => w),
+                single["SportlicheErfolge"].Select(r => (int)r["STARTNR"]).OrderBy(w => w));
             Assert.Equal(380m, single["SportlicheErfolge"].Max(r => (decimal)r["GESAMTERGEBNIS"]));
 
             var logs = Protocol();

@@ -18,41 +18,44 @@ namespace ChampionSeries.Tests.Printing
 {
     /// <summary>
     /// A championship made from the shipped template ms_ behind the checks: two clubs, four
-    /// starters in "LG Herren" (1110) with start plan rows and results, opened as the
+    /// starters in "LG Herren" (1110) with start plan rows and results, one team, opened as the
     /// Configurator opens it (DBAccess.Connect, then the contest, class set and discipline
     /// controls).
     /// </summary>
-    internal static class PrintChampionship
+    public sealed class PrintChampionship : IDisposable
     {
         public const int CONTEST = 1110;
         public static readonly string[] Names = { "Adler", "Becker", "Claasen", "Dorn" };
-        private static readonly object gate = new object();
         private static string folder;
 
-        public static string Folder { get { Open(); return folder; } }
+        public static string Folder => folder;
 
-        public static void Open()
+        /// <summary>Made once per test class (IClassFixture), closed after it.</summary>
+        public PrintChampionship()
         {
-            lock (gate)
-            {
-                if (folder != null) return;
-                BehindChecks.Start();
-                _ = BehindChecks.Settings;
-                TestLicence.Use("RSB");
-                if (ModuleContext.Instance == null || !ModuleContext.Instance.Inited) (ModuleContext.Instance ?? new ModuleContext()).Init();
-                string dir = Path.Combine(Path.GetTempPath(), "cs_print_" + Guid.NewGuid().ToString("N"));
-                Directory.CreateDirectory(dir);
-                string file = Path.Combine(dir, "print.csp");
-                File.Copy(Path.Combine(BehindChecks.Output, "templates", "ms_.csp"), file);
-                Fill(file);
-                if (!DBAccess.Connect(file)) throw new InvalidOperationException("championship did not connect");
-                ContestControl.Init();
-                ClassSetControl.Init();
-                DisciplineControl.Init();
-                var control = new ChampionshipControl(new CSProject { Location = dir, DBFilename = file });
-                typeof(ChampionshipControl).GetProperty("Instance").SetValue(null, control);
-                folder = dir;
-            }
+            BehindChecks.Start();
+            _ = BehindChecks.Settings;
+            TestLicence.Use("RSB");
+            if (ModuleContext.Instance == null || !ModuleContext.Instance.Inited) (ModuleContext.Instance ?? new ModuleContext()).Init();
+            string dir = Path.Combine(Path.GetTempPath(), "cs_print_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string file = Path.Combine(dir, "print.csp");
+            File.Copy(Path.Combine(BehindChecks.Output, "templates", "ms_.csp"), file);
+            Fill(file);
+            if (!DBAccess.Connect(file)) throw new InvalidOperationException("championship did not connect");
+            ContestControl.Init();
+            ClassSetControl.Init();
+            DisciplineControl.Init();
+            var control = new ChampionshipControl(new CSProject { Location = dir, DBFilename = file });
+            typeof(ChampionshipControl).GetProperty("Instance").SetValue(null, control);
+            folder = dir;
+        }
+
+        public void Dispose()
+        {
+            DBAccess.Connection?.Close();
+            try { Directory.Delete(folder, true); } catch (IOException) { }
+            folder = null;
         }
 
         public static Contest LgHerren => ContestControl.Get(CONTEST);
@@ -73,10 +76,13 @@ namespace ChampionSeries.Tests.Printing
                     Exec(c, "INSERT INTO CS_MEMBERSHIPS (WKP, PID, VID, home) VALUES (@w, @p, @v, 1)", ("@w", wkp), ("@p", pid), ("@v", vid));
                     Exec(c, "INSERT INTO CS_STARTS (SID, CON_ID, WKP, nzq, forward, preresult) VALUES (@s, @c, @w, 0, 0, 0)", ("@s", pid), ("@c", CONTEST), ("@w", wkp));
                     Exec(c, "INSERT INTO CS_START_PLAN (SID, manual, planned, row, fixed, startrun, starttime, startstand, pinned, STARTDAY) " +
-                        "VALUES (@s, 0, 1, @s, 0, 1, '09:00', @st, 0, '2026-03-07 00:00:00')", ("@s", pid), ("@st", pid.ToString()));
+                        "VALUES (@s, 0, 1, @s, 0, 1, '09:00', @st, 0, '2026-03-07')", ("@s", pid), ("@st", pid.ToString()));
                     Exec(c, "INSERT INTO CS_START_RESULT (SID, result, series, disq, abort) VALUES (@s, @r, @se, 0, 0)",
                         ("@s", pid), ("@r", 390 - i * 5), ("@se", (97 - i) + "," + (98 - i)));
                 }
+                // one team of the first club: Adler and Claasen
+                Exec(c, "INSERT INTO CS_TEAMS (TID, CON_ID, VID, num, nzq, equalplace) VALUES (1, @c, 10001, 1, 0, 0)", ("@c", CONTEST));
+                Exec(c, "INSERT INTO CS_TEAM_STARTS (TID, SID) VALUES (1, 1), (1, 3)");
             }
         }
 
@@ -131,10 +137,6 @@ namespace ChampionSeries.Tests.Printing
 
         /// <summary>The text drawn into the PDF file.</summary>
         public static string PdfText(string file) => Documents.PdfOutputTests.PdfContent(file);
-
-        /// <summary>The number of pages in the PDF file.</summary>
-        public static int PdfPageCount(string file) =>
-            System.Text.RegularExpressions.Regex.Matches(File.ReadAllText(file), @"/Type\s*/Page\b(?!s)").Count;
 
         public static string NewPdf() => Path.Combine(Folder, Guid.NewGuid().ToString("N") + ".pdf");
     }

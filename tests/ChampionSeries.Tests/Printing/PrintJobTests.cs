@@ -14,9 +14,13 @@ using de.allalia.ChampionSeries.Modules.Configurator.io.printing.ContestOverview
 using de.allalia.ChampionSeries.Modules.Configurator.io.printing.invoice;
 using de.allalia.ChampionSeries.Modules.Configurator.io.printing.Limits;
 using de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultBook;
+using de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultList;
 using de.allalia.ChampionSeries.Modules.Configurator.io.printing.Retransmission;
 using de.allalia.ChampionSeries.Modules.Configurator.io.printing.RunCard;
+using de.allalia.ChampionSeries.Modules.Configurator.io.printing.StartInfo;
 using de.allalia.ChampionSeries.Modules.Configurator.io.printing.StartList;
+using de.allalia.ChampionSeries.Modules.Configurator.io.printing.TeamChangeCard;
+using de.allalia.ChampionSeries.Modules.Configurator.io.printing.TeamRunCard;
 using PdfSharp;
 using PdfSharp.Drawing;
 using PdfSharp.Pdf;
@@ -30,7 +34,7 @@ namespace ChampionSeries.Tests.Printing
     /// pages written to a PDF hold the starters (read back), and its PrintDocument prints all its
     /// pages to a controller that draws on bitmaps.
     /// </summary>
-    public class PrintJobTests
+    public class PrintJobTests : IClassFixture<PrintChampionship>
     {
         private static List<Contest> Contests => new List<Contest> { LgHerren };
 
@@ -66,7 +70,6 @@ namespace ChampionSeries.Tests.Printing
         [Fact]
         public void StartListHoldsThePlannedStarters()
         {
-            Open();
             List<StartListPage> pages = StarterListDialog.CreatePages(Contests);
             var print = new StarterListPrint();
             AssertNames(WritePdf(pages, print.PrintPage));
@@ -77,7 +80,6 @@ namespace ChampionSeries.Tests.Printing
         [Fact]
         public void ClubStartListHoldsEachClubsStarters()
         {
-            Open();
             List<ClubListPage> pages = ClubListDialog.CreatePages(DB_Clubs.GetAllClubsAsObject());
             Assert.Equal(2, pages.Count);
             var print = new ClubListPrint();
@@ -89,35 +91,100 @@ namespace ChampionSeries.Tests.Printing
         }
 
         [Fact]
-        public void ResultBookPdfHoldsStartersAndResults()
+        public void ResultBookPdfHoldsStartersResultsAndMedalTable()
         {
-            Open();
-            var props = new ResultPrintProperties(false, false, false, true, true, true, true, true, true, int.MaxValue, true, true, true, false, false, false, 0, false, true);
+            var props = new ResultPrintProperties(true, true, false, true, true, true, true, true, true, int.MaxValue, true, true, true, false, false, false, 0, false, true);
             var handler = new ResultbookPrintHandler(props, Contests, false, null);
             string file = NewPdf();
             handler.PrintPDF(file, false);
             string text = PdfText(file);
             AssertNames(text);
             Assert.Contains("390", text);
+            Assert.Contains("Medaillenspiegel", text);
             Assert.Equal(handler.Resultbook.PageCount, PrintToBitmaps(Field<PrintDocument>(handler, "printDocument")));
+        }
+
+        [Fact]
+        public void StartNotificationsHoldEachMembersStarts()
+        {
+            List<StartInfoPage> pages;
+            using (var dialog = new StarterStartInfoDialog())
+                pages = (List<StartInfoPage>)typeof(StarterStartInfoDialog).GetMethod("GetPrintPages", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(dialog, new object[] { DB_Clubs.GetAllClubsAsObject(), Contests, false });
+            Assert.Equal(Names.Length, pages.Count);
+            var print = new StartInfoPrint(false);
+            AssertNames(WritePdf(pages, (gfx, p) => print.PrintPage(p, gfx, 20, (int)gfx.PageSize.Height / 2)));
+            SetPages(print, "pageList", pages);
+            Assert.Equal(2, PrintToBitmaps(Field<PrintDocument>(print, "pdDoc")));
+        }
+
+        /// <summary>The dialog's own page list (its private GetPrintPages) for the contest's teams.</summary>
+        private static List<T> TeamPages<T>(System.Windows.Forms.Form dialog)
+        {
+            using (dialog)
+                return (List<T>)dialog.GetType().GetMethod("GetPrintPages", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(dialog, new object[] { Contests, null });
+        }
+
+        private static void AssertTeam(string text)
+        {
+            Assert.Contains("Adler", text);
+            Assert.Contains("Claasen", text);
+            Assert.DoesNotContain("Becker", text);
+        }
+
+        [Fact]
+        public void TeamRunAndChangeCardsHoldTheTeamMembers()
+        {
+            List<TeamRunCardPage> runPages = TeamPages<TeamRunCardPage>(new TeamRunCardDialog());
+            var runPrint = new TeamRunCardPrint(true);
+            AssertTeam(WritePdf(runPages, (gfx, p) => runPrint.PrintPage(p, gfx, 20, (int)gfx.PageSize.Height / 2)));
+            SetPages(runPrint, "pageList", runPages);
+            Assert.Equal(1, PrintToBitmaps(Field<PrintDocument>(runPrint, "pdDoc")));
+
+            List<TeamChangeCardPage> changePages = TeamPages<TeamChangeCardPage>(new TeamChangeCardDialog());
+            var changePrint = new TeamChangeCardPrint(true);
+            AssertTeam(WritePdf(changePages, (gfx, p) => changePrint.PrintPage(p, gfx, 20, (int)gfx.PageSize.Height / 2)));
+            SetPages(changePrint, "pageList", changePages);
+            Assert.Equal(1, PrintToBitmaps(Field<PrintDocument>(changePrint, "pdDoc")));
         }
 
         [Fact]
         public void ForwardListPdfHoldsTheStarters()
         {
-            Open();
             var props = new ResultPrintProperties(false, false, false, true, true, true, true, true, true, int.MaxValue, false, true, true, true, false, false, 0, false, true);
             var handler = new RetransmissionPrintHandler(props) { ParentForm = new System.Windows.Forms.Form() };
             string file = NewPdf();
             handler.PrintPDF(Contests, file, false);
+            // The forward list is written as PDF only (ForwardPanel); nothing prints its document.
             AssertNames(PdfText(file));
-            Assert.Equal(PdfPageCount(file), PrintToBitmaps(Field<PrintDocument>(handler, "printDocument")));
+        }
+
+        [Fact]
+        public void ResultListPrintsAllPagesOnPaper()
+        {
+            // The result list is a paper job (ResultListOverview -> WriteOut): its pages are
+            // counted as WriteOut does (CalcPages) and then printed.
+            var contest = new ResultListContest
+            {
+                List_Type = ResultListContest.SINGLE_LIST,
+                Contest = LgHerren.Code + " " + LgHerren.Label,
+                StarterList = DB_Starter.GetStartsOrderedByResult(CONTEST, false, true, true, true, false, false, false, false, false)
+            };
+            Assert.Equal(Names.Length, contest.StarterList.Count);
+            var print = new ResultListPrint();
+            foreach (var (name, value) in new (string, object)[] { ("allContestObjects", new List<ResultListContest> { contest }), ("printOption", 1),
+                ("printPlaces", true), ("printExistingResults", true), ("sEinspruchsfrist", "") })
+                print.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(print, value);
+            print.GetType().GetMethod("CalcPages", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(print, null);
+            int pages = Field<int>(print, "totalNumPages");
+            Assert.True(pages >= 1);
+            Assert.Equal(pages, PrintToBitmaps(Field<PrintDocument>(print, "printDocument")));
         }
 
         [Fact]
         public void HtmlResultBookHoldsStartersInPlaceOrder()
         {
-            Open();
             string file = Path.Combine(Folder, "ergebnisheft.html");
             var props = new ResultPrintProperties(false, false, false, true, true, true, true, true, true, int.MaxValue, true, true, true, false, false, false, 0, false, true);
             new HTMLResultBook(Contests, props).Write(file, "Standard - grün");
@@ -129,7 +196,6 @@ namespace ChampionSeries.Tests.Printing
         [Fact]
         public void RunCardsHoldOneCardPerStart()
         {
-            Open();
             RunCardPrint print = RunCardDialog.CreatePrint(Contests);
             string file = NewPdf();
             print.SavePdf(file);
@@ -140,7 +206,6 @@ namespace ChampionSeries.Tests.Printing
         [Fact]
         public void ContestOverviewAndLimitListPrintTheContest()
         {
-            Open();
             foreach (ListPrint print in new[] { ContestOverviewDialog.CreatePrint(Contests), LimitListDialog.CreatePrint(Contests) })
             {
                 string file = NewPdf();
@@ -153,15 +218,14 @@ namespace ChampionSeries.Tests.Printing
         [Fact]
         public void InvoicesChargeEachClubsStarts()
         {
-            Open();
             List<InvoicePage> pages = CalculationDialog.CreatePages(DB_Clubs.GetAllClubsAsObject(), false);
             Assert.Equal(2, pages.Count);
-            Assert.Equal(16m, pages[0].SumValue);
+            Assert.Equal(2 * 8m + 15m, pages[0].SumValue); // two starts and the team of SV Nord
             string file = NewPdf();
             CalculationDialog.SavePdf(pages, file);
             string text = PdfText(file);
             Assert.Contains("SV Nord", text);
-            Assert.Contains("16,00", text);
+            Assert.Contains("31,00", text);
             var print = new InvoiceListPrint();
             print.InitializePdfPrint(pages);
             Assert.Equal(2, PrintToBitmaps(Field<PrintDocument>(print, "pdDoc")));

@@ -90,8 +90,10 @@ namespace ChampionSeries.Tests.StaDaX
         public void StadaReadDialog_ReadsFolder_ShowsLogAndReturnsLists()
         {
             TestLicence.Use("RSB");
-            // The worker's completion must come back to this (UI) thread, as in the program's message loop.
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            // The worker's completion must come back to this thread, as in the program's message loop
+            // (Mono's WinForms context posts to the thread that first used it, which xunit may not run on).
+            var loop = new LoopContext();
+            SynchronizationContext.SetSynchronizationContext(loop);
             using var dialog = new StadaReadDialog(Classes(), false);
             dialog.Show();
             typeof(StadaReadDialog).GetField("sPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(dialog, Data);
@@ -100,13 +102,31 @@ namespace ChampionSeries.Tests.StaDaX
             var log = (ListView)dialog.Controls.Find("listView1", true).Single();
             var until = DateTime.Now.AddSeconds(20);
             while (DateTime.Now < until && !log.Items.Cast<ListViewItem>().Any(i => i.Text.StartsWith("Wenn Sie")))
+            {
+                loop.RunPosted();
                 Application.DoEvents();
+                Thread.Sleep(10);
+            }
 
             Assert.Equal(2, dialog.ClubList.Count);
             Assert.Equal(2, dialog.PersonList.Count);
             Assert.Contains(log.Items.Cast<ListViewItem>(), i => i.Text.Contains("Error M1033") && i.ImageIndex == 2);
             Assert.True(((Button)dialog.Controls.Find("btCommit", true).Single()).Enabled);
             dialog.Close();
+        }
+    }
+
+    /// <summary>Runs what is posted to it when the test's loop asks, on the test's thread.</summary>
+    internal sealed class LoopContext : SynchronizationContext
+    {
+        private readonly System.Collections.Concurrent.ConcurrentQueue<Action> posted = new System.Collections.Concurrent.ConcurrentQueue<Action>();
+
+        public override void Post(SendOrPostCallback d, object state) => posted.Enqueue(() => d(state));
+
+        public void RunPosted()
+        {
+            while (posted.TryDequeue(out Action work))
+                work();
         }
     }
 }

@@ -331,9 +331,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_1_D
             else if (_panel == SelectionModel.NextDisplayedPanel.CLASS_CONFIG)
             {
                 this.pContent.Controls.Clear();
-                // The node text must be a code that DisciplineControl.Get resolves, or this
-                // throws.
-                this.DisciplineModel.Load(DisciplineControl.Get(this.SelectionModel.LastNode.Text).DIS_ID);
+                // A discipline node carries its Discipline as Tag (its text also shows the label).
+                this.DisciplineModel.Load(((Discipline)this.SelectionModel.LastNode.Tag).DIS_ID);
                 this.LoadModel();
                 this.pContent.Controls.Add(this.ClassConfigPanel);
             }

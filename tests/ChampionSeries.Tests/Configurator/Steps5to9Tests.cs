@@ -1,0 +1,273 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using ChampionSeries.Tests.Fixture;
+using ChampionSeries.Tests.Objects;
+using de.allalia.ChampionSeries.Framework.Objects.ShootingData;
+using de.allalia.ChampionSeries.Modules.Configurator;
+using de.allalia.ChampionSeries.Modules.Configurator.controls;
+using de.allalia.ChampionSeries.Modules.Configurator.data;
+using de.allalia.ChampionSeries.Modules.Configurator.db;
+using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_5_Entryfees;
+using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_7_Control;
+using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_ResultInput.ElectronicResultImport;
+using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_ResultInput.InputPanel;
+using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_9_Forward;
+using de.allalia.Framework.Modules;
+using de.allalia.Libraries.MachineCom.data;
+using Xunit;
+
+namespace ChampionSeries.Tests.Configurator
+{
+    /// <summary>
+    /// Configurator steps 5 to 9 on a championship made from the shipped template ms_.csp, behind
+    /// the start-up checks: one fee for all disciplines, the result input saves and ranks, the
+    /// Meyton import writes results, the check finds a missing nzQ reason, a result over the
+    /// maximum is refused, a contest mapping reaches the forward queries.
+    /// </summary>
+    [Collection("Configurator")]
+    public class Steps5to9Tests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "cs_s59_" + Guid.NewGuid().ToString("N"));
+        private readonly Contest contest;
+
+        public Steps5to9Tests()
+        {
+            BehindChecks.Start();
+            _ = BehindChecks.Settings;
+            TestLicence.Use("RSB");
+            new ModuleContext { Host = new TestHost() }.Init();
+
+            // a championship file made from the shipped template, opened as OpenConfigurator does
+            Directory.CreateDirectory(dir);
+            File.Copy(Path.Combine(BehindChecks.Output, "templates", "ms_.csp"), Path.Combine(dir, "t.csp"));
+            Assert.True(DBAccess.Connect(dir, "t.csp"));
+            DBAccess.CreateUpdater().SetUp();
+            DB_Config.GetConfig();
+            ContestControl.Init();
+            ClassSetControl.Init();
+            DisciplineControl.Init();
+
+            // two members of one club, each with a start in the first air rifle contest
+            contest = ContestControl.GetAllowedContests().First(c => c.DIS_ID == 1);
+            DBAccess.Connection.Execute("INSERT INTO CS_CLUBS (VID, name, location) VALUES (7, 'SV Test', 'Ort')");
+            for (int i = 1; i <= 2; i++)
+            {
+                DBAccess.Connection.Execute($"INSERT INTO CS_PERSONS (PID, name, firstname, birth, sex) VALUES ({i}, 'Schütze{i}', 'Vorname{i}', '1990-01-0{i}', 0)");
+                DBAccess.Connection.Execute($"INSERT INTO CS_MEMBERSHIPS (WKP, PID, VID) VALUES ('W{i}', {i}, 7)");
+                DB_Starter.InsertStart(new Starter2 { SID = 100 + i, Contest = contest, WKPNr = "W" + i });
+            }
+        }
+
+        public void Dispose()
+        {
+            DBAccess.Connection.Close();
+            try { Directory.Delete(dir, true); } catch (IOException) { }
+        }
+
+        [Fact]
+        public void Entryfees_OneFeeForAll_IsSavedForEveryDiscipline()
+        {
+            var panel = new EntryfeesPanel();
+            Show(panel);
+            panel.Preload();
+            ((TextBox)Field(panel, "tbAllSingle")).Text = "12";
+            ((TextBox)Field(panel, "tbAllTeam")).Text = "20";
+            AnswerDialogs(() => Call(panel, "AllCommit_Click", null, EventArgs.Empty), DialogResult.Yes);
+
+            Assert.Equal(0, DBAccess.Connection.GetInt("SELECT count(*) FROM CS_DISCIPLINES WHERE entryfees_s <> 12 OR entryfees_t <> 20"));
+            Assert.Equal(3, DBAccess.Connection.GetInt("SELECT count(*) FROM CS_DISCIPLINES WHERE entryfees_s = 12"));
+        }
+
+        [Fact]
+        public void Forward_ContestMapping_IsReadByTheForwardQueries()
+        {
+            var dialog = new ContestMappingDialog();
+            var mappings = (ContestMappingList)Field(dialog, "mappings");
+            mappings[0].OriginalCode = "1.10.10";
+            mappings[0].MappedCode = "1.10.20";
+            mappings.Add(new ContestMapping("", ""));
+            Call(dialog, "Commit_Click", null, EventArgs.Empty);
+
+            Assert.Equal("'1.10.10'", DB_Contest.GetMappingsString("1.10.20"));
+            Assert.Single(DB_Contest.GetAllContestMappings());
+        }
+
+        [Fact]
+        public void ResultInput_SavesResultAndRanksStarters()
+        {
+            var input = NewResultInput();
+            EnterResult(input, 101, "95", "96", "97", "98");
+            EnterResult(input, 102, "99", "99", "98", "97");
+
+            Assert.Equal(386.0, Convert.ToDouble(DBAccess.Connection.GetDecimal("SELECT result FROM CS_START_RESULT WHERE SID=101")));
+            Assert.Equal("95$96$97$98", DBAccess.Connection.GetString("SELECT series FROM CS_START_RESULT WHERE SID=101"));
+            var ranked = DB_Starter.GetStartsOrderedByResult(contest.CON_ID, true, true, true, true);
+            Assert.Equal(new[] { 102, 101 }, ranked.Select(s => s.SID).ToArray());
+        }
+
+        [Fact]
+        public void ResultInput_RefusesResultOverMaximum()
+        {
+            var input = NewResultInput();
+            // 40 shots of at most 10 rings: 4 x 101 = 404 is more than the maximum 400
+            string alert = EnterResult(input, 101, "101", "101", "101", "101");
+
+            Assert.Contains("höher als das mögliche Maximalergebnis", alert);
+            Assert.Equal(" ", DBAccess.Connection.GetString("SELECT series FROM CS_START_RESULT WHERE SID=101"));
+        }
+
+        [Fact]
+        public void MeytonImport_WritesResultsOfBothStarters()
+        {
+            string file = Path.Combine(dir, "meyton.xml");
+            File.WriteAllText(file, "<rl:ResultList xmlns:rl=\"http://meyton.org/2011/Schema/ResultList\">"
+                + Record(101, 104, 98, 100) + Record(102, 95, 95) + "</rl:ResultList>");
+            var dialog = new ElectronicResultImportDialog(MachineConfig.MachineType.MEYTON);
+            object reader = Field(dialog, "reader");
+            Assert.True((bool)Call(reader, "ReadResults", new object[] { new[] { file } }));
+            // as FileChooser_Click does after the file is chosen
+            ((C1.Win.C1TrueDBGrid.C1TrueDBGrid)Field(dialog, "dataGrid")).DataSource = reader.GetType().GetProperty("StarterList").GetValue(reader);
+            string message = AnswerDialogs(() => Call(dialog, "Commit_Click", null, EventArgs.Empty));
+
+            Assert.StartsWith("2 / 2", message);
+            Assert.Equal(29.0, Convert.ToDouble(DBAccess.Connection.GetDecimal("SELECT result FROM CS_START_RESULT WHERE SID=101")));
+            Assert.Equal(18.0, Convert.ToDouble(DBAccess.Connection.GetDecimal("SELECT result FROM CS_START_RESULT WHERE SID=102")));
+        }
+
+        [Fact]
+        public void Check_FindsNzqStartWithoutReason()
+        {
+            DB_Starter.SetResult(101, "90$90$90$90", "360", true, false, false, false, 0, null, false, RenouncementLevel.NONE);
+            var panel = new CheckInputPanel();
+            using (var form = new Form())
+            {
+                form.Controls.Add(panel);
+                form.Show();
+                foreach (string box in new[] { "cbS0_Common", "cbS1_Rules", "cbS2_StarterInput", "cbS3_Startplan", "cbS4_StarterPlanning", "cbS5_Entryfees", "cbS6_HelperPlan" })
+                {
+                    ((CheckBox)Field(panel, box)).Checked = false;
+                }
+                ((CheckBox)Field(panel, "cbS7_ResultInput")).Checked = true;
+                // as Control_Click does: a fresh cancellation source, then the check on a worker thread
+                var cts = (CancellationTokenSource)Field(panel, "cts", false, new CancellationTokenSource());
+                var run = System.Threading.Tasks.Task.Run(() => Call(panel, "CheckChampionShip", cts.Token));
+                while (!run.IsCompleted) Application.DoEvents();
+                run.Wait();
+
+                var tasks = ((System.Collections.IEnumerable)Field(Field(panel, "pTaskList"), "TaskList", true)).Cast<de.allalia.ChampionSeries.Modules.Configurator.data.Task>();
+                Assert.Contains(tasks, t => t.Notice.StartsWith("Start 101 ") && t.Notice.EndsWith("eine Begründung (nzQ)"));
+            }
+        }
+
+        // ---- helpers ----
+
+        private static string Record(int sid, params int[] tenths)
+        {
+            string shots = string.Concat(tenths.Select((v, i) => $"<Shot ShotID=\"{i + 1}\"><RingValue><Unit>ZehntelRing</Unit><Result>{v}</Result></RingValue>"
+                + "<RingValue><Unit>Teiler</Unit><Result>100</Result></RingValue><Coordinate><CCoordinate><X>10</X><Y>10</Y></CCoordinate></Coordinate></Shot>"));
+            return $"<ResultRecord StartID=\"{sid}\"><Aimings><AimingData>{shots}</AimingData></Aimings></ResultRecord>";
+        }
+
+        private static ResultInputSingle NewResultInput()
+        {
+            var input = new ResultInputSingle();
+            input.Preload(null);
+            Show(input);
+            return input;
+        }
+
+        private static void Show(Control step)
+        {
+            var form = new Form();
+            form.Controls.Add(step);
+            form.Show();
+        }
+
+        /// <summary>
+        /// Searches the start number, types the series and commits, as the user does; returns the
+        /// text of a dialog shown meanwhile (answered with its default button).
+        /// </summary>
+        private static string EnterResult(ResultInputSingle input, int sid, params string[] series)
+        {
+            Field(input, "dateSearchBlocked", false, DateTime.MinValue);
+            ((RadioButton)Field(input, "rbStartNr")).Checked = true;
+            ((Control)Field(input, "dtbResultStartNr")).Text = sid.ToString();
+            Call(input, "Search_Click", null, EventArgs.Empty);
+            var boxes = ((Panel)Field(input, "pResultTextboxPanel")).Controls.Cast<Control>().ToList();
+            for (int i = 0; i < series.Length; i++) boxes[i].Text = series[i];
+            Call(input, "ResultTextBox_GotFocus", null, EventArgs.Empty);
+            return AnswerDialogs(() => Call(input, "Commit_Click", null, EventArgs.Empty));
+        }
+
+        /// <summary>
+        /// Runs action; every modal window it opens is read and answered by a timer: with the button
+        /// giving answer, else closed.
+        /// </summary>
+        private static string AnswerDialogs(Action action, DialogResult answer = DialogResult.None)
+        {
+            var before = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+            string text = "";
+            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !before.Contains(f) && f.Modal).ToList())
+                    {
+                        // a message box draws its text itself: read the form's text fields
+                        text += string.Join(" ", f.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
+                            .Where(x => x.FieldType == typeof(string)).Select(x => x.GetValue(f)));
+                        // Mono's message box buttons carry the answer only as their text
+                        var button = f.Controls.OfType<Button>().FirstOrDefault(b => answer != DialogResult.None
+                            && (b.DialogResult == answer || b.Text == answer.ToString()));
+                        if (button != null) button.PerformClick(); else f.Close();
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return text;
+        }
+
+        private static object Field(object o, string name, bool property = false, object set = null)
+        {
+            const BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+            if (property) return o.GetType().GetProperty(name, flags).GetValue(o);
+            FieldInfo f = o.GetType().GetField(name, flags);
+            if (set != null) f.SetValue(o, set);
+            return f.GetValue(o);
+        }
+
+        private static object Call(object o, string name, params object[] args)
+        {
+            try
+            {
+                return o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                throw;
+            }
+        }
+
+        /// <summary>The host window the module runs in; messages to the status bar are dropped.</summary>
+        private sealed class TestHost : IModuleHost, IModuleHostStatusBarWorker
+        {
+            public Form Form { get; } = new Form();
+            public IModuleHostStatusBarWorker StatusBarWorker => this;
+            public string OleDBDrivername => "";
+            public object SendMessage(MessageType messageType, params object[] messages) => null;
+            public void CreateMdiChild(Form form) { }
+            public void ResetStatusBar() { }
+            public void InitProgressBar(string text, int maximum, int step) { }
+            public void ForwardProgressBar() { }
+            public void ResetProgressBar() { }
+            public void EnableAdvancedOptions(string moduleId, string statusBarPart, de.allalia.Framework.Components.Forms.ControlState state) { }
+        }
+    }
+}
