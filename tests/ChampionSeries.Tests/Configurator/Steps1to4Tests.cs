@@ -24,6 +24,7 @@ namespace ChampionSeries.Tests.Configurator
     /// Configurator steps 1-4 on a championship made from the shipped template ms_.csp, behind the
     /// checks; each test reads back the table its step writes.
     /// </summary>
+    [Collection("Configurator")]
     public class Steps1to4Tests : IDisposable
     {
         private readonly IDisposable projects;
@@ -32,18 +33,13 @@ namespace ChampionSeries.Tests.Configurator
         private const int HERREN = 110;
         private static readonly Host host = new Host();
 
-        /// <summary>The main window the module is loaded into, keeping what the module sends.</summary>
+        /// <summary>The main window the module is loaded into.</summary>
         private sealed class Host : IModuleHost, IModuleHostStatusBarWorker
         {
-            public readonly List<string> Messages = new List<string>();
             public Form Form { get; } = new Form();
             public IModuleHostStatusBarWorker StatusBarWorker => this;
             public string OleDBDrivername => null;
-            public object SendMessage(MessageType messageType, params object[] messages)
-            {
-                Messages.Add(messageType + ": " + string.Join(" ", messages));
-                return null;
-            }
+            public object SendMessage(MessageType messageType, params object[] messages) => null;
             public void CreateMdiChild(Form form) { }
             public void ResetStatusBar() { }
             public void InitProgressBar(string text, int maximum, int step) { }
@@ -264,6 +260,24 @@ namespace ChampionSeries.Tests.Configurator
             Assert.StartsWith("2027-03-06", row["startdate"].ToString());
         }
 
+        // s_3: a contest joined to another in the start plan's edit tab gets it as super-contest
+        [Fact]
+        public void ContestJoinedInStartplanStepGetsItsSuperContest()
+        {
+            int herren = ContestControl.Get(LG, HERREN).CON_ID;
+            var step = new StartplanPanel();
+            step.Preload();
+            var list = Field<StartplanListPanel>(step, "pStartplanList");
+            list.DataGrid.SelectedItem = ((List<StartplanElement>)list.DataGrid.DataSource).Single(se => se.CON_ID == herren);
+            Invoke(step, "Edit_Click");
+            var contests = Field<StartplanEditPanel>(step, "pEditPanel").Controls.OfType<CheckedListBox>().Single();
+            contests.SetItemChecked(0, true);
+            Invoke(step, "Commit_Click");
+
+            // the only other contest of LG with a single rating: Damen
+            Assert.Equal(herren, DB_Startplan.GetSuperContest(ContestControl.Get(LG, 111).CON_ID));
+        }
+
         // s_3 refuses more used stands than stands, and a begin that is no time of day
         [Theory]
         [InlineData("9:30", 4, 6)]
@@ -299,6 +313,21 @@ namespace ChampionSeries.Tests.Configurator
             planning.Save();
 
             Assert.Equal(new[] { 102, 101 }, Read("SELECT SID FROM CS_START_PLAN WHERE SID IN (101,102) ORDER BY row").Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["SID"])));
+        }
+
+        // s_4: "pin all" is saved with the plan in CS_START_PLAN
+        [Fact]
+        public void PinAllIsSavedInStartPlan()
+        {
+            Member(1, "12345001", "Adler", 10, "SV Nord", 1);
+            Start(101, "12345001", HERREN);
+            int con_id = ContestControl.Get(LG, HERREN).CON_ID;
+            var planning = new PlanningPanel();
+            planning.Init(new ContestStartplan(con_id), DB_Start_Plan.GetContestDataAdapter(con_id), false);
+            Invoke(planning, "PinAll_Click");
+            planning.Save();
+
+            Assert.True(DBObjects.GetBoolean(Read("SELECT pinned FROM CS_START_PLAN WHERE SID=101").Rows[0]["pinned"]));
         }
     }
 }

@@ -41,6 +41,9 @@ namespace ChampionSeries.Tests.Configurator
             _ = BehindChecks.Settings;
             TestLicence.Use("RSB");
             new ModuleContext { Host = new TestHost() }.Init();
+            // no configurator window open: forget one an earlier test left behind
+            typeof(ChampionshipControl).GetField("_configurator", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            typeof(ChampionshipControl).GetProperty("Instance").SetValue(null, null);
 
             // a championship file made from the shipped template, opened as OpenConfigurator does
             Directory.CreateDirectory(dir);

@@ -26,6 +26,7 @@ namespace ChampionSeries.Tests.Export
         {
             string exchange = Path.Combine(Path.GetTempPath(), "cs_xch_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(exchange);
+            IModuleHost host = ModuleContext.Instance?.Host;
             try
             {
                 using (var source = new ExportChampionship())
@@ -56,7 +57,6 @@ namespace ChampionSeries.Tests.Export
                         Assert.True(dialog.OpenSource());
                         dialog.RunImport();
                     }
-                    Console.WriteLine("DEBUG " + string.Join("\n", handler.PublicProtocol.Items.Cast<string>()));
                     Assert.Equal(ExportChampionship.Starters.Select(s => (string)s[4]).OrderBy(w => w),
                         DBAccess.Connection.GetDataTable("SELECT WKP FROM CS_STARTS WHERE CON_ID=" + ExportChampionship.CON_ID).Rows
                             .Cast<System.Data.DataRow>().Select(r => (string)r[0]).OrderBy(w => w));
@@ -64,6 +64,7 @@ namespace ChampionSeries.Tests.Export
             }
             finally
             {
+                ModuleContext.Instance.Host = host;
                 try { Directory.Delete(exchange, true); } catch (IOException) { }
             }
         }

@@ -101,7 +101,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.export
             SQLiteCommand cmd = (SQLiteCommand)exp_con.CreateCommand( statement );
             foreach( string value in values )
             {
-                cmd.Parameters.Add( new SQLiteParameter( System.Data.DbType.String, value ) );
+                cmd.Parameters.Add( new SQLiteParameter(System.Data.DbType.String, (object)value ) );
             }
             int affected = cmd.ExecuteNonQuery();
             cmd.Dispose();
@@ -144,9 +144,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.export
                 SQLiteCommand cmd = (SQLiteCommand)exp_con.CreateCommand( statement );
 
                 int manu_id = (int)Configurator.PublicConstants.ResultTransferType.Manu;
-                cmd.Parameters.Add( new SQLiteParameter( System.Data.DbType.Int32, manu_id ) );
-                cmd.Parameters.Add( new SQLiteParameter( System.Data.DbType.String, contest.Code ) );
-                cmd.Parameters.Add( new SQLiteParameter( System.Data.DbType.String, "true" ) );
+                cmd.Parameters.Add( new SQLiteParameter(System.Data.DbType.Int32, (object)manu_id ) );
+                cmd.Parameters.Add( new SQLiteParameter(System.Data.DbType.String, (object)contest.Code ) );
+                cmd.Parameters.Add( new SQLiteParameter(System.Data.DbType.String, (object)"true" ) );
                 cmd.ExecuteNonQuery();
                 cmd.Dispose();
                 return null;

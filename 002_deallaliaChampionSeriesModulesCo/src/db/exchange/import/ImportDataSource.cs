@@ -131,7 +131,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
             string sql = "Select val from CS_SETTINGS where param=?";
             try {
                 DbCommand cmd = fwd_connection.CreateCommand(sql);
-                cmd.Parameters.Add(new SQLiteParameter(DbType.String, param));
+                cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)param));
                 object val = cmd.ExecuteScalar();
                 cmd.Dispose();
                 return DBObjects.GetString(val, null);
@@ -367,8 +367,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
                              "team=?"+
                              " WHERE CON_ID="+_rule.CON_ID+";";
                 DbCommand cmd = DBAccess.Connection.CreateCommand(sql);
-                cmd.Parameters.Add(new SQLiteParameter(DbType.String, _rule.Single));
-                cmd.Parameters.Add(new SQLiteParameter(DbType.String, _rule.Team));
+                cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)_rule.Single));
+                cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)_rule.Team));
                 cmd.ExecuteNonQuery();
                 cmd.Dispose();
 				return null;
@@ -524,10 +524,10 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
                             "hp_elect_dur="+_discipline.HPElectDuration+
                             " WHERE DIS_ID="+_discipline.DIS_ID;
                 DbCommand cmd = DBAccess.Connection.CreateCommand(sql);
-                cmd.Parameters.Add(new SQLiteParameter(DbType.String, _discipline.Label));
+                cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)_discipline.Label));
                 if (_discipline.PrintLabel != null)
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, _discipline.PrintLabel));
-                cmd.Parameters.Add(new SQLiteParameter(DbType.String, _discipline.Distance));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)_discipline.PrintLabel));
+                cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)_discipline.Distance));
                 cmd.ExecuteNonQuery();
                 cmd.Dispose();
             }catch (Exception ex) {
@@ -885,15 +885,15 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
                       " injured=''"+
                       " WHERE PID="+_member.SourcePerson.PID;
                 DbCommand cmd = fwd_connection.CreateCommand(sql);
-                cmd.Parameters.Add(new SQLiteParameter(DbType.String, _member.Lastname));
-                cmd.Parameters.Add(new SQLiteParameter(DbType.String, _member.Firstname));
+                cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)_member.Lastname));
+                cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)_member.Firstname));
                 cmd.Parameters.Add(new SQLiteParameter(DbType.DateTime, _member.Birthdate));
-                cmd.Parameters.Add(new SQLiteParameter(DbType.String, _member.ClassCodeByBirth));
-                cmd.Parameters.Add(new SQLiteParameter(DbType.String, _member.ClassCodeDeclaredStandard));
-                cmd.Parameters.Add(new SQLiteParameter(DbType.String, _member.ClassCodeDeclaredBenchrest));
-                cmd.Parameters.Add(new SQLiteParameter(DbType.String, _member.ClassCodeDeclaredArchery));
-                cmd.Parameters.Add(new SQLiteParameter(DbType.String, _member.ClassCodeDisabledGun));
-                cmd.Parameters.Add(new SQLiteParameter(DbType.String, _member.ClassCodeDisabledPistol));
+                cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)_member.ClassCodeByBirth));
+                cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)_member.ClassCodeDeclaredStandard));
+                cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)_member.ClassCodeDeclaredBenchrest));
+                cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)_member.ClassCodeDeclaredArchery));
+                cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)_member.ClassCodeDisabledGun));
+                cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)_member.ClassCodeDisabledPistol));
                 cmd.ExecuteNonQuery();
                 cmd.Dispose();
 				Log.Out.WriteLine("ImportDataSource:IgnoreMember(member)", "Member ignored: "+sql);
@@ -1319,7 +1319,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
         public string GetClubName(string club_id) {
             string sql = "SELECT name FROM CS_CLUBS WHERE VID=?";
             DbCommand cmd = fwd_connection.CreateCommand(sql);
-            cmd.Parameters.Add(new SQLiteParameter(DbType.String, club_id));
+            cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)club_id));
             object name = cmd.ExecuteScalar();
             cmd.Dispose();
             return DBObjects.GetString(name, null);
@@ -2793,9 +2793,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
             DbCommand cmdrtm = fwd_connection.CreateCommand("INSERT INTO CS_RTRANSM "+
                                                             "(RTM_TYPE, RTM_TXT, RTM_VAL, RTM_DATE) "+
                                                             "VALUES (?,?,?,datetime('now'))");
-            cmdrtm.Parameters.Add(new SQLiteParameter(DbType.Int32, (int)rtm_type));
-            cmdrtm.Parameters.Add(new SQLiteParameter(DbType.String, rtm_txt));
-            cmdrtm.Parameters.Add(new SQLiteParameter(DbType.String, rtm_val));
+            cmdrtm.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)(int)rtm_type));
+            cmdrtm.Parameters.Add(new SQLiteParameter(DbType.String, (object)rtm_txt));
+            cmdrtm.Parameters.Add(new SQLiteParameter(DbType.String, (object)rtm_val));
             cmdrtm.ExecuteNonQuery();
             cmdrtm.Dispose();
         }
@@ -2807,7 +2807,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
         private int GetLocalInt(string sql, string value, int defaultValue) {
             try {
                 DbCommand cmd = DBAccess.Connection.CreateCommand(sql);
-                cmd.Parameters.Add(new SQLiteParameter(DbType.String, value));
+                cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)value));
                 object val = cmd.ExecuteScalar();
                 cmd.Dispose();
                 return (val == null || val == DBNull.Value) ? defaultValue : Convert.ToInt32(val);
@@ -2824,9 +2824,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
             string sql = "SELECT count(*) FROM CS_RTRANSM WHERE rtm_type=?"+
                         " AND rtm_txt=? AND rtm_val=?;";
             DbCommand cmd = fwd_connection.CreateCommand(sql);
-            cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (int)rtm_type));
-            cmd.Parameters.Add(new SQLiteParameter(DbType.String, rtm_txt));
-            cmd.Parameters.Add(new SQLiteParameter(DbType.String, rtm_val));
+            cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)(int)rtm_type));
+            cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)rtm_txt));
+            cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)rtm_val));
             object count = cmd.ExecuteScalar();
             cmd.Dispose();
             return count != null && count != DBNull.Value && Convert.ToInt64(count) > 0;

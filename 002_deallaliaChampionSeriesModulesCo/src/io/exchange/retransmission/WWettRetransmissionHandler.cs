@@ -94,7 +94,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.exchange.retransmiss
 			string sconids = string.Format("{0} in ({1})", DB_Teams.TeamColumn.CON_ID,
 				string.Join<int>(",", contests.Select((c) => c.CON_ID).ToList()));
 
-			List<RetransmStarter> list = DB_Starter.GetStarts4WWett(sconids);
+			List<RetransmStarter> list = DB_Starter.GetStarts4WWett(string.Format("c.CON_ID in ({0})", string.Join<int>(",", contests.Select((c) => c.CON_ID))));
 			_monitor.PerformStep();
 
 			List<RetransmTeam> team_list = DB_Teams.GetTeams4Rtransm(DB_Teams.RetransmissionTarget.Wwett, sconids, false);

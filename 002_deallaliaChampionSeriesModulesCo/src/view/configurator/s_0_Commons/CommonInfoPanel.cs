@@ -36,14 +36,14 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_0_C
 
         public CommonInfoPanel()
         {
-            this.tbTitle = new TextBox { Width = 360 };
-            this.tbLeader = new TextBox { Width = 360 };
-            this.cbType = new ComboBox { Width = 200, DropDownStyle = ComboBoxStyle.DropDownList };
+            this.tbTitle = new TextBox { Name = "tbTitle", Width = 360 };
+            this.tbLeader = new TextBox { Name = "tbLeader", Width = 360 };
+            this.cbType = new ComboBox { Name = "cbType", Width = 200, DropDownStyle = ComboBoxStyle.DropDownList };
             this.cbType.Items.AddRange(new object[] { "Meisterschaft", "Turnier" });
-            this.nudStNoSingle = new NumericUpDown { Width = 100, Minimum = 0, Maximum = 999999 };
-            this.nudStNoTeams = new NumericUpDown { Width = 100, Minimum = 0, Maximum = 999999 };
-            this.tbWidSeparator = new TextBox { Width = 40, MaxLength = 3 };
-            this.tbVMPreresult = new TextBox { Width = 80 };
+            this.nudStNoSingle = new NumericUpDown { Name = "nudStNoSingle", Width = 100, Minimum = 0, Maximum = 999999 };
+            this.nudStNoTeams = new NumericUpDown { Name = "nudStNoTeams", Width = 100, Minimum = 0, Maximum = 999999 };
+            this.tbWidSeparator = new TextBox { Name = "tbWidSeparator", Width = 40, MaxLength = 3 };
+            this.tbVMPreresult = new TextBox { Name = "tbVMPreresult", Width = 80 };
 
             TableLayoutPanel table = new TableLayoutPanel
             {

@@ -40,7 +40,6 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.managers.clubmanag
                 AllowUserToDeleteRows = false,
                 SelectionMode = DataGridViewSelectionMode.FullRowSelect,
                 MultiSelect = false,
-                AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.DisplayedCells,
                 RowHeadersVisible = false
             };
             this.tbVID = new TextBox { Name = "tbVID", Width = 100 };
@@ -98,6 +97,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.managers.clubmanag
         private void LoadClubs()
         {
             this.dgvClubs.DataSource = DB_Clubs.GetAllClubs();
+            this.dgvClubs.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.DisplayedCells);
         }
 
         private void Clubs_SelectionChanged(object sender, EventArgs e)

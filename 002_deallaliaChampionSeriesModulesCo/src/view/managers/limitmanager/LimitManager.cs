@@ -43,8 +43,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.managers.limitmana
                 ReadOnly = true,
                 AllowUserToAddRows = false,
                 AllowUserToDeleteRows = false,
-                RowHeadersVisible = false,
-                AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.DisplayedCells
+                RowHeadersVisible = false
             };
             Panel pRight = new Panel { Dock = DockStyle.Fill };
             pRight.Controls.Add(this.dgvStarter);
@@ -84,6 +83,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.managers.limitmana
             this.tbSingleLimit.Text = Format(DB_Limit.GetSingleLimit(this.contest.CON_ID));
             this.tbTeamLimit.Text = Format(DB_Limit.GetTeamLimit(this.contest.CON_ID));
             this.dgvStarter.DataSource = DB_Limit.GetLimitStarter(this.contest.CON_ID);
+            this.dgvStarter.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.DisplayedCells);
         }
 
         private void Starter_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)

@@ -29,8 +29,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.managers.locationm
                 Dock = DockStyle.Fill,
                 AllowUserToAddRows = true,
                 AllowUserToDeleteRows = false,
-                SelectionMode = DataGridViewSelectionMode.FullRowSelect,
-                AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.DisplayedCells
+                SelectionMode = DataGridViewSelectionMode.FullRowSelect
             };
             Panel pButtons = new Panel { Dock = DockStyle.Bottom, Height = 38 };
             this.btSave = new Button { Name = "btSave", Text = "Speichern", Size = new Size(100, 26), Location = new Point(6, 6) };
@@ -65,6 +64,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.managers.locationm
                 }
             }
             this.dgvLocations.DataSource = this.dtLocations;
+            this.dgvLocations.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.DisplayedCells);
             if (this.dgvLocations.Columns.Contains("LID"))
             {
                 this.dgvLocations.Columns["LID"].ReadOnly = true;

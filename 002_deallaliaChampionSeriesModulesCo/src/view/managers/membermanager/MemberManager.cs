@@ -52,7 +52,6 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.managers.memberman
                 AllowUserToDeleteRows = false,
                 SelectionMode = DataGridViewSelectionMode.FullRowSelect,
                 MultiSelect = false,
-                AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.DisplayedCells,
                 RowHeadersVisible = false
             };
             Panel pList = new Panel { Dock = DockStyle.Fill };
@@ -135,6 +134,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.managers.memberman
             this.members.Filter(filter);
             this.dgvMembers.DataSource = null;
             this.dgvMembers.DataSource = this.members;
+            this.dgvMembers.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.DisplayedCells);
         }
 
         private void Filter_TextChanged(object sender, EventArgs e)
