@@ -94,6 +94,17 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.managers.clubmanag
             table.Controls.Add(control);
         }
 
+        /// <summary>
+        /// Die Tabelle wählt beim Anzeigen ihre erste Zeile von selbst; der Dialog beginnt aber
+        /// mit einem neuen Verein.
+        /// </summary>
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            this.dgvClubs.ClearSelection();
+            this.New_Click(this, EventArgs.Empty);
+        }
+
         private void LoadClubs()
         {
             this.dgvClubs.DataSource = DB_Clubs.GetAllClubs();

@@ -115,6 +115,17 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.managers.memberman
             table.Controls.Add(control);
         }
 
+        /// <summary>
+        /// Die Tabelle wählt beim Anzeigen ihre erste Zeile von selbst; der Dialog beginnt aber
+        /// mit einer neuen Person.
+        /// </summary>
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            this.dgvMembers.ClearSelection();
+            this.New_Click(this, EventArgs.Empty);
+        }
+
         private void LoadMembers()
         {
             this.members = new MemberManagerGridrowList(DB_Members.GetAllMembers());
