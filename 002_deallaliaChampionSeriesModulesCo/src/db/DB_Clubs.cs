@@ -290,30 +290,30 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
             string sql = "UPDATE CS_CLUBS " +
                 "   SET name=?, location=? WHERE VID=" + _club.VID.ToString();
             SQLiteCommand cmd = DBAccess.Connection.CreateCommand(sql) as SQLiteCommand;
-            cmd.Parameters.Add(new SQLiteParameter(DbType.String, _club.Label));
-            cmd.Parameters.Add(new SQLiteParameter(DbType.String, _club.Location));
+            cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)_club.Label));
+            cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)_club.Location));
             cmd.ExecuteNonQuery();
             cmd.Dispose();
 
             sql = "UPDATE CS_ADDRESSES SET name=?, firstname=?, street=?, plz=?, city=?, tel=?, fax=?, email=?, institute=?, " +
                 "blz=?, ktonr=?, owner=? ,paysmanual=? , mandatref=? ,mandatval=? WHERE VID=" + _club.VID.ToString();
             cmd = DBAccess.Connection.CreateCommand(sql) as SQLiteCommand;
-            cmd.Parameters.Add(new SQLiteParameter(DbType.String, _club.Adress.Name));
-            cmd.Parameters.Add(new SQLiteParameter(DbType.String, _club.Adress.Firstname));
-            cmd.Parameters.Add(new SQLiteParameter(DbType.String, _club.Adress.Street));
-            cmd.Parameters.Add(new SQLiteParameter(DbType.String, _club.Adress.ZipCode));
-            cmd.Parameters.Add(new SQLiteParameter(DbType.String, _club.Adress.City));
-            cmd.Parameters.Add(new SQLiteParameter(DbType.String, _club.Adress.Telefone));
-            cmd.Parameters.Add(new SQLiteParameter(DbType.String, _club.Adress.Fax));
-            cmd.Parameters.Add(new SQLiteParameter(DbType.String, _club.Adress.EMail));
-            cmd.Parameters.Add(new SQLiteParameter(DbType.String, _club.BankData.Institution));
-            cmd.Parameters.Add(new SQLiteParameter(DbType.String, _club.BankData.BankCode));
-            cmd.Parameters.Add(new SQLiteParameter(DbType.String, _club.BankData.AccountNo));
-            cmd.Parameters.Add(new SQLiteParameter(DbType.String, _club.BankData.Owner));
+            cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)_club.Adress.Name));
+            cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)_club.Adress.Firstname));
+            cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)_club.Adress.Street));
+            cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)_club.Adress.ZipCode));
+            cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)_club.Adress.City));
+            cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)_club.Adress.Telefone));
+            cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)_club.Adress.Fax));
+            cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)_club.Adress.EMail));
+            cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)_club.BankData.Institution));
+            cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)_club.BankData.BankCode));
+            cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)_club.BankData.AccountNo));
+            cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)_club.BankData.Owner));
             // true means manual payment; every other method is stored as false.
             cmd.Parameters.Add(new SQLiteParameter(DbType.Boolean, _club.BankData.PaymentMethod == BankData.PaymentMethods.Ueberweisung));
-            cmd.Parameters.Add(new SQLiteParameter(DbType.String, _club.BankData.MandateIdentification));
-            cmd.Parameters.Add(new SQLiteParameter(DbType.String, _club.BankData.MandateDateOfSignature));
+            cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)_club.BankData.MandateIdentification));
+            cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)_club.BankData.MandateDateOfSignature));
             cmd.ExecuteNonQuery();
             cmd.Dispose();
         }

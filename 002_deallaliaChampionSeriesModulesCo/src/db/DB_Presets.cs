@@ -59,9 +59,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
             {
                 string sql = "INSERT INTO CS_PRESETS(PRESET_ID, PRESET_DESC, FILENAME_SHN, FW_DATE) VALUES (?, ?, ?,?);";
                 System.Data.Common.DbCommand cmd = DBAccess.Connection.CreateCommand(sql);
-                cmd.Parameters.Add(new SQLiteParameter(System.Data.DbType.Int32, p.ID));
-                cmd.Parameters.Add(new SQLiteParameter(System.Data.DbType.String, p.Description));
-                cmd.Parameters.Add(new SQLiteParameter(System.Data.DbType.String, p.Number.ToString()));
+                cmd.Parameters.Add(new SQLiteParameter(System.Data.DbType.Int32, (object)p.ID));
+                cmd.Parameters.Add(new SQLiteParameter(System.Data.DbType.String, (object)p.Description));
+                cmd.Parameters.Add(new SQLiteParameter(System.Data.DbType.String, (object)p.Number.ToString()));
                 cmd.Parameters.Add(new SQLiteParameter(System.Data.DbType.DateTime, DBObjects.ToDate(p.Deadline)));
                 cmd.ExecuteNonQuery();
                 cmd.Dispose();
@@ -74,8 +74,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
                 {
                     sql = "INSERT INTO CS_PRESET_CONTESTS(PRESET_ID, CONTEST_CODE) VALUES (?, ?);";
                     System.Data.Common.DbCommand cmd1 = DBAccess.Connection.CreateCommand(sql);
-                    cmd1.Parameters.Add(new SQLiteParameter(System.Data.DbType.Int32, p.ID));
-                    cmd1.Parameters.Add(new SQLiteParameter(System.Data.DbType.String, c.Code));
+                    cmd1.Parameters.Add(new SQLiteParameter(System.Data.DbType.Int32, (object)p.ID));
+                    cmd1.Parameters.Add(new SQLiteParameter(System.Data.DbType.String, (object)c.Code));
                     cmd1.ExecuteNonQuery();
                     cmd1.Dispose();
                 }

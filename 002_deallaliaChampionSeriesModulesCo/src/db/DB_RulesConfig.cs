@@ -175,12 +175,12 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
 
                 sql = "INSERT INTO CS_RULES (CON_ID, single, team, half, default_single, default_team, default_half, preresultAsResult) VALUES (?, ?, ?, ?, ?, ?, ?, ?);";
                 System.Data.Common.DbCommand cmd = DBAccess.Connection.CreateCommand(sql);
-                cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(System.Data.DbType.Int32, con_id));
-                cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(System.Data.DbType.String, "-"));
-                cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(System.Data.DbType.String, "-"));
+                cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(System.Data.DbType.Int32, (object)con_id));
+                cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(System.Data.DbType.String, (object)"-"));
+                cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(System.Data.DbType.String, (object)"-"));
                 cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(System.Data.DbType.Boolean, false));
-                cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(System.Data.DbType.String, dt.Rows[0]["default_single"]));
-                cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(System.Data.DbType.String, dt.Rows[0]["default_team"]));
+                cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(System.Data.DbType.String, (object)dt.Rows[0]["default_single"]));
+                cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(System.Data.DbType.String, (object)dt.Rows[0]["default_team"]));
                 cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(System.Data.DbType.Boolean, dt.Rows[0]["default_half"]));
                 cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(System.Data.DbType.Boolean, false));
                 cmd.ExecuteNonQuery();
@@ -190,12 +190,12 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
             {
                 sql = "INSERT INTO CS_RULES (CON_ID, single, team, half, default_single, default_team, default_half, preresultAsResult) VALUES (?, ?, ?, ?, ?, ?, ?, ?);";
                 System.Data.Common.DbCommand cmd = DBAccess.Connection.CreateCommand(sql);
-                cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(System.Data.DbType.Int32, con_id));
-                cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(System.Data.DbType.String, "-"));
-                cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(System.Data.DbType.String, "-"));
+                cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(System.Data.DbType.Int32, (object)con_id));
+                cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(System.Data.DbType.String, (object)"-"));
+                cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(System.Data.DbType.String, (object)"-"));
                 cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(System.Data.DbType.Boolean, false));
-                cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(System.Data.DbType.String, "-"));
-                cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(System.Data.DbType.String, "-"));
+                cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(System.Data.DbType.String, (object)"-"));
+                cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(System.Data.DbType.String, (object)"-"));
                 cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(System.Data.DbType.Boolean, false));
                 cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(System.Data.DbType.Boolean, false));
                 cmd.ExecuteNonQuery();

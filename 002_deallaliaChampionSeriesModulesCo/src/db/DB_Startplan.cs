@@ -278,10 +278,10 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
 
                 System.Data.Common.DbCommand cmd = DBAccess.Connection.CreateCommand(sql);
                 if (_entry.Begin != null)
-                    cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(DbType.String, _entry.Begin));
+                    cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(DbType.String, (object)_entry.Begin));
                 // The manual stands text is always the last '?'. Null is stored as an empty
                 // string.
-                cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(DbType.String, _entry.ManualStandsText ?? ""));
+                cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(DbType.String, (object)_entry.ManualStandsText ?? ""));
                 cmd.ExecuteNonQuery();
                 cmd.Dispose();
 
@@ -639,13 +639,13 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
 
             System.Data.Common.DbCommand cmd = DBAccess.Connection.CreateCommand(sql);
             // A location of -1 is stored as null, and so is a date equal to NULL_DATE_VALUE.
-            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(DbType.Int32, (_entry.LocationID != -1 ? (object)_entry.LocationID : (object)DBNull.Value)));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(DbType.Int32, (object)(_entry.LocationID != -1 ? (object)_entry.LocationID : (object)DBNull.Value)));
 
             cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(DbType.DateTime, (!_entry.Date.Equals(Constants.NullValues.NULL_DATE_VALUE) ? (object)DBObjects.ToDate(_entry.Date) : (object)DBNull.Value)));
 
-            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(DbType.String, (_entry.Begin != null ? (object)_entry.Begin : (object)DBNull.Value)));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(DbType.String, (object)(_entry.Begin != null ? (object)_entry.Begin : (object)DBNull.Value)));
 
-            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(DbType.String, _entry.ManualStandsText ?? ""));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(DbType.String, (object)_entry.ManualStandsText ?? ""));
 
             cmd.ExecuteNonQuery();
             cmd.Dispose();
@@ -889,8 +889,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
 
                 System.Data.Common.DbCommand cmd = DBAccess.Connection.CreateCommand(sql);
                 if (_entry.Begin != null)
-                    cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(DbType.String, _entry.Begin));
-                cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(DbType.String, _entry.ManualStandsText ?? ""));
+                    cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(DbType.String, (object)_entry.Begin));
+                cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter(DbType.String, (object)_entry.ManualStandsText ?? ""));
                 cmd.ExecuteNonQuery();
                 cmd.Dispose();
 

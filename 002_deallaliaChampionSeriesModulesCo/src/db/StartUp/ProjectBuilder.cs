@@ -61,8 +61,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.StartUp
                     // Class sets are inserted before the classes, which refer to them through
                     // CLS_ID.
                     strCmd = "INSERT INTO CS_CLASS_SETS (CLS_ID, label) VALUES (?, ?)";
-                    cmd = (SQLiteCommand)connection.CreateCommand(strCmd); cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, cls.CLS_ID));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, cls.Label));
+                    cmd = (SQLiteCommand)connection.CreateCommand(strCmd); cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)cls.CLS_ID));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)cls.Label));
                     cmd.ExecuteNonQuery(); cmd.Dispose(); cmd = null;
                 }
             }
@@ -94,9 +94,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.StartUp
                     // ordered by ID within their class set.
                     strCmd = "INSERT INTO CS_CLASS_SORT (CLA_ID, CLS_ID, sort1) VALUES (?, ?, ?)";
                     cmd = (SQLiteCommand)connection.CreateCommand(strCmd);
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["CLA_ID"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["CLS_ID"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["CLA_ID"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["CLA_ID"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["CLS_ID"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["CLA_ID"]));
                     cmd.ExecuteNonQuery(); cmd.Dispose(); cmd = null;
                 }
             }
@@ -115,11 +115,11 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.StartUp
                 {
                     strCmd = "INSERT INTO CS_DISCIPLINE_GROUPS ( ID, CODE, DISPLAY_TEXT, STNO_SINGLE, STNO_TEAM) VALUES (?, ?, ?, ?, ?)";
                     cmd = (SQLiteCommand)connection.CreateCommand(strCmd);
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["ID"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, dr["CODE"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, dr["DISPLAY_TEXT"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["STNO_SINGLE"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["STNO_TEAM"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["ID"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)dr["CODE"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)dr["DISPLAY_TEXT"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["STNO_SINGLE"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["STNO_TEAM"]));
                     cmd.ExecuteNonQuery(); cmd.Dispose(); cmd = null;
                 }
             }
@@ -139,56 +139,56 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.StartUp
                    " second_run_duration, group_id, sport_type, team_size, valuation_type, valuation_label) " +
                    "VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)";
                     cmd = (SQLiteCommand)connection.CreateCommand(strCmd);
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["DIS_ID"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, dr["code"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["CLS_ID"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, dr["label"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, dr["print_label"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, dr["distance"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["DIS_ID"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)dr["code"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["CLS_ID"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)dr["label"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)dr["print_label"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)dr["distance"]));
                     cmd.Parameters.Add(new SQLiteParameter(DbType.Boolean, dr["second_run"]));
 
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["vp_duration"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["vp_shots"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["vp_series"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["vp_elect_dur"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["vp_duration"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["vp_shots"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["vp_series"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["vp_elect_dur"]));
 
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["hp_duration"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["hp_shots"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["hp_series"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["hp_elect_dur"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["hp_duration"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["hp_shots"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["hp_series"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["hp_elect_dur"]));
 
                     cmd.Parameters.Add(new SQLiteParameter(DbType.Double, dr["entryfees_s"]));
                     cmd.Parameters.Add(new SQLiteParameter(DbType.Double, dr["entryfees_t"]));
                     cmd.Parameters.Add(new SQLiteParameter(DbType.Boolean, dr["selfmade"]));
 
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["vp_prepare_time"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["vp_shot_time"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["vp_elect_shot_time"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["hp_prepare_time"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["hp_shot_time"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["hp_elect_shot_time"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["second_run_duration"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["vp_prepare_time"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["vp_shot_time"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["vp_elect_shot_time"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["hp_prepare_time"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["hp_shot_time"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["hp_elect_shot_time"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["second_run_duration"]));
 
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["group_id"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["sport_type"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["team_size"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["group_id"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["sport_type"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["team_size"]));
                     // Older sources may lack the valuation columns. In that case 100 is stored for
                     // both valuation_type and valuation_label.
                     if (dr.Table.Columns.Contains("valuation_type"))
                     {
-                        cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["valuation_type"]));
+                        cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["valuation_type"]));
                     }
                     else
                     {
-                        cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, 100));
+                        cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)100));
                     }
                     if (dr.Table.Columns.Contains("valuation_label"))
                     {
-                        cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["valuation_label"]));
+                        cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["valuation_label"]));
                     }
                     else
                     {
-                        cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, 100));
+                        cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)100));
                     }
 
                     cmd.ExecuteNonQuery(); cmd.Dispose(); cmd = null;
@@ -196,8 +196,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.StartUp
                     // Each discipline also records its own class set as its default class set.
                     strCmd = "INSERT INTO CS_DFLT_DISC_CLS (DIS_ID, DFLT_CLS_ID) VALUES (?, ?)";
                     cmd = (SQLiteCommand)connection.CreateCommand(strCmd);
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["DIS_ID"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["CLS_ID"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["DIS_ID"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["CLS_ID"]));
                     cmd.ExecuteNonQuery(); cmd.Dispose(); cmd = null;
                 }
             }
@@ -212,8 +212,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.StartUp
                 {
                     strCmd = "INSERT INTO CS_RESULT_CRITERIA (CRITERIA_ID, CRITERIA_DESCRIPTION) VALUES (?, ?)";
                     cmd = (SQLiteCommand)connection.CreateCommand(strCmd);
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["CRITERIA_ID"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, dr["CRITERIA_DESCRIPTION"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["CRITERIA_ID"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)dr["CRITERIA_DESCRIPTION"]));
                     cmd.ExecuteNonQuery(); cmd.Dispose(); cmd = null;
                 }
             }
@@ -230,8 +230,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.StartUp
                 {
                     strCmd = "INSERT INTO CS_NZQ (NZQ_ID, NZQ_TEXT) VALUES (?, ?)";
                     cmd = (SQLiteCommand)connection.CreateCommand(strCmd);
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, dr["NZQ_ID"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, dr["NZQ_TEXT"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)dr["NZQ_ID"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)dr["NZQ_TEXT"]));
                     cmd.ExecuteNonQuery(); cmd.Dispose(); cmd = null;
                 }
             }
@@ -270,9 +270,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.StartUp
                 {
                     strCmd = "INSERT INTO CS_DISCIPLINE_RESULT_CRITERIA (DIS_ID, CRITERIA_ORDER, CRITERIA_ID) VALUES (?, ?, ?)";
                     cmd = (SQLiteCommand)connection.CreateCommand(strCmd);
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["DIS_ID"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["CRITERIA_ORDER"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["CRITERIA_ID"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["DIS_ID"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["CRITERIA_ORDER"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["CRITERIA_ID"]));
                     cmd.ExecuteNonQuery(); cmd.Dispose(); cmd = null;
                 }
             }
@@ -314,17 +314,17 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.StartUp
                     // parameters are added.
                     if (provider == DataProvider.Standard)
                     {
-                        cmd.Parameters.Add(new SQLiteParameter(DbType.String, dr["default_single"]));
-                        cmd.Parameters.Add(new SQLiteParameter(DbType.String, dr["default_team"]));
+                        cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)dr["default_single"]));
+                        cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)dr["default_team"]));
                         cmd.Parameters.Add(new SQLiteParameter(DbType.Boolean, dr["default_half"]));
-                        cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["CON_ID"]));
+                        cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["CON_ID"]));
                     }
                     else if (provider == DataProvider.ChampionShip)
                     {
-                        cmd.Parameters.Add(new SQLiteParameter(DbType.String, dr["single"]));
-                        cmd.Parameters.Add(new SQLiteParameter(DbType.String, dr["team"]));
+                        cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)dr["single"]));
+                        cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)dr["team"]));
                         cmd.Parameters.Add(new SQLiteParameter(DbType.Boolean, dr["half"]));
-                        cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["CON_ID"]));
+                        cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["CON_ID"]));
                     }
                     cmd.ExecuteNonQuery(); cmd.Dispose(); cmd = null;
                 }
@@ -335,16 +335,16 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.StartUp
                     // empty string is stored when the setting is absent.
                     strCmd = "UPDATE CS_SETTINGS SET val=? WHERE param=?";
                     cmd = (SQLiteCommand)connection.CreateCommand(strCmd);
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, this.DataSource.GetSetting(provider, PublicConstants.Settings.Names.RULESET, "") ?? ""));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, PublicConstants.Settings.Names.RULESET));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)this.DataSource.GetSetting(provider, PublicConstants.Settings.Names.RULESET, "") ?? ""));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)PublicConstants.Settings.Names.RULESET));
                     int updated = cmd.ExecuteNonQuery(); cmd.Dispose(); cmd = null;
                     // der generierte Dummy hat keinen ruleset-eintrag in den settings
                     if (updated == 0)
                     {
                         strCmd = "INSERT INTO CS_SETTINGS VALUES(?, ?);";
                         cmd = (SQLiteCommand)connection.CreateCommand(strCmd);
-                        cmd.Parameters.Add(new SQLiteParameter(DbType.String, PublicConstants.Settings.Names.RULESET));
-                        cmd.Parameters.Add(new SQLiteParameter(DbType.String, this.DataSource.GetSetting(provider, "ruleset", "") ?? ""));
+                        cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)PublicConstants.Settings.Names.RULESET));
+                        cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)this.DataSource.GetSetting(provider, "ruleset", "") ?? ""));
                         cmd.ExecuteNonQuery(); cmd.Dispose(); cmd = null;
                     }
                 }
@@ -370,10 +370,10 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.StartUp
                     
                     cmd = (SQLiteCommand)connection.CreateCommand(strCmd);
                     
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, dr["default_single"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, dr["default_team"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)dr["default_single"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)dr["default_team"]));
                     cmd.Parameters.Add(new SQLiteParameter(DbType.Boolean, dr["default_half"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["CON_ID"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["CON_ID"]));
                     cmd.ExecuteNonQuery(); cmd.Dispose(); cmd = null;
 
                     // update CS_RULES_DEFAULT
@@ -385,10 +385,10 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.StartUp
 
                     cmd = (SQLiteCommand)connection.CreateCommand(strCmd); 
                     
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, dr["default_single"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, dr["default_team"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)dr["default_single"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)dr["default_team"]));
                     cmd.Parameters.Add(new SQLiteParameter(DbType.Boolean, dr["default_half"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["CON_ID"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["CON_ID"]));
                     cmd.ExecuteNonQuery(); cmd.Dispose(); cmd = null;
 
                 }
@@ -444,9 +444,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.StartUp
                         {
                             strCmd = "Insert into CS_SORTING_NAMES (SORT_NUM, SORT_NAME, SORT_TYPE) values(?, ?, ?)";
                             cmd = (SQLiteCommand)connection.CreateCommand(strCmd);
-                            cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["SORT_NUM"]));
-                            cmd.Parameters.Add(new SQLiteParameter(DbType.String, dr["SORT_NAME"]?.ToString()));
-                            cmd.Parameters.Add(new SQLiteParameter(DbType.String, dr["SORT_TYPE"]?.ToString()));
+                            cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["SORT_NUM"]));
+                            cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)dr["SORT_NAME"]?.ToString()));
+                            cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)dr["SORT_TYPE"]?.ToString()));
                             cmd.ExecuteNonQuery(); cmd.Dispose(); cmd = null;
 
                             // The column list and the placeholder list are built from the same
@@ -484,10 +484,10 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.StartUp
                                 // throws.
                                 strCmd = "INSERT INTO CS_SORTING_TMP ( VID, " + strInsertColumnNames + ") " + vals;
                                 cmd = (SQLiteCommand)connection.CreateCommand(strCmd);
-                                cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["VID"]));
+                                cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["VID"]));
                                 foreach (string col in insertColumnNames)
                                 {
-                                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr[col]));
+                                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr[col]));
                                 }
                                 cmd.ExecuteNonQuery(); cmd.Dispose(); cmd = null;
                             }
@@ -518,9 +518,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.StartUp
                         {
                             strCmd = "Insert into CS_SORTING_NAMES (SORT_NUM, SORT_NAME, SORT_TYPE) values(?, ?, ?)";
                             cmd = (SQLiteCommand)connection.CreateCommand(strCmd);
-                            cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["SORT_NUM"]));
-                            cmd.Parameters.Add(new SQLiteParameter(DbType.String, dr["SORT_NAME"]?.ToString()));
-                            cmd.Parameters.Add(new SQLiteParameter(DbType.String, dr["SORT_TYPE"]?.ToString()));
+                            cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["SORT_NUM"]));
+                            cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)dr["SORT_NAME"]?.ToString()));
+                            cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)dr["SORT_TYPE"]?.ToString()));
                             cmd.ExecuteNonQuery(); cmd.Dispose(); cmd = null;
                         }
 
@@ -529,10 +529,10 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.StartUp
                         {
                             strCmd = "INSERT INTO CS_SORTING_DYNAMIC ( SORT_NUM, SORT_KEY, SORT_DESC, ROW_NUM) VALUES(?, ?, ?, ?)";
                             cmd = (SQLiteCommand)connection.CreateCommand(strCmd);
-                            cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["SORT_NUM"]));
-                            cmd.Parameters.Add(new SQLiteParameter(DbType.String, dr["SORT_KEY"]?.ToString()));
-                            cmd.Parameters.Add(new SQLiteParameter(DbType.String, dr["SORT_DESC"]?.ToString()));
-                            cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["ROW_NUM"]));
+                            cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["SORT_NUM"]));
+                            cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)dr["SORT_KEY"]?.ToString()));
+                            cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)dr["SORT_DESC"]?.ToString()));
+                            cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["ROW_NUM"]));
                             cmd.ExecuteNonQuery(); cmd.Dispose(); cmd = null;
                         }
                         sortings.Dispose();
@@ -559,26 +559,26 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.StartUp
                              " geo_coord, sk15, sk30, skFITAFrei, skFITAHalle, skFITAFeld, skWurfscheibe, sk10mLfd, sk50mLfd, skLichtgewehr, skBlasrohr)" +
                              " VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)";
                     cmd = (SQLiteCommand)connection.CreateCommand(strCmd);
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["LID"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, dr["label"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["sk10"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["sk25"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["sk50"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["sk100"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["sk300"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, dr["address"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, dr["phone"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, dr["geo_coord"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["sk15"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["sk30"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["skFITAFrei"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["skFITAHalle"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["skFITAFeld"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["skWurfscheibe"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["sk10mLfd"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["sk50mLfd"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["skLichtgewehr"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["skBlasrohr"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["LID"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)dr["label"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["sk10"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["sk25"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["sk50"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["sk100"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["sk300"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)dr["address"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)dr["phone"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)dr["geo_coord"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["sk15"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["sk30"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["skFITAFrei"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["skFITAHalle"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["skFITAFeld"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["skWurfscheibe"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["sk10mLfd"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["sk50mLfd"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["skLichtgewehr"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["skBlasrohr"]));
                     cmd.ExecuteNonQuery(); cmd.Dispose(); cmd = null;
                 }
                 locations.Dispose();
@@ -594,8 +594,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.StartUp
                 {
                     strCmd = "INSERT INTO CS_CLUBS_PRINT_OPTIONS (VID, shortname) VALUES (?, ?)";
                     cmd = (SQLiteCommand)connection.CreateCommand(strCmd);
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["VID"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, dr["shortname"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["VID"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)dr["shortname"]));
                     cmd.ExecuteNonQuery(); cmd.Dispose(); cmd = null;
                 }
                 clubsProoptions.Dispose();
@@ -613,8 +613,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.StartUp
                 {
                     strCmd = "UPDATE CS_DISCIPLINES SET print_label = ? WHERE DIS_ID = ?";
                     cmd = (SQLiteCommand)connection.CreateCommand(strCmd);
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, dr["print_label"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, dr["DIS_ID"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)dr["print_label"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)dr["DIS_ID"]));
                     cmd.ExecuteNonQuery(); cmd.Dispose(); cmd = null;
                 }
             }
@@ -637,8 +637,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.StartUp
                         {
                             strCmd = "UPDATE CS_CLASSES SET print_label=? WHERE CLA_ID=?";
                             cmd = (SQLiteCommand)connection.CreateCommand(strCmd);
-                            cmd.Parameters.Add(new SQLiteParameter(DbType.String, dr["shortlabel"]));
-                            cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["CLA_ID"]));
+                            cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)dr["shortlabel"]));
+                            cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["CLA_ID"]));
                             cmd.ExecuteNonQuery(); cmd.Dispose(); cmd = null;
                         }
                         // The table is cleared but kept. The next class set then replaces cdt, and
@@ -669,7 +669,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.StartUp
                     cmd = (SQLiteCommand)connection.CreateCommand(strCmd);
                     cmd.Parameters.Add(new SQLiteParameter(DbType.Double, dr["entryfees_s"]));
                     cmd.Parameters.Add(new SQLiteParameter(DbType.Double, dr["entryfees_t"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, disId));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)disId));
                     cmd.ExecuteNonQuery(); cmd.Dispose(); cmd = null;
 
                     // The per-discipline fee rows update existing CS_ENTRYFEES rows by CON_ID.
@@ -683,7 +683,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.StartUp
                             cmd = (SQLiteCommand)connection.CreateCommand(strCmd);
                             cmd.Parameters.Add(new SQLiteParameter(DbType.Double, cur["sm_single"]));
                             cmd.Parameters.Add(new SQLiteParameter(DbType.Double, cur["sm_team"]));
-                            cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, cur["CON_ID"]));
+                            cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)cur["CON_ID"]));
                             cmd.ExecuteNonQuery(); cmd.Dispose(); cmd = null;
                         }
                     }
@@ -700,14 +700,14 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.StartUp
                 {
                     strCmd = "INSERT INTO CS_ADDRESSES_SAVED_BANK_DATA (VID, institute, blz, ktonr, owner, paysmanual, mandatref, mandatval) VALUES (?, ?, ?, ?, ?, ?, ?, ?);";
                     cmd = (SQLiteCommand)connection.CreateCommand(strCmd);
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, dr["VID"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, dr["institute"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, dr["blz"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, dr["ktonr"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, dr["owner"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.Int32, (object)dr["VID"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)dr["institute"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)dr["blz"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)dr["ktonr"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)dr["owner"]));
                     cmd.Parameters.Add(new SQLiteParameter(DbType.Boolean, dr["paysmanual"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, dr["mandatref"]));
-                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, dr["mandatval"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)dr["mandatref"]));
+                    cmd.Parameters.Add(new SQLiteParameter(DbType.String, (object)dr["mandatval"]));
                     cmd.ExecuteNonQuery(); cmd.Dispose(); cmd = null;
                 }
             }
@@ -718,8 +718,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.StartUp
             // so the settings row must already exist.
             strCmd = "UPDATE CS_SETTINGS SET val=? where param=?";
             DbCommand update = connection.CreateCommand(strCmd);
-            update.Parameters.Add(new SQLiteParameter(DbType.String, _project_info.Title));
-            update.Parameters.Add(new SQLiteParameter(DbType.String, "startInfoPrintTitle"));
+            update.Parameters.Add(new SQLiteParameter(DbType.String, (object)_project_info.Title));
+            update.Parameters.Add(new SQLiteParameter(DbType.String, (object)"startInfoPrintTitle"));
             update.ExecuteNonQuery();
             update.Dispose();
 
