@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using Timer = System.Windows.Forms.Timer;
@@ -12,6 +13,10 @@ using de.allalia.ChampionSeries.Modules.Configurator.data;
 using de.allalia.ChampionSeries.Modules.Configurator.db;
 using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_0_Commons;
 using de.allalia.ChampionSeries.Modules.Configurator.view.managers.clubmanager;
+using de.allalia.ChampionSeries.Modules.Configurator.view.managers.limitmanager;
+using de.allalia.ChampionSeries.Modules.Configurator.view.managers.locationmanager;
+using de.allalia.ChampionSeries.Modules.Configurator.view.managers.projectmanager;
+using de.allalia.ChampionSeries.Modules.Configurator.view.managers.projectmanager.Startup2;
 using de.allalia.ChampionSeries.Modules.Configurator.view.managers.membermanager;
 using de.allalia.ChampionSeries.Framework.Objects.StaticData;
 using de.allalia.Framework.Licence;
@@ -124,6 +129,7 @@ namespace ChampionSeries.Tests.Configurator
                 manager.Controls.Find("tbLastname", true).Single().Text = "Muster";
                 manager.Controls.Find("tbFirstname", true).Single().Text = "Erika";
                 ((Button)manager.Controls.Find("btSave", true).Single()).PerformClick();
+                Assert.Equal(new[] { "54321000001  SV Neudorf" }, ((ListBox)manager.Controls.Find("lbMemberships", true).Single()).Items.Cast<string>());
             }
             Person person = DB_Members.GetPersonByWKP("54321000001");
             Assert.Equal("Muster", person.Lastname);
@@ -148,6 +154,72 @@ namespace ChampionSeries.Tests.Configurator
             Assert.Equal("SV Altdorf", DB_Clubs.GetClubName("22222"));
         }
 
+        [Fact]
+        public void ProjectManagerCreatesAChampionshipThatAppearsInTheProjectList()
+        {
+            ChampionshipControl.Configurator.SilentExitMode = true;
+            ChampionshipControl.Configurator.Close();
+            Answering(() =>
+            {
+                var manager = new ProjectManager();
+                manager.Show();
+                ((Button)manager.Controls.Find("btNew", true).Single()).PerformClick();
+            }, f =>
+            {
+                if (!(f is StartupAssistant)) { f.Close(); return; }
+                f.Controls.Find("tbTitle", true).Single().Text = "Bezirksmeisterschaft";
+                ((Button)f.Controls.Find("btFinish", true).Single()).PerformClick();
+            });
+            Assert.Equal("Bezirksmeisterschaft", ChampionshipControl.Instance.ProjectInfo.Title);
+            Assert.Contains(ModuleContext.Instance.ProjectControl.Projects, p => p.Title == "Bezirksmeisterschaft");
+        }
+
+        [Fact]
+        public void ManagersRefuseTheirHarmlessMistakes()
+        {
+            Assert.Single(Answering(() =>
+            {
+                using (var manager = new MemberManager())
+                {
+                    manager.Show();
+                    manager.Controls.Find("tbWKP", true).Single().Text = "99999000001";
+                    manager.Controls.Find("tbLastname", true).Single().Text = "Ohneverein";
+                    manager.Controls.Find("tbFirstname", true).Single().Text = "Max";
+                    ((Button)manager.Controls.Find("btSave", true).Single()).PerformClick();
+                }
+            }));
+            Assert.Null(DB_Members.GetPersonByWKP("99999000001"));
+
+            Assert.Single(Answering(() =>
+            {
+                using (var manager = new LocationManager())
+                {
+                    manager.Show();
+                    var table = (DataTable)((DataGridView)manager.Controls.Find("dgvLocations", true).Single()).DataSource;
+                    foreach (string label in new[] { "Halle Nord", "halle nord" })
+                    {
+                        DataRow row = table.NewRow();
+                        row["label"] = label;
+                        table.Rows.Add(row);
+                    }
+                    ((Button)manager.Controls.Find("btSave", true).Single()).PerformClick();
+                }
+            }));
+            Assert.Null(DB_Locations.GetLocation("Halle Nord"));
+
+            int conId = ContestControl.GetAllowedContests().First().CON_ID;
+            Assert.Single(Answering(() =>
+            {
+                using (var manager = new LimitManager())
+                {
+                    manager.Show();
+                    manager.Controls.Find("tbSingleLimit", true).Single().Text = "zehn";
+                    ((Button)manager.Controls.Find("btSave", true).Single()).PerformClick();
+                }
+            }));
+            Assert.NotEqual("zehn", DBAccess.Connection.GetString("SELECT single_limit FROM CS_LIMIT WHERE CON_ID=" + conId));
+        }
+
         private static void Club(string vid, string name)
         {
             using (var cmd = DBAccess.Connection.CreateCommand("INSERT OR IGNORE INTO CS_CLUBS VALUES (?, ?, '')"))
@@ -158,18 +230,20 @@ namespace ChampionSeries.Tests.Configurator
             }
         }
 
-        /// <summary>Runs the action; every message box it opens is closed and counted.</summary>
-        private static List<string> Answering(Action action)
+        /// <summary>Runs the action; every modal form it opens is answered (default: closed) and counted.</summary>
+        private static List<string> Answering(Action action, Action<Form> answer = null)
         {
             var opened = new List<string>();
             var timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
+                timer.Stop();
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
                 {
                     opened.Add(f.Text);
-                    f.Close();
+                    (answer ?? (form => form.Close()))(f);
                 }
+                timer.Start();
             };
             timer.Start();
             try { action(); } finally { timer.Stop(); timer.Dispose(); }

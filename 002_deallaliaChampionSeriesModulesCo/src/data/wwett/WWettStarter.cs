@@ -213,12 +213,12 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.wwett
                     this.ImportPerson.Sex = this.ImportPerson.SourcePerson.Sex;
 
                     // Update of classes is not allowed
-                    this.ImportPerson.ClassByBirth = this.ImportPerson.SourcePerson.ClassByBirth;
-                    this.ImportPerson.ClassDeclaredStandard = this.ImportPerson.SourcePerson.ClassDeclaredStandard;
-                    this.ImportPerson.ClassDeclaredBenchrest = this.ImportPerson.SourcePerson.ClassDeclaredBenchrest;
-                    this.ImportPerson.ClassDeclaredArchery = this.ImportPerson.SourcePerson.ClassDeclaredArchery;
-                    this.ImportPerson.ClassDisabledGun = this.ImportPerson.SourcePerson.ClassDisabledGun;
-                    this.ImportPerson.ClassDisabledPistol = this.ImportPerson.SourcePerson.ClassDisabledPistol;
+                    this.ImportPerson.ClassCodeByBirth = this.ImportPerson.SourcePerson.ClassCodeByBirth;
+                    this.ImportPerson.ClassCodeDeclaredStandard = this.ImportPerson.SourcePerson.ClassCodeDeclaredStandard;
+                    this.ImportPerson.ClassCodeDeclaredBenchrest = this.ImportPerson.SourcePerson.ClassCodeDeclaredBenchrest;
+                    this.ImportPerson.ClassCodeDeclaredArchery = this.ImportPerson.SourcePerson.ClassCodeDeclaredArchery;
+                    this.ImportPerson.ClassCodeDisabledGun = this.ImportPerson.SourcePerson.ClassCodeDisabledGun;
+                    this.ImportPerson.ClassCodeDisabledPistol = this.ImportPerson.SourcePerson.ClassCodeDisabledPistol;
                     return true;
                 }
                 else
@@ -241,19 +241,19 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.wwett
         public int getWertungsClass()
         {
             if (this.ImportPerson.GetClassDisabled(this.DisciplineID) > 0
-                && Configurator.controls.DisciplineControl.GetClassConfig(this.DisciplineID).isSingleAllowed(this.ImportPerson.GetClassDisabled(this.DisciplineID)))
+                && Configurator.controls.DisciplineControl.GetClassConfig(Configurator.controls.DisciplineControl.Get(this.DisciplineID).DIS_ID).IsSingleAllowed(Configurator.controls.ClassSetControl.Classes[this.ImportPerson.GetClassDisabled(this.DisciplineID)]))
             {
                 return this.ImportPerson.GetClassDisabled(this.DisciplineID);
             }
             else
             {
-                if (ImportPerson.GetClassDeclared(((Discipline)Configurator.controls.DisciplineControl.Disciplines[this.DisciplineID]).GetClassSet().Label) == 0)
+                if (ImportPerson.GetClassDeclared(Configurator.controls.DisciplineControl.Get(this.DisciplineID).GetClassSet().Label) == 0)
                 {
-                    return (Configurator.controls.DisciplineControl.Disciplines[this.DisciplineID] as Discipline).GetClassSet().GetClassByAge(this.ImportPerson.Birthdate, this.ImportPerson.Sex);
+                    return Configurator.controls.DisciplineControl.Get(this.DisciplineID).GetClassSet().GetClassByAge(this.ImportPerson.Birthdate, this.ImportPerson.Sex).CLA_ID;
                 }
                 else
                 {
-                    return ImportPerson.GetClassDeclared(((Discipline)Configurator.controls.DisciplineControl.Disciplines[this.DisciplineID]).GetClassSet().Label);
+                    return ImportPerson.GetClassDeclared(Configurator.controls.DisciplineControl.Get(this.DisciplineID).GetClassSet().Label);
                 }
             }
         }
