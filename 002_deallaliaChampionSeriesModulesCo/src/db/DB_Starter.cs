@@ -1443,7 +1443,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
             //Anonymisierte Sportler werden hier nicht gefiltert, da die Daten an den Enthüller bzw. RTransm übergeben werden
 
             string s = "SELECT s.SID, c.CON_ID, c.DIS_ID, p.name, p.firstname, " +
-                       "v.VID, v.name AS club, sr.result, p.birth, m.WKP, s.forward, s.forwardTo, sr.disq, s.nzQ, n.nzq_text " +
+                       "v.VID, v.name AS club, sr.result, p.birth, s.WKP, s.forward, s.forwardTo, sr.disq, s.nzQ, n.nzq_text " +
                        "FROM (CS_CLUBS v INNER JOIN ((((CS_CONTESTS c INNER JOIN CS_STARTS s ON c.CON_ID = s.CON_ID) INNER JOIN CS_START_RESULT sr ON s.SID = sr.SID) LEFT JOIN CS_NZQ n on sr.nzq_reason=n.nzq_id) " +
                                             "INNER JOIN CS_MEMBERSHIPS m ON s.WKP = m.WKP) ON v.VID = m.VID) INNER JOIN CS_PERSONS p ON m.PID = p.PID " +
                        (String.IsNullOrEmpty(contests_clause) ? "" : "WHERE " + contests_clause + " ") +

@@ -5,12 +5,14 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using ChampionSeries.Tests.Export;
+using ChampionSeries.Tests.Fixture;
 using de.allalia.ChampionSeries.Framework.Objects.ShootingData;
+using de.allalia.ChampionSeries.Modules.Configurator;
 using de.allalia.ChampionSeries.Modules.Configurator.controls;
 using de.allalia.ChampionSeries.Modules.Configurator.data;
 using de.allalia.ChampionSeries.Modules.Configurator.db;
 using de.allalia.ChampionSeries.Modules.Configurator.io.exchange.retransmission;
-using de.allalia.Framework.Licence;
+using LicenceHost = de.allalia.Framework.Licence.LicenceHost;
 using de.allalia.Framework.Licence.Data;
 using Xunit;
 
@@ -23,9 +25,11 @@ namespace ChampionSeries.Tests.Configurator
         [Fact]
         public void WWettLvm_SingleFileHoldsTheForwardedStarters()
         {
+            _ = BehindChecks.Settings;
             using (var cs = new ExportChampionship())
             using (var owner = new Form())
             {
+                ModuleContext.Instance.Init();
                 LicenceHost.CurrentLicence.LicenceType = LicenceType.BSSB_KK;
                 LicenceHost.CurrentLicence.Numbers = new List<string> { "10" };
                 // Adler (SID 1) and Conrad (SID 3) go on to the DBU, the others stay
