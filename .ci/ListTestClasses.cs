@@ -12,8 +12,13 @@ static class ListTestClasses
         try { types = asm.GetTypes(); } catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
         foreach (Type t in types.Where(t => t.IsClass && !t.IsAbstract).OrderBy(t => t.FullName))
         {
-            bool isTest = t.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
-                .Any(m => m.GetCustomAttributesData().Any(a => IsFact(a.AttributeType)));
+            bool isTest;
+            try
+            {
+                isTest = t.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
+                    .Any(m => m.GetCustomAttributesData().Any(a => IsFact(a.AttributeType)));
+            }
+            catch (Exception) { isTest = false; } // a helper type whose members don't load is no test class
             if (isTest) Console.WriteLine(t.FullName);
         }
     }

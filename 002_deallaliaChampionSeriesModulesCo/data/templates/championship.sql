@@ -318,6 +318,7 @@ INSERT INTO CS_SETTINGS (param, val) VALUES ('startInfoPrintTitle', 'Meisterscha
 -- class sets and classes (CLA_ID unique over all sets; sex: 0 male, 1 female, 2 both;
 -- type: 0 standard, 1 junior, 2 senior; birth dates from min_date to max_date; dates are
 -- text as DBObjects.ToSqliteDate writes them)
+INSERT INTO CS_CLASS_SETS (CLS_ID, label) VALUES (0, 'Keine Klasseneinteilung');
 INSERT INTO CS_CLASS_SETS (CLS_ID, label) VALUES (1, 'Altersklassen');
 INSERT INTO CS_CLASS_SETS (CLS_ID, label) VALUES (2, 'Offene Klassen');
 INSERT INTO CS_CLASSES (CLA_ID, code, CLS_ID, label, print_label, min_date, max_date, sex, injured, selfmade, type) VALUES

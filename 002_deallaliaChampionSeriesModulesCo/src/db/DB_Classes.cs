@@ -101,7 +101,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
                 "  FROM CS_CLASSES c" +
                 " WHERE cls_id=@cls_id " +
                 "   AND injured=false " +
-                "   AND (sex=" + ((int)Framework.Objects.ObjectConstants.DB.Sex.MALE).ToString() +
+                "   AND (sex=" + ((int)Framework.Objects.ObjectConstants.DB.Sex.BOTH).ToString() +
                 " OR sex=@sex) " +
                 "   AND strftime('%Y-%m-%d',@dt) BETWEEN DATE(min_date) AND DATE(max_date) ";
 
@@ -125,7 +125,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
                         "  FROM CS_CLASSES c" +
                         " WHERE cls_id= " + ((int)Framework.Objects.ObjectConstants.DB.ClassType.SYROVAN).ToString() +
                         "   AND injured=false " +
-                        "   AND (sex=" + ((int)Framework.Objects.ObjectConstants.DB.Sex.MALE).ToString() +
+                        "   AND (sex=" + ((int)Framework.Objects.ObjectConstants.DB.Sex.BOTH).ToString() +
                         " OR sex=@sex) " +
                         "   AND strftime('%Y-%m-%d',@dt) BETWEEN DATE(min_date) AND DATE(max_date) ";
                     com =(System.Data.SQLite.SQLiteCommand)  DBAccess.Connection.CreateCommand(sql);

@@ -73,7 +73,7 @@ namespace ChampionSeries.Tests.Configurator
                     Assert.True(DB_Disciplines.GetDisciplines().Count >= 2);
                     var sets = DB_ClassSets.GetClassSets();
                     Assert.NotEmpty(sets);
-                    Assert.True(DB_Classes.GetClasses(sets[0].CLS_ID).Count >= 2);
+                    Assert.True(sets.Any(s => DB_Classes.GetClasses(s.CLS_ID).Count >= 2));
                     ContestControl.Init();
                     Assert.True(ContestControl.AllContests.Count >= 2);
                     Assert.True(DBAccess.Connection.GetInt("SELECT count(*) FROM V_CS_RULES", 0) >= 2);

@@ -1,60 +1,50 @@
-using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using System.Xml.Linq;
-using Subsembly.Sepa;
+using ChampionSeries.Tests.Export;
+using de.allalia.ChampionSeries.Framework.Objects.StaticData;
+using de.allalia.ChampionSeries.Modules.Configurator.db;
+using de.allalia.ChampionSeries.Modules.Configurator.io.printing.invoice;
 using Xunit;
 
 namespace ChampionSeries.Tests.Documents
 {
-    /// <summary>The SEPA export builds its pain.008 message as SEPAExport.CreateExport does.</summary>
+    /// <summary>
+    /// The SEPA export of the entry fees (CalculationDialog.ExportSepa): the settings dialog's
+    /// values, the clubs' invoices and SEPAExport.CreateExport writing the pain.008 file.
+    /// </summary>
     public class SepaTests
     {
         [Fact]
-        public void DirectDebitXmlHoldsTheDebitsGiven()
+        public void ExportDebitsValidClubsAndLogsTheFaultyOne()
         {
-            SepaMessageInfo messageInfo = SepaMessageInfo.Create(SepaWellKnownMessageInfos.SepaPain_008_001_2);
-            var initiation = (SepaDirectDebitPaymentInitiation)messageInfo.NewMessage();
-            initiation.InitiatingParty.Name = "Schützenbund";
-            var info = (SepaDirectDebitPaymentInformation)initiation.NewPaymentInformation();
-            info.CreditorAccountIBAN = new SepaIBAN(SepaIBAN.Capture("de89 3704 0044 0532 0130 00"));
-            info.CreditorAgentBIC = new SepaBIC(SepaBIC.Capture("COBADEFFXXX"));
-            info.LocalInstrumentCode = "CORE";
-            info.SequenceType = "RCUR";
-            info.RequestedCollectionDate = new DateTime(2026, 6, 1);
-            initiation.PaymentInformations.Add(info);
-            foreach (var (club, amount) in new[] { ("SV Musterdorf", 12.50m), ("SG Beispiel", 30m) })
+            using (var cs = new ExportChampionship())
             {
-                var t = (SepaDirectDebitTransactionInformation)info.NewTransactionInformation();
-                t.Debtor.Name = SepaUtil.EnforceName(club);
-                t.DebtorAccountIBAN = new SepaIBAN("DE89370400440532013000");
-                t.MandateIdentification = SepaUtil.EnforceIdentification("M " + club);
-                t.CreditorSchemeIdentification = SepaCreditorID.Capture("DE98ZZZ09999999999");
-                t.RemittanceInformation = SepaUtil.EnforceCharset("Gebühr [1]", '.');
-                t.Amount = amount;
-                info.TransactionInformations.Add(t);
+                DBAccess.Connection.Execute("UPDATE CS_ADDRESSES SET ktonr='DE89370400440532013000', blz='COBADEFFXXX', mandatref='M 1001', mandatval='01.02.2020', paysmanual=0 WHERE VID=1001");
+                DBAccess.Connection.Execute("UPDATE CS_ADDRESSES SET ktonr='DE89370400440532013001', blz='COBADEFFXXX', mandatref='M1002', mandatval='01.02.2020', paysmanual=0 WHERE VID=1002");
+                foreach (var (key, value) in new[] { ("invoicePayReason", "Startgeld [VEREINSNR]/[NUMMER]"), ("invoiceReceiverName", "Schützenbund"),
+                    ("invoiceBlz", "COBADEFFXXX"), ("invoiceKonto", "DE89370400440532013000"), ("invoiceRequestedCollectionDate", "01.06.2026"),
+                    ("invoiceCreditorIdentifier", "DE98ZZZ09999999999"), ("invoiceNumber", "7") })
+                    DBAccess.Settings.SetString(key, value);
+                var invoices = CalculationDialog.CreateInvoices(CalculationDialog.CreatePages(new List<Club> { DB_Clubs.GetClubObject(1001), DB_Clubs.GetClubObject(1002) }, false));
+
+                var dialog = new SEPASettingDialog();
+                dialog.Show();
+                ((Button)dialog.Controls.Find("btExport", true)[0]).PerformClick();
+                object export = typeof(SEPASettingDialog).GetField("sepaExport", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                string file = Path.Combine(cs.Dir, "sepa.xml");
+                Assert.Equal(-2, export.GetType().GetMethod("CreateExport").Invoke(export, new object[] { invoices, file }));
+
+                XNamespace ns = "urn:iso:std:iso:20022:tech:xsd:pain.008.001.02";
+                XElement debit = XDocument.Load(file).Descendants(ns + "DrctDbtTxInf").Single();
+                Assert.Equal("16.00", debit.Element(ns + "InstdAmt").Value);
+                Assert.Equal("M1001", debit.Descendants(ns + "MndtId").Single().Value);
+                Assert.Equal("Startgeld 1001/7", debit.Descendants(ns + "Ustrd").Single().Value);
+                Assert.Contains("[FEHLER ] 1002 SG Süd: Ungültige IBAN", File.ReadAllText(Path.Combine(cs.Dir, "sepa-Protokoll.txt")));
             }
-
-            string file = Path.Combine(Path.GetTempPath(), "cs-sepa-" + Path.GetRandomFileName() + ".xml");
-            new SepaDocument(messageInfo, initiation).WriteDocument(file);
-            XDocument xml = XDocument.Load(file);
-            XNamespace ns = "urn:iso:std:iso:20022:tech:xsd:pain.008.001.02";
-            Assert.Equal("2", xml.Descendants(ns + "GrpHdr").Single().Element(ns + "NbOfTxs").Value);
-            Assert.Equal("42.50", xml.Descendants(ns + "GrpHdr").Single().Element(ns + "CtrlSum").Value);
-            var debits = xml.Descendants(ns + "DrctDbtTxInf").ToList();
-            Assert.Equal(new[] { "12.50", "30.00" }, debits.Select(d => d.Element(ns + "InstdAmt").Value));
-            Assert.Equal("SVMusterdorf", debits[0].Descendants(ns + "MndtId").Single().Value.Substring(1));
-            Assert.Equal("Gebuehr .1.", debits[0].Descendants(ns + "Ustrd").Single().Value);
-            File.Delete(file);
-        }
-
-        [Theory]
-        [InlineData("DE89370400440532013000", true)]
-        [InlineData("DE89370400440532013001", false)]
-        [InlineData("DE8937040044", false)]
-        public void IbanCheckDigits(string iban, bool valid)
-        {
-            Assert.Equal(valid, SepaIBAN.IsValid(SepaIBAN.Capture(iban)));
         }
     }
 }

@@ -1,4 +1,11 @@
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using ChampionSeries.Tests.Printing;
+using de.allalia.ChampionSeries.Modules.Configurator.data;
+using de.allalia.ChampionSeries.Modules.Configurator.data.printobjects;
+using de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultBook;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Validation;
 using de.allalia.Libraries.OfficeExport.Excel;
@@ -7,35 +14,34 @@ using Xunit;
 
 namespace ChampionSeries.Tests.Documents
 {
-    public class SpreadsheetTests
+    public class SpreadsheetTests : IClassFixture<PrintChampionship>
     {
         private static string TempFile() => Path.Combine(Path.GetTempPath(), "cs-xlsx-" + Path.GetRandomFileName() + ".xlsx");
 
-        /// <summary>The result book and office export write cells as ExportPageToExcel does and save an .xlsx.</summary>
+        /// <summary>
+        /// The result book's Excel export (Resultbook.ExportResultbookToExcel): each page writes
+        /// its rows on one sheet, the starters with place, name, club and result.
+        /// </summary>
         [Fact]
-        public void CellsRoundTripThroughValidXlsx()
+        public void ResultBookExportsStartersToValidXlsx()
         {
+            var props = new ResultPrintProperties(true, true, false, true, true, true, true, true, true, int.MaxValue, true, true, true, false, false, false, 0, false, true);
+            var book = new ResultbookPrintHandler(props, new List<Contest> { PrintChampionship.LgHerren }, false, null).Resultbook;
             string file = TempFile();
             using (SLDocument sd = new SLDocument())
             {
-                SLStyle bold = sd.CreateStyle();
-                bold.Font.Bold = true;
-                sd.SetCellValue(1, 1, "Verein Ä");
-                sd.SetCellStyle(1, 1, bold);
-                sd.SetCellValue(2, 1, 42);
-                sd.SetCellValue(2, 2, 387.5m);
-                sd.SetCellValue(2, 3, new System.DateTime(2026, 5, 1));
-                sd.AutoFitColumn(1);
+                int row = 1;
+                foreach (object page in (System.Collections.IEnumerable)typeof(Resultbook).GetField("_lResultbookPages", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(book))
+                    row = (int)page.GetType().GetMethod("ExportPageToExcel").Invoke(page, new object[] { sd, row });
                 sd.SaveAs(file);
             }
             using (SpreadsheetDocument package = SpreadsheetDocument.Open(file, false))
                 Assert.Empty(new OpenXmlValidator().Validate(package));
 
             SLDocument back = new SLDocument(file);
-            Assert.Equal("Verein Ä", back.GetCellValueAsString(1, 1));
-            Assert.Equal(42, back.GetCellValueAsInt32(2, 1));
-            Assert.Equal(387.5, back.GetCellValueAsDouble(2, 2));
-            Assert.Equal(new System.DateTime(2026, 5, 1).ToOADate(), back.GetCellValueAsDouble(2, 3));
+            int adler = Enumerable.Range(1, 200).First(r => back.GetCellValueAsString(r, 2).Contains("Adler"));
+            Assert.Equal("SV Nord", back.GetCellValueAsString(adler, 3));
+            Assert.Equal("390", back.GetCellValueAsString(adler, 5));
             File.Delete(file);
         }
 

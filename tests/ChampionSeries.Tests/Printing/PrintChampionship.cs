@@ -135,8 +135,24 @@ namespace ChampionSeries.Tests.Printing
             }
         }
 
-        /// <summary>The text drawn into the PDF file.</summary>
-        public static string PdfText(string file) => Documents.PdfOutputTests.PdfContent(file);
+        /// <summary>The text drawn into the PDF file: its inflated (Flate) streams.</summary>
+        public static string PdfText(string file)
+        {
+            byte[] raw = File.ReadAllBytes(file);
+            string pdf = System.Text.Encoding.ASCII.GetString(raw);
+            var content = new System.Text.StringBuilder();
+            for (int i = pdf.IndexOf("stream\n"); i >= 0; i = pdf.IndexOf("stream\n", i + 1))
+            {
+                try
+                {
+                    using (var z = new System.IO.Compression.DeflateStream(new MemoryStream(raw, i + 9, raw.Length - i - 9), System.IO.Compression.CompressionMode.Decompress))
+                    using (var r = new StreamReader(z, System.Text.Encoding.ASCII))
+                        content.Append(r.ReadToEnd());
+                }
+                catch (Exception) { } // not a Flate stream
+            }
+            return content.ToString();
+        }
 
         public static string NewPdf() => Path.Combine(Folder, Guid.NewGuid().ToString("N") + ".pdf");
     }

@@ -1,14 +1,23 @@
+using System;
 using System.Data;
+using System.IO;
+using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 using C1.Win.C1SplitContainer;
+using ChampionSeries.Tests.Fixture;
+using de.allalia.ChampionSeries.Modules.Configurator.view.elements;
+using de.allalia.ChampionSeries.Modules.RecordList;
+using de.allalia.ChampionSeries.Modules.RecordList.Control;
+using de.allalia.ChampionSeries.Modules.RecordList.Data;
+using de.allalia.ChampionSeries.Modules.RecordList.View;
 using Xunit;
 
 namespace ChampionSeries.Tests.Stubs
 {
     /// <summary>
-    /// Part 008's C1SplitContainer lays out its panels; the grid stand-ins show and filter a
-    /// bound DataTable through their filter rows, as the record list and configurator bind them.
+    /// Part 008's C1SplitContainer lays out its panels; the record list and the start plan grid
+    /// filter their bound tables through the grids' filter rows.
     /// </summary>
     public class GridAndSplitterTests
     {
@@ -84,45 +93,48 @@ namespace ChampionSeries.Tests.Stubs
             }
         }
 
+        /// <summary>The record list (005) filters its entries through the grid's filter bar.</summary>
         [Fact]
-        public void TrueDBGrid_ShowsDataTable_AndFiltersThroughFilterBar()
+        public void RecordListEntries_FilterThroughFilterBar()
         {
-            var table = Clubs();
-            var grid = new C1.Win.C1TrueDBGrid.C1TrueDBGrid { Dock = DockStyle.Fill, FilterBar = true };
-            using (Host(grid))
-            {
-                grid.SetDataBinding(table, "", true);
-                Assert.Equal(3, grid.Columns.Count);
-                Assert.Equal("SG Müller", grid[1, "Name"]);
+            string templates = Path.Combine(BehindChecks.StartFolder, "templates");
+            Directory.CreateDirectory(templates);
+            Directory.CreateDirectory(Path.Combine(BehindChecks.StartFolder, "data"));
+            if (!File.Exists(Path.Combine(templates, "highval.db")))
+                File.Copy(Path.Combine(BehindChecks.Output, "templates", "highval.db"), Path.Combine(templates, "highval.db"));
+            var form = (ListEdit)new ModuleContext("T" + Guid.NewGuid().ToString("N").Substring(0, 8)).GetView();
+            form.Show();
+            ((TabControl)form.Controls.Find("c1DockingTab", true)[0]).SelectedIndex = 1;
+            string[] names = { "Anna Berg", "Bernd Kurz", "Anne Bach" };
+            for (int i = 0; i < names.Length; i++)
+                form.AddRecord(RecordType.SingleRecord, new RecordEntry { Id = i + 1, ContestCode = "1.10", ShotCount = 40, StartName = names[i], HighDate = DateTime.Today, HighValue = 380 });
+            var grid = (C1.Win.C1TrueDBGrid.C1TrueDBGrid)form.Controls.Find("c1TrueDBGridEntries", true)[0];
 
-                ((TextBox)grid.Controls.Find("filter_Ort", true)[0]).Text = "Bo";
+            ((TextBox)grid.Controls.Find("filter_start_name", true)[0]).Text = "Ann";
 
-                Assert.Equal(2, table.DefaultView.Count);
-                Assert.Equal("SV Meyer", grid[1, "Name"]);
-            }
+            Assert.Equal("Anne Bach", grid[1, "start_name"]);
+            Assert.Throws<ArgumentOutOfRangeException>(() => grid[2, "start_name"]);
+            form.Dispose();
         }
 
+        /// <summary>The start plan's grid (002) filters a bound table through its filter row and shows the filter icon.</summary>
         [Fact]
-        public void SfDataGrid_ShowsDataTable_AndFiltersThroughFilterRow()
+        public void FilterIconSfDataGrid_FiltersThroughFilterRow_AndShowsIcon()
         {
-            var grid = new Syncfusion.WinForms.DataGrid.SfDataGrid
-            {
-                Dock = DockStyle.Fill,
-                FilterRowPosition = Syncfusion.WinForms.DataGrid.Enums.RowPosition.Top
-            };
-            string changedColumn = null;
-            grid.FilterChanged += (s, e) => changedColumn = e.Column.MappingName;
+            var grid = new FilterIconSfDataGrid { Dock = DockStyle.Fill, FilterRowPosition = Syncfusion.WinForms.DataGrid.Enums.RowPosition.Top };
             using (Host(grid))
             {
                 grid.DataSource = Clubs();
                 grid.Columns["Name"].FilterRowCondition = Syncfusion.WinForms.DataGrid.Enums.FilterRowCondition.Contains;
-                Assert.Equal(3, grid.Columns.Count);
-                Assert.Equal(5, grid.RowCount);
+                var view = grid.Controls.OfType<DataGridView>().Single();
 
                 ((TextBox)grid.Controls.Find("filter_Name", true)[0]).Text = "Me";
 
-                Assert.Equal("Name", changedColumn);
                 Assert.Equal(4, grid.RowCount);
+                Assert.Equal(FilterIconSfDataGrid.FILTER_ICON, view.TopLeftHeaderCell.Value);
+                ((TextBox)grid.Controls.Find("filter_Name", true)[0]).Text = "";
+                Assert.Equal(5, grid.RowCount);
+                Assert.Null(view.TopLeftHeaderCell.Value);
             }
         }
     }
