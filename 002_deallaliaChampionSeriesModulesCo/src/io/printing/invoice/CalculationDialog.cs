@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using de.allalia.ChampionSeries.Framework.Objects.accounting;
 using de.allalia.ChampionSeries.Framework.Objects.StaticData;
@@ -38,7 +39,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.invoice
 		{
 			if (!HasChoice())
 				return null;
-			List<InvoicePage> pages = CreatePages(GetChecked<Club>(), cbNoNzQCalculation.Checked);
+			List<InvoicePage> pages = CreatePages(GetChecked<Club>().Select(c => DB_Clubs.GetClubObject(c.VID) ?? c).ToList(), cbNoNzQCalculation.Checked);
 			if (pages.Count > 0)
 				return pages;
 			ModuleContext.Instance.MessageBoxes.ShowInfo(this, "Ihre Auswahl beinhaltet keine Datensätze!");
