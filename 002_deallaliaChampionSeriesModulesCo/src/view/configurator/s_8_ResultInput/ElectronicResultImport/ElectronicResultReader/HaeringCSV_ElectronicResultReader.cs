@@ -39,7 +39,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_R
                     // Lines for the same start number update the starter already in the list
                     // instead of creating a new one.
                     foreach (ResultImportStarter rISTemp in StarterList)
-                        if (rISTemp.SID.CompareTo(startID.ToString()) == 0)
+                        if (rISTemp.SID.CompareTo(startID) == 0)
                         {
                             found = true;
                             RIS = rISTemp;

@@ -1,0 +1,270 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ChampionSeries.Tests.Fixture;
+using de.allalia.ChampionSeries.Modules.Configurator;
+using de.allalia.ChampionSeries.Modules.Configurator.controls;
+using de.allalia.ChampionSeries.Modules.Configurator.data;
+using de.allalia.ChampionSeries.Modules.Configurator.db;
+using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_1_DisciplinesConfig;
+using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_2_StarterInput;
+using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.settings;
+using de.allalia.Framework.Components.Forms;
+using de.allalia.Framework.Modules;
+using Xunit;
+
+namespace ChampionSeries.Tests.Configurator
+{
+    /// <summary>
+    /// Jobs of configurator steps 1 and 2 on a championship made from the shipped template ms_.csp,
+    /// behind the checks: new/delete discipline, forwarding, deleting starts and teams, team line-up.
+    /// </summary>
+    [Collection("Configurator")]
+    public class Steps1to2JobsTests : IDisposable
+    {
+        private readonly IDisposable projects;
+        private const int LG = 1;           // discipline 1.10 Luftgewehr
+        private static readonly Host host = new Host();
+
+        private sealed class Host : IModuleHost, IModuleHostStatusBarWorker
+        {
+            public Form Form { get; } = new Form();
+            public IModuleHostStatusBarWorker StatusBarWorker => this;
+            public string OleDBDrivername => null;
+            public object SendMessage(MessageType messageType, params object[] messages) => null;
+            public void CreateMdiChild(Form form) { }
+            public void ResetStatusBar() { }
+            public void InitProgressBar(string text, int maximum, int step) { }
+            public void ForwardProgressBar() { }
+            public void ResetProgressBar() { }
+            public void EnableAdvancedOptions(string moduleId, string statusBarPart, ControlState state) { }
+        }
+
+        public Steps1to2JobsTests()
+        {
+            BehindChecks.Start();
+            _ = BehindChecks.Settings;
+            ChampionSeries.Tests.Objects.TestLicence.Use("RSB");
+            if (ModuleContext.Instance == null) new ModuleContext();
+            ModuleContext.Instance.Host = host;
+            if (!ModuleContext.Instance.Inited) ModuleContext.Instance.Init();
+            projects = BehindChecks.NewProjectsFolder(out string root);
+            string name = "jobs";
+            string ext = de.allalia.Libraries.Properties.ApplicationProperties.Get(BehindChecks.P + "Modules.Configurator.Extensions.Project").ToString();
+            string file = Path.Combine(root, name, name + "." + ext);
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.Copy(Path.Combine(BehindChecks.Output, "templates", "ms_.csp"), file);
+            // single and team rating for Herren and Damen of LG
+            using (var db = new System.Data.SQLite.SQLiteConnection("Data Source=" + file))
+            {
+                db.Open();
+                using (var cmd = new System.Data.SQLite.SQLiteCommand("UPDATE CS_RULES SET single='E', team='M' WHERE CON_ID IN (SELECT CON_ID FROM CS_CONTESTS WHERE DIS_ID=1 AND CLA_ID IN (110,111))", db))
+                    cmd.ExecuteNonQuery();
+            }
+            var championship = new ChampionshipControl(new CSProject(name, name, DateTime.Now, ""));
+            championship.Connect();
+            championship.OpenConfigurator();
+        }
+
+        public void Dispose()
+        {
+            ChampionshipControl.Configurator?.Dispose();
+            DBAccess.Disconnect();
+            projects.Dispose();
+        }
+
+        private static void Sql(string sql, params object[] values)
+        {
+            using (var cmd = DBAccess.Connection.CreateCommand(sql))
+            {
+                foreach (object v in values) cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter { Value = v });
+                cmd.ExecuteNonQuery();
+            }
+        }
+
+        private static int Int(string sql) => DBAccess.Connection.GetInt(sql, -1);
+
+        private static T Field<T>(object o, string name) =>
+            (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+
+        private static void Invoke(object o, string handler) =>
+            o.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { null, EventArgs.Empty });
+
+        /// <summary>Runs an action; every modal window it opens is answered with the given result.</summary>
+        private static List<string> Answering(DialogResult answer, Action action)
+        {
+            var texts = new List<string>();
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    texts.Add(string.Join(" ", f.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Where(x => x.FieldType == typeof(string)).Select(x => x.GetValue(f)).Concat(f.Controls.Cast<Control>().Select(c => c.Text))));
+                    f.DialogResult = answer;
+                }
+            };
+            timer.Start();
+            try { action(); } finally { timer.Stop(); timer.Dispose(); }
+            return texts;
+        }
+
+        /// <summary>A member of a club whose start (and team number) is entered in s_2 as a person does.</summary>
+        private static void EnterStart(int pid, string wkp, int sid, string team)
+        {
+            Sql("INSERT OR IGNORE INTO CS_CLUBS VALUES (12345, 'SV Nord', '')");
+            Sql("INSERT OR IGNORE INTO CS_SORTING (VID, sort0) VALUES (12345, 1)");
+            Sql("INSERT INTO CS_PERSONS (PID, name, firstname, birth, sex, AK_birth) VALUES (?, ?, 'Max', '1980-05-01 00:00:00', 0, '10')", pid, "Name" + pid);
+            Sql("INSERT INTO CS_MEMBERSHIPS (WKP, PID, VID, home) VALUES (?, ?, 12345, 1)", wkp, pid);
+            var tabs = new ShootingTabs(LG);
+            Field<RadioButton>(tabs, "rbWKP").Checked = true;
+            Field<Control>(tabs, "tfInputWKPNr").Text = wkp;
+            Assert.Empty(Answering(DialogResult.No, () =>
+            {
+                Invoke(tabs, "Search_Click");
+                Field<Control>(tabs, "dtbStartNr").Text = sid.ToString();
+                Field<Control>(tabs, "tfTeam").Text = team;
+                Invoke(tabs, "Commit_Click");
+            }));
+            tabs.Dispose();
+        }
+
+        /// <summary>s_2's tabs for LG shown in a window, so their grids have rows to select.</summary>
+        private static ShootingTabs ShownTabs()
+        {
+            var tabs = new ShootingTabs(LG) { Dock = DockStyle.Fill };
+            var form = new Form { Width = 1000, Height = 700 };
+            form.Controls.Add(tabs);
+            form.Show();
+            Application.DoEvents();
+            return tabs;
+        }
+
+        private static ClassConfigPanel DisciplineStep(string code)
+        {
+            var step = new DisciplinesConfigPanel();
+            step.Preload();
+            step.Init();
+            step.SetQuickSearchText(code);
+            return step.ClassConfigPanel;
+        }
+
+        /// <summary>s_1 "new discipline": code, label, group and distance entered, then saved.</summary>
+        private static ClassConfigPanel NewDiscipline(string code)
+        {
+            ClassConfigPanel panel = DisciplineStep("1.10");
+            Invoke(panel, "MenuDisciplineNew_Click");
+            var settings = Field<DisciplineSettingsPanel>(panel, "disciplineSettingsPanel");
+            Field<Control>(settings, "tbDNr").Text = code;
+            Field<Control>(settings, "tbBezeichnung").Text = "Testdisziplin";
+            var group = Field<ComboBox>(settings, "cbGroup");
+            if (group.SelectedItem == null) group.SelectedIndex = 0;
+            var distance = Field<ComboBox>(settings, "cbEntfernung");
+            if (distance.SelectedValue == null) distance.SelectedIndex = 0;
+            Assert.Empty(Answering(DialogResult.OK, () => Invoke(panel, "SaveDiscipline_Click")));
+            return panel;
+        }
+
+        // s_1: a new discipline is stored as self-made, and deleting it (confirmed) removes it again
+        [Fact]
+        public void NewDisciplineIsStoredAndCanBeDeleted()
+        {
+            ClassConfigPanel panel = NewDiscipline("9.99");
+            Assert.Equal(1, Int("SELECT count(*) FROM CS_DISCIPLINES WHERE code='9.99'"));
+            Assert.True(DisciplineControl.Get("9.99").Selfmade);
+
+            Answering(DialogResult.Yes, () => Invoke(panel, "MenuDisciplineDelete_Click"));
+            Assert.Equal(0, Int("SELECT count(*) FROM CS_DISCIPLINES WHERE code='9.99'"));
+        }
+
+        // s_1 refuses to delete a self-made discipline that has starters, and a shipped one
+        [Fact]
+        public void DisciplineDeletionIsRefused()
+        {
+            ClassConfigPanel panel = NewDiscipline("9.98");
+            int dis_id = DisciplineControl.Get("9.98").DIS_ID;
+            // a start in a contest of the new discipline
+            Sql("INSERT INTO CS_CONTESTS (CON_ID, DIS_ID, CLA_ID) VALUES (99901, ?, 110)", dis_id);
+            Sql("INSERT INTO CS_STARTS (SID, WKP, CON_ID) VALUES (901, '12345001', 99901)");
+            Assert.Contains(Answering(DialogResult.Yes, () => Invoke(panel, "MenuDisciplineDelete_Click")), t => t.Contains("Starter vorhanden"));
+            Assert.Equal(1, Int("SELECT count(*) FROM CS_DISCIPLINES WHERE DIS_ID=" + dis_id));
+
+            panel = DisciplineStep("1.10");
+            Assert.Contains(Answering(DialogResult.Yes, () => Invoke(panel, "MenuDisciplineDelete_Click")), t => t.Contains("selbsterstellte"));
+            Assert.Equal(1, Int("SELECT count(*) FROM CS_DISCIPLINES WHERE DIS_ID=" + LG));
+        }
+
+        // s_1: marking a discipline forwarded (confirmed) sets preresultasresult for all its contests
+        [Fact]
+        public void ForwardedDisciplineIsMarkedInRules()
+        {
+            ClassConfigPanel panel = DisciplineStep("1.10");
+            var forward = Field<CheckBox>(panel, "cbForward");
+            Assert.False(DisciplineControl.IsForwarded(LG));
+            Answering(DialogResult.Yes, () => forward.Checked = true);
+
+            Assert.Equal(0, Int("SELECT count(*) FROM CS_RULES r JOIN CS_CONTESTS c ON c.CON_ID=r.CON_ID WHERE c.DIS_ID=1 AND NOT r.preresultasresult"));
+            Assert.True(DisciplineControl.IsForwarded(LG));
+        }
+
+        // s_2: a start deleted from the single overview leaves CS_STARTS and its team
+        [Fact]
+        public void DeletedStartLeavesStartsAndTeam()
+        {
+            EnterStart(1, "12345001", 101, "1");
+            Assert.Equal(1, Int("SELECT count(*) FROM CS_TEAM_STARTS WHERE SID=101"));
+            ShootingTabs tabs = ShownTabs();
+            tabs.PropertyChanged(CSProperties.Property.STARTER_DELETION_ACTION, PublicConstants.DB.StarterDeletionOption.NO_ACTION);
+            Field<DataGrid>(tabs, "dgOvSingle").CurrentRowIndex = 0;
+            Answering(DialogResult.Yes, () => Invoke(tabs, "DeleteSingle_Click"));
+
+            Assert.Equal(0, Int("SELECT count(*) FROM CS_STARTS WHERE SID=101"));
+            Assert.Equal(0, Int("SELECT count(*) FROM CS_TEAM_STARTS WHERE SID=101"));
+        }
+
+        // s_2: a team deleted from the team overview leaves CS_TEAMS, its starts stay
+        [Fact]
+        public void DeletedTeamLeavesTeams()
+        {
+            EnterStart(1, "12345001", 101, "1");
+            Assert.Equal(1, Int("SELECT count(*) FROM CS_TEAMS"));
+            ShootingTabs tabs = ShownTabs();
+            Field<DataGrid>(tabs, "dgOvTeams").CurrentRowIndex = 0;
+            Answering(DialogResult.Yes, () => Invoke(tabs, "DeleteTeam_Click"));
+
+            Assert.Equal(0, Int("SELECT count(*) FROM CS_TEAMS"));
+            Assert.Equal(1, Int("SELECT count(*) FROM CS_STARTS WHERE SID=101"));
+        }
+
+        // s_2 team line-up: a starter swapped in for a team member and one put on a free place are stored
+        [Fact]
+        public void TeamLineUpChangeIsStored()
+        {
+            EnterStart(1, "12345001", 101, "1");
+            EnterStart(2, "12345002", 102, "");
+            EnterStart(3, "12345003", 103, "");
+            int tid = Int("SELECT TID FROM CS_TEAM_STARTS WHERE SID=101");
+            var dialog = new TeamChangeDialog(tid);
+            dialog.Show();
+            var team = Field<DataGridView>(dialog, "dgvTeam");
+            var starts = Field<DataGridView>(dialog, "dgvStarts");
+            int row102 = starts.Rows.Cast<DataGridViewRow>().Single(r => ((de.allalia.ChampionSeries.Framework.Objects.ShootingData.Starter2)r.DataBoundItem).SID == 102).Index;
+            team.Rows[0].Selected = true;
+            starts.Rows[row102].Selected = true;
+            Invoke(dialog, "Change_Click");      // 102 replaces 101, 101 becomes a substitute
+            int row101 = starts.Rows.Cast<DataGridViewRow>().Single(r => ((de.allalia.ChampionSeries.Framework.Objects.ShootingData.Starter2)r.DataBoundItem).SID == 101).Index;
+            Assert.Equal(row102, row101);
+            int row103 = starts.Rows.Cast<DataGridViewRow>().Single(r => ((de.allalia.ChampionSeries.Framework.Objects.ShootingData.Starter2)r.DataBoundItem).SID == 103).Index;
+            team.Rows[1].Selected = true;           // a free place
+            starts.Rows[row103].Selected = true;
+            Invoke(dialog, "Change_Click");
+            Invoke(dialog, "Commit_Click");
+
+            Assert.Equal(new[] { 102, 103 }, DBAccess.Connection.GetDataTable("SELECT SID FROM CS_TEAM_STARTS WHERE TID=" + tid + " ORDER BY SID").Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["SID"])));
+        }
+    }
+}
