@@ -24,94 +24,11 @@ namespace ChampionSeries.Tests.Configurator
     /// behind the checks: new/delete discipline, forwarding, deleting starts and teams, team line-up.
     /// </summary>
     [Collection("Configurator")]
-    public class Steps1to2JobsTests : IDisposable
+    public class Steps1to2JobsTests : StepsChampionship
     {
-        private readonly IDisposable projects;
-        private const int LG = 1;           // discipline 1.10 Luftgewehr
-        private static readonly Host host = new Host();
-
-        private sealed class Host : IModuleHost, IModuleHostStatusBarWorker
-        {
-            public Form Form { get; } = new Form();
-            public IModuleHostStatusBarWorker StatusBarWorker => this;
-            public string OleDBDrivername => null;
-            public object SendMessage(MessageType messageType, params object[] messages) => null;
-            public void CreateMdiChild(Form form) { }
-            public void ResetStatusBar() { }
-            public void InitProgressBar(string text, int maximum, int step) { }
-            public void ForwardProgressBar() { }
-            public void ResetProgressBar() { }
-            public void EnableAdvancedOptions(string moduleId, string statusBarPart, ControlState state) { }
-        }
-
-        public Steps1to2JobsTests()
-        {
-            BehindChecks.Start();
-            _ = BehindChecks.Settings;
-            ChampionSeries.Tests.Objects.TestLicence.Use("RSB");
-            if (ModuleContext.Instance == null) new ModuleContext();
-            ModuleContext.Instance.Host = host;
-            if (!ModuleContext.Instance.Inited) ModuleContext.Instance.Init();
-            projects = BehindChecks.NewProjectsFolder(out string root);
-            string name = "jobs";
-            string ext = de.allalia.Libraries.Properties.ApplicationProperties.Get(BehindChecks.P + "Modules.Configurator.Extensions.Project").ToString();
-            string file = Path.Combine(root, name, name + "." + ext);
-            Directory.CreateDirectory(Path.GetDirectoryName(file));
-            File.Copy(Path.Combine(BehindChecks.Output, "templates", "ms_.csp"), file);
-            // single and team rating for Herren and Damen of LG
-            using (var db = new System.Data.SQLite.SQLiteConnection("Data Source=" + file))
-            {
-                db.Open();
-                using (var cmd = new System.Data.SQLite.SQLiteCommand("UPDATE CS_RULES SET single='E', team='M' WHERE CON_ID IN (SELECT CON_ID FROM CS_CONTESTS WHERE DIS_ID=1 AND CLA_ID IN (110,111))", db))
-                    cmd.ExecuteNonQuery();
-            }
-            var championship = new ChampionshipControl(new CSProject(name, name, DateTime.Now, ""));
-            championship.Connect();
-            championship.OpenConfigurator();
-        }
-
-        public void Dispose()
-        {
-            ChampionshipControl.Configurator?.Dispose();
-            DBAccess.Disconnect();
-            projects.Dispose();
-        }
-
-        private static void Sql(string sql, params object[] values)
-        {
-            using (var cmd = DBAccess.Connection.CreateCommand(sql))
-            {
-                foreach (object v in values) cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter { Value = v });
-                cmd.ExecuteNonQuery();
-            }
-        }
+        public Steps1to2JobsTests() : base("jobs") { }
 
         private static int Int(string sql) => DBAccess.Connection.GetInt(sql, -1);
-
-        private static T Field<T>(object o, string name) =>
-            (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-
-        private static void Invoke(object o, string handler) =>
-            o.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { null, EventArgs.Empty });
-
-        /// <summary>Runs an action; every modal window it opens is answered with the given result.</summary>
-        private static List<string> Answering(DialogResult answer, Action action)
-        {
-            var texts = new List<string>();
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-                {
-                    texts.Add(string.Join(" ", f.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance)
-                        .Where(x => x.FieldType == typeof(string)).Select(x => x.GetValue(f)).Concat(f.Controls.Cast<Control>().Select(c => c.Text))));
-                    f.DialogResult = answer;
-                }
-            };
-            timer.Start();
-            try { action(); } finally { timer.Stop(); timer.Dispose(); }
-            return texts;
-        }
 
         /// <summary>A member of a club whose start (and team number) is entered in s_2 as a person does.</summary>
         private static void EnterStart(int pid, string wkp, int sid, string team)

@@ -25,72 +25,11 @@ namespace ChampionSeries.Tests.Configurator
     /// checks; each test reads back the table its step writes.
     /// </summary>
     [Collection("Configurator")]
-    public class Steps1to4Tests : IDisposable
+    public class Steps1to4Tests : StepsChampionship
     {
-        private readonly IDisposable projects;
-
-        private const int LG = 1;           // discipline 1.10 Luftgewehr, class set 1
         private const int HERREN = 110;
-        private static readonly Host host = new Host();
 
-        /// <summary>The main window the module is loaded into.</summary>
-        private sealed class Host : IModuleHost, IModuleHostStatusBarWorker
-        {
-            public Form Form { get; } = new Form();
-            public IModuleHostStatusBarWorker StatusBarWorker => this;
-            public string OleDBDrivername => null;
-            public object SendMessage(MessageType messageType, params object[] messages) => null;
-            public void CreateMdiChild(Form form) { }
-            public void ResetStatusBar() { }
-            public void InitProgressBar(string text, int maximum, int step) { }
-            public void ForwardProgressBar() { }
-            public void ResetProgressBar() { }
-            public void EnableAdvancedOptions(string moduleId, string statusBarPart, ControlState state) { }
-        }
-
-        public Steps1to4Tests()
-        {
-            BehindChecks.Start();
-            _ = BehindChecks.Settings;
-            ChampionSeries.Tests.Objects.TestLicence.Use("RSB");
-            if (ModuleContext.Instance == null) new ModuleContext();
-            ModuleContext.Instance.Host = host;
-            if (!ModuleContext.Instance.Inited) ModuleContext.Instance.Init();
-            // a championship made from the template in the projects folder, opened as ProjectControl opens it
-            projects = BehindChecks.NewProjectsFolder(out string root);
-            string name = "steps";
-            string ext = de.allalia.Libraries.Properties.ApplicationProperties.Get(BehindChecks.P + "Modules.Configurator.Extensions.Project").ToString();
-            string file = Path.Combine(root, name, name + "." + ext);
-            Directory.CreateDirectory(Path.GetDirectoryName(file));
-            File.Copy(Path.Combine(BehindChecks.Output, "templates", "ms_.csp"), file);
-            // single and team rating for Herren and Damen of LG, as s_1's class boxes set it
-            using (var db = new System.Data.SQLite.SQLiteConnection("Data Source=" + file))
-            {
-                db.Open();
-                using (var cmd = new System.Data.SQLite.SQLiteCommand("UPDATE CS_RULES SET single='E', team='M' WHERE CON_ID IN (SELECT CON_ID FROM CS_CONTESTS WHERE DIS_ID=1 AND CLA_ID IN (110,111))", db))
-                    cmd.ExecuteNonQuery();
-            }
-            var championship = new ChampionshipControl(new CSProject(name, name, DateTime.Now, ""));
-            championship.Connect();
-            championship.OpenConfigurator();
-            Assert.True(ChampionshipControl.IsOpened);
-        }
-
-        public void Dispose()
-        {
-            ChampionshipControl.Configurator?.Dispose();
-            DBAccess.Disconnect();
-            projects.Dispose();
-        }
-
-        private static void Sql(string sql, params object[] values)
-        {
-            using (var cmd = DBAccess.Connection.CreateCommand(sql))
-            {
-                foreach (object v in values) cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter { Value = v });
-                cmd.ExecuteNonQuery();
-            }
-        }
+        public Steps1to4Tests() : base("steps") { }
 
         private static DataTable Read(string sql) => DBAccess.Connection.GetDataTable(sql);
 
@@ -109,32 +48,6 @@ namespace ChampionSeries.Tests.Configurator
             {
                 SID = sid, WKPNr = wkp, Contest = ContestControl.Get(LG, cla_id), NZQ_Reason = "null", PlanningReason = ""
             });
-        }
-
-        private static T Field<T>(object o, string name) =>
-            (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-
-        private static void Invoke(object o, string handler) =>
-            o.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { null, EventArgs.Empty });
-
-        /// <summary>Runs a step action; every message box it opens is answered with No and kept.</summary>
-        private static List<string> Answering(Action action)
-        {
-            var texts = new List<string>();
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-                {
-                    // the message box may draw its text itself: take every string it holds
-                    texts.Add(string.Join(" ", f.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance)
-                        .Where(x => x.FieldType == typeof(string)).Select(x => x.GetValue(f)).Concat(f.Controls.Cast<Control>().Select(c => c.Text))));
-                    f.DialogResult = DialogResult.No;
-                }
-            };
-            timer.Start();
-            try { action(); } finally { timer.Stop(); timer.Dispose(); }
-            return texts;
         }
 
         // s_1: "no class" for the discipline shown takes every class's single rating away in CS_RULES
@@ -192,7 +105,7 @@ namespace ChampionSeries.Tests.Configurator
             var tabs = new ShootingTabs(LG);
             Field<RadioButton>(tabs, "rbWKP").Checked = true;
             Field<Control>(tabs, "tfInputWKPNr").Text = "12345001";
-            var texts = Answering(() =>
+            var texts = Answering(DialogResult.No, () =>
             {
                 Invoke(tabs, "Search_Click");
                 Field<Control>(tabs, "dtbStartNr").Text = "101";
@@ -216,7 +129,7 @@ namespace ChampionSeries.Tests.Configurator
             var tabs = new ShootingTabs(LG);
             Field<RadioButton>(tabs, "rbWKP").Checked = true;
             Field<Control>(tabs, "tfInputWKPNr").Text = "12345002";
-            var texts = Answering(() =>
+            var texts = Answering(DialogResult.No, () =>
             {
                 Invoke(tabs, "Search_Click");
                 Field<Control>(tabs, "dtbStartNr").Text = "101";

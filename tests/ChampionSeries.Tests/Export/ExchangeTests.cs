@@ -15,6 +15,7 @@ using de.allalia.ChampionSeries.Modules.Configurator.view.managers.exchange.impo
 using LicenceHost = de.allalia.Framework.Licence.LicenceHost;
 using de.allalia.Framework.Modules;
 using Xunit;
+using ChampionSeries.Tests.Fixture;
 
 namespace ChampionSeries.Tests.Export
 {
@@ -69,19 +70,5 @@ namespace ChampionSeries.Tests.Export
             }
         }
 
-        /// <summary> The host window the module runs in; status bar calls are dropped. </summary>
-        private sealed class TestHost : IModuleHost, IModuleHostStatusBarWorker
-        {
-            public Form Form { get; } = new Form();
-            public IModuleHostStatusBarWorker StatusBarWorker => this;
-            public string OleDBDrivername => "";
-            public object SendMessage(MessageType messageType, params object[] messages) => null;
-            public void CreateMdiChild(Form form) { }
-            public void ResetStatusBar() { }
-            public void InitProgressBar(string text, int maximum, int step) { }
-            public void ForwardProgressBar() { }
-            public void ResetProgressBar() { }
-            public void EnableAdvancedOptions(string moduleId, string statusBarPart, de.allalia.Framework.Components.Forms.ControlState state) { }
-        }
     }
 }

@@ -190,19 +190,5 @@ namespace ChampionSeries.Tests.Export
             }
         }
 
-        /// <summary> The host window the module runs in; status bar calls are dropped. </summary>
-        private sealed class TestHost : IModuleHost, IModuleHostStatusBarWorker
-        {
-            public Form Form { get; } = new Form();
-            public IModuleHostStatusBarWorker StatusBarWorker => this;
-            public string OleDBDrivername => "";
-            public object SendMessage(MessageType messageType, params object[] messages) => null;
-            public void CreateMdiChild(Form form) { }
-            public void ResetStatusBar() { }
-            public void InitProgressBar(string text, int maximum, int step) { }
-            public void ForwardProgressBar() { }
-            public void ResetProgressBar() { }
-            public void EnableAdvancedOptions(string moduleId, string statusBarPart, de.allalia.Framework.Components.Forms.ControlState state) { }
-        }
     }
 }
