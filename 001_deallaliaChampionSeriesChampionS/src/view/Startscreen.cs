@@ -385,6 +385,9 @@ namespace de.allalia.ChampionSeries.ChampionShot.view
                         // 
                         this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
                         this.AutoScroll = true;
+                        // Mono gives a form whose children leave no height (MDI child while minimised) a negative scroll
+                        // range and throws on every later layout; a minimum of one pixel keeps the range valid
+                        this.AutoScrollMinSize = new System.Drawing.Size(1, 1);
                         this.BackColor = System.Drawing.Color.White;
                         this.ClientSize = new System.Drawing.Size(868, 623);
                         this.Controls.Add(this.bMAS);

@@ -563,9 +563,10 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.controls
                 monitor.Finish();
                 cc.OpenConfigurator();
 
-                // Only a project manager window is disposed. Other parents stay open.
+                // Only a project manager window is ended (from within its ShowDialog: Mono never ends
+                // the modal loop of a form disposed there). Other parents stay open.
                 if (parent is ProjectManager)
-                    parent.Dispose();
+                    parent.DialogResult = DialogResult.Cancel;
 
                 ChampionshipControl.Configurator.Focus();
 

@@ -69,9 +69,9 @@ namespace ChampionSeries.Tests.Programs
             {
                 string temp = ApplicationProperties.GetPath(BehindChecks.P + "Application.Pathes.Temporary");
                 File.WriteAllText(Path.Combine(ApplicationProperties.GetPath(BehindChecks.P + "Application.Pathes.Log"), "cs.log"), "Protokoll");
-                using (Answer(box => box.Close()))
+                using (RunningProgram.Answer(RunningProgram.IsMessageBox, box => box.Close()))
                 {
-                    Click(main, "miHelp_Support");
+                    RunningProgram.Click(main, "miHelp_Support");
                 }
                 string zip = Directory.GetFiles(temp, "Support_*.zip").Single();
                 using (var archive = System.IO.Compression.ZipFile.OpenRead(zip))
@@ -83,7 +83,7 @@ namespace ChampionSeries.Tests.Programs
                 // "? › Erste Schritte": the choice in the intro is stored on closing (a missing flag reads false)
                 foreach (bool show in new[] { true, false })
                 {
-                    Click(main, "miHelp_StartUp");
+                    RunningProgram.Click(main, "miHelp_StartUp");
                     var intro = Application.OpenForms.OfType<IntroFrame>().Single();
                     Find<CheckBox>(intro, "cbShowOnStartUp").Checked = show;
                     intro.Close();
@@ -119,82 +119,33 @@ namespace ChampionSeries.Tests.Programs
         }
 
         /// <summary>
-        /// Program's start after LoadConfig (Settings module, Configurator with Init, its settings
-        /// database), the project list with two championships, then the Mainframe with the licence
-        /// in force and doStartup's steps after the licence check.
+        /// Program's start behind the checks and doStartup's steps after the licence check, with the
+        /// licence in force set on the LicenceHost; the job runs without the main window's loop.
         /// </summary>
         private static void Run<T>(Func<T> mainframe, Action<T> job) where T : Form
         {
             var module = ModuleContext.Instance;
             using (BehindChecks.NewProjectsFolder(out _))
             {
-                T main = Start(mainframe);
+                T main = RunningProgram.Start(mainframe);
                 try
                 {
+                    LicenceHost.CurrentLicence = new LicenceFile { Association = "RSB", LicenceType = LicenceType.CLUB, NumberString = "12345", Name = "Test", Licensee = "Verein" };
+                    RunningProgram.AfterLicenceCheck(main, false);
                     job(main);
                 }
                 finally
                 {
-                    if (ChampionshipControl.IsOpened)
-                    {
-                        // its silent close (Close alone raises no Closing while the host is hidden)
-                        ChampionshipControl.Configurator.SilentExitMode = true;
-                        typeof(Form).GetMethod("OnClosing", BindingFlags.Instance | BindingFlags.NonPublic)
-                            .Invoke(ChampionshipControl.Configurator, new object[] { new System.ComponentModel.CancelEventArgs() });
-                    }
-                    // as at the program's exit: Dispose ends the log, which the next test needs again;
-                    // the licence log is left to the next Mainframe's licence host
-                    main.Dispose();
-                    (typeof(LicenceHost).GetField("protocoll", BindingFlags.Instance | BindingFlags.NonPublic)
-                        .GetValue(LicenceHost.Instance) as de.allalia.Libraries.IO.Output.LogProtocoll)?.Stop();
-                    Log.Restart();
-                    CS_Settings.disconnect();
-                    // the Configurator module other tests share, as it was before
-                    typeof(ModuleContext).GetProperty("Instance").SetValue(null, module);
+                    RunningProgram.End(main, module);
                 }
             }
-        }
-
-        private static T Start<T>(Func<T> mainframe) where T : Form
-        {
-            de.allalia.ChampionSeries.VMReport.Program.Settings = BehindChecks.Settings;
-            Directory.CreateDirectory(ApplicationProperties.GetPath(BehindChecks.P + "Framework.Security.Licence.Path"));
-            var configurator = Program.Configurator = de.allalia.ChampionSeries.VMReport.Program.Configurator = new ModuleContext();
-            configurator.Init();
-            Assert.True(CS_Settings.ConnectSettingsDB());
-
-            new ProjectWriter().WriteOut(new[] { Championship("ms2026_01", "Kreismeisterschaft"), Championship("ms2026_02", "Vereinsmeisterschaft") });
-
-            T main = mainframe();
-            LicenceHost.CurrentLicence = new LicenceFile { Association = "RSB", LicenceType = LicenceType.CLUB, NumberString = "12345", Name = "Test", Licensee = "Verein" };
-            AfterLicenceCheck(main);
-            return main;
-        }
-
-        /// <summary>doStartup (001) / DoStartup (020) after VerifyLicence.</summary>
-        private static void AfterLicenceCheck(Form main)
-        {
-            if (main is Mainframe && de.allalia.ChampionSeries.ChampionShot.db.CS_Settings.ConnectSettingsDB())
-            {
-                new de.allalia.ChampionSeries.ChampionShot.db.CS_DB_Updater().setUp();
-                de.allalia.ChampionSeries.ChampionShot.db.CS_Settings.disconnect();
-            }
-            var configurator = Program.Configurator;
-            configurator.Host = (IModuleHost)main;
-            if (main is Mainframe) configurator.ChampionShotFunctions.UpdateCheck = new de.allalia.ChampionSeries.ChampionShot.controls.UpdateCheck();
-            const BindingFlags own = BindingFlags.Instance | BindingFlags.NonPublic;
-            configurator.ProjectControl.OnProjectsChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), main,
-                main.GetType().GetMethod("ProjectControl_OnProjectsChanged", own));
-            configurator.ProjectControl.ReadProjects();
-            configurator.ProjectControl.RefreshList();
-            main.GetType().GetField("_timer", own).SetValue(main, new Timer { Interval = 6000 });
         }
 
         /// <summary>The start screen's link to the first championship.</summary>
         private static ConfiguratorForm OpenFirst(Form main, DataGridView grid)
         {
             // the championship has no licence number yet: the question to assign it is answered "Ja"
-            using (Answer(box => box.Controls.OfType<Button>().First().PerformClick()))
+            using (RunningProgram.Answer(RunningProgram.IsMessageBox, box => box.Controls.OfType<Button>().First().PerformClick()))
             {
                 typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.Instance | BindingFlags.NonPublic)
                     .Invoke(grid, new object[] { new DataGridViewCellEventArgs(0, 0) });
@@ -204,32 +155,6 @@ namespace ChampionSeries.Tests.Programs
             Assert.Same(main, form.MdiParent);
             Assert.Contains(form, main.MdiChildren);
             return form;
-        }
-
-        private static CSProject Championship(string name, string title)
-        {
-            var p = new CSProject(name, title, DateTime.Today, "");
-            Directory.CreateDirectory(p.Location);
-            File.Copy(Path.Combine(BehindChecks.Output, "templates", "ms_.csp"), p.DBFilename, true);
-            return p;
-        }
-
-        private static void Click(Form main, string item)
-            => main.MainMenuStrip.Items.Cast<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>()).Single(i => i.Name == item).PerformClick();
-
-        /// <summary>Handles the next message box by a timer, as a person would.</summary>
-        private static IDisposable Answer(Action<Form> act)
-        {
-            var timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
-            {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name.Contains("MessageBox"));
-                if (box == null) return;
-                timer.Dispose();
-                act(box);
-            };
-            timer.Start();
-            return timer;
         }
     }
 }

@@ -2377,6 +2377,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator
             // 
             this.AutoScaleBaseSize = new System.Drawing.Size( 6, 15 );
             this.AutoScroll = true;
+            // Mono gives a form whose docked children leave no height (MDI menu merged, window minimised) a negative
+            // scroll range and throws on every later layout; a minimum of one pixel keeps the range valid
+            this.AutoScrollMinSize = new System.Drawing.Size( 1, 1 );
             this.BackColor = System.Drawing.Color.White;
             this.ClientSize = new System.Drawing.Size( 1184, 761 );
             this.Controls.Add( this.pContentPanel );

@@ -174,7 +174,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.managers.projectma
                 ProjectControl.OpenProject(pi);
                 if (parent is ProjectManager)
                 {
-                    parent.Dispose();
+                    parent.DialogResult = DialogResult.Cancel;
                 }
             }
             catch (Exception ex)
