@@ -13,6 +13,7 @@ namespace PdfSharp.Drawing
     public sealed class XGraphics : IDisposable
     {
         private readonly Graphics gdi;
+        private bool printer;
         private P6D.XGraphics pdf;
 
         private XGraphics(Graphics gdi, XSize pageSize)
@@ -33,8 +34,10 @@ namespace PdfSharp.Drawing
         /// <summary>Draws on the given Graphics (print or preview page) in points.</summary>
         public static XGraphics FromGraphics(Graphics graphics, XSize size)
         {
+            // A printer's page is libgdiplus' PostScript surface, the one without bounds.
+            bool printer = graphics.VisibleClipBounds.IsEmpty;
             graphics.PageUnit = GraphicsUnit.Point;
-            return new XGraphics(graphics, size);
+            return new XGraphics(graphics, size) { printer = printer };
         }
 
         /// <summary>Draws on a PDF page; an earlier XGraphics of that page is finished first.</summary>
@@ -56,11 +59,19 @@ namespace PdfSharp.Drawing
                 return;
             }
             // The text goes through a path, which follows the points page unit (libgdiplus'
-            // DrawString places text in device pixels whatever the page unit).
+            // DrawString places text in device pixels whatever the page unit). On a printer's page
+            // DrawString follows it and the text stays text; there libgdiplus draws a font given in
+            // pixels at that many points.
             using (Font f = font.CreateGdiFont())
             using (Brush b = new SolidBrush(brush.FillColor.ToGdiColor()))
             using (GraphicsPath path = new GraphicsPath())
             {
+                if (printer)
+                {
+                    using (Font p = new Font(f.FontFamily, f.SizeInPoints, f.Style, GraphicsUnit.Pixel))
+                        gdi.DrawString(s, p, b, (float)x, (float)(y - Ascent(f)), StringFormat.GenericTypographic);
+                    return;
+                }
                 path.AddString(s, f.FontFamily, (int)f.Style, f.SizeInPoints, new PointF((float)x, (float)(y - Ascent(f))), StringFormat.GenericTypographic);
                 gdi.FillPath(b, path);
             }

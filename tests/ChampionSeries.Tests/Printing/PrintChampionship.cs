@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Reflection;
 using System.Collections.Generic;
 using System.Data.SQLite;
@@ -101,15 +100,6 @@ namespace ChampionSeries.Tests.Printing
         /// </summary>
         public static int PrintToBitmaps(PrintDocument document)
         {
-            // No printer is installed here, and Mono's PrintDocument reads the page size only from
-            // a known printer: "Bitmap" is entered into Mono's CUPS printer list for the test.
-            const BindingFlags S = BindingFlags.Static | BindingFlags.NonPublic;
-            _ = PrinterSettings.InstalledPrinters;
-            var printers = (Hashtable)typeof(PrintDocument).Assembly.GetType("System.Drawing.Printing.PrintingServicesUnix")
-                .GetField("installed_printers", S).GetValue(null);
-            printers["Bitmap"] = null;
-            typeof(PrinterSettings).GetField("printer_name", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(document.PrinterSettings, "Bitmap");
-            document.DefaultPageSettings.PaperSize = new PaperSize("A4", 827, 1169);
             var controller = new BitmapPrintController();
             document.PrintController = controller;
             document.Print();
@@ -133,6 +123,50 @@ namespace ChampionSeries.Tests.Printing
                 Pages++;
                 page.Dispose();
             }
+        }
+
+        /// <summary>
+        /// Runs print, which prints through the default printer (stubs/printer: the cups-pdf queue),
+        /// waits for the PDF it writes into ~/PDF and returns that PDF's text (pdftotext: a form feed
+        /// ends each page).
+        /// </summary>
+        public static string PrintedPdf(Action print)
+        {
+            string dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
+            Func<string[]> files = () => Directory.Exists(dir) ? Directory.GetFiles(dir, "*.pdf") : new string[0];
+            string[] before = files();
+            print();
+            for (DateTime until = DateTime.Now.AddSeconds(60); DateTime.Now < until; System.Threading.Thread.Sleep(200))
+            {
+                string[] made = files().Except(before).ToArray();
+                if (made.Length > 0 && Run("lpstat", "-o") == "")
+                    return Run("pdftotext", "-layout \"" + made.Single() + "\" -");
+            }
+            throw new TimeoutException("the printer wrote no PDF into " + dir);
+        }
+
+        private static string Run(string program, string args)
+        {
+            using (var p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(program, args) { UseShellExecute = false, RedirectStandardOutput = true }))
+            {
+                string output = p.StandardOutput.ReadToEnd();
+                p.WaitForExit();
+                return output;
+            }
+        }
+
+        /// <summary>Answers the next print dialog (a modal window with an OK button) with OK, on a timer.</summary>
+        public static void AnswerPrintDialog()
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                var dialog = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(f => f.Modal && f.AcceptButton != null);
+                if (dialog == null) return;
+                timer.Dispose();
+                dialog.AcceptButton.PerformClick();
+            };
+            timer.Start();
         }
 
         /// <summary>The text drawn into the PDF file: its inflated (Flate) streams.</summary>

@@ -2,7 +2,10 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Drawing.Printing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
+using ChampionSeries.Tests.Fixture;
+using de.allalia.ChampionSeries.Modules.Configurator;
 using de.allalia.ChampionSeries.Framework.Objects.StaticData;
 using de.allalia.ChampionSeries.Modules.Configurator.data;
 using de.allalia.ChampionSeries.Modules.Configurator.data.printobjects;
@@ -32,7 +35,8 @@ namespace ChampionSeries.Tests.Printing
     /// <summary>
     /// The print jobs of the Configurator's print menu on the template championship: each job's
     /// pages written to a PDF hold the starters (read back), and its PrintDocument prints all its
-    /// pages to a controller that draws on bitmaps.
+    /// pages to a controller that draws on bitmaps; the start list and the result book are also
+    /// printed on the printer (stubs/printer) and its PDF read back.
     /// </summary>
     public class PrintJobTests : IClassFixture<PrintChampionship>
     {
@@ -75,6 +79,18 @@ namespace ChampionSeries.Tests.Printing
             AssertNames(WritePdf(pages, print.PrintPage));
             SetPages(print, "alPages", pages);
             Assert.Equal(pages.Count, PrintToBitmaps(Field<PrintDocument>(print, "pdDoc")));
+
+            // "Drucken" in the dialog, OK in the print dialog: the printer's PDF holds the list
+            ModuleContext.Instance.Host = ModuleContext.Instance.Host ?? new TestHost();
+            using (var dialog = new StarterListDialog())
+            {
+                dialog.Show();
+                dialog.Check(c => ((Contest)c).CON_ID == CONTEST);
+                AnswerPrintDialog();
+                string text = PrintedPdf(() => dialog.Controls.OfType<System.Windows.Forms.FlowLayoutPanel>().Single().Controls.OfType<System.Windows.Forms.Button>().Single(b => b.Text == "Drucken").PerformClick());
+                AssertNames(text);
+                Assert.Equal(pages.Count, text.Count(c => c == '\f'));
+            }
         }
 
         [Fact]
@@ -102,6 +118,12 @@ namespace ChampionSeries.Tests.Printing
             Assert.Contains("390", text);
             Assert.Contains("Medaillenspiegel", text);
             Assert.Equal(handler.Resultbook.PageCount, PrintToBitmaps(Field<PrintDocument>(handler, "printDocument")));
+
+            AnswerPrintDialog();
+            string printed = PrintedPdf(new ResultbookPrintHandler(props, Contests, false, null).PrintDoc);
+            AssertNames(printed);
+            Assert.Contains("Medaillenspiegel", printed);
+            Assert.Equal(handler.Resultbook.PageCount, printed.Count(c => c == '\f'));
         }
 
         [Fact]
