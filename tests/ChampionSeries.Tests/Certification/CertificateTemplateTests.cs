@@ -144,7 +144,9 @@ namespace ChampionSeries.Tests.Certification
 
             // template (x, y) lands at paper (210 - y, x): the name runs down from 20 mm, left of 180 mm
             Assert.InRange(ink.Top, Px(20), Px(22));
-            Assert.InRange(ink.Right, Px(176), Px(180));
+            // Right is one past the last inked column, which may be the column of the 180 mm line itself
+            // (with Arial as Nimbus Sans, from fonts-urw-base35 that the printer's ghostscript brings)
+            Assert.InRange(ink.Right, Px(176), Px(180) + 1);
             Assert.True(ink.Height > ink.Width * 3);
         }
     }
