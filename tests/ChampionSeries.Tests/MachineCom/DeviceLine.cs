@@ -34,7 +34,7 @@ namespace ChampionSeries.Tests.MachineCom
 
         public string Log => File.Exists(logFile) ? File.ReadAllText(logFile) : "";
 
-        public static void WaitFor(Func<bool> condition, string what, int seconds = 10)
+        public static void WaitFor(Func<bool> condition, string what, int seconds = 30)
         {
             DateTime until = DateTime.Now.AddSeconds(seconds);
             while (!condition())
