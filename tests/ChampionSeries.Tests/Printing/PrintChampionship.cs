@@ -59,7 +59,7 @@ namespace ChampionSeries.Tests.Printing
 
         public static Contest LgHerren => ContestControl.Get(CONTEST);
 
-        private static void Fill(string file)
+        internal static void Fill(string file)
         {
             using (var c = new SQLiteConnection("Data Source=" + file))
             {
