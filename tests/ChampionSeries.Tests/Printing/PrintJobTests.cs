@@ -202,6 +202,13 @@ namespace ChampionSeries.Tests.Printing
             int pages = Field<int>(print, "totalNumPages");
             Assert.True(pages >= 1);
             Assert.Equal(pages, PrintToBitmaps(Field<PrintDocument>(print, "printDocument")));
+
+            // on the printer the page holds the list down to its footer (Mono placed the text 1.39x too far, the footer off the page)
+            var document = Field<PrintDocument>(print, "printDocument");
+            document.PrintController = new StandardPrintController();
+            string printed = PrintedPdf(document.Print);
+            AssertNames(printed);
+            Assert.Contains("Stand:", printed);
         }
 
         [Fact]

@@ -320,6 +320,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultList 
 
 
 			Graphics g = e.Graphics;
+			// Mono's printer page (libgdiplus) places text in points whatever the page unit: all in points, scaled to Display's 1/100 inch
+			if(g.VisibleClipBounds.IsEmpty) { g.PageUnit = GraphicsUnit.Point; g.ScaleTransform(0.72f, 0.72f); }
 
 			// With a range active, pages outside [iFromPage-1, iToPage) are not drawn, but the
 			// counter below still advances for them.
