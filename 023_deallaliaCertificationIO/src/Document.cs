@@ -278,11 +278,13 @@ namespace de.allalia.Certification.IO
 			try
 			{
 				// Gerechnet wird in Geräte-Pixeln: libgdiplus (Mono) setzt bei DrawString die
-				// PageUnit nicht um.
-				g.PageUnit = GraphicsUnit.Pixel;
+				// PageUnit nicht um. Auf seiner Druckerseite liegt Text in Punkten, und eine Schrift
+				// in Pixeln wird so viele Punkte groß: dort wird in Punkten gerechnet.
+				bool printer = g.VisibleClipBounds.IsEmpty;
+				g.PageUnit = printer ? GraphicsUnit.Point : GraphicsUnit.Pixel;
 				g.PageScale = 1f;
-				float px = g.DpiX / 25.4f * scale;
-				float py = g.DpiY / 25.4f * scale;
+				float px = (printer ? 72 : g.DpiX) / 25.4f * scale;
+				float py = (printer ? 72 : g.DpiY) / 25.4f * scale;
 				if (rotate)
 				{
 					g.TranslateTransform(PageSize.Height * py, 0);
@@ -302,7 +304,7 @@ namespace de.allalia.Certification.IO
 						continue;
 					}
 
-					using (Font font = new Font(field.FontName, field.FontSize * scale, field.FontStyle, GraphicsUnit.Point))
+					using (Font font = new Font(field.FontName, field.FontSize * scale, field.FontStyle, printer ? GraphicsUnit.Pixel : GraphicsUnit.Point))
 					using (SolidBrush brush = new SolidBrush(field.Color))
 					using (StringFormat format = new StringFormat())
 					{

@@ -1,8 +1,10 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using de.allalia.Certification.IO;
 using de.allalia.ChampionSeries.Modules.Certification;
@@ -132,6 +134,23 @@ namespace ChampionSeries.Tests.Certification
             Assert.InRange(ink.Top, Px(50), Px(55));
             // three lines of text: well over two and under four line heights
             Assert.InRange(ink.Height, Px(lineMm * 2.2f), Px(lineMm * 4f));
+        }
+
+        [Fact]
+        public void OnThePrinter_TheNameLiesAtItsField()
+        {
+            var doc = new Document();
+            doc.Fields.Add(new DocumentField(FieldIDs.NACHNAME, 20, 50) { Alignment = StringAlignment.Near });
+            var data = new DataFactory();
+            IPrintFactory pf = doc.GetPrintFactory(data);
+            data.Create(pf, new PrintObject(), new Dictionary<int, object> { { FieldIDs.NACHNAME, "Mustermann" } });
+            var document = new PrintDocument();
+            document.PrintPage += (s, e) => pf.PrintDocument(e, 0);
+
+            // 20 mm and 50 mm are 56.7 and 141.7 points (Mono's printer page took the 300 dpi pixels as points)
+            Match word = Regex.Match(ChampionSeries.Tests.Printing.PrintChampionship.PrintedPdf(document.Print, "-bbox"), "xMin=\"([0-9.]+)\" yMin=\"([0-9.]+)\"[^>]*>Mustermann<");
+            Assert.InRange(double.Parse(word.Groups[1].Value, CultureInfo.InvariantCulture), 56, 59);
+            Assert.InRange(double.Parse(word.Groups[2].Value, CultureInfo.InvariantCulture), 140, 145);
         }
 
         [Fact]

@@ -128,9 +128,9 @@ namespace ChampionSeries.Tests.Printing
         /// <summary>
         /// Runs print, which prints through the default printer (stubs/printer: the cups-pdf queue),
         /// waits for the PDF it writes into ~/PDF and returns that PDF's text (pdftotext: a form feed
-        /// ends each page).
+        /// ends each page; "-bbox": each word with its place in points).
         /// </summary>
-        public static string PrintedPdf(Action print)
+        public static string PrintedPdf(Action print, string how = "-layout")
         {
             string dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
             Func<string[]> files = () => Directory.Exists(dir) ? Directory.GetFiles(dir, "*.pdf") : new string[0];
@@ -140,7 +140,7 @@ namespace ChampionSeries.Tests.Printing
             {
                 string[] made = files().Except(before).ToArray();
                 if (made.Length > 0 && Run("lpstat", "-o") == "")
-                    return Run("pdftotext", "-layout \"" + made.Single() + "\" -");
+                    return Run("pdftotext", how + " \"" + made.Single() + "\" -");
             }
             throw new TimeoutException("the printer wrote no PDF into " + dir);
         }
