@@ -108,6 +108,21 @@ namespace ChampionSeries.Tests.Printing
         }
     
         [Fact]
+        public void CheckInputListOnThePrinterHoldsAllMessagesAndThePageNumber()
+        {
+            using (var messagePanel = new MessagePanel())
+            {
+                for (int i = 0; i < 39; i++) messagePanel.AddMessage("Starter " + i + " ohne Ergebnis", i % 2, i);
+                var print = new CheckInputPrint();
+                Call(print, "InitPrinting", messagePanel);
+                // Mono's printer page placed the text 1.39x too far: the last rows and the page number fell off the page
+                string printed = PrintedPdf(Field<PrintDocument>(print, "pdDoc").Print);
+                Assert.Contains("Starter 38 ohne Ergebnis", printed);
+                Assert.Contains("1/1", printed);
+            }
+        }
+
+        [Fact]
         public void FaultRateStatisticCountsStartsWithoutResultAndPrints()
         {
             // a fifth starter of SG Sued who did not shoot (result 0)

@@ -70,6 +70,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.CheckInput
         private void Doc_PrintPage(object sender, PrintPageEventArgs e)
         {
             Graphics g = e.Graphics;
+            // Mono's printer page (libgdiplus) places text in points whatever the page unit: all in points, scaled to Display's 1/100 inch
+            if (g.VisibleClipBounds.IsEmpty) { g.PageUnit = GraphicsUnit.Point; g.ScaleTransform(0.72f, 0.72f); }
 
             // Guards against a stale page index when a print run starts with a counter left over
             // from an earlier table.
