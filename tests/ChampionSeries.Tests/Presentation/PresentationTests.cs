@@ -89,6 +89,22 @@ namespace ChampionSeries.Tests.Presentation
         }
 
         [Fact]
+        public void StatisticForm_prints_chart_and_table_on_the_printer()
+        {
+            using (var form = new StatisticForm())
+            {
+                ((System.Windows.Forms.RadioButton)Field(form, "rbDisz")).Checked = true;
+                Call(form, "Show_Click");
+                ChampionSeries.Tests.Printing.PrintChampionship.AnswerPrintDialog();
+                string printed = ChampionSeries.Tests.Printing.PrintChampionship.PrintedPdf(() => Call(form, "Print_Click"), "-bbox");
+                Assert.Contains(">2.10<", printed);
+                // the table's head below the chart, at 75 + 1169 / 2 + 20 hundredths of an inch: 489 points (Mono's printer page placed text in points, at 679)
+                var head = System.Text.RegularExpressions.Regex.Match(printed, "yMin=\"([0-9.]+)\"[^>]*>Disziplin<");
+                Assert.InRange(double.Parse(head.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture), 485, 495);
+            }
+        }
+
+        [Fact]
         public void MedalsTable_counts_medals_per_club_from_the_results()
         {
             using (var form = new MedalsTable())

@@ -566,6 +566,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.statistics
         private void PrintDocument_PrintPage(object sender, PrintPageEventArgs e)
         {
 			Graphics g = e.Graphics;
+			// Mono's printer page (libgdiplus) places text in points whatever the page unit: all in points, scaled to Display's 1/100 inch
+			if(g.VisibleClipBounds.IsEmpty) { g.PageUnit = GraphicsUnit.Point; g.ScaleTransform(0.72f, 0.72f); }
             Font f = this.Font;
             int height = e.PageBounds.Height;
             int width = e.PageBounds.Width;
