@@ -183,5 +183,20 @@ namespace ChampionSeries.Tests.Configurator
 
             Assert.Equal(new[] { 102, 103 }, DBAccess.Connection.GetDataTable("SELECT SID FROM CS_TEAM_STARTS WHERE TID=" + tid + " ORDER BY SID").Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["SID"])));
         }
+
+        // s_2 team line-up: the receipt and its duplicate on one page of the printer (Mono's printer page
+        // placed the text 1.39x too far: the duplicate's lower part fell off the page)
+        [Fact]
+        public void TeamChangeReceiptPrintsBothCopies()
+        {
+            EnterStart(1, "12345001", 101, "1");
+            using (var dialog = new TeamChangeDialog(Int("SELECT TID FROM CS_TEAM_STARTS WHERE SID=101")))
+            {
+                dialog.Show();
+                ChampionSeries.Tests.Printing.PrintChampionship.AnswerPrintDialog();
+                string printed = ChampionSeries.Tests.Printing.PrintChampionship.PrintedPdf(() => Invoke(dialog, "Print_Click"));
+                Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(printed, "Unterschrift").Count);
+            }
+        }
     }
 }

@@ -494,6 +494,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_2_S
         private void Doc_PrintPage(object sender, PrintPageEventArgs e)
         {
             var g = e.Graphics;
+            // Mono's printer page (libgdiplus) places text in points whatever the page unit: all in points, scaled to Display's 1/100 inch
+            if (g.VisibleClipBounds.IsEmpty) { g.PageUnit = GraphicsUnit.Point; g.ScaleTransform(0.72f, 0.72f); }
 
             int height = e.PageBounds.Height;
             int width = e.PageBounds.Width;
