@@ -101,6 +101,16 @@ namespace ChampionSeries.Tests.Printing
         /// </summary>
         public static int PrintToBitmaps(PrintDocument document)
         {
+            KnownPrinter(document);
+            var controller = new BitmapPrintController();
+            document.PrintController = controller;
+            document.Print();
+            return controller.Pages;
+        }
+
+        /// <summary>Gives the document a known printer and A4 paper.</summary>
+        public static void KnownPrinter(PrintDocument document)
+        {
             // No printer is installed here, and Mono's PrintDocument reads the page size only from
             // a known printer: "Bitmap" is entered into Mono's CUPS printer list for the test.
             const BindingFlags S = BindingFlags.Static | BindingFlags.NonPublic;
@@ -110,10 +120,6 @@ namespace ChampionSeries.Tests.Printing
             printers["Bitmap"] = null;
             typeof(PrinterSettings).GetField("printer_name", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(document.PrinterSettings, "Bitmap");
             document.DefaultPageSettings.PaperSize = new PaperSize("A4", 827, 1169);
-            var controller = new BitmapPrintController();
-            document.PrintController = controller;
-            document.Print();
-            return controller.Pages;
         }
 
         private sealed class BitmapPrintController : PrintController

@@ -366,6 +366,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.Certificate
             // Both factories are kept in fields because BeginPrint and PrintPage read them later,
             // after this method returns. They must be rebuilt before every print or preview.
             this.printFactorySingle = this.docSingle.GetPrintFactory(this.dataFactorySingle);
+            // Mono's preview leaves its controller on the document and Mono's print dialog wraps
+            // the one it finds: each print or preview starts from the standard controller, as on .NET.
+            this.printDocument.PrintController = new StandardPrintController();
             // clubList is null for a single member and wkp is null for clubs, so exactly one of
             // them filters the results.
             this.dataFactorySingle.Create(monitor, this.printFactorySingle, this.cbFinal.Checked, this.cbMulti.Checked, this.cbPrintClass.Checked, clubList, wkp);

@@ -101,6 +101,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.Final
             // A new preview window is created for each click and disposed once it closes.
             p.Document = pdDoc;
             p.WindowState = FormWindowState.Maximized;
+            // Mono's preview leaves its controller on the document and Mono's print dialog wraps
+            // the one it finds: each button starts from the standard controller, as on .NET.
+            pdDoc.PrintController = new StandardPrintController();
             p.ShowDialog(ModuleContext.Instance.Host.Form);
             p.Dispose();
         }
@@ -121,6 +124,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.Final
             DBAccess.Settings.SetString("startInfoPrintTitle", tfTitle.Text);
 
             // Show print dialog
+            pdDoc.PrintController = new StandardPrintController();
             if (pdPrint.ShowDialog(ModuleContext.Instance.Host.Form) == DialogResult.OK)
             {
                 pdDoc.Print();

@@ -92,6 +92,9 @@ public class FinalStarterDialog : Form
 		PrintPreviewDialog printPreviewDialog = new PrintPreviewDialog();
 		printPreviewDialog.Document = pdDoc;
 		printPreviewDialog.WindowState = FormWindowState.Maximized;
+		// Mono's preview leaves its controller on the document and Mono's print dialog wraps the
+		// one it finds: each button starts from the standard controller, as on .NET.
+		pdDoc.PrintController = new StandardPrintController();
 		printPreviewDialog.ShowDialog(ModuleContext.Instance.Host.Form);
 		printPreviewDialog.Dispose();
 	}
@@ -105,6 +108,7 @@ public class FinalStarterDialog : Form
 		else
 		{
 			DBAccess.Settings.SetString("startInfoPrintTitle", tfTitle.Text);
+			pdDoc.PrintController = new StandardPrintController();
 			if (pdPrint.ShowDialog(ModuleContext.Instance.Host.Form) == DialogResult.OK)
 			{
 				pdDoc.Print();
