@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using de.allalia.Libraries.IO;
 using de.allalia.Libraries.Properties;
@@ -27,6 +28,9 @@ namespace de.allalia.ChampionSeries.VMReport
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            // Fehler in der Nachrichtenschleife: der Fehlerdialog, wie .NET ihn zeigt (Mono ohne
+            // UserInteractive würde das Programm beenden)
+            Application.ThreadException += ShowThreadException;
 
             // Programmeinstellungen laden (Pfade relativ zum Startordner)
             string startDir = Application.StartupPath;
@@ -57,6 +61,21 @@ namespace de.allalia.ChampionSeries.VMReport
             Configurator.Init();
 
             Application.Run(new Mainframe());
+        }
+
+        /// <summary>
+        /// Zeigt einen Fehler der Nachrichtenschleife im ThreadExceptionDialog: "Weiter" setzt das
+        /// Programm fort, "Beenden" beendet es.
+        /// </summary>
+        public static void ShowThreadException(object sender, ThreadExceptionEventArgs e)
+        {
+            using (ThreadExceptionDialog dialog = new ThreadExceptionDialog(e.Exception))
+            {
+                if (dialog.ShowDialog() == DialogResult.Abort)
+                {
+                    Environment.Exit(0);
+                }
+            }
         }
     }
 }

@@ -648,6 +648,10 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_4_S
       // rows.
       this.dgPlanning.DataTable.Rows.Clear();
       this.daInit.Fill(this.dgPlanning.DataTable);
+      // The first Fill also gives the table its columns: Mono's DataGrid then keeps the rows it had
+      // (none) until it is bound anew, where .NET's grid makes them from the list.
+      this.dgPlanning.DataSource = null;
+      this.dgPlanning.DataSource = this.dgPlanning.DataTable;
 
       // The "assigned contests" info icon appears only for a super class. The second run checks
       // and lists its lower classes through the separate 2nd-run queries.

@@ -21,6 +21,16 @@ namespace de.allalia.Libraries.Components.DataGrid
 		{
 		}
 
+		/// <summary>
+		/// The row of the list's current position, -1 for an empty list as on .NET (Mono's DataGrid
+		/// answers its current cell's row, 0).
+		/// </summary>
+		public new int CurrentRowIndex
+		{
+			get { return ListManager == null || ListManager.Count == 0 ? -1 : base.CurrentRowIndex; }
+			set { base.CurrentRowIndex = value; }
+		}
+
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
 			// A click on a column header would sort; it is swallowed here.
