@@ -22,8 +22,8 @@ namespace de.allalia.Libraries.Components.DataGrid
 		}
 
 		/// <summary>
-		/// The row of the list's current position, -1 for an empty list as on .NET (Mono's DataGrid
-		/// answers its current cell's row, 0).
+		/// The current row; -1 for an empty list as on .NET (Mono's DataGrid answers its current
+		/// cell's row, 0, there).
 		/// </summary>
 		public new int CurrentRowIndex
 		{
