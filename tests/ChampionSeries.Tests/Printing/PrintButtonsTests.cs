@@ -21,7 +21,7 @@ namespace ChampionSeries.Tests.Printing
     /// A print dialog's buttons clicked one after another, as a person does: each "Vorschau" runs
     /// its job into the preview, each "Drucken" (its print dialog answered OK) runs its job to the
     /// printer. A job is noted at its start with where its controller sends it; a printer job is
-    /// stopped there, so no printer is needed.
+    /// stopped there, so nothing reaches the printer (stubs/printer gives the page settings).
     /// </summary>
     public class PrintButtonsTests : IClassFixture<PrintChampionship>
     {
@@ -32,7 +32,6 @@ namespace ChampionSeries.Tests.Printing
         private static List<bool> Click(Form dialog, PrintDocument document, params string[] buttons)
         {
             if (ModuleContext.Instance.Host == null) ModuleContext.Instance.Host = new TestHost();
-            KnownPrinter(document);
             var previews = new List<bool>();
             document.BeginPrint += (s, e) =>
             {
