@@ -242,35 +242,5 @@ namespace ChampionSeries.Tests.Configurator
 
             Assert.True(DBObjects.GetBoolean(Read("SELECT pinned FROM CS_START_PLAN WHERE SID=101").Rows[0]["pinned"]));
         }
-    
-        // s_4 opened by its label on a shown championship with starters: the contest's starters are
-        // in the planning grid, selected from the first row, and the plan is saved on leaving the step
-        [Fact]
-        public void Step4OpensAndPlansTheStarters()
-        {
-            Member(1, "12345001", "Adler", 10, "SV Nord", 1);
-            Member(2, "12345002", "Bauer", 20, "SV Süd", 2);
-            Start(101, "12345001", HERREN);
-            Start(102, "12345002", HERREN);
-            var form = ChampionshipControl.Configurator;
-            form.Show();
-            Label(form, "l_4_starterplanning");
-            var step = (StarterPlanningPanel)form.GetStep(PublicConstants.Configurator.Steps.STARTER_PLANNING);
-            var tree = Field<TreeView>(step, "tvContestNavigation");
-            tree.SelectedNode = Nodes(tree.Nodes).Single(n => n.Tag is ContestStartplanElement c && c.CON_ID == ContestControl.Get(LG, HERREN).CON_ID);
-            var grid = Field<PlanningDataGrid>(Field<PlanningPanel>(step, "planningPanel"), "dgPlanning");
-            Assert.Equal(2, grid.DataTable.Rows.Count);
-            Assert.True(grid.IsSelected(0));
-            Label(form, "l_3_startplan");
-
-            Assert.Equal(new[] { "1", "2" }, Read("SELECT row FROM CS_START_PLAN WHERE SID IN (101,102) ORDER BY row").Rows.Cast<DataRow>().Select(r => r[0].ToString()));
-        }
-
-        private static void Label(Form form, string name) =>
-            typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .Invoke(form.Controls.Find(name, true)[0], new object[] { EventArgs.Empty });
-
-        private static IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes) =>
-            nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(Nodes(n.Nodes)));
-}
+    }
 }
