@@ -39,14 +39,16 @@ namespace ChampionSeries.Tests.Fixture
 
         /// <summary>
         /// Runs <paramref name="job"/> in the shown main window's message loop. <paramref name="prepare"/>
-        /// may fill the championships' files before the program starts.
+        /// may fill the championships' files before the program starts. <paramref name="onLoopFault"/>,
+        /// when given, takes an exception that reaches the loop instead of failing the test (the
+        /// program's own handler, as Program.Main sets it up).
         /// </summary>
-        public static void Run<T>(Func<T> mainframe, Action<T> job, Action<CSProject[]> prepare = null) where T : Form
+        public static void Run<T>(Func<T> mainframe, Action<T> job, Action<CSProject[]> prepare = null, ThreadExceptionEventHandler onLoopFault = null) where T : Form
         {
             var module = ModuleContext.Instance;
             var loopFaults = new List<Exception>();
             Exception jobFault = null;
-            ThreadExceptionEventHandler onFault = (s, e) => loopFaults.Add(e.Exception);
+            ThreadExceptionEventHandler onFault = onLoopFault ?? ((s, e) => loopFaults.Add(e.Exception));
             using (BehindChecks.NewProjectsFolder(out _))
             {
                 T main = Start(mainframe, prepare);
