@@ -11,6 +11,7 @@ using System.Windows.Forms;
 using de.allalia.ChampionSeries.Framework.Objects.ShootingData;
 using de.allalia.ChampionSeries.Modules.Configurator.data;
 using de.allalia.ChampionSeries.Modules.Configurator.db;
+using de.allalia.ChampionSeries.Modules.Configurator.io.printing;
 using de.allalia.ChampionSeries.Modules.Configurator.io.printing.CheckInput;
 using de.allalia.ChampionSeries.Modules.Configurator.io.printing.Final;
 using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_ResultInput;
@@ -88,6 +89,13 @@ namespace ChampionSeries.Tests.Printing
                     finals.SetItemChecked(0, true);
                     if (dialog is FinalResultDialog) Field<CheckBox>(dialog, "cbFinalResult").Checked = true;
                     Assert.Equal(1, PrintToBitmaps(Field<PrintDocument>(dialog, "pdDoc")));
+                    // on the printer the list stays on the page (Mono placed its text 1.39x too far)
+                    var document = Field<PrintDocument>(dialog, "pdDoc");
+                    document.PrintController = new StandardPrintController();
+                    Field<TextBox>(dialog, "tfTitle").Text = "Finale " + dialog.GetType().Name;
+                    string printed = PrintedPdf(document.Print);
+                    Assert.Contains("Finale", printed);
+                    Assert.Contains(Templates.FOOTER_CS, printed);
                 }
         }
 

@@ -139,6 +139,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.Final
             // Reads the title box and the checkbox when each page is rendered, so changes made
             // between preview and print show up in the output.
             Graphics g = e.Graphics;
+            // Mono's printer page (libgdiplus) places text in points whatever the page unit: all in points, scaled to Display's 1/100 inch
+            if (g.VisibleClipBounds.IsEmpty) { g.PageUnit = GraphicsUnit.Point; g.ScaleTransform(0.72f, 0.72f); }
             Contest contest = clbFinals.CheckedItems[0] as Contest;
             if (contest != null)
             {

@@ -119,6 +119,8 @@ public class FinalStarterDialog : Form
 	private void Doc_PrintPage(object sender, PrintPageEventArgs e)
 	{
 		Graphics graphics = e.Graphics;
+		// Mono's printer page (libgdiplus) places text in points whatever the page unit: all in points, scaled to Display's 1/100 inch
+		if (graphics.VisibleClipBounds.IsEmpty) { graphics.PageUnit = GraphicsUnit.Point; graphics.ScaleTransform(0.72f, 0.72f); }
 		// Only the first checked contest is printed. Finals_SelectedIndexChanged keeps at most one
 		// item checked, and both buttons refuse to print when none is checked.
 		Contest contest = clbFinals.CheckedItems[0] as Contest;
