@@ -4,7 +4,9 @@
 -- stands at DBVersion 4120 (DBUpdater.NEWEST_DB_VERSION), so DBUpdater.SetUp finds nothing to do;
 -- the tables its steps 4001-4120 would add or rebuild are here in the shape those steps give them.
 -- Column types follow the readers: INT where rows are cast with (int), BOOLEAN for flags,
--- DOUBLE for results and money, TEXT for dates (written as text, read with Convert.ToDateTime).
+-- DOUBLE for results and money, TEXT for dates (written as text, read with Convert.ToDateTime),
+-- DATETIME where rows are cast with (DateTime) (CS_PERSONS.birth: System.Data.SQLite reads the
+-- text as DateTime).
 -- The key columns of the reference tables that ProjectBuilder copies into a fresh copy of the
 -- template replace the row they meet (ON CONFLICT REPLACE), so copying from the standard
 -- template into its own copy, or from another championship, gives one row per key.
@@ -118,7 +120,7 @@ CREATE TABLE CS_ADDRESSES_SAVED_BANK_DATA (
     paysmanual BOOLEAN       NOT NULL DEFAULT True,
     mandatref  VARCHAR(100),
     mandatval  VARCHAR(100));
-CREATE TABLE CS_PERSONS (PID INT PRIMARY KEY, name VARCHAR(255), firstname VARCHAR(255), birth TEXT, sex TINYINT, AK_birth VARCHAR(10),
+CREATE TABLE CS_PERSONS (PID INT PRIMARY KEY, name VARCHAR(255), firstname VARCHAR(255), birth DATETIME, sex TINYINT, AK_birth VARCHAR(10),
     AK_declared_standard VARCHAR(10), AK_declared_benchrest VARCHAR(10), AK_declared_archery VARCHAR(10), AK_disabled_gun VARCHAR(10), AK_disabled_pistol VARCHAR(10),
     injured VARCHAR(255), changedbyuser INT DEFAULT 0, anonym BOOLEAN DEFAULT False);
 CREATE TABLE CS_PERSONS_HIST (PID INT, HIST_DATE TEXT DEFAULT CURRENT_TIMESTAMP, HIST_INFO TEXT(250));
@@ -303,7 +305,7 @@ END;
 -- CSVersion: ChampionshipControl.OpenConfigurator parses it (four digits) before it writes its own
 INSERT INTO CS_SETTINGS (param, val) VALUES ('DBVersion', '4120');
 INSERT INTO CS_SETTINGS (param, val) VALUES ('CSVersion', '6111');
-INSERT INTO CS_SETTINGS (param, val) VALUES ('CS_Title', 'Meisterschaft');
+INSERT INTO CS_SETTINGS (param, val) VALUES ('CS_Title', '');
 INSERT INTO CS_SETTINGS (param, val) VALUES ('leader', '');
 INSERT INTO CS_SETTINGS (param, val) VALUES ('stNo_Single', '1');
 INSERT INTO CS_SETTINGS (param, val) VALUES ('stNo_Teams', '1');
@@ -312,19 +314,32 @@ INSERT INTO CS_SETTINGS (param, val) VALUES ('MODE_SPM', '0');
 INSERT INTO CS_SETTINGS (param, val) VALUES ('MODE_EFM', '0');
 -- ProjectBuilder only updates this one: it must be there
 INSERT INTO CS_SETTINGS (param, val) VALUES ('startInfoPrintTitle', 'Meisterschaft');
+-- the presentations (PresentationFrame, FinalFrame) parse these without a default: the values
+-- Extras › Präsentation (ConfigDialog) starts with
+INSERT INTO CS_SETTINGS (param, val) VALUES ('PresentationColor', '192,255,192');
+INSERT INTO CS_SETTINGS (param, val) VALUES ('PresentationNumPerPage', '10');
+INSERT INTO CS_SETTINGS (param, val) VALUES ('PresentationDuration', '10');
+INSERT INTO CS_SETTINGS (param, val) VALUES ('PresentationWK', '');
+INSERT INTO CS_SETTINGS (param, val) VALUES ('PresentationSingle', 'True');
+INSERT INTO CS_SETTINGS (param, val) VALUES ('PresentationTeam', 'True');
+INSERT INTO CS_SETTINGS (param, val) VALUES ('PresentationShowClub', 'True');
+INSERT INTO CS_SETTINGS (param, val) VALUES ('PresentationShowTeamMembers', 'True');
+INSERT INTO CS_SETTINGS (param, val) VALUES ('PresentationShowSingleNoResult', 'False');
+INSERT INTO CS_SETTINGS (param, val) VALUES ('PresentationShowTeamsNoResult', 'False');
 
 -- CS_PATHES stays empty: DBSettings.GetPathes writes its two default rows on first read.
 
--- class sets and classes (CLA_ID unique over all sets; sex: 0 male, 1 female, 2 both;
--- type: 0 standard, 1 junior, 2 senior; birth dates from min_date to max_date; dates are
--- text as DBObjects.ToSqliteDate writes them)
-INSERT INTO CS_CLASS_SETS (CLS_ID, label) VALUES (0, 'Keine Klasseneinteilung');
-INSERT INTO CS_CLASS_SETS (CLS_ID, label) VALUES (1, 'Altersklassen');
+-- class sets and classes (CLS_ID as AbstractClassSet.Group: 0 the standard classes that the
+-- master-data readers and Discipline.GetClassSet take, 1 benchrest, 2 archery; CLA_ID unique
+-- over all sets; sex: 0 male, 1 female, 2 both; type: 0 standard, 1 junior, 2 senior; birth
+-- dates from min_date to max_date; dates are text as DBObjects.ToSqliteDate writes them)
+INSERT INTO CS_CLASS_SETS (CLS_ID, label) VALUES (0, 'Altersklassen');
+INSERT INTO CS_CLASS_SETS (CLS_ID, label) VALUES (1, 'Auflage');
 INSERT INTO CS_CLASS_SETS (CLS_ID, label) VALUES (2, 'Offene Klassen');
 INSERT INTO CS_CLASSES (CLA_ID, code, CLS_ID, label, print_label, min_date, max_date, sex, injured, selfmade, type) VALUES
-    (110, '10', 1, 'Herren',   'Herren',  '1900-01-01 00:00:00', '2005-12-31 00:00:00', 0, False, False, 0),
-    (111, '11', 1, 'Damen',    'Damen',   '1900-01-01 00:00:00', '2005-12-31 00:00:00', 1, False, False, 0),
-    (120, '20', 1, 'Jugend',   'Jugend',  '2006-01-01 00:00:00', '2099-12-31 00:00:00', 2, False, False, 1),
+    (110, '10', 0, 'Herren',   'Herren',  '1900-01-01 00:00:00', '2005-12-31 00:00:00', 0, False, False, 0),
+    (111, '11', 0, 'Damen',    'Damen',   '1900-01-01 00:00:00', '2005-12-31 00:00:00', 1, False, False, 0),
+    (120, '20', 0, 'Jugend',   'Jugend',  '2006-01-01 00:00:00', '2099-12-31 00:00:00', 2, False, False, 1),
     (210, '30', 2, 'Offen',    'Offen',   '1900-01-01 00:00:00', '2099-12-31 00:00:00', 2, False, False, 0),
     (220, '40', 2, 'Senioren', 'Senioren','1900-01-01 00:00:00', '1965-12-31 00:00:00', 2, False, False, 2);
 INSERT INTO CS_CLASS_SORT (CLA_ID, CLS_ID, sort1) SELECT CLA_ID, CLS_ID, CLA_ID FROM CS_CLASSES;
@@ -365,11 +380,11 @@ INSERT INTO CS_LOCATIONS (LID, label, sk10, sk15, sk25, sk30, sk50, sk100, sk300
     (1, 'Schießstand Nord', 20, 0, 10, 0, 10, 0, 0, 'Am Stand 1', '', '', 0, 0, 0, 0, 0, 0, 0, 0),
     (2, 'Schießhalle Süd', 12, 0, 0, 0, 0, 0, 0, 'Hallenweg 2', '', '', 0, 8, 0, 0, 0, 0, 0, 0);
 
--- disciplines: two in class set 1 (rifle and pistol), one in class set 2 (bow); the triggers
+-- disciplines: two in class set 0 (rifle and pistol), one in class set 2 (bow); the triggers
 -- make the contests (discipline x class), their rules, entry fees, limits and plan rows
 INSERT INTO CS_DISCIPLINES VALUES
-    (1, '1.10', 1, 'Luftgewehr', 'LG', '10', False, 75, 40, 4, 50, 45, 20, 2, 30, NULL, NULL, False, 15, 75, 50, 10, 45, 30, 60, 100, 100, 3, 1, 10, 0),
-    (2, '2.10', 1, 'Luftpistole', 'LP', '10', False, 75, 40, 4, 50, 45, 20, 2, 30, NULL, NULL, False, 15, 75, 50, 10, 45, 30, 60, 100, 100, 3, 2, 15, 0),
+    (1, '1.10', 0, 'Luftgewehr', 'LG', '10', False, 75, 40, 4, 50, 45, 20, 2, 30, NULL, NULL, False, 15, 75, 50, 10, 45, 30, 60, 100, 100, 3, 1, 10, 0),
+    (2, '2.10', 0, 'Luftpistole', 'LP', '10', False, 75, 40, 4, 50, 45, 20, 2, 30, NULL, NULL, False, 15, 75, 50, 10, 45, 30, 60, 100, 100, 3, 2, 15, 0),
     (6, '6.10', 2, 'Bogen Halle', 'BH', '18', False, 120, 60, 2, 120, 60, 30, 1, 60, NULL, NULL, False, 15, 120, 120, 10, 60, 60, 60, 100, 100, 3, 6, 0, 1);
 INSERT INTO CS_DFLT_DISC_CLS (DIS_ID, DFLT_CLS_ID) SELECT DIS_ID, CLS_ID FROM CS_DISCIPLINES;
 INSERT INTO CS_DISCIPLINE_RESULT_CRITERIA (DIS_ID, CRITERIA_ORDER, CRITERIA_ID) VALUES
@@ -385,8 +400,7 @@ INSERT INTO CS_SORTING_NAMES (SORT_NUM, SORT_NAME, SORT_TYPE) VALUES (0, 'Verein
 INSERT INTO CS_REGIONS (REG_NUM, REG_DESC) VALUES ('01', 'Bezirk Nord'), ('02', 'Bezirk Süd');
 INSERT INTO CS_SORTING_REGION (REG_NUM, SORT0) SELECT REG_NUM, 0 FROM CS_REGIONS;
 
--- the placeholder rows id 0 (DBUpdater.FixDummyStarter adds them when missing)
-INSERT INTO CS_STARTS (SID, nzq, forward) VALUES (0, False, False);
+-- the placeholder rows id 0 of persons and memberships; the templates hold no starts
 INSERT INTO CS_PERSONS (PID, anonym) VALUES (0, False);
 INSERT INTO CS_MEMBERSHIPS (WKP, PID, VID, home) VALUES ('0', 0, NULL, True);
 
