@@ -88,6 +88,18 @@ namespace ChampionSeries.Tests.Configurator
         }
 
         [Fact]
+        public void ShippedTemplates_HoldNoStarts()
+        {
+            foreach (string template in new[] { "ms_", "ms_h", "ms_w", "mse" })
+                using (var db = new System.Data.SQLite.SQLiteConnection("Data Source=" + Path.Combine(BehindChecks.Output, "templates", template + ".csp")))
+                using (var count = new System.Data.SQLite.SQLiteCommand("SELECT count(*) FROM CS_STARTS", db))
+                {
+                    db.Open();
+                    Assert.Equal(0L, count.ExecuteScalar());
+                }
+        }
+
+        [Fact]
         public void ProjectBuilder_CopiesEachCategoryFromTheChosenSource()
         {
             using (var host = new TestHost())

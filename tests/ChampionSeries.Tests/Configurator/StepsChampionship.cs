@@ -19,7 +19,7 @@ namespace ChampionSeries.Tests.Configurator
     /// </summary>
     public abstract class StepsChampionship : IDisposable
     {
-        protected const int LG = 1;           // discipline 1.10 Luftgewehr, class set 1
+        protected const int LG = 1;           // discipline 1.10 Luftgewehr, class set 0
         private static readonly TestHost host = new TestHost();
         private readonly IDisposable projects;
 
