@@ -177,6 +177,7 @@ namespace ChampionSeries.Tests.Configurator
             Assert.Equal("Bezirksmeisterschaft", panel.Controls.Find("tbTitle", true).Single().Text);
             ChampionshipControl.Configurator.SetCurrentStepByIndex(Steps.DISCIPLINES_CONFIG);
             Assert.Equal("Bezirksmeisterschaft", ChampionshipControl.Instance.ProjectInfo.Title);
+            ChampionshipControl.Configurator.SetCurrentStepByIndex(Steps.COMMON);
         }
 
         [Fact]
