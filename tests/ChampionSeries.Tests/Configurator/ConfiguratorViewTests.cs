@@ -155,7 +155,7 @@ namespace ChampionSeries.Tests.Configurator
         }
 
         [Fact]
-        public void ProjectManagerCreatesAChampionshipThatAppearsInTheProjectListWithItsTitle()
+        public void ProjectManagerCreatesAChampionshipThatAppearsInTheProjectList()
         {
             ChampionshipControl.Configurator.SilentExitMode = true;
             ChampionshipControl.Configurator.Close();
@@ -172,12 +172,6 @@ namespace ChampionSeries.Tests.Configurator
             });
             Assert.Equal("Bezirksmeisterschaft", ChampionshipControl.Instance.ProjectInfo.Title);
             Assert.Contains(ModuleContext.Instance.ProjectControl.Projects, p => p.Title == "Bezirksmeisterschaft");
-            // step "Allgemein" shows the typed title and, when left, keeps it
-            var panel = (CommonInfoPanel)ChampionshipControl.Configurator.GetStep(Steps.COMMON);
-            Assert.Equal("Bezirksmeisterschaft", panel.Controls.Find("tbTitle", true).Single().Text);
-            ChampionshipControl.Configurator.SetCurrentStepByIndex(Steps.DISCIPLINES_CONFIG);
-            Assert.Equal("Bezirksmeisterschaft", ChampionshipControl.Instance.ProjectInfo.Title);
-            ChampionshipControl.Configurator.SetCurrentStepByIndex(Steps.COMMON);
         }
 
         [Fact]

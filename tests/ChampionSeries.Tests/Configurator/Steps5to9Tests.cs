@@ -15,10 +15,8 @@ using de.allalia.ChampionSeries.Modules.Configurator.db;
 using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_5_Entryfees;
 using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_7_Control;
 using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_ResultInput.ElectronicResultImport;
-using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_ResultInput;
 using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_ResultInput.InputPanel;
 using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_9_Forward;
-using de.allalia.ChampionSeries.Modules.Configurator.view.presentation;
 using de.allalia.Framework.Modules;
 using de.allalia.Libraries.MachineCom.data;
 using Xunit;
@@ -113,57 +111,6 @@ namespace ChampionSeries.Tests.Configurator
             Assert.Equal("95$96$97$98", DBAccess.Connection.GetString("SELECT series FROM CS_START_RESULT WHERE SID=101"));
             var ranked = DB_Starter.GetStartsOrderedByResult(contest.CON_ID, true, true, true, true);
             Assert.Equal(new[] { 102, 101 }, ranked.Select(s => s.SID).ToArray());
-        }
-
-        [Fact]
-        public void ResultInput_EqualTotals_SavesRanksByAgeAndMakesFinal()
-        {
-            var input = NewResultInput();
-            EnterResult(input, 101, "95", "96", "97", "98");
-            EnterResult(input, 102, "98", "97", "96", "95");
-            Assert.Equal(386.0, Convert.ToDouble(DBAccess.Connection.GetDecimal("SELECT result FROM CS_START_RESULT WHERE SID=102")));
-
-            // the tie goes to the shooters' age (criterion 900 of 1.10): Schütze1 is a day older
-            var ranked = DB_Starter.GetStartsOrderedByResult(contest.CON_ID, true, true, true, true);
-            Assert.Equal(new[] { 101, 102 }, ranked.Select(s => s.SID).ToArray());
-
-            using (var panel = new FinalPanel())
-            {
-                DB_Final.SetFinal(contest.CON_ID, 8, 10, 300, 180, 75);
-                typeof(FinalPanel).GetProperty("CurrentContest", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(panel, contest);
-                ((NumericUpDown)Field(panel, "udtbFinalStarter")).Value = 2;
-                Call(panel, "AcceptPreferences_Click", panel, EventArgs.Empty);
-            }
-            Assert.Equal(new[] { 101, 102 }, DB_Final.GetFinalists(contest.CON_ID).Select(s => s.SID));
-        }
-
-        [Fact]
-        public void Final_StartsItsPresentationOnTheChosenScreen()
-        {
-            DB_Starter.SetResult(101, "90$90$90$90", "360", false, false, false, false, 0, null, false, RenouncementLevel.NONE);
-            DB_Starter.SetResult(102, "91$90$90$90", "361", false, false, false, false, 0, null, false, RenouncementLevel.NONE);
-            using (var panel = new FinalPanel())
-            {
-                Show(panel);
-                DB_Final.SetFinal(contest.CON_ID, 8, 10, 300, 180, 75);
-                typeof(FinalPanel).GetProperty("CurrentContest", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(panel, contest);
-                ((NumericUpDown)Field(panel, "udtbFinalStarter")).Value = 2;
-                Call(panel, "AcceptPreferences_Click", panel, EventArgs.Empty);
-                // "Präsentation starten", then the first screen in the screen chooser
-                using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
-                {
-                    timer.Tick += (s, e) => Application.OpenForms.OfType<de.allalia.Libraries.Components.Screen.ScreenChooser>().FirstOrDefault()?
-                        .Controls.Find("firstButton", true).OfType<Button>().Single().PerformClick();
-                    timer.Start();
-                    ((Button)Field(panel, "btStartPres")).PerformClick();
-                }
-
-                using (FinalFrame frame = Application.OpenForms.OfType<FinalFrame>().Single())
-                {
-                    Assert.True(frame.Visible);
-                    Assert.Equal(2, ((List<Starter2>)Field(frame, "lFinalists")).Count);
-                }
-            }
         }
 
         [Fact]

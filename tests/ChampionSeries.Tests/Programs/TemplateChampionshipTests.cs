@@ -1,0 +1,199 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SQLite;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ChampionSeries.Tests.Fixture;
+using de.allalia.ChampionSeries.ChampionShot;
+using de.allalia.ChampionSeries.Framework.Objects.ShootingData;
+using de.allalia.ChampionSeries.Modules.Configurator.controls;
+using de.allalia.ChampionSeries.Modules.Configurator.data;
+using de.allalia.ChampionSeries.Modules.Configurator.db;
+using de.allalia.ChampionSeries.Modules.Configurator.io.stammdata;
+using de.allalia.ChampionSeries.Modules.Configurator.view.configurator;
+using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_ResultInput;
+using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_ResultInput.InputPanel;
+using de.allalia.ChampionSeries.Modules.Configurator.view.managers.projectmanager;
+using de.allalia.ChampionSeries.Modules.Configurator.view.managers.projectmanager.Startup2;
+using de.allalia.ChampionSeries.Modules.Configurator.view.presentation;
+using de.allalia.Framework.Licence;
+using de.allalia.Libraries.Components.Screen;
+using de.allalia.Libraries.StaDaX.view;
+using Xunit;
+using static ChampionSeries.Tests.Fixture.RunningProgram;
+using Steps = de.allalia.ChampionSeries.Modules.Configurator.PublicConstants.Configurator.Steps;
+
+namespace ChampionSeries.Tests.Programs
+{
+    /// <summary>
+    /// A championship made from the shipped template, in the running ChampionShot: a tie of equal
+    /// totals (ranked by the shooters' age, read from CS_PERSONS.birth), the final and its
+    /// presentation, Verwaltung › Stammdaten aktualisieren with the template's standard classes, and
+    /// the title typed in the Meisterschaftsassistent.
+    /// </summary>
+    [Collection("Configurator")]
+    public class TemplateChampionshipTests
+    {
+        private const BindingFlags Own = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+        private const int LgHerren = 1110;
+
+        private static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, Own).GetValue(o);
+
+        private static void Call(object o, string method, params object[] args) => o.GetType().GetMethod(method, Own).Invoke(o, args);
+
+        /// <summary>Members of one club, written into the first championship before the program starts.</summary>
+        private static Action<CSProject[]> Members(params string[] rows) => projects =>
+        {
+            using (var db = new SQLiteConnection("Data Source=" + projects[0].DBFilename))
+            {
+                db.Open();
+                foreach (string sql in new[] { "INSERT INTO CS_CLUBS VALUES (12001, 'SV Nordheim', 'Nordheim')" }.Concat(rows))
+                    using (var cmd = new SQLiteCommand(sql, db)) cmd.ExecuteNonQuery();
+            }
+        };
+
+        private static void ClickStep(ConfiguratorForm form, string label)
+        {
+            typeof(Control).GetMethod("OnClick", Own).Invoke(form.Controls.Find(label, true)[0], new object[] { EventArgs.Empty });
+            Wait(300);
+        }
+
+        [Fact]
+        public void EqualTotals_AreSavedRankedByAge_AndMakeAFinalWithItsPresentation()
+        {
+            Run(() => new Mainframe(), main =>
+            {
+                OpenFromStartScreen(main);
+                foreach (int i in new[] { 1, 2 })
+                    DB_Starter.InsertStart(new Starter2 { SID = 100 + i, Contest = ContestControl.Get(LgHerren), WKPNr = "W" + i });
+                // step 8's single input and final tab (its label throws before them on Mono, issue 24)
+                var tab = new Form { Width = 1000, Height = 700 };
+                var input = new ResultInputSingle();
+                var final = new FinalPanel { Dock = DockStyle.Fill };
+                tab.Controls.Add(input);
+                tab.Controls.Add(final);
+                tab.Show();
+                input.Preload(null);
+
+                // both results typed and saved, 386 each
+                foreach (var (sid, series) in new[] { (101, new[] { "95", "96", "97", "98" }), (102, new[] { "98", "97", "96", "95" }) })
+                {
+                    input.GetType().GetField("dateSearchBlocked", Own).SetValue(input, DateTime.MinValue);
+                    Field<RadioButton>(input, "rbStartNr").Checked = true;
+                    Field<Control>(input, "dtbResultStartNr").Text = sid.ToString();
+                    Call(input, "Search_Click", null, EventArgs.Empty);
+                    var boxes = Field<Panel>(input, "pResultTextboxPanel").Controls.Cast<Control>().ToList();
+                    for (int i = 0; i < series.Length; i++) boxes[i].Text = series[i];
+                    Call(input, "ResultTextBox_GotFocus", null, EventArgs.Empty);
+                    Call(input, "Commit_Click", null, EventArgs.Empty);
+                    Wait(200);
+                }
+                Assert.Equal(2, DBAccess.Connection.GetInt("SELECT count(*) FROM CS_START_RESULT WHERE result = 386", -1));
+
+                // the tie goes to the age (criterion 900 of 1.10): Eins is a day older
+                Assert.Equal(new[] { 101, 102 }, DB_Starter.GetStartsOrderedByResult(LgHerren, true, true, true, true).Select(s => s.SID));
+
+                // the final of both, then "Präsentation starten" on the first screen
+                DB_Final.SetFinal(LgHerren, 8, 10, 300, 180, 75);
+                typeof(FinalPanel).GetProperty("CurrentContest", Own).SetValue(final, ContestControl.Get(LgHerren));
+                Field<NumericUpDown>(final, "udtbFinalStarter").Value = 2;
+                Call(final, "AcceptPreferences_Click", final, EventArgs.Empty);
+                Assert.Equal(new[] { 101, 102 }, DB_Final.GetFinalists(LgHerren).Select(s => s.SID));
+                using (Answer(f => f is ScreenChooser, chooser => ((Button)chooser.Controls.Find("firstButton", true)[0]).PerformClick()))
+                    Field<Button>(final, "btStartPres").PerformClick();
+                Wait(300);
+                using (FinalFrame frame = Application.OpenForms.OfType<FinalFrame>().Single())
+                {
+                    Assert.True(frame.Visible);
+                    Assert.Equal(2, Field<List<Starter2>>(frame, "lFinalists").Count);
+                }
+                tab.Dispose();
+            }, Members( // two members born a day apart, the birth date as the member manager writes it
+                "INSERT INTO CS_PERSONS (PID, name, firstname, birth, sex) VALUES (1, 'Eins', 'Max', '1990-01-01', 0), (2, 'Zwei', 'Max', '1990-01-02', 0)",
+                "INSERT INTO CS_MEMBERSHIPS (WKP, PID, VID, home) VALUES ('W1', 1, 12001, 1), ('W2', 2, 12001, 1)"));
+        }
+
+        [Fact]
+        public void UpdatingMasterData_TakesOverTheNewMembersWithTheirStandardClass()
+        {
+            Run(() => new Mainframe(), main =>
+            {
+                OpenFromStartScreen(main);
+                LicenceHost.CurrentLicence.Numbers = new List<string> { "12001", "12002" };
+                string data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "StaDaX");
+
+                // the person's answers: the warning confirmed, data/StaDaX read and taken over, every
+                // change chosen, the protocol not saved
+                bool read = false, overview = false;
+                var timer = new Timer { Interval = 200 };
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                    {
+                        if (f is StadaReadDialog dialog)
+                        {
+                            var commit = (Button)dialog.Controls.Find("btCommit", true)[0];
+                            if (!read)
+                            {
+                                read = true;
+                                typeof(StadaReadDialog).GetField("sPath", Own).SetValue(dialog, data);
+                                Call(dialog, "ReadStadaFiles", null, EventArgs.Empty);
+                            }
+                            else if (commit.Enabled) commit.PerformClick();
+                        }
+                        else if (f is StadaUpdateOverview changes)
+                        {
+                            overview = true;
+                            foreach (DataGridViewRow row in changes.Controls.OfType<DataGridView>().Single().Rows)
+                                if (!row.Cells[0].ReadOnly) row.Cells[0].Value = true;
+                            ((Button)changes.AcceptButton).PerformClick();
+                        }
+                        else f.Close();
+                    }
+                };
+                timer.Start();
+                try
+                {
+                    Click(main, "miAdmin_StData_Compare");
+                    var until = DateTime.Now.AddSeconds(30);
+                    while (DateTime.Now < until && DBAccess.Connection.GetInt("SELECT count(*) FROM CS_PERSONS WHERE name IN ('Berg', 'Kurz')", -1) < 2)
+                        Wait(100);
+                    Wait(500);
+                }
+                finally { timer.Dispose(); }
+
+                Assert.True(read && overview);
+                Assert.Equal("11", DBAccess.Connection.GetString("SELECT AK_birth FROM CS_PERSONS WHERE name='Berg'"));
+                Assert.Equal("10", DBAccess.Connection.GetString("SELECT AK_birth FROM CS_PERSONS WHERE name='Kurz'"));
+            }, Members(
+                "INSERT INTO CS_PERSONS (PID, name, firstname, birth, sex, AK_birth) VALUES (99, 'Alt', 'Otto', '1950-02-03', 0, '10')",
+                "INSERT INTO CS_MEMBERSHIPS (WKP, PID, VID, home) VALUES ('1200199', 99, 12001, 1)"));
+        }
+
+        [Fact]
+        public void FromTheAssistant_StepAllgemeinShowsTheTypedTitle()
+        {
+            Run(() => new Mainframe(), main =>
+            {
+                using (Answer(f => f is ProjectManager, pm => ((Button)pm.Controls.Find("btNew", true)[0]).PerformClick()))
+                using (Answer(f => f is StartupAssistant, a =>
+                {
+                    a.Controls.Find("tbTitle", true)[0].Text = "Gautag 2026";
+                    ((Button)a.Controls.Find("btFinish", true)[0]).PerformClick();
+                }))
+                {
+                    Click(main, "miFile_MAS");
+                }
+                Wait(300);
+                ConfiguratorForm form = ChampionshipControl.Configurator;
+                Assert.Equal("Gautag 2026", ((Control)form.GetStep(Steps.COMMON)).Controls.Find("tbTitle", true)[0].Text);
+                // leaving the step keeps it as the championship's title
+                ClickStep(form, "l_2_starterinput");
+                Assert.Equal("Gautag 2026", ChampionshipControl.Instance.ProjectInfo.Title);
+                Assert.Equal("Gautag 2026", DBAccess.Settings.GetString("CS_Title"));
+            });
+        }
+    }
+}
