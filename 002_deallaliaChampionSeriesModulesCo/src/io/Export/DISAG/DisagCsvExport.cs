@@ -34,6 +34,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.export.DISAG {
             monitor.Refresh();
             foreach (int CID in contests) {
                 ContestStartplan cur = new ContestStartplan(CID);
+                // A new contest starts a new round (and file), even at the same time.
+                lastTime = "";
                 monitor.AddText(0, "Export wird erstellt: " + cur.Code, false);
                 monitor.Refresh();
 

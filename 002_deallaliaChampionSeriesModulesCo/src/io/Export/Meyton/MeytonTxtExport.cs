@@ -28,12 +28,13 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.export.Meyton
         public static void WriteExport(string sChampionshipTitle, List<Start2> starts, string sPath, bool bMOption, bool bTOption, bool bQOption, bool bStands)
         {
             string sLastTime = "";
+            int iLastContest = -1;
             StreamWriter strmWriter = null;
 
             foreach (Start2 start in starts)
             {
-                // New time selected
-                if (sLastTime.CompareTo(start.Time) != 0 || strmWriter == null)
+                // New time or new contest selected
+                if (sLastTime.CompareTo(start.Time) != 0 || iLastContest != start.Contest.CON_ID || strmWriter == null)
                 {
                     // Dispose old writer
                     if (strmWriter != null)
@@ -53,8 +54,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.export.Meyton
                     }
                     strmWriter = new StreamWriter(File.OpenWrite(sFilename), Encoding.Default);
 
-                    // Note last time
+                    // Note last time and contest
                     sLastTime = start.Time;
+                    iLastContest = start.Contest.CON_ID;
                 }
 
                 // Name and club label are cut to 35 characters. This changes the Start2 objects in

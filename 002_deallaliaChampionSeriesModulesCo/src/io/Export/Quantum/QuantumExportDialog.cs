@@ -62,6 +62,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.export.Quantum
          foreach (int CON_ID in Contests)
          {
             ContestStartplan Contest = new ContestStartplan(CON_ID);
+            // A new contest starts a new file, even at the same time.
+            LastTime = "";
 
             m.AddText(0, "Export wird erstellt: " + Contest.Code, false);
             m.Refresh();
