@@ -105,9 +105,10 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_R
                             StarterList.RemoveAt(i);
                             break;
                         }
-                // Series is rebuilt from the temporary array after every line, so it always
-                // reflects all lines read so far.
-                RIS.Series = RIS.TempSeriesArray.ToList();
+                // Series (the discipline's SeriesCount of them) and their sum as result are rebuilt
+                // from the temporary array after every line, so they reflect all lines read so far.
+                RIS.Series = RIS.TempSeriesArray.Take(RIS.SeriesCount).ToList();
+                RIS.Result = RIS.Series.Sum();
                 StarterList.Add(RIS);
             }
             Errors = Errors.Trim();
