@@ -4,6 +4,7 @@ using System.Linq;
 using System.Xml;
 using System.Windows.Forms;
 using System.Diagnostics;
+using System.Globalization;
 using de.allalia.ChampionSeries.Framework.Objects;
 using de.allalia.ChampionSeries.Modules.Configurator.data;
 using de.allalia.ChampionSeries.Modules.Configurator.db;
@@ -80,7 +81,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_R
                     decimal teiler = 0.0m;  // default if not set
                     XmlNode ringvalue = shotnode.SelectSingleNode("./RingValue[Unit='Teiler']");
                     if (ringvalue != null)
-                        teiler = decimal.Parse(ringvalue["Result"].InnerText);
+                        teiler = decimal.Parse(ringvalue["Result"].InnerText, CultureInfo.InvariantCulture);
 
                     // Decimal value without ambiguity
                     decimal dez = 0.0m;  // default if not set
@@ -88,7 +89,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_R
                     if (ringvalue != null)
                     {
                         // ZehntelRing holds tenths, so 104 becomes 10.4.
-                        dez = decimal.Parse(ringvalue["Result"].InnerText) / 10;  // convert to 'Ehnenzahl' here!
+                        dez = decimal.Parse(ringvalue["Result"].InnerText, CultureInfo.InvariantCulture) / 10;  // convert to 'Ehnenzahl' here!
                     }
 
 
