@@ -3,7 +3,8 @@
 // the columns of the bound list, filters through its filter bar (one text box per column; the
 // condition goes to the Filter event, or with no handler to the bound list's filter), raises
 // FetchRowStyle and BeforeUpdate, reads cells through grid[row, "column"] and exports the rows
-// with ExportToDelimitedFile. Appearance settings the program makes are kept as plain values.
+// with ExportToDelimitedFile. Of the saved layout (PropBag) it takes the column captions.
+// Appearance settings the program makes are kept as plain values.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -12,6 +13,7 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
 using System.Text;
+using System.Xml;
 using System.Windows.Forms;
 
 namespace C1.Win.C1TrueDBGrid
@@ -359,6 +361,8 @@ namespace C1.Win.C1TrueDBGrid
         private int bookmark = -1;
         private int dirtyRow = -1;
         private bool updatingFilterBar;
+        private readonly Dictionary<string, string> captions = new Dictionary<string, string>();
+        private string propBag;
 
         public event FetchRowStyleEventHandler FetchRowStyle;
 
@@ -379,7 +383,7 @@ namespace C1.Win.C1TrueDBGrid
             view.ColumnWidthChanged += (s, e) => LayoutFilterBar();
             view.Scroll += (s, e) => LayoutFilterBar();
             view.DataBindingComplete += (s, e) => LayoutFilterBar();
-            view.ColumnAdded += (s, e) => LayoutFilterBar();
+            view.ColumnAdded += (s, e) => { ApplyCaption(e.Column); LayoutFilterBar(); };
             view.ColumnRemoved += View_ColumnRemoved;
 
             filterBarPanel = new Panel();
@@ -444,7 +448,7 @@ namespace C1.Win.C1TrueDBGrid
             }
         }
 
-        /// <summary>Wert der Spalte (Feldname) in der Zeile der gebundenen Liste.</summary>
+        /// <summary>Wert der Spalte (Überschrift oder Feldname) in der Zeile der gebundenen Liste.</summary>
         public object this[int row, string column]
         {
             get
@@ -453,6 +457,9 @@ namespace C1.Win.C1TrueDBGrid
                 if (manager == null || row < 0 || row >= manager.List.Count)
                     throw new ArgumentOutOfRangeException("row");
                 object item = manager.List[row];
+                C1DataColumn named = columns[column];
+                if (named != null && !string.IsNullOrEmpty(named.DataField))
+                    column = named.DataField;
                 PropertyDescriptor property = manager.GetItemProperties().Find(column, true);
                 if (property == null)
                     throw new ArgumentException("Unknown column: " + column, "column");
@@ -559,7 +566,35 @@ namespace C1.Win.C1TrueDBGrid
 
         public Image PictureFilterBar { get; set; }
 
-        public string PropBag { get; set; }
+        /// <summary>
+        /// The saved layout (an XML blob): each C1DataColumn's Caption is shown over the bound field
+        /// its DataField names.
+        /// </summary>
+        public string PropBag
+        {
+            get { return propBag; }
+            set
+            {
+                propBag = value;
+                captions.Clear();
+                if (!string.IsNullOrEmpty(value))
+                {
+                    XmlDocument layout = new XmlDocument();
+                    layout.LoadXml(value);
+                    foreach (XmlElement column in layout.GetElementsByTagName("C1DataColumn"))
+                        captions[column.GetAttribute("DataField")] = column.GetAttribute("Caption");
+                }
+                foreach (DataGridViewColumn column in view.Columns)
+                    ApplyCaption(column);
+            }
+        }
+
+        private void ApplyCaption(DataGridViewColumn column)
+        {
+            string caption;
+            if (captions.TryGetValue(column.DataPropertyName ?? string.Empty, out caption))
+                column.HeaderText = caption;
+        }
 
         public TabActionEnum TabAction
         {
