@@ -147,9 +147,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_R
             this.lFinalResult.Text = sum.ToString("##0.0");
             lTotalResult.Text = (start.Result + sum).ToString("##0.0");
 
-            // This saves on every focus loss, even when nothing changed, and stores the formatted
-            // sum text.
-            db.DB_Final.SetResults(int.Parse(lName.Tag.ToString()), wrd_string, lFinalResult.Text);
+            // This saves on every focus loss, even when nothing changed. The sum goes in with a
+            // decimal point, so the DOUBLE column stores it as a number.
+            db.DB_Final.SetResults(int.Parse(lName.Tag.ToString()), wrd_string, sum.ToString("##0.0", System.Globalization.CultureInfo.InvariantCulture));
         }
 
         private void Textbox_KeyUp(object sender, KeyEventArgs e)
