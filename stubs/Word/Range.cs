@@ -111,7 +111,8 @@ namespace Microsoft.Office.Interop.Word
 
         /// <summary>
         /// The paragraph text is appended to: from its start, or from behind the last paragraph
-        /// mark typed into it, up to the document's final paragraph mark.
+        /// mark typed into it, up to and with the document's final paragraph mark, as Word's
+        /// paragraph range includes its mark.
         /// </summary>
         public Range Range
         {
@@ -119,7 +120,7 @@ namespace Microsoft.Office.Interop.Word
             {
                 int end = Math.Max(start, document.Text.Length - 1);
                 int open = end > 0 ? document.Text.ToString(0, end).LastIndexOf('\r') + 1 : 0;
-                return new Range(document, Math.Max(start, open), end);
+                return new Range(document, Math.Max(start, open), end + 1);
             }
         }
     }
