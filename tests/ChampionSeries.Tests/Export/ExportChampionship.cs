@@ -16,6 +16,7 @@ namespace ChampionSeries.Tests.Export
     internal sealed class ExportChampionship : IDisposable
     {
         public const int CON_ID = 1110;
+        public const int CON_ID2 = 2110; // Luftpistole Herren, 2.10.10
         public readonly string Dir = Path.Combine(Path.GetTempPath(), "cs_exp_" + Guid.NewGuid().ToString("N"));
         public readonly string File;
 
@@ -56,6 +57,22 @@ namespace ChampionSeries.Tests.Export
                 con.Execute($"INSERT INTO CS_STARTS (SID, CON_ID, WKP, nzq, forward, preresult) VALUES ({s[0]}, {CON_ID}, '{s[4]}', 0, 1, 0)");
                 con.Execute($"INSERT INTO CS_START_RESULT (SID, result, series, disq) VALUES ({s[0]}, {((double)s[8]).ToString(System.Globalization.CultureInfo.InvariantCulture)}, '', 0)");
                 con.Execute($"INSERT INTO CS_START_PLAN (SID, manual, planned, row, fixed, startrun, starttime, startstand, pinned, STARTDAY) VALUES ({s[0]}, 0, 1, {s[0]}, 0, {s[5]}, '{s[6]}', '{s[7]}', 0, '2026-03-07')");
+            }
+        }
+
+        /// <summary>
+        /// Two starters (SID 5, 6, SV Nord) of a second contest, CON_ID2, at 10:00 as the first
+        /// contest's second run.
+        /// </summary>
+        public void AddSecondContest()
+        {
+            var con = DBAccess.Connection;
+            foreach (int sid in new[] { 5, 6 })
+            {
+                con.Execute($"INSERT INTO CS_PERSONS (PID, name, firstname, birth, sex, AK_birth, anonym) VALUES ({sid}, 'Pistole{sid}', 'Paul', '1980-05-0{sid} 00:00:00', 0, '10', 0)");
+                con.Execute($"INSERT INTO CS_MEMBERSHIPS (WKP, PID, VID, home) VALUES ('100100{sid}', {sid}, 1001, 1)");
+                con.Execute($"INSERT INTO CS_STARTS (SID, CON_ID, WKP, nzq, forward, preresult) VALUES ({sid}, {CON_ID2}, '100100{sid}', 0, 1, 0)");
+                con.Execute($"INSERT INTO CS_START_PLAN (SID, manual, planned, row, fixed, startrun, starttime, startstand, pinned, STARTDAY) VALUES ({sid}, 0, 1, {sid}, 0, 2, '10:00', '{sid - 2}', 0, '2026-03-07')");
             }
         }
 

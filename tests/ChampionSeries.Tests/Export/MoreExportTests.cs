@@ -155,10 +155,15 @@ namespace ChampionSeries.Tests.Export
                 using (var dialog = new QuantumExportDialog())
                 {
                     var list = (CheckedListBox)Field(Field(dialog, "multiContestSelection1"), "clbContests");
+                    // a second contest with a run at the first contest's last start time
+                    cs.AddSecondContest();
                     list.Items.Add(ContestControl.Get(ExportChampionship.CON_ID), true);
+                    list.Items.Add(ContestControl.Get(ExportChampionship.CON_ID2), true);
                     using (AnswerFolder((FolderBrowserDialog)Field(dialog, "folderBrowser"), cs.Dir))
                         dialog.Export(null, EventArgs.Empty);
                 }
+                Assert.Equal(new[] { "5;\"Pistole5, Paul\"", "6;\"Pistole6, Paul\"" },
+                    File.ReadAllLines(Path.Combine(cs.Dir, "21010_Durchgang1000.csv")).Select(l => string.Join(";", l.Split(';').Take(2))));
                 foreach (var run in ExportChampionship.Starters.GroupBy(s => (string)s[6]))
                 {
                     string[] lines = File.ReadAllLines(Path.Combine(cs.Dir, "11010_Durchgang" + run.Key.Replace(":", "") + ".csv"));

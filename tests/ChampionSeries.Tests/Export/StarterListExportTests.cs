@@ -21,9 +21,13 @@ namespace ChampionSeries.Tests.Export
             using (var cs = new ExportChampionship())
             using (var dialog = new MeytonExportDialog())
             {
-                dialog.Export(cs.Dir, contest, false);
+                // a second contest with a run at the first contest's last start time
+                cs.AddSecondContest();
+                dialog.Export(cs.Dir, new List<int> { ExportChampionship.CON_ID, ExportChampionship.CON_ID2 }, false);
                 string[] lines = File.ReadAllLines(Path.Combine(cs.Dir, "1.10.10_Durchgang1000.csv"), Encoding.Default);
                 Assert.Equal(new[] { "3;\"Conrad, Carl\"", "4;\"Dietz, Dieter\"" }, lines.Select(l => string.Join(";", l.Split(';').Take(2))));
+                lines = File.ReadAllLines(Path.Combine(cs.Dir, "2.10.10_Durchgang1000.csv"), Encoding.Default);
+                Assert.Equal(new[] { "5;\"Pistole5, Paul\"", "6;\"Pistole6, Paul\"" }, lines.Select(l => string.Join(";", l.Split(';').Take(2))));
             }
         }
 
