@@ -140,6 +140,8 @@ namespace ChampionSeries.Tests.Configurator
             Assert.StartsWith("2 / 2", message);
             Assert.Equal(29.0, Convert.ToDouble(DBAccess.Connection.GetDecimal("SELECT result FROM CS_START_RESULT WHERE SID=101")));
             Assert.Equal(18.0, Convert.ToDouble(DBAccess.Connection.GetDecimal("SELECT result FROM CS_START_RESULT WHERE SID=102")));
+            // the file's Teiler 253.7 is written as it stands
+            Assert.Equal(253.7, Convert.ToDouble(DBAccess.Connection.GetDecimal("SELECT shot_teiler FROM CS_SHOTPIC_SHOT WHERE SID=101 AND shot_number=1")));
         }
 
         [Fact]
@@ -172,7 +174,7 @@ namespace ChampionSeries.Tests.Configurator
         private static string Record(int sid, params int[] tenths)
         {
             string shots = string.Concat(tenths.Select((v, i) => $"<Shot ShotID=\"{i + 1}\"><RingValue><Unit>ZehntelRing</Unit><Result>{v}</Result></RingValue>"
-                + "<RingValue><Unit>Teiler</Unit><Result>100</Result></RingValue><Coordinate><CCoordinate><X>10</X><Y>10</Y></CCoordinate></Coordinate></Shot>"));
+                + "<RingValue><Unit>Teiler</Unit><Result>253.7</Result></RingValue><Coordinate><CCoordinate><X>10</X><Y>10</Y></CCoordinate></Coordinate></Shot>"));
             return $"<ResultRecord StartID=\"{sid}\"><Aimings><AimingData>{shots}</AimingData></Aimings></ResultRecord>";
         }
 
