@@ -50,10 +50,11 @@ namespace ChampionSeries.Tests.Printing
                 Call(panel, "AcceptPreferences_Click", panel, EventArgs.Empty);
                 Assert.Equal(3, DB_Final.GetStarterCount(CONTEST));
 
-                // the three best (Adler 390, Becker 385, Claasen 380) get a row; Claasen wins the final
+                // the three best (Adler 390, Becker 385, Claasen 380) get a row; Claasen wins by his
+                // final's tenth (380 + 20,1 against 390 + 10,0)
                 var rows = Field<Panel>(panel, "pOverview").Controls.OfType<FinalStarterRow>().ToList();
                 Assert.Equal(3, rows.Count);
-                var shots = new Dictionary<int, decimal[]> { { 0, new[] { 5.0m, 5.0m } }, { 1, new[] { 1.0m, 1.0m } }, { 2, new[] { 10.9m, 10.8m } } };
+                var shots = new Dictionary<int, decimal[]> { { 0, new[] { 5.0m, 5.0m } }, { 1, new[] { 1.0m, 1.0m } }, { 2, new[] { 10.1m, 10.0m } } };
                 foreach (FinalStarterRow row in rows)
                 {
                     IList boxes = Field<IList>(row, "alTB");
@@ -68,7 +69,8 @@ namespace ChampionSeries.Tests.Printing
 
             List<Starter2> finalists = DB_Final.GetFinalists(CONTEST);
             Assert.Equal(new[] { "Max Claasen", "Max Adler", "Max Becker" }, finalists.Select(s => s.Name));
-            Assert.Equal(new[] { 10.9m, 10.8m }, finalists[0].Series);
+            Assert.Equal(new[] { 10.1m, 10.0m }, finalists[0].Series);
+            Assert.Equal(20.1m, finalists[0].FinalResult);
 
             DBAccess.Settings.SetString("PresentationColor", "255,250,205"); // as ConfigDialog stores it
             using (var frame = new FinalFrame(0, LgHerren))
