@@ -383,7 +383,7 @@ namespace C1.Win.C1TrueDBGrid
             view.ColumnWidthChanged += (s, e) => LayoutFilterBar();
             view.Scroll += (s, e) => LayoutFilterBar();
             view.DataBindingComplete += (s, e) => LayoutFilterBar();
-            view.ColumnAdded += (s, e) => { ApplyCaption(e.Column); LayoutFilterBar(); };
+            view.ColumnAdded += (s, e) => { ApplyCaption(e.Column); KeepEditable(e.Column); LayoutFilterBar(); };
             view.ColumnRemoved += View_ColumnRemoved;
 
             filterBarPanel = new Panel();
@@ -594,6 +594,18 @@ namespace C1.Win.C1TrueDBGrid
             string caption;
             if (captions.TryGetValue(column.DataPropertyName ?? string.Empty, out caption))
                 column.HeaderText = caption;
+        }
+
+        /// <summary>
+        /// Mono makes every column bound to a plain list (not an IBindingList) read-only; as on
+        /// Windows, only a column whose property can't be written is.
+        /// </summary>
+        private void KeepEditable(DataGridViewColumn column)
+        {
+            CurrencyManager manager = Manager;
+            PropertyDescriptor property = manager == null || string.IsNullOrEmpty(column.DataPropertyName) ? null : manager.GetItemProperties().Find(column.DataPropertyName, false);
+            if (property != null && !view.ReadOnly)
+                column.ReadOnly = property.IsReadOnly;
         }
 
         public TabActionEnum TabAction
