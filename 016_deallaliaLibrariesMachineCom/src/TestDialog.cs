@@ -196,7 +196,7 @@ namespace de.allalia.Libraries.MachineCom
 			this.t.Stop();
 			this.cp.Close();
 			_ret_val = ABORTED;
-			this.Dispose();
+			this.Close();
 		}
 
 		private byte[] Control(byte c)
@@ -249,8 +249,8 @@ namespace de.allalia.Libraries.MachineCom
 				{
 					cp.Close();
 					_ret_val = portNum;
-					// Dispose closes the dialog, which returns ShowDialog to Start.
-					this.Dispose();
+					// Close ends the dialog, which returns ShowDialog to Start (a form disposed in its own ShowDialog leaves its owner disabled on Mono).
+					this.Close();
 					return;
 				}
 				portNum++;
@@ -261,7 +261,7 @@ namespace de.allalia.Libraries.MachineCom
 			}
 			_ret_val = FAILED;
 			cp.Close();
-			this.Dispose();
+			this.Close();
 		}
 	}
 }

@@ -343,12 +343,12 @@ namespace de.allalia.Libraries.MachineCom.Gui
 			icontrol.SetDBSetting("NotifyToPresentResults",cbNotify.Checked);
 			icontrol.SetDBSetting("MachineType",machine);
 			icontrol.SetDBSetting("ComPort",tbCom.Value);
-			this.Dispose();
+			this.Close();
 		}
 
 		private void Cancel_Click(object sender, System.EventArgs e)
 		{
-			this.Dispose();
+			this.Close();
 		}
 
 		/// <summary>

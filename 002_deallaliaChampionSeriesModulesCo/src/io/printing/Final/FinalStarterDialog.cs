@@ -77,7 +77,7 @@ public class FinalStarterDialog : Form
 
 	private void CancelButton_Click(object sender, EventArgs e)
 	{
-		Dispose();
+		Close();
 	}
 
 	private void Preview_Click(object sender, EventArgs e)

@@ -599,12 +599,12 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.PrintPrefer
             // saved or dropped when the set changed. Null while no class set exists.
             SaveClasses(dtClasses?.GetChanges());
             Templates.RefreshLogo();
-            // Disposing closes the form; the dialog is not reused after commit or abort.
-            Dispose();
+            // Closing ends the dialog; it is not reused after commit or abort.
+            Close();
         }
 
         private void Abort_Click(object sender, EventArgs e) {
-            Dispose();
+            Close();
         }
 
         private void ChangeLogo_Click(object sender, EventArgs e) {

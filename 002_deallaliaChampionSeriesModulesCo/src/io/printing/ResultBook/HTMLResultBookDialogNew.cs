@@ -47,13 +47,11 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultBook
             htmlR.Export(this, cbStyle.SelectedItem.ToString());
             htmlR.Dispose();
 
-            Dispose();
             Close();
         }
 
         private void Abort_Click(object sender, System.EventArgs e)
         {
-            Dispose();
             Close();
         }
 

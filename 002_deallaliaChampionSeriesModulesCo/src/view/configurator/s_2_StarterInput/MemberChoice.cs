@@ -304,9 +304,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_2_S
 		private void Cancel_Click(object sender, System.EventArgs e)
 		{	wkp = CANCEL;
 			Clear();
-			// Disposing the modal form ends ShowDialog. GetWKP then returns the wkp value set
+			// Closing the modal form ends ShowDialog. GetWKP then returns the wkp value set
 			// here.
-			this.Dispose();
+			this.Close();
 		}
 		private void Commit_Click(object sender, System.EventArgs e)
 		{	if(dgMembers.CurrentRowIndex < 0)
@@ -315,7 +315,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_2_S
 			// order as the single-match path.
 			wkp = ((DataRowView)bm.Current).Row.ItemArray[0].ToString();						
 			Clear();
-			this.Dispose();
+			this.Close();
 		}
 
 		private void Members_CurrentCellChanged(object sender, System.EventArgs e)

@@ -69,7 +69,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_4_S
 
 		/// <summary>
 		/// Closing through the window frame goes through the same path as the cancel button;
-		/// doDispose prevents a second dispose once Cancel or Commit has already run.
+		/// doDispose keeps Cancel from running again once Cancel or Commit has closed the form.
 		/// </summary>
 		protected override void OnClosing(CancelEventArgs e)
 		{
@@ -117,7 +117,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_4_S
 		private void Cancel_Click(object sender, EventArgs e)
 		{
 			this.doDispose = true;
-			this.Dispose();
+			this.Close();
 		}
 
 		private void Commit_Click(object sender, EventArgs e)
@@ -153,7 +153,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_4_S
 			}
 			((StarterPlanningPanel)this.planningPanel.Parent.Parent.Parent).RelaodCurrent(this);
 			this.doDispose = true;
-			this.Dispose();
+			this.Close();
 		}
 
 		private void Insert_Click(object sender, EventArgs e)

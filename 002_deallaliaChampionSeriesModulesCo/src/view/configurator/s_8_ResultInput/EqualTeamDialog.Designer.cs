@@ -197,7 +197,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_R
 
         // Ende des Dialogs
         private void Abort_Click(object sender, EventArgs e) {
-            Dispose();
+            Close();
         }
 
         // Platzierungsreihenfolge einen Platz nach oben ziehen
@@ -239,7 +239,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_R
                 DB_Teams.SetTeamEqualPlace(lvTeams.Items[i-1].SubItems[0].Text, i.ToString());
             }
 
-            Dispose();
+            Close();
         }
     }
 }

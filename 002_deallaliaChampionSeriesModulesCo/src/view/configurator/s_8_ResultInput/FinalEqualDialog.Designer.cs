@@ -221,7 +221,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_R
 
         // Ende des Dialogs
         private void Abort_Click(object sender, System.EventArgs e) {
-            Dispose();
+            Close();
         }
     }
 }

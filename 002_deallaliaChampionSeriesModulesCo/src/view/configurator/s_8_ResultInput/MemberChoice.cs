@@ -178,7 +178,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_R
 		{
 			snr = null;
 			dt.Dispose();
-			this.Dispose();
+			this.Close();
 		}
 
 		/// <summary>
@@ -228,8 +228,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_R
 			// Takes the first column of the query result as the starter number.
 			snr = ((DataRowView)bm.Current).Row.ItemArray[0].ToString();
 			dt.Dispose();
-			// Disposing ends the modal ShowDialog, so GetSNr continues and returns snr.
-			this.Dispose();
+			// Closing ends the modal ShowDialog, so GetSNr continues and returns snr.
+			this.Close();
 		}
 		
 		private void DataGrid_CurrentCellChanged(object sender, EventArgs e)

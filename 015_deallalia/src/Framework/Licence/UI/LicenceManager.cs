@@ -309,7 +309,7 @@ namespace de.allalia.Framework.Licence.UI
 					{
 						this.Use(file);
 						// The form is closed right after a licence is activated.
-						this.Dispose();
+						this.Close();
 					}
 				}
 			}
@@ -391,7 +391,7 @@ namespace de.allalia.Framework.Licence.UI
 
 		private void Close_Click(object sender, EventArgs e)
 		{
-			this.Dispose();
+			this.Close();
 		}
 
 		private void Refresh_Click(object sender, EventArgs e)
