@@ -251,7 +251,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.export.DISAG {
         /// instead.
         /// </summary>
         private void Cancel_Click(object sender, EventArgs e) {
-            Close();
+            Dispose();
         }
 
         /// <summary>

@@ -28,7 +28,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.export.Quantum
 
       private void Cancel_Click(object sender, System.EventArgs e)
       {
-         Close();
+         Dispose();
       }
 
       public void Export(object sender, System.EventArgs e)

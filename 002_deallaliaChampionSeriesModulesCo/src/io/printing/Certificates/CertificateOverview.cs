@@ -884,13 +884,13 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.Certificate
 		}
 
 		/// <summary>
-		/// The form is hidden, which ends its dialog, before the other dialog is shown.
+		/// The form is disposed before the other dialog is shown.
 		/// </summary>
 		private void SinglePrint_Click(object sender, EventArgs e)
 		{
 			MultiDocDialog mdd = new MultiDocDialog();
 			mdd.MultiDocEnabled = false;
-			Hide();
+			Dispose();
 
 			mdd.ShowDialog(ChampionshipControl.Configurator);
 
