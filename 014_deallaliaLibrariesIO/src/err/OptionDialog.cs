@@ -129,7 +129,7 @@ namespace de.allalia.Libraries.IO.err
         // Close Dialog Methode
         private void CloseDialog(object sender, EventArgs e)
         {
-            this.Close();
+            this.Dispose();
         }
 
         public string Message

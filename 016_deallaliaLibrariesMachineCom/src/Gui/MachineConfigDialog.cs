@@ -348,7 +348,7 @@ namespace de.allalia.Libraries.MachineCom.Gui
 
 		private void Cancel_Click(object sender, System.EventArgs e)
 		{
-			this.Close();
+			this.Dispose();
 		}
 
 		/// <summary>

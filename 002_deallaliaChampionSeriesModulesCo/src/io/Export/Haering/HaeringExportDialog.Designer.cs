@@ -653,6 +653,6 @@ public class HaeringExportDialog : Form
 
 	private void Cancel_Click(object sender, EventArgs e)
 	{
-		Close();
+		Dispose();
 	}
 }

@@ -471,9 +471,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.export.OpenOffice {
         }
 
         private void Close_Click(object sender, EventArgs e) {
-            // Close ends the form. The button is also the CancelButton with
+            // Disposing closes the form. The button is also the CancelButton with
             // DialogResult.Cancel, so Escape closes the form as well.
-            this.Close();
+            this.Dispose();
         }
 
         private List<StartInfoPage> GetPrintPages(List<Club> clubList, List<Contest> contestList) {

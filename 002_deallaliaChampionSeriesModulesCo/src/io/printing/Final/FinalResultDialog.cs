@@ -77,7 +77,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.Final
         private void CancelButton_Click(object sender, EventArgs e)
         {
             // This button is also the form's CancelButton, so Esc reaches this handler too.
-            this.Close();
+            this.Dispose();
         }
 
         /// <summary>

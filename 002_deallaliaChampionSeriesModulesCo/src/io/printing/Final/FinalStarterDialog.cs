@@ -77,7 +77,7 @@ public class FinalStarterDialog : Form
 
 	private void CancelButton_Click(object sender, EventArgs e)
 	{
-		Close();
+		Dispose();
 	}
 
 	private void Preview_Click(object sender, EventArgs e)

@@ -604,7 +604,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.PrintPrefer
         }
 
         private void Abort_Click(object sender, EventArgs e) {
-            Close();
+            Dispose();
         }
 
         private void ChangeLogo_Click(object sender, EventArgs e) {

@@ -804,8 +804,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.StartInfo
         {
             RefreshSelectedClubs();
             SaveSettings();
-            // Closing ends the dialog; settings are saved first so they are kept on close.
-            this.Close();
+            // Disposing closes the dialog; settings are saved first so they are kept on close.
+            this.Dispose();
         }
 
         private void PdfPrint_Click(object sender, EventArgs e)

@@ -497,9 +497,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.TeamRunCard
 
         private void Cancel_Click(object sender, EventArgs e)
         {
-            // Closing ends the dialog. btClose is the CancelButton, so Esc takes the
+            // Disposing the form also closes it. btClose is the CancelButton, so Esc takes the
             // same path.
-            Close();
+            Dispose();
         }
 
         public void CreatePreview(List<Contest> contestList)

@@ -253,7 +253,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.invoice
 
 		private void Cancel_Click(object sender, EventArgs e)
 		{
-			Close();
+			Dispose();
 		}
 
 		private void Add_Click(object sender, EventArgs e)

@@ -275,7 +275,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.invoice
 			// Abort overrides the Cancel that btCancel sets before this handler runs, also when
 			// Escape triggers it; callers see Abort.
 			DialogResult = DialogResult.Abort;
-			Close();
+			Dispose();
 		}
 
 		private void Export_Click(object sender, EventArgs e)
@@ -316,7 +316,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.invoice
 			DBAccess.Settings.SetString("invoiceKonto", tbKto.Text);
 
 			DialogResult = DialogResult.OK;
-			Close();
+			Dispose();
 		}
 
 		private void VidToolStripMenuItem_Click(object sender, EventArgs e)

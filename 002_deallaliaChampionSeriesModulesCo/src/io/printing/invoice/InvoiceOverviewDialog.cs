@@ -293,7 +293,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.invoice
 		private void cancelButton_Click(object sender, EventArgs e)
 		{
 			// Escape also lands here, since this button is the form's CancelButton.
-			this.Close();
+			this.Dispose();
 		}
 
 		#region					... new

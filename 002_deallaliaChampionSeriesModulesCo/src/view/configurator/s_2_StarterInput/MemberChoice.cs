@@ -304,9 +304,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_2_S
 		private void Cancel_Click(object sender, System.EventArgs e)
 		{	wkp = CANCEL;
 			Clear();
-			// Closing the modal form ends ShowDialog. GetWKP then returns the wkp value set
+			// Disposing the modal form ends ShowDialog. GetWKP then returns the wkp value set
 			// here.
-			this.Close();
+			this.Dispose();
 		}
 		private void Commit_Click(object sender, System.EventArgs e)
 		{	if(dgMembers.CurrentRowIndex < 0)

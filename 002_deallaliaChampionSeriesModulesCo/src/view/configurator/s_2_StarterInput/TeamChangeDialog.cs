@@ -362,12 +362,12 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_2_S
         }
 
         /// <summary>
-        /// Close ends the dialog. DialogResult is set first so the caller reads Cancel.
+        /// Dispose closes the form. DialogResult is set first so the caller still reads Cancel.
         /// </summary>
         private void Cancel_Click(object sender, System.EventArgs e)
         {
             this.DialogResult = DialogResult.Cancel;
-            this.Close();
+            this.Dispose();
         }
 
         private void Change_Click(object sender, EventArgs e)
@@ -468,7 +468,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_2_S
             }
 
             DialogResult = DialogResult.OK;
-            this.Close();
+            this.Dispose();
         }
 
 

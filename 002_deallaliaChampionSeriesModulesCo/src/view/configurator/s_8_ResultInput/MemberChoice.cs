@@ -178,7 +178,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_R
 		{
 			snr = null;
 			dt.Dispose();
-			this.Close();
+			this.Dispose();
 		}
 
 		/// <summary>

@@ -111,7 +111,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.managers.stammdata
 
 		private void CloseDialog( object sender, EventArgs e )
 		{
-			this.Close();
+			this.Dispose();
 		}
 
 		private void DoClear_Click( object sender, System.EventArgs e )
