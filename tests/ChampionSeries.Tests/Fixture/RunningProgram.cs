@@ -80,6 +80,8 @@ namespace ChampionSeries.Tests.Fixture
                     finally
                     {
                         CloseChampionship();
+                        // a window that a faulty dialog left disabled ignores Close on Mono: the test fails instead of hanging
+                        main.Enabled = true;
                         main.Close();
                     }
                 };

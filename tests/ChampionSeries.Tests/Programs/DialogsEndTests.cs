@@ -1,0 +1,70 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using ChampionSeries.Tests.Fixture;
+using de.allalia.ChampionSeries.ChampionShot;
+using de.allalia.ChampionSeries.Modules.Configurator.InterOp;
+using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_ResultInput.InputPanel;
+using de.allalia.Framework.Licence.UI;
+using de.allalia.Libraries.MachineCom.Gui;
+using de.allalia.Libraries.Properties;
+using Xunit;
+using static ChampionSeries.Tests.Fixture.RunningProgram;
+
+namespace ChampionSeries.Tests.Programs
+{
+    /// <summary>
+    /// Dialogs that end themselves, in the running ChampionShot (on Mono a dialog disposed within its
+    /// own ShowDialog with no DialogResult set left the windows under it disabled).
+    /// </summary>
+    [Collection("Configurator")]
+    public class DialogsEndTests
+    {
+        [Fact]
+        public void HilfeLizenz_Schliessen_EndsTheLicenceManager()
+        {
+            // the licence database the program ships beside it
+            string db = ApplicationProperties.Get(BehindChecks.P + "Framework.Licence.DataSource").ToString();
+            Directory.CreateDirectory(Path.GetDirectoryName(db));
+            File.Copy(Path.Combine(BehindChecks.Output, "data", "licence.db"), db, true);
+            Run(() => new Mainframe(), main =>
+            {
+                using (Answer(f => f is LicenceManager, manager => ((Button)manager.Controls.Find("btClose", true)[0]).PerformClick()))
+                {
+                    Click(main, "miHelp_Licence");
+                }
+                Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is LicenceManager);
+                Assert.True(main.Enabled);
+            });
+        }
+
+        [Fact]
+        public void ResultInput_MachineSettings_Uebernehmen_StoresTheMachine_AndEnds()
+        {
+            Run(() => new Mainframe(), main =>
+            {
+                OpenFromStartScreen(main);
+                // the result input as step 8 holds it (its label throws until issue 24's stand-in mend)
+                var input = new ResultInputSingle();
+                var step = new Form { Controls = { input } };
+                step.Show(main);
+                Wait(300);
+                using (Answer(f => f is MachineConfigDialog, dialog =>
+                {
+                    ((RadioButton)dialog.Controls.Find("rbSam", true)[0]).Checked = true;
+                    ((Button)dialog.Controls.Find("bCommit", true)[0]).PerformClick();
+                }))
+                {
+                    ((ToolStripMenuItem)input.Controls.Find("menuKontoAction", true).Cast<MenuStrip>().Single()
+                        .Items.Cast<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>())
+                        .Single(i => i.Name == "auswertmaschineToolStripMenuItem")).PerformClick();
+                }
+                Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is MachineConfigDialog);
+                Assert.Equal("SAM", new MachineComControl().GetDBSetting(typeof(string), "MachineType"));
+                Assert.True(step.Enabled);
+                Assert.True(main.Enabled);
+                step.Close();
+            });
+        }
+    }
+}
