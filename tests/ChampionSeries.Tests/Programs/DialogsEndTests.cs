@@ -1,9 +1,13 @@
+using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using ChampionSeries.Tests.Fixture;
 using de.allalia.ChampionSeries.ChampionShot;
+using de.allalia.ChampionSeries.Modules.Configurator.db;
 using de.allalia.ChampionSeries.Modules.Configurator.InterOp;
+using de.allalia.ChampionSeries.Modules.Configurator.io.printing.invoice;
 using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_ResultInput.InputPanel;
 using de.allalia.Framework.Licence.UI;
 using de.allalia.Libraries.MachineCom.Gui;
@@ -39,6 +43,38 @@ namespace ChampionSeries.Tests.Programs
         }
 
         [Fact]
+        public void DruckenAbrechnung_Buchung_Hinzufuegen_StoresIt_AndTheAbrechnungGoesOn()
+        {
+            Run(() => new Mainframe(), main =>
+            {
+                OpenFromStartScreen(main);
+                bool calculationEnabled = false;
+                using (Answer(f => f is AddDialog, add =>
+                {
+                    add.Controls.Find("tbAnzahl", true)[0].Text = "2";
+                    add.Controls.Find("tbBetrag", true)[0].Text = "12,50";
+                    add.Controls.Find("tbBezeichnung", true)[0].Text = "Scheiben";
+                    ((Button)add.Controls.Find("btAdd", true)[0]).PerformClick();
+                }))
+                using (Answer(f => f is CalculationDialog, calculation =>
+                {
+                    Buttons(calculation).Single(b => b.Text == "Buchung...").PerformClick();
+                    calculationEnabled = calculation.Enabled;
+                    calculation.DialogResult = DialogResult.Cancel;
+                }))
+                {
+                    Click(main, "miPrint_Invoices");
+                }
+                Assert.True(calculationEnabled, "the Abrechnung takes input again after the booking");
+                Assert.Contains(DB_Invoices.GetBookingsForAll().Rows.Cast<DataRow>(), r => (string)r["Bezeichnung"] == "Scheiben");
+                Assert.True(main.Enabled);
+            });
+        }
+
+        private static IEnumerable<Button> Buttons(Control c)
+            => c.Controls.OfType<Button>().Concat(c.Controls.Cast<Control>().SelectMany(Buttons));
+
+        [Fact]
         public void ResultInput_MachineSettings_Uebernehmen_StoresTheMachine_AndEnds()
         {
             Run(() => new Mainframe(), main =>
@@ -51,7 +87,7 @@ namespace ChampionSeries.Tests.Programs
                 Wait(300);
                 using (Answer(f => f is MachineConfigDialog, dialog =>
                 {
-                    ((RadioButton)dialog.Controls.Find("rbSam", true)[0]).Checked = true;
+                    ((RadioButton)dialog.Controls.Find("rbDisagFull", true)[0]).Checked = true;
                     ((Button)dialog.Controls.Find("bCommit", true)[0]).PerformClick();
                 }))
                 {
@@ -60,7 +96,7 @@ namespace ChampionSeries.Tests.Programs
                         .Single(i => i.Name == "auswertmaschineToolStripMenuItem")).PerformClick();
                 }
                 Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is MachineConfigDialog);
-                Assert.Equal("SAM", new MachineComControl().GetDBSetting(typeof(string), "MachineType"));
+                Assert.Equal("DISAGFULL", new MachineComControl().GetDBSetting(typeof(string), "MachineType"));
                 Assert.True(step.Enabled);
                 Assert.True(main.Enabled);
                 step.Close();
