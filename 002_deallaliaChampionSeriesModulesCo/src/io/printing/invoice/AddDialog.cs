@@ -317,7 +317,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.invoice
 					}
 				}
 			}
-			Dispose();
+			Close();
 		}
 	}
 }

@@ -315,7 +315,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_2_S
 			// order as the single-match path.
 			wkp = ((DataRowView)bm.Current).Row.ItemArray[0].ToString();						
 			Clear();
-			this.Dispose();
+			this.Close();
 		}
 
 		private void Members_CurrentCellChanged(object sender, System.EventArgs e)
