@@ -18,7 +18,8 @@ namespace ChampionSeries.Tests.Printing
 {
     /// <summary>
     /// A championship made from the shipped template ms_ behind the checks: two clubs, four
-    /// starters in "LG Herren" (1110) with start plan rows and results, one team, opened as the
+    /// starters in "LG Herren" (1110) with start plan rows and results of four series (stored
+    /// '$'-joined as the result input writes them), one team, opened as the
     /// Configurator opens it (DBAccess.Connect, then the contest, class set and discipline
     /// controls).
     /// </summary>
@@ -78,7 +79,7 @@ namespace ChampionSeries.Tests.Printing
                     Exec(c, "INSERT INTO CS_START_PLAN (SID, manual, planned, row, fixed, startrun, starttime, startstand, pinned, STARTDAY) " +
                         "VALUES (@s, 0, 1, @s, 0, 1, '09:00', @st, 0, '2026-03-07')", ("@s", pid), ("@st", pid.ToString()));
                     Exec(c, "INSERT INTO CS_START_RESULT (SID, result, series, disq, abort) VALUES (@s, @r, @se, 0, 0)",
-                        ("@s", pid), ("@r", 390 - i * 5), ("@se", (97 - i) + "," + (98 - i)));
+                        ("@s", pid), ("@r", 390 - i * 5), ("@se", string.Join("$", 97 - i, 98 - i, 97 - i, 98 - 2 * i)));
                 }
                 // one team of the first club: Adler and Claasen
                 Exec(c, "INSERT INTO CS_TEAMS (TID, CON_ID, VID, num, nzq, equalplace) VALUES (1, @c, 10001, 1, 0, 0)", ("@c", CONTEST));

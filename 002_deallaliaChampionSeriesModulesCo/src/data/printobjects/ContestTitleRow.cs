@@ -363,10 +363,10 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.printobjects
                 // with 6 series each 30 wide, that is 6 × 34 = 204 units taken.
                 int iClubWidth = (int)gfx.PageSize.Width - 110 - (PrintSeries.Count * (((int)gfx.MeasureString("100,8", f2).Width) + 4)) - punkt.X - 8;
 
-                while ((int)gfx.MeasureString(sClubLabel, f).Width > iClubWidth)
+                while (sClubLabel.Length > 0 && (int)gfx.MeasureString(sClubLabel, f).Width > iClubWidth)
                 {
                     // If the free width is zero or negative, this loop shortens the label until it
-                    // is empty.
+                    // is empty and stops there.
                     sClubLabel = sClubLabel.Substring(0, sClubLabel.Length - 1);
                 }
             }
