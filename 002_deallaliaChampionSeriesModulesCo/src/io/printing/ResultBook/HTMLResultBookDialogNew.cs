@@ -62,14 +62,15 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultBook
             string resources = ApplicationProperties.GetPath("de.allalia.ChampionSeries.Modules.Configurator.Pathes.Source");
             resources += "\\web\\";
             // Only these two item texts load a preview. Any other item keeps the previous image.
-            // Previews come from the web folder under the source path.
+            // Previews come from the web folder under the source path, read through System.IO:
+            // libgdiplus (Mono) opens the backslash path itself and fails.
             if (cbStyle.SelectedItem.ToString().CompareTo("Standard - blau") == 0)
             {
-                pictureBox1.Load(resources + "blue.png");
+                pictureBox1.Image = System.Drawing.Image.FromStream(new System.IO.MemoryStream(System.IO.File.ReadAllBytes(resources + "blue.png")));
             }
             else if (cbStyle.SelectedItem.ToString().CompareTo("Standard - grün") == 0)
             {
-                pictureBox1.Load(resources + "green.png");
+                pictureBox1.Image = System.Drawing.Image.FromStream(new System.IO.MemoryStream(System.IO.File.ReadAllBytes(resources + "green.png")));
             }
         }
 
