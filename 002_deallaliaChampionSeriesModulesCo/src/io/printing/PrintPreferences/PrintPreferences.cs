@@ -599,12 +599,13 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.PrintPrefer
             // saved or dropped when the set changed. Null while no class set exists.
             SaveClasses(dtClasses?.GetChanges());
             Templates.RefreshLogo();
-            // Disposing closes the form; the dialog is not reused after commit or abort.
-            Dispose();
+            // Closing ends the dialog (its callers dispose it); the dialog is not reused after commit or abort.
+            // Not disposed from within its ShowDialog: Mono never ends the modal loop of a form disposed there.
+            Close();
         }
 
         private void Abort_Click(object sender, EventArgs e) {
-            Dispose();
+            Close();
         }
 
         private void ChangeLogo_Click(object sender, EventArgs e) {

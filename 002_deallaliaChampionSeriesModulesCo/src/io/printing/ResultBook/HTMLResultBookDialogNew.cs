@@ -47,13 +47,13 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultBook
             htmlR.Export(this, cbStyle.SelectedItem.ToString());
             htmlR.Dispose();
 
-            Dispose();
+            // Closed, not disposed, from within its ShowDialog: Mono never ends the modal loop of a
+            // form disposed there.
             Close();
         }
 
         private void Abort_Click(object sender, System.EventArgs e)
         {
-            Dispose();
             Close();
         }
 
