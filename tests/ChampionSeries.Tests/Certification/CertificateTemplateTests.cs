@@ -1,8 +1,10 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using de.allalia.Certification.IO;
 using de.allalia.ChampionSeries.Modules.Certification;
@@ -135,6 +137,23 @@ namespace ChampionSeries.Tests.Certification
         }
 
         [Fact]
+        public void OnThePrinter_TheNameLiesAtItsField()
+        {
+            var doc = new Document();
+            doc.Fields.Add(new DocumentField(FieldIDs.NACHNAME, 20, 50) { Alignment = StringAlignment.Near });
+            var data = new DataFactory();
+            IPrintFactory pf = doc.GetPrintFactory(data);
+            data.Create(pf, new PrintObject(), new Dictionary<int, object> { { FieldIDs.NACHNAME, "Mustermann" } });
+            var document = new PrintDocument();
+            document.PrintPage += (s, e) => pf.PrintDocument(e, 0);
+
+            // 20 mm and 50 mm are 56.7 and 141.7 points (Mono's printer page took the 300 dpi pixels as points)
+            Match word = Regex.Match(ChampionSeries.Tests.Printing.PrintChampionship.PrintedPdf(document.Print, "-bbox"), "xMin=\"([0-9.]+)\" yMin=\"([0-9.]+)\"[^>]*>Mustermann<");
+            Assert.InRange(double.Parse(word.Groups[1].Value, CultureInfo.InvariantCulture), 56, 59);
+            Assert.InRange(double.Parse(word.Groups[2].Value, CultureInfo.InvariantCulture), 140, 145);
+        }
+
+        [Fact]
         public void LandscapeTemplate_OnPortraitPaper_IsTurnedAQuarter()
         {
             var doc = new Document { PageSize = new SizeF(297, 210) };
@@ -144,7 +163,9 @@ namespace ChampionSeries.Tests.Certification
 
             // template (x, y) lands at paper (210 - y, x): the name runs down from 20 mm, left of 180 mm
             Assert.InRange(ink.Top, Px(20), Px(22));
-            Assert.InRange(ink.Right, Px(176), Px(180));
+            // Right is one past the last inked column, which may be the column of the 180 mm line itself
+            // (with Arial as Nimbus Sans, from fonts-urw-base35 that the printer's ghostscript brings)
+            Assert.InRange(ink.Right, Px(176), Px(180) + 1);
             Assert.True(ink.Height > ink.Width * 3);
         }
     }

@@ -11,6 +11,7 @@ using System.Windows.Forms;
 using de.allalia.ChampionSeries.Framework.Objects.ShootingData;
 using de.allalia.ChampionSeries.Modules.Configurator.data;
 using de.allalia.ChampionSeries.Modules.Configurator.db;
+using de.allalia.ChampionSeries.Modules.Configurator.io.printing;
 using de.allalia.ChampionSeries.Modules.Configurator.io.printing.CheckInput;
 using de.allalia.ChampionSeries.Modules.Configurator.io.printing.Final;
 using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_ResultInput;
@@ -88,6 +89,13 @@ namespace ChampionSeries.Tests.Printing
                     finals.SetItemChecked(0, true);
                     if (dialog is FinalResultDialog) Field<CheckBox>(dialog, "cbFinalResult").Checked = true;
                     Assert.Equal(1, PrintToBitmaps(Field<PrintDocument>(dialog, "pdDoc")));
+                    // on the printer the list stays on the page (Mono placed its text 1.39x too far)
+                    var document = Field<PrintDocument>(dialog, "pdDoc");
+                    document.PrintController = new StandardPrintController();
+                    Field<TextBox>(dialog, "tfTitle").Text = "Finale " + dialog.GetType().Name;
+                    string printed = PrintedPdf(document.Print);
+                    Assert.Contains("Finale", printed);
+                    Assert.Contains(Templates.FOOTER_CS, printed);
                 }
         }
 
@@ -107,6 +115,21 @@ namespace ChampionSeries.Tests.Printing
             }
         }
     
+        [Fact]
+        public void CheckInputListOnThePrinterHoldsAllMessagesAndThePageNumber()
+        {
+            using (var messagePanel = new MessagePanel())
+            {
+                for (int i = 0; i < 39; i++) messagePanel.AddMessage("Starter " + i + " ohne Ergebnis", i % 2, i);
+                var print = new CheckInputPrint();
+                Call(print, "InitPrinting", messagePanel);
+                // Mono's printer page placed the text 1.39x too far: the last rows and the page number fell off the page
+                string printed = PrintedPdf(Field<PrintDocument>(print, "pdDoc").Print);
+                Assert.Contains("Starter 38 ohne Ergebnis", printed);
+                Assert.Contains("1/1", printed);
+            }
+        }
+
         [Fact]
         public void FaultRateStatisticCountsStartsWithoutResultAndPrints()
         {
