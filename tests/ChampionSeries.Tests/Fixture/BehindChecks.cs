@@ -38,6 +38,7 @@ namespace ChampionSeries.Tests.Fixture
                 string dir = Path.Combine(Path.GetTempPath(), "cs_start_" + Guid.NewGuid().ToString("N"));
                 CopyFolder(Path.Combine(Output, "config"), Path.Combine(dir, "config"));
                 CopyFolder(Path.Combine(Output, "projects"), Path.Combine(dir, "projects"));
+                CopyFolder(Path.Combine(Output, "source", "web"), Path.Combine(dir, "source", "web"));
                 // Get/Set serve the first instance made, which another test may have made already.
                 var props = (ApplicationProperties)typeof(ApplicationProperties)
                     .GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null) ?? new ApplicationProperties();
