@@ -10,6 +10,8 @@ using de.allalia.ChampionSeries.Modules.Configurator.controls;
 using de.allalia.ChampionSeries.Modules.Configurator.data;
 using de.allalia.ChampionSeries.Modules.Configurator.io.XML;
 using de.allalia.ChampionSeries.Modules.Configurator.view.configurator;
+using de.allalia.ChampionSeries.Modules.Configurator.view.managers.projectmanager;
+using de.allalia.ChampionSeries.Modules.Configurator.view.managers.projectmanager.Startup2;
 using de.allalia.Framework.Licence;
 using de.allalia.Framework.Licence.Data;
 using de.allalia.Framework.Modules;
@@ -188,6 +190,20 @@ namespace ChampionSeries.Tests.Fixture
             Assert.NotNull(form);
             Assert.Same(main, form.MdiParent);
             return form;
+        }
+
+        /// <summary>Datei › Meisterschaftsassistent › Neue Meisterschaft…, the title typed, Fertig stellen.</summary>
+        public static void NewFromAssistant(Form main, string title)
+        {
+            using (Answer(f => f is ProjectManager, pm => ((Button)pm.Controls.Find("btNew", true)[0]).PerformClick()))
+            using (Answer(f => f is StartupAssistant, a =>
+            {
+                a.Controls.Find("tbTitle", true)[0].Text = title;
+                ((Button)a.Controls.Find("btFinish", true)[0]).PerformClick();
+            }))
+            {
+                Click(main, "miFile_MAS");
+            }
         }
 
         internal static CSProject Championship(string name, string title)

@@ -46,15 +46,7 @@ namespace ChampionSeries.Tests.Programs
         {
             Run(() => new Mainframe(), main =>
             {
-                using (Answer(f => f is ProjectManager, pm => ((Button)pm.Controls.Find("btNew", true)[0]).PerformClick()))
-                using (Answer(f => f is StartupAssistant, a =>
-                {
-                    a.Controls.Find("tbTitle", true)[0].Text = "Bezirksmeisterschaft";
-                    ((Button)a.Controls.Find("btFinish", true)[0]).PerformClick();
-                }))
-                {
-                    Click(main, "miFile_MAS");
-                }
+                NewFromAssistant(main, "Bezirksmeisterschaft");
                 Wait(300);
                 Assert.True(ChampionshipControl.IsOpened);
                 Assert.Equal("Bezirksmeisterschaft", ChampionshipControl.Instance.ProjectInfo.Title);

@@ -15,8 +15,6 @@ using de.allalia.ChampionSeries.Modules.Configurator.io.stammdata;
 using de.allalia.ChampionSeries.Modules.Configurator.view.configurator;
 using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_ResultInput;
 using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_ResultInput.InputPanel;
-using de.allalia.ChampionSeries.Modules.Configurator.view.managers.projectmanager;
-using de.allalia.ChampionSeries.Modules.Configurator.view.managers.projectmanager.Startup2;
 using de.allalia.ChampionSeries.Modules.Configurator.view.presentation;
 using de.allalia.Framework.Licence;
 using de.allalia.Libraries.Components.Screen;
@@ -177,15 +175,7 @@ namespace ChampionSeries.Tests.Programs
         {
             Run(() => new Mainframe(), main =>
             {
-                using (Answer(f => f is ProjectManager, pm => ((Button)pm.Controls.Find("btNew", true)[0]).PerformClick()))
-                using (Answer(f => f is StartupAssistant, a =>
-                {
-                    a.Controls.Find("tbTitle", true)[0].Text = "Gautag 2026";
-                    ((Button)a.Controls.Find("btFinish", true)[0]).PerformClick();
-                }))
-                {
-                    Click(main, "miFile_MAS");
-                }
+                NewFromAssistant(main, "Gautag 2026");
                 Wait(300);
                 ConfiguratorForm form = ChampionshipControl.Configurator;
                 Assert.Equal("Gautag 2026", ((Control)form.GetStep(Steps.COMMON)).Controls.Find("tbTitle", true)[0].Text);
