@@ -6,7 +6,9 @@ using System.Reflection;
 using System.Windows.Forms;
 using ChampionSeries.Tests.Fixture;
 using de.allalia.ChampionSeries.ChampionShot;
+using de.allalia.ChampionSeries.Modules.Configurator;
 using de.allalia.ChampionSeries.Modules.Configurator.db;
+using de.allalia.ChampionSeries.Modules.Configurator.view.configurator;
 using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_ResultInput.ElectronicResultImport;
 using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_ResultInput.InputPanel;
 using Xunit;
@@ -34,14 +36,10 @@ namespace ChampionSeries.Tests.Configurator
 
             Run(() => new Mainframe(), main =>
             {
-                OpenFromStartScreen(main);
-                // step 8's single result input with its menu, in a window of the program
-                var input = new ResultInputSingle();
-                input.Preload(null);
-                var window = new Form { ClientSize = new System.Drawing.Size(1000, 700) };
-                window.Controls.Add(input);
-                window.Show(main);
-                Wait(300);
+                ConfiguratorForm form = OpenFromStartScreen(main);
+                // step 8 opened by its label: its single result input with its menu
+                ClickStep(form, "l_8_resultinput");
+                var input = Walk((Control)form.GetStep(PublicConstants.Configurator.Steps.RESULT_INPUT)).OfType<ResultInputSingle>().First();
                 var menu = (MenuStrip)input.Controls.Find("menuKontoAction", true)[0];
                 var haering = menu.Items.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>()).Single(m => m.Name == "häringToolStripMenuItem");
 
@@ -83,7 +81,6 @@ namespace ChampionSeries.Tests.Configurator
                     }
                 }))
                     haering.PerformClick();
-                window.Close();
 
                 Assert.Equal(392.0, Convert.ToDouble(DBAccess.Connection.GetDecimal("SELECT result FROM CS_START_RESULT WHERE SID=101")));
                 Assert.Equal(0.0, Convert.ToDouble(DBAccess.Connection.GetDecimal("SELECT result FROM CS_START_RESULT WHERE SID=102")));
@@ -108,6 +105,5 @@ namespace ChampionSeries.Tests.Configurator
             Assert.StartsWith("1 / 1", message);
         }
 
-        private static System.Collections.Generic.IEnumerable<Control> Walk(Control c) => new[] { c }.Concat(c.Controls.Cast<Control>().SelectMany(Walk));
     }
 }

@@ -192,6 +192,13 @@ namespace ChampionSeries.Tests.Fixture
             return form;
         }
 
+        /// <summary>A step of the championship's window opened by its label, as a user clicks it.</summary>
+        public static void ClickStep(Form form, string label)
+        {
+            typeof(Control).GetMethod("OnClick", Own).Invoke(form.Controls.Find(label, true)[0], new object[] { EventArgs.Empty });
+            Wait(300);
+        }
+
         /// <summary>Datei › Meisterschaftsassistent › Neue Meisterschaft…, the title typed, Fertig stellen.</summary>
         public static void NewFromAssistant(Form main, string title)
         {
@@ -237,6 +244,9 @@ namespace ChampionSeries.Tests.Fixture
 
         private static IEnumerable<ToolStripMenuItem> Items(ToolStripMenuItem m)
             => m.DropDownItems.OfType<ToolStripMenuItem>().SelectMany(i => new[] { i }.Concat(Items(i)));
+
+        /// <summary>A control and all controls within it.</summary>
+        public static IEnumerable<Control> Walk(Control c) => new[] { c }.Concat(c.Controls.Cast<Control>().SelectMany(Walk));
 
         /// <summary>Lets the message loop run for a while (layout, idle, timers, dialogs).</summary>
         public static void Wait(int ms)

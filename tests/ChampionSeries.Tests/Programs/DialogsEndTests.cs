@@ -7,7 +7,9 @@ using ChampionSeries.Tests.Fixture;
 using de.allalia.ChampionSeries.ChampionShot;
 using de.allalia.ChampionSeries.Modules.Configurator.db;
 using de.allalia.ChampionSeries.Modules.Configurator.InterOp;
+using de.allalia.ChampionSeries.Modules.Configurator;
 using de.allalia.ChampionSeries.Modules.Configurator.io.printing.invoice;
+using de.allalia.ChampionSeries.Modules.Configurator.view.configurator;
 using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_ResultInput.InputPanel;
 using de.allalia.Framework.Licence.UI;
 using de.allalia.Libraries.MachineCom.Gui;
@@ -79,12 +81,9 @@ namespace ChampionSeries.Tests.Programs
         {
             Run(() => new Mainframe(), main =>
             {
-                OpenFromStartScreen(main);
-                // the result input as step 8 holds it (its label throws until issue 24's stand-in mend)
-                var input = new ResultInputSingle();
-                var step = new Form { Controls = { input } };
-                step.Show(main);
-                Wait(300);
+                ConfiguratorForm form = OpenFromStartScreen(main);
+                ClickStep(form, "l_8_resultinput");
+                var input = Walk((Control)form.GetStep(PublicConstants.Configurator.Steps.RESULT_INPUT)).OfType<ResultInputSingle>().First();
                 using (Answer(f => f is MachineConfigDialog, dialog =>
                 {
                     ((RadioButton)dialog.Controls.Find("rbDisagFull", true)[0]).Checked = true;
@@ -97,9 +96,8 @@ namespace ChampionSeries.Tests.Programs
                 }
                 Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is MachineConfigDialog);
                 Assert.Equal("DISAGFULL", new MachineComControl().GetDBSetting(typeof(string), "MachineType"));
-                Assert.True(step.Enabled);
+                Assert.True(form.Enabled);
                 Assert.True(main.Enabled);
-                step.Close();
             });
         }
     }

@@ -62,9 +62,7 @@ namespace ChampionSeries.Tests.Programs
             Assert.Same(form, main.ActiveMdiChild);
             Assert.Equal(FormWindowState.Maximized, form.WindowState);
             Assert.True(form.Height > main.ClientSize.Height / 2, "the championship's window fills the main window: " + form.Bounds);
-            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(form.Controls.Find("l_2_starterinput", true)[0], new object[] { EventArgs.Empty });
-            Wait(300);
+            ClickStep(form, "l_2_starterinput");
             Control step = (Control)form.GetStep(PublicConstants.Configurator.Steps.STARTER_INPUT);
             Assert.NotNull(step);
             Assert.Same(form.Controls.Find("pStepContainer", true)[0], step.Parent);

@@ -37,7 +37,6 @@ namespace ChampionSeries.Tests.Programs
 
         private static Button Button(Control parent, string text) => Walk(parent).OfType<Button>().First(b => b.Text == text);
 
-        private static System.Collections.Generic.IEnumerable<Control> Walk(Control c) => new[] { c }.Concat(c.Controls.Cast<Control>().SelectMany(Walk));
 
         [Fact]
         public void Step8_OpensFromItsLabel()
@@ -45,9 +44,7 @@ namespace ChampionSeries.Tests.Programs
             Run(() => new Mainframe(), main =>
             {
                 ConfiguratorForm form = OpenFromStartScreen(main);
-                typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(form.Controls.Find("l_8_resultinput", true)[0], new object[] { EventArgs.Empty });
-                Wait(300);
+                ClickStep(form, "l_8_resultinput");
                 var step = (Control)form.GetStep(PublicConstants.Configurator.Steps.RESULT_INPUT);
                 Assert.Same(form.Controls.Find("pStepContainer", true)[0], step.Parent);
                 Assert.NotEmpty(Walk(step).OfType<ArcheryRunPanel>());

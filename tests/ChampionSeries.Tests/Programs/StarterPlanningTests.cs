@@ -28,13 +28,6 @@ namespace ChampionSeries.Tests.Programs
         private static T Field<T>(object o, string name) =>
             (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 
-        private static void Label(Form form, string name)
-        {
-            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(form.Controls.Find(name, true)[0], new object[] { EventArgs.Empty });
-            Wait(300);
-        }
-
         private static IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes) =>
             nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(Nodes(n.Nodes)));
 
@@ -44,7 +37,7 @@ namespace ChampionSeries.Tests.Programs
             Run(() => new Mainframe(), main =>
             {
                 var form = OpenFromStartScreen(main);
-                Label(form, "l_4_starterplanning");
+                ClickStep(form, "l_4_starterplanning");
                 var step = (StarterPlanningPanel)form.GetStep(PublicConstants.Configurator.Steps.STARTER_PLANNING);
                 var tree = Field<TreeView>(step, "tvContestNavigation");
                 tree.SelectedNode = Nodes(tree.Nodes).Single(n => n.Tag is ContestStartplanElement c && c.CON_ID == CONTEST);
@@ -53,7 +46,7 @@ namespace ChampionSeries.Tests.Programs
                 Assert.Equal(2, grid.DataTable.Rows.Count);
                 Assert.True(grid.IsSelected(0));
 
-                Label(form, "l_3_startplan"); // leaving the step saves the plan
+                ClickStep(form, "l_3_startplan"); // leaving the step saves the plan
                 Assert.Equal(new[] { 1, 2 }, DBAccess.Connection.GetDataTable("SELECT row FROM CS_START_PLAN ORDER BY row")
                     .Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r[0])));
             }, projects => Starters(projects[0].DBFilename));

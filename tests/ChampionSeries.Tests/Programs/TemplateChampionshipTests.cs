@@ -52,28 +52,19 @@ namespace ChampionSeries.Tests.Programs
             }
         };
 
-        private static void ClickStep(ConfiguratorForm form, string label)
-        {
-            typeof(Control).GetMethod("OnClick", Own).Invoke(form.Controls.Find(label, true)[0], new object[] { EventArgs.Empty });
-            Wait(300);
-        }
-
         [Fact]
         public void EqualTotals_AreSavedRankedByAge_AndMakeAFinalWithItsPresentation()
         {
             Run(() => new Mainframe(), main =>
             {
-                OpenFromStartScreen(main);
+                ConfiguratorForm form = OpenFromStartScreen(main);
                 foreach (int i in new[] { 1, 2 })
                     DB_Starter.InsertStart(new Starter2 { SID = 100 + i, Contest = ContestControl.Get(LgHerren), WKPNr = "W" + i });
-                // step 8's single input and final tab (its label throws before them on Mono, issue 24)
-                var tab = new Form { Width = 1000, Height = 700 };
-                var input = new ResultInputSingle();
-                var final = new FinalPanel { Dock = DockStyle.Fill };
-                tab.Controls.Add(input);
-                tab.Controls.Add(final);
-                tab.Show();
-                input.Preload(null);
+                // step 8's single input and final tab
+                ClickStep(form, "l_8_resultinput");
+                var step = (Control)form.GetStep(Steps.RESULT_INPUT);
+                var input = Walk(step).OfType<ResultInputSingle>().First();
+                var final = Walk(step).OfType<FinalPanel>().First();
 
                 // both results typed and saved, 386 each
                 foreach (var (sid, series) in new[] { (101, new[] { "95", "96", "97", "98" }), (102, new[] { "98", "97", "96", "95" }) })
@@ -93,7 +84,9 @@ namespace ChampionSeries.Tests.Programs
                 // the tie goes to the age (criterion 900 of 1.10): Eins is a day older
                 Assert.Equal(new[] { 101, 102 }, DB_Starter.GetStartsOrderedByResult(LgHerren, true, true, true, true).Select(s => s.SID));
 
-                // the final of both, then "Präsentation starten" on the first screen
+                // the final of both in the final tab, then "Präsentation starten" on the first screen
+                var tabs = Walk(step).OfType<TabControl>().First();
+                tabs.SelectedTab = (TabPage)final.Parent;
                 DB_Final.SetFinal(LgHerren, 8, 10, 300, 180, 75);
                 typeof(FinalPanel).GetProperty("CurrentContest", Own).SetValue(final, ContestControl.Get(LgHerren));
                 Field<NumericUpDown>(final, "udtbFinalStarter").Value = 2;
@@ -107,7 +100,6 @@ namespace ChampionSeries.Tests.Programs
                     Assert.True(frame.Visible);
                     Assert.Equal(2, Field<List<Starter2>>(frame, "lFinalists").Count);
                 }
-                tab.Dispose();
             }, Members( // two members born a day apart, the birth date as the member manager writes it
                 "INSERT INTO CS_PERSONS (PID, name, firstname, birth, sex) VALUES (1, 'Eins', 'Max', '1990-01-01', 0), (2, 'Zwei', 'Max', '1990-01-02', 0)",
                 "INSERT INTO CS_MEMBERSHIPS (WKP, PID, VID, home) VALUES ('W1', 1, 12001, 1), ('W2', 2, 12001, 1)"));

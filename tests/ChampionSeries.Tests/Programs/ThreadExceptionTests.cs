@@ -26,8 +26,6 @@ namespace ChampionSeries.Tests.Programs
         private static T Field<T>(object o, string name) =>
             (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 
-        private static System.Collections.Generic.IEnumerable<Control> Walk(Control c) =>
-            c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(Walk(k)));
 
         [Fact]
         public void FaultInAHandler_ShowsTheExceptionDialog_AndTheProgramGoesOn()
