@@ -30,48 +30,8 @@ namespace ChampionSeries.Tests.Configurator
     /// maximum is refused, a contest mapping reaches the forward queries.
     /// </summary>
     [Collection("Configurator")]
-    public class Steps5to9Tests : IDisposable
+    public class Steps5to9Tests : TwoStartsChampionship
     {
-        private readonly string dir = Path.Combine(Path.GetTempPath(), "cs_s59_" + Guid.NewGuid().ToString("N"));
-        private readonly Contest contest;
-
-        public Steps5to9Tests()
-        {
-            BehindChecks.Start();
-            _ = BehindChecks.Settings;
-            TestLicence.Use("RSB");
-            new ModuleContext { Host = new TestHost() }.Init();
-            // no configurator window open: forget one an earlier test left behind
-            typeof(ChampionshipControl).GetField("_configurator", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            typeof(ChampionshipControl).GetProperty("Instance").SetValue(null, null);
-
-            // a championship file made from the shipped template, opened as OpenConfigurator does
-            Directory.CreateDirectory(dir);
-            File.Copy(Path.Combine(BehindChecks.Output, "templates", "ms_.csp"), Path.Combine(dir, "t.csp"));
-            Assert.True(DBAccess.Connect(dir, "t.csp"));
-            DBAccess.CreateUpdater().SetUp();
-            DB_Config.GetConfig();
-            ContestControl.Init();
-            ClassSetControl.Init();
-            DisciplineControl.Init();
-
-            // two members of one club, each with a start in the first air rifle contest
-            contest = ContestControl.GetAllowedContests().First(c => c.DIS_ID == 1);
-            DBAccess.Connection.Execute("INSERT INTO CS_CLUBS (VID, name, location) VALUES (7, 'SV Test', 'Ort')");
-            for (int i = 1; i <= 2; i++)
-            {
-                DBAccess.Connection.Execute($"INSERT INTO CS_PERSONS (PID, name, firstname, birth, sex) VALUES ({i}, 'Schütze{i}', 'Vorname{i}', '1990-01-0{i}', 0)");
-                DBAccess.Connection.Execute($"INSERT INTO CS_MEMBERSHIPS (WKP, PID, VID) VALUES ('W{i}', {i}, 7)");
-                DB_Starter.InsertStart(new Starter2 { SID = 100 + i, Contest = contest, WKPNr = "W" + i });
-            }
-        }
-
-        public void Dispose()
-        {
-            DBAccess.Connection.Close();
-            try { Directory.Delete(dir, true); } catch (IOException) { }
-        }
-
         [Fact]
         public void Entryfees_OneFeeForAll_IsSavedForEveryDiscipline()
         {

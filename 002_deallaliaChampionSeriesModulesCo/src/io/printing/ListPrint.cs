@@ -1,12 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
-using System.Drawing.Printing;
-using System.Windows.Forms;
-using de.allalia.Framework.Components.Printing;
-using PdfSharp;
 using PdfSharp.Drawing;
-using PdfSharp.Pdf;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing
 {
@@ -14,7 +8,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing
 	/// Druckt eine Tabelle (Kopfzeile und Zeilen) auf A4-Seiten mit dem Kopf und Fuß aus
 	/// Templates: auf Papier (PrintDocument), in der Vorschau oder als PDF-Datei.
 	/// </summary>
-	public class ListPrint
+	public class ListPrint : PagePrint
 	{
 		public const int ROWS_PER_PAGE = 45;
 
@@ -24,9 +18,6 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing
 		private readonly string[] headers;
 		private readonly int[] columns;
 		private readonly List<string[]> rows;
-		private int actualPage;
-
-		public PrintDocument Document { get; } = new PrintDocument();
 
 		/// <summary>
 		/// columns sind die linken Kanten der Spalten in Punkten.
@@ -37,51 +28,11 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing
 			this.headers = headers;
 			this.columns = columns;
 			this.rows = rows;
-			Document.BeginPrint += (s, e) => actualPage = 0;
-			Document.PrintPage += Document_PrintPage;
 		}
 
-		public int PageCount => Math.Max(1, (rows.Count + ROWS_PER_PAGE - 1) / ROWS_PER_PAGE);
+		public override int PageCount => Math.Max(1, (rows.Count + ROWS_PER_PAGE - 1) / ROWS_PER_PAGE);
 
-		public void Preview(IWin32Window owner)
-		{
-			PrintPrevDialog dlg = new PrintPrevDialog(Document) { WindowState = FormWindowState.Maximized };
-			if (dlg.ShowDialog(owner) == DialogResult.OK)
-				Print(owner);
-			dlg.Dispose();
-		}
-
-		public void Print(IWin32Window owner)
-		{
-			PrintDialog dlg = new PrintDialog { Document = Document };
-			if (dlg.ShowDialog(owner) == DialogResult.OK)
-				Document.Print();
-			dlg.Dispose();
-		}
-
-		public void SavePdf(string path)
-		{
-			PdfDocument pdf = new PdfDocument(path);
-			pdf.Info.Creator = "ChampionShot";
-			pdf.Info.CreationDate = DateTime.Now;
-			for (int i = 0; i < PageCount; i++)
-			{
-				PdfPage page = pdf.AddPage();
-				page.Size = PageSize.A4;
-				PrintPage(XGraphics.FromPdfPage(page), i);
-			}
-			pdf.Close();
-		}
-
-		private void Document_PrintPage(object sender, PrintPageEventArgs e)
-		{
-			e.Graphics.PageUnit = GraphicsUnit.Point;
-			PrintPage(XGraphics.FromGraphics(e.Graphics, PageSizeConverter.ToSize(PageSize.A4)), actualPage);
-			actualPage++;
-			e.HasMorePages = actualPage < PageCount;
-		}
-
-		public void PrintPage(XGraphics gfx, int page)
+		public override void PrintPage(XGraphics gfx, int page)
 		{
 			int width = (int)gfx.PageSize.Width;
 			Templates.DrawHeader(gfx, title, 20);

@@ -1,14 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
-using System.Drawing.Printing;
-using System.Windows.Forms;
 using de.allalia.ChampionSeries.Framework.Objects.ShootingData;
 using de.allalia.ChampionSeries.Modules.Configurator.db;
-using de.allalia.Framework.Components.Printing;
-using PdfSharp;
 using PdfSharp.Drawing;
-using PdfSharp.Pdf;
 
 namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.RunCard
 {
@@ -16,7 +10,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.RunCard
 	/// Laufkarten: je Start eine Karte mit Wettbewerb, Startnummer, Name, Verein, Durchgang,
 	/// Datum, Uhrzeit und Stand sowie je Serie ein Feld für das Ergebnis; vier Karten je A4-Seite.
 	/// </summary>
-	public class RunCardPrint
+	public class RunCardPrint : PagePrint
 	{
 		public const int CARDS_PER_PAGE = 4;
 
@@ -24,58 +18,15 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.RunCard
 		private readonly XFont boldFont = new XFont("Microsoft Sans Serif", 10, XFontStyle.Bold);
 		private readonly XFont font = new XFont("Microsoft Sans Serif", 10);
 		private readonly List<Start2> starts;
-		private int actualPage;
-
-		public PrintDocument Document { get; } = new PrintDocument();
 
 		public RunCardPrint(List<Start2> starts)
 		{
 			this.starts = starts;
-			Document.BeginPrint += (s, e) => actualPage = 0;
-			Document.PrintPage += Document_PrintPage;
 		}
 
-		public int PageCount => (starts.Count + CARDS_PER_PAGE - 1) / CARDS_PER_PAGE;
+		public override int PageCount => (starts.Count + CARDS_PER_PAGE - 1) / CARDS_PER_PAGE;
 
-		public void Preview(IWin32Window owner)
-		{
-			PrintPrevDialog dlg = new PrintPrevDialog(Document) { WindowState = FormWindowState.Maximized };
-			if (dlg.ShowDialog(owner) == DialogResult.OK)
-				Print(owner);
-			dlg.Dispose();
-		}
-
-		public void Print(IWin32Window owner)
-		{
-			PrintDialog dlg = new PrintDialog { Document = Document };
-			if (dlg.ShowDialog(owner) == DialogResult.OK)
-				Document.Print();
-			dlg.Dispose();
-		}
-
-		public void SavePdf(string path)
-		{
-			PdfDocument pdf = new PdfDocument(path);
-			pdf.Info.Creator = "ChampionShot";
-			pdf.Info.CreationDate = DateTime.Now;
-			for (int i = 0; i < PageCount; i++)
-			{
-				PdfPage page = pdf.AddPage();
-				page.Size = PageSize.A4;
-				PrintPage(XGraphics.FromPdfPage(page), i);
-			}
-			pdf.Close();
-		}
-
-		private void Document_PrintPage(object sender, PrintPageEventArgs e)
-		{
-			e.Graphics.PageUnit = GraphicsUnit.Point;
-			PrintPage(XGraphics.FromGraphics(e.Graphics, PageSizeConverter.ToSize(PageSize.A4)), actualPage);
-			actualPage++;
-			e.HasMorePages = actualPage < PageCount;
-		}
-
-		public void PrintPage(XGraphics gfx, int page)
+		public override void PrintPage(XGraphics gfx, int page)
 		{
 			double cardHeight = (gfx.PageSize.Height - 40) / CARDS_PER_PAGE;
 			double width = gfx.PageSize.Width - 72;
