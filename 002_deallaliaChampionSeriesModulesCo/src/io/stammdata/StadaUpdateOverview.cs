@@ -45,7 +45,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.stammdata
                     grid.Rows[row].DefaultCellStyle.ForeColor = Color.Gray;
             }
 
-            Panel pButtons = new Panel { Dock = DockStyle.Bottom, Height = 40 };
+            Panel pButtons = new Panel { Dock = DockStyle.Bottom, Height = 40, Width = ClientSize.Width };
             Button btOk = new Button { Text = "Übernehmen", DialogResult = DialogResult.OK, Anchor = AnchorStyles.Top | AnchorStyles.Right, Width = 100, Location = new Point(ClientSize.Width - 220, 8) };
             Button btCancel = new Button { Text = "Abbrechen", DialogResult = DialogResult.Cancel, Anchor = AnchorStyles.Top | AnchorStyles.Right, Width = 100, Location = new Point(ClientSize.Width - 110, 8) };
             btOk.Click += (s, e) => TakeSelection();
