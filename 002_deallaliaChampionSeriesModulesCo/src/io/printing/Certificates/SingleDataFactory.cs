@@ -199,8 +199,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.Certificate
 												{
 													int sid = int.Parse(dtStarter.Rows[0]["SID"].ToString());
 													// In non-final mode the value comes from the final
-													// result lookup by SID, formatted with "###,##".
-													po.Data.Add(FELD_ERGEBNIS, db.DB_Final.GetFinalResult(sid).ToString("###,##"));
+													// result lookup by SID, formatted with "###.##"
+													// (20.3 prints as "20,3" in de-DE).
+													po.Data.Add(FELD_ERGEBNIS, db.DB_Final.GetFinalResult(sid).ToString("###.##"));
 												}
 											}
 											break;
@@ -245,7 +246,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.Certificate
 													// ZUSATZWERTUNG_BETRAG; if FELD_ERGEBNIS is already
 													// present, Add throws and the catch below fills the
 													// field with blanks.
-													po.Data.Add(FELD_ERGEBNIS, DB_Final.GetFinalResult(sid).ToString("###,##"));
+													po.Data.Add(FELD_ERGEBNIS, DB_Final.GetFinalResult(sid).ToString("###.##"));
 												}
 											}
 											break;

@@ -89,9 +89,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.TeamChangeC
             // Point units make the System.Drawing coordinates match the PdfSharp page size, so
             // every offset below is in points.
             g.PageUnit = System.Drawing.GraphicsUnit.Point;
-            // The drawing surface is always A5, whatever paper the printer reports; one card fills
-            // it, or two cards take half each.
-            XGraphics gfx = XGraphics.FromGraphics(g, PageSizeConverter.ToSize(PageSize.A5));
+            // The drawing surface is always A4, as the PDF-Ausdruck's page, whatever paper the
+            // printer reports; each card takes half of it.
+            XGraphics gfx = XGraphics.FromGraphics(g, PageSizeConverter.ToSize(PageSize.A4));
 
             // Once the page index has run past the card count, this starts again from the first
             // card instead of indexing past the list.
@@ -103,8 +103,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.TeamChangeC
 
             TeamChangeCardPage rcPage;
 
-            // On A5 (about 595 points high) the middle is about 297, so the second card starts at
-            // about 317, which is y_begin plus the middle.
+            // On A4 (about 842 points high) the middle is about 421, so the second card starts at
+            // about 441, which is y_begin plus the middle.
             int y_end = (int)gfx.PageSize.Height;
             int y_middle = (y_end / 2);
             int y_begin = 20;
@@ -193,8 +193,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.TeamChangeC
             int iLineSpace = 15;
             int iTableWidth;
             int iCoulumnIndent = 30;
-            // The right edge for right-aligned text sits 50 points in from the page width. On A5
-            // that is about 370 of 420.
+            // The right edge for right-aligned text sits 50 points in from the page width. On A4
+            // that is about 545 of 595.
             int iRightMargin = (int)gfx.PageSize.Width - 80 + iCoulumnIndent;
 
             
