@@ -216,10 +216,10 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
                 + ");";
             DbCommand cmd_insert = DBAccess.Connection.CreateCommand (cmd);
             // Order must match the VALUES list: label, address, phone, geo_coord.
-            cmd_insert.Parameters.Add (new SQLiteParameter (System.Data.DbType.String, _location.Label));
-            cmd_insert.Parameters.Add (new SQLiteParameter (System.Data.DbType.String, _location.Address));
-            cmd_insert.Parameters.Add (new SQLiteParameter (System.Data.DbType.String, _location.Phone));
-            cmd_insert.Parameters.Add (new SQLiteParameter (System.Data.DbType.String, _location.GeoCoord));
+            cmd_insert.Parameters.Add (new SQLiteParameter (System.Data.DbType.String, (object)_location.Label));
+            cmd_insert.Parameters.Add (new SQLiteParameter (System.Data.DbType.String, (object)_location.Address));
+            cmd_insert.Parameters.Add (new SQLiteParameter (System.Data.DbType.String, (object)_location.Phone));
+            cmd_insert.Parameters.Add (new SQLiteParameter (System.Data.DbType.String, (object)_location.GeoCoord));
             cmd_insert.ExecuteNonQuery ();
             cmd_insert.Dispose ();
             return this_lid;

@@ -20,6 +20,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.managers.locationm
         private readonly Button btDelete;
         private readonly Button btClose;
         private DataTable dtLocations;
+        private DataRow newRow;
 
         public LocationManager()
         {
@@ -27,7 +28,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.managers.locationm
             {
                 Name = "dgvLocations",
                 Dock = DockStyle.Fill,
-                AllowUserToAddRows = true,
+                // Mono's DataGridView cannot commit its own new row into a DataTable (it cancels it again):
+                // a blank row of the table (newRow) is the row to type a new location into
+                AllowUserToAddRows = false,
                 AllowUserToDeleteRows = false,
                 SelectionMode = DataGridViewSelectionMode.FullRowSelect
             };
@@ -63,6 +66,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.managers.locationm
                     column.DefaultValue = 0;
                 }
             }
+            this.dtLocations.Columns["label"].DefaultValue = data.Location.NEW_LABEL;
+            this.newRow = this.dtLocations.Rows.Add();
+            this.dtLocations.ColumnChanged += (s, e) => { if (e.Row == this.newRow) this.newRow = this.dtLocations.Rows.Add(); };
             this.dgvLocations.DataSource = this.dtLocations;
             this.dgvLocations.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.DisplayedCells);
             if (this.dgvLocations.Columns.Contains("LID"))
@@ -119,7 +125,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.managers.locationm
             HashSet<string> labels = new HashSet<string>(StringComparer.CurrentCultureIgnoreCase);
             foreach (DataRow row in this.dtLocations.Rows)
             {
-                if (row.RowState == DataRowState.Deleted) continue;
+                if (row.RowState == DataRowState.Deleted || row == this.newRow) continue;
                 string label = GetString(row, "label")?.Trim();
                 if (string.IsNullOrEmpty(label) || label == data.Location.NEW_LABEL)
                 {
@@ -137,7 +143,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.managers.locationm
             {
                 switch (row.RowState)
                 {
-                    case DataRowState.Added:
+                    case DataRowState.Added when row != this.newRow:
                         DB_Locations.Insert(ToLocation(row));
                         break;
                     case DataRowState.Modified:
@@ -151,7 +157,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.managers.locationm
         /// <summary> Löscht den gewählten Standort; wird er im Startplan verwendet, wird vorher gefragt. </summary>
         private void Delete_Click(object sender, EventArgs e)
         {
-            if (this.dgvLocations.CurrentRow == null || !(this.dgvLocations.CurrentRow.DataBoundItem is DataRowView view)) return;
+            if (this.dgvLocations.CurrentRow == null || !(this.dgvLocations.CurrentRow.DataBoundItem is DataRowView view) || view.Row == this.newRow) return;
             DataRow row = view.Row;
             if (row.RowState == DataRowState.Added || row["LID"] == DBNull.Value)
             {
