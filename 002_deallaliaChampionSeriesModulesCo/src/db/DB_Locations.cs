@@ -162,10 +162,10 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
                 + " WHERE LID=" + _location.LID.ToString () + ";";
             DbCommand cmd_update = DBAccess.Connection.CreateCommand (cmd);
             // Order must match the SET list: label, address, phone, geo_coord.
-            cmd_update.Parameters.Add (new SQLiteParameter (System.Data.DbType.String, _location.Label));
-            cmd_update.Parameters.Add (new SQLiteParameter (System.Data.DbType.String, _location.Address));
-            cmd_update.Parameters.Add (new SQLiteParameter (System.Data.DbType.String, _location.Phone));
-            cmd_update.Parameters.Add (new SQLiteParameter (System.Data.DbType.String, _location.GeoCoord));
+            cmd_update.Parameters.Add (new SQLiteParameter (System.Data.DbType.String, (object)_location.Label));
+            cmd_update.Parameters.Add (new SQLiteParameter (System.Data.DbType.String, (object)_location.Address));
+            cmd_update.Parameters.Add (new SQLiteParameter (System.Data.DbType.String, (object)_location.Phone));
+            cmd_update.Parameters.Add (new SQLiteParameter (System.Data.DbType.String, (object)_location.GeoCoord));
             cmd_update.ExecuteNonQuery ();
             cmd_update.Dispose ();
         }

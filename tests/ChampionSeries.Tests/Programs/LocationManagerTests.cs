@@ -44,6 +44,9 @@ namespace ChampionSeries.Tests.Programs
                 }))
                 using (Answer(f => f is LocationManager && DateTime.Now > typed, manager =>
                 {
+                    // an existing location's address changed as well: saved by its update
+                    var grid = (DataGridView)manager.Controls.Find("dgvLocations", true)[0];
+                    grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["label"].Value == "Schießhalle Süd").Cells["address"].Value = "Hallenweg 4";
                     ((Button)manager.Controls.Find("btSave", true)[0]).PerformClick();
                     manager.Close();
                 }))
@@ -51,6 +54,7 @@ namespace ChampionSeries.Tests.Programs
                     Click(main, "miAdmin_Locations");
                 }
                 Assert.Equal(8, DBAccess.Connection.GetInt("SELECT sk10 FROM CS_LOCATIONS WHERE label='Schuetzenhaus Auenfeld'", -1));
+                Assert.Equal(2, DBAccess.Connection.GetInt("SELECT LID FROM CS_LOCATIONS WHERE label='Schießhalle Süd' AND address='Hallenweg 4'", -1));
 
                 ClickStep(form, "l_3_startplan");
                 var step = (StartplanPanel)form.GetStep(PublicConstants.Configurator.Steps.STARTPLAN);
