@@ -35,6 +35,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.statistics
         public void Preview(IWin32Window owner)
         {
             PrintPrevDialog dlg = new PrintPrevDialog(document) { WindowState = FormWindowState.Maximized };
+            // Mono's preview leaves its controller on the document and Mono's print dialog wraps
+            // the one it finds: each print or preview starts from the standard controller, as on .NET.
+            document.PrintController = new StandardPrintController();
             if (dlg.ShowDialog(owner) == DialogResult.OK)
             {
                 Print(owner);
@@ -45,6 +48,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.statistics
         public void Print(IWin32Window owner)
         {
             PrintDialog dlg = new PrintDialog { Document = document };
+            document.PrintController = new StandardPrintController();
             if (dlg.ShowDialog(owner) == DialogResult.OK)
             {
                 document.Print();

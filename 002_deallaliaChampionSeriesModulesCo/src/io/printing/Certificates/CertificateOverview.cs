@@ -671,6 +671,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.Certificate
 			}
 
 			monitor.Dispose();
+			// Mono's preview leaves its controller on the document and Mono's print dialog wraps
+			// the one it finds: each print or preview starts from the standard controller, as on .NET.
+			printDocument.PrintController = new StandardPrintController();
 
 			// Also catches the case where the selected contests have no results, so neither
 			// preview nor print opens with zero pages.
