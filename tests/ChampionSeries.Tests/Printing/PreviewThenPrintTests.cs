@@ -81,6 +81,7 @@ namespace ChampionSeries.Tests.Printing
                 }))
                     Click(main, "miPrint_Certifactions");
             }, projects => Fill(projects[0].DBFilename));
+            File.Delete(template);
             Assert.Equal(new[] { 3, 3, 3, 3 }, pages);
         }
 
