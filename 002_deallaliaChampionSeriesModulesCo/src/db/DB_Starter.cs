@@ -532,7 +532,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
             String s1 = "SELECT m.WKP FROM CS_MEMBERSHIPS m, CS_PERSONS p " +
                         "WHERE p.name='" + name.Replace("'", "''") +
                         "' AND p.firstname='" + surname.Replace("'", "''") +
-                        "' AND p.birth='" + birth.ToString("yyyy-MM-dd") + "' AND m.PID = p.PID";
+                        "' AND date(p.birth)='" + birth.ToString("yyyy-MM-dd") + "' AND m.PID = p.PID";
             String sql = "SELECT SID FROM CS_STARTS s JOIN CS_CONTESTS c on s.CON_ID=c.CON_ID WHERE s.WKP in (" + s1 + ") AND c.DIS_ID =" + dis_id.ToString();
             return DBAccess.Connection.GetInt(sql, -1);
         }
