@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SQLite;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -11,14 +9,11 @@ using de.allalia.ChampionSeries.Framework.Objects.ShootingData;
 using de.allalia.ChampionSeries.Modules.Configurator.controls;
 using de.allalia.ChampionSeries.Modules.Configurator.data;
 using de.allalia.ChampionSeries.Modules.Configurator.db;
-using de.allalia.ChampionSeries.Modules.Configurator.io.stammdata;
 using de.allalia.ChampionSeries.Modules.Configurator.view.configurator;
 using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_ResultInput;
 using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_ResultInput.InputPanel;
 using de.allalia.ChampionSeries.Modules.Configurator.view.presentation;
-using de.allalia.Framework.Licence;
 using de.allalia.Libraries.Components.Screen;
-using de.allalia.Libraries.StaDaX.view;
 using Xunit;
 using static ChampionSeries.Tests.Fixture.RunningProgram;
 using Steps = de.allalia.ChampionSeries.Modules.Configurator.PublicConstants.Configurator.Steps;
@@ -40,17 +35,6 @@ namespace ChampionSeries.Tests.Programs
         private static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, Own).GetValue(o);
 
         private static void Call(object o, string method, params object[] args) => o.GetType().GetMethod(method, Own).Invoke(o, args);
-
-        /// <summary>Members of one club, written into the first championship before the program starts.</summary>
-        private static Action<CSProject[]> Members(params string[] rows) => projects =>
-        {
-            using (var db = new SQLiteConnection("Data Source=" + projects[0].DBFilename))
-            {
-                db.Open();
-                foreach (string sql in new[] { "INSERT INTO CS_CLUBS VALUES (12001, 'SV Nordheim', 'Nordheim')" }.Concat(rows))
-                    using (var cmd = new SQLiteCommand(sql, db)) cmd.ExecuteNonQuery();
-            }
-        };
 
         [Fact]
         public void EqualTotals_AreSavedRankedByAge_AndMakeAFinalWithItsPresentation()
@@ -100,7 +84,7 @@ namespace ChampionSeries.Tests.Programs
                     Assert.True(frame.Visible);
                     Assert.Equal(2, Field<List<Starter2>>(frame, "lFinalists").Count);
                 }
-            }, Members( // two members born a day apart, the birth date as the member manager writes it
+            }, MasterDataUpdate.Members( // two members born a day apart, the birth date as the member manager writes it
                 "INSERT INTO CS_PERSONS (PID, name, firstname, birth, sex) VALUES (1, 'Eins', 'Max', '1990-01-01', 0), (2, 'Zwei', 'Max', '1990-01-02', 0)",
                 "INSERT INTO CS_MEMBERSHIPS (WKP, PID, VID, home) VALUES ('W1', 1, 12001, 1), ('W2', 2, 12001, 1)"));
         }
@@ -111,55 +95,10 @@ namespace ChampionSeries.Tests.Programs
             Run(() => new Mainframe(), main =>
             {
                 OpenFromStartScreen(main);
-                LicenceHost.CurrentLicence.Numbers = new List<string> { "12001", "12002" };
-                string data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "StaDaX");
-
-                // the person's answers: the warning confirmed, data/StaDaX read and taken over, every
-                // change chosen, the protocol not saved
-                bool read = false, overview = false;
-                var timer = new Timer { Interval = 200 };
-                timer.Tick += (s, e) =>
-                {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
-                    {
-                        if (f is StadaReadDialog dialog)
-                        {
-                            var commit = (Button)dialog.Controls.Find("btCommit", true)[0];
-                            if (!read)
-                            {
-                                read = true;
-                                typeof(StadaReadDialog).GetField("sPath", Own).SetValue(dialog, data);
-                                Call(dialog, "ReadStadaFiles", null, EventArgs.Empty);
-                            }
-                            else if (commit.Enabled) commit.PerformClick();
-                        }
-                        else if (f is StadaUpdateOverview changes)
-                        {
-                            overview = true;
-                            foreach (DataGridViewRow row in changes.Controls.OfType<DataGridView>().Single().Rows)
-                                if (!row.Cells[0].ReadOnly) row.Cells[0].Value = true;
-                            ((Button)changes.AcceptButton).PerformClick();
-                        }
-                        else f.Close();
-                    }
-                };
-                timer.Start();
-                try
-                {
-                    Click(main, "miAdmin_StData_Compare");
-                    var until = DateTime.Now.AddSeconds(30);
-                    while (DateTime.Now < until && DBAccess.Connection.GetInt("SELECT count(*) FROM CS_PERSONS WHERE name IN ('Berg', 'Kurz')", -1) < 2)
-                        Wait(100);
-                    Wait(500);
-                }
-                finally { timer.Dispose(); }
-
-                Assert.True(read && overview);
+                Assert.True(MasterDataUpdate.Update(main, MasterDataUpdate.TakeAll, 2));
                 Assert.Equal("11", DBAccess.Connection.GetString("SELECT AK_birth FROM CS_PERSONS WHERE name='Berg'"));
                 Assert.Equal("10", DBAccess.Connection.GetString("SELECT AK_birth FROM CS_PERSONS WHERE name='Kurz'"));
-            }, Members(
-                "INSERT INTO CS_PERSONS (PID, name, firstname, birth, sex, AK_birth) VALUES (99, 'Alt', 'Otto', '1950-02-03', 0, '10')",
-                "INSERT INTO CS_MEMBERSHIPS (WKP, PID, VID, home) VALUES ('1200199', 99, 12001, 1)"));
+            }, MasterDataUpdate.OneMember);
         }
 
         [Fact]
