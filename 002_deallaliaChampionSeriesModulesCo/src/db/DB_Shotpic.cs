@@ -67,10 +67,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
 
             foreach (XShot xshot in shotpic)
             {
-                // Teiler is formatted with the current culture, so a comma decimal separator is
-                // replaced to give a valid SQL number, e.g. 12,5 becomes 12.5. Value is written as
-                // a quoted string.
-                String SQL_QUERRY = "INSERT INTO CS_SHOTPIC_SHOT (SID, shot_number, shot_value, x_coordinate, y_coordinate, shot_teiler) values(" + SID + ", +" + xshot.Number + ", '" +  xshot.Value + "'," + xshot.Point.X  + "," + xshot.Point.Y + ", " + xshot.Teiler.ToString().Replace(",", ".") + ");";
+                // Value and Teiler are formatted with the current culture, so a comma decimal
+                // separator is replaced to give a valid SQL number, e.g. 12,5 becomes 12.5.
+                String SQL_QUERRY = "INSERT INTO CS_SHOTPIC_SHOT (SID, shot_number, shot_value, x_coordinate, y_coordinate, shot_teiler) values(" + SID + ", +" + xshot.Number + ", " +  xshot.Value.ToString().Replace(",", ".") + "," + xshot.Point.X  + "," + xshot.Point.Y + ", " + xshot.Teiler.ToString().Replace(",", ".") + ");";
                 DBAccess.Connection.Execute(SQL_QUERRY);
             }
             DBAccess.Connection.Archiving = true;

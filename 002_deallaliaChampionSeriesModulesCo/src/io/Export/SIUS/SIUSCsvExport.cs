@@ -109,10 +109,10 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.export.SIUS
 
                 // Disziplin
                 strmWriter.WriteStartElement("Discipline");
-                // The discipline code must have at least 3 characters; the first is the major rule
-                // and the next two are the minor rule. A shorter code makes Substring throw.
+                // The discipline code is dotted, e.g. "1.10": the first character is the major rule
+                // and the number after the dot is the minor rule.
                 strmWriter.WriteElementString("MajorGermanRule", null, start.Contest.Discipline.Code.Substring(0, 1));
-                strmWriter.WriteElementString("MinorGermanRule", null, start.Contest.Discipline.Code.Substring(1, 2));
+                strmWriter.WriteElementString("MinorGermanRule", null, start.Contest.Discipline.Code.Substring(start.Contest.Discipline.Code.IndexOf('.') + 1));
                 strmWriter.WriteElementString("TotalCompetitionShotNo", null, DB_Disciplines.GetShotsCount(((BaseContest)start.Contest).CON_ID).ToString());
                 strmWriter.WriteEndElement();
 
