@@ -52,6 +52,28 @@ namespace ChampionSeries.Tests.Configurator
             }
         }
 
+        protected static object Field(object o, string name, bool property = false, object set = null)
+        {
+            const BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+            if (property) return o.GetType().GetProperty(name, flags).GetValue(o);
+            FieldInfo f = o.GetType().GetField(name, flags);
+            if (set != null) f.SetValue(o, set);
+            return f.GetValue(o);
+        }
+
+        protected static object Call(object o, string name, params object[] args)
+        {
+            try
+            {
+                return o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                throw;
+            }
+        }
+
         public void Dispose()
         {
             DBAccess.Connection.Close();

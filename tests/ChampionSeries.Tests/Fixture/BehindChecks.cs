@@ -39,6 +39,8 @@ namespace ChampionSeries.Tests.Fixture
                 CopyFolder(Path.Combine(Output, "config"), Path.Combine(dir, "config"));
                 CopyFolder(Path.Combine(Output, "projects"), Path.Combine(dir, "projects"));
                 CopyFolder(Path.Combine(Output, "source", "web"), Path.Combine(dir, "source", "web"));
+                // the program's file dialogs start on the Desktop, which every Windows user has (Mono's dialog refuses a missing one)
+                Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
                 // Get/Set serve the first instance made, which another test may have made already.
                 var props = (ApplicationProperties)typeof(ApplicationProperties)
                     .GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null) ?? new ApplicationProperties();

@@ -146,7 +146,7 @@ namespace ChampionSeries.Tests.Printing
             throw new TimeoutException("the printer wrote no PDF into " + dir);
         }
 
-        private static string Run(string program, string args)
+        internal static string Run(string program, string args)
         {
             using (var p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(program, args) { UseShellExecute = false, RedirectStandardOutput = true }))
             {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data.SQLite;
-using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -77,9 +76,7 @@ namespace ChampionSeries.Tests.Printing
                     Click(main, "miPrint_TeamChangeCard");
             }, projects => Prepare(projects[0].DBFilename));
 
-            string written;
-            using (var p = Process.Start(new ProcessStartInfo("pdftotext", "-bbox \"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true }))
-                written = p.StandardOutput.ReadToEnd();
+            string written = PrintChampionship.Run("pdftotext", "-bbox \"" + pdf + "\" -");
             File.Delete(pdf);
             // both cards on one page: the titles, teams, tables and notices at the same heights (to 5 points)
             string[] words = { "Mannschafts-Ummeldung", "Nord", "Sued", "Ummeldungen:", "Wettkampfpassnr.", "Bei", "abgeben." };
