@@ -75,8 +75,9 @@ namespace de.allalia.Libraries.MachineCom.Gui {
 
         public ReadingDialog(MachineConfig machineConfig, Starter2 starter, List<XShot> saved_shots, bool tenthResult) {
             this.InitializeComponent();
-            // The DataReceived handler and the timer callback run on worker threads and write to
-            // controls directly, so this check is turned off for the whole dialog.
+            // The DataReceived handler runs on a worker thread; once the dialog has its window it
+            // hands itself to the dialog's thread, because Mono's controls are not thread-safe.
+            // This check stays off for the whole dialog.
             CheckForIllegalCrossThreadCalls = false;
 
             this.machineConfig = machineConfig;
@@ -871,6 +872,7 @@ namespace de.allalia.Libraries.MachineCom.Gui {
         }
 
         private void SerialPort_DataReceived(object sender, SerialDataReceivedEventArgs e) {
+            if (InvokeRequired) { Invoke(new SerialDataReceivedEventHandler(this.SerialPort_DataReceived), sender, e); return; }
             if (this.machineConfig.MachineTypeValue == MachineConfig.MachineType.RIKA_EASYSCORE) {
                 // On Rika the handler is unhooked and the sync timer stopped while a shot is read.
                 // This keeps sync bytes and a second DataReceived call from running during the
