@@ -22,8 +22,6 @@ namespace ChampionSeries.Tests.Configurator
     {
         private const BindingFlags Own = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
 
-        private static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, Own).GetValue(o);
-
         private static void Call(object o, string method) => o.GetType().GetMethod(method, Own).Invoke(o, new object[] { null, EventArgs.Empty });
 
         [Fact]

@@ -245,6 +245,10 @@ namespace ChampionSeries.Tests.Fixture
         private static IEnumerable<ToolStripMenuItem> Items(ToolStripMenuItem m)
             => m.DropDownItems.OfType<ToolStripMenuItem>().SelectMany(i => new[] { i }.Concat(Items(i)));
 
+        /// <summary>A field of a window or control of the program, which the tests read as a person sees it.</summary>
+        public static T Field<T>(object o, string name) =>
+            (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+
         /// <summary>A control and all controls within it.</summary>
         public static IEnumerable<Control> Walk(Control c) => new[] { c }.Concat(c.Controls.Cast<Control>().SelectMany(Walk));
 

@@ -26,9 +26,6 @@ namespace ChampionSeries.Tests.Printing
     [Collection("Configurator")]
     public class TeamCardAndFinalTests
     {
-        private static T Field<T>(object o, string name) =>
-            (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-
         /// <summary>The championship of PrintChampionship, with a second team (Becker, Dorn) and a final of 20.3 for Adler.</summary>
         private static void Prepare(string file)
         {

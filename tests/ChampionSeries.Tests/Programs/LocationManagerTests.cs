@@ -22,9 +22,6 @@ namespace ChampionSeries.Tests.Programs
     [Collection("Configurator")]
     public class LocationManagerTests
     {
-        private static T Field<T>(object o, string name) =>
-            (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-
         [Fact]
         public void LocationTypedIntoTheNewRow_IsSaved_AndListedInStep3()
         {

@@ -32,8 +32,6 @@ namespace ChampionSeries.Tests.Programs
         private const BindingFlags Own = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
         private const int LgHerren = 1110;
 
-        private static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, Own).GetValue(o);
-
         private static void Call(object o, string method, params object[] args) => o.GetType().GetMethod(method, Own).Invoke(o, args);
 
         [Fact]

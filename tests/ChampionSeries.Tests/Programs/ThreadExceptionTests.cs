@@ -23,10 +23,6 @@ namespace ChampionSeries.Tests.Programs
     [Collection("Configurator")]
     public class ThreadExceptionTests
     {
-        private static T Field<T>(object o, string name) =>
-            (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-
-
         [Fact]
         public void FaultInAHandler_ShowsTheExceptionDialog_AndTheProgramGoesOn()
         {
