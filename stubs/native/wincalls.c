@@ -1,7 +1,8 @@
 /*
  * Stand-in for the Windows calls the programs make through DllImport off Windows:
- * kernel32.dll Beep (001/020 Mainframe) and user32.dll ReleaseCapture/SendMessage (the
- * borderless dialogs of 002, 014 and 015). Built into libwincalls.so by wincalls.targets (gcc);
+ * kernel32.dll Beep (001/020 Mainframe), user32.dll ReleaseCapture/SendMessage (the
+ * borderless dialogs of 002, 014 and 015) and user32.dll DestroyIcon (the Startscreens of 001
+ * and 012). Built into libwincalls.so by wincalls.targets (gcc);
  * the dllmaps in the *.dll.config files here and in the programs' App.config send the calls to it.
  */
 #include <dlfcn.h>
@@ -156,4 +157,26 @@ int SendMessage(void *hWnd, int msg, int wParam, int lParam)
     if (msg == WM_NCLBUTTONDOWN && wParam == HTCAPTION)
         move_with_pointer((XID)hWnd);
     return 0;
+}
+
+/*
+ * user32 DestroyIcon(hIcon): frees an icon handle made by Bitmap.GetHicon. Under Mono that
+ * handle is a libgdiplus image of its own, which neither Icon.FromHandle nor the icon's Dispose
+ * frees, so it goes back through GdipDisposeImage of the libgdiplus that Mono has loaded.
+ * TRUE when it was freed, else FALSE, as on Windows.
+ */
+int DestroyIcon(void *hIcon)
+{
+    static int (*dispose_image)(void *);
+    void *lib;
+
+    if (dispose_image == NULL) {
+        lib = dlopen("libgdiplus.so.0", RTLD_NOW);
+        if (lib == NULL)
+            return 0;
+        *(void **)&dispose_image = dlsym(lib, "GdipDisposeImage");
+        if (dispose_image == NULL)
+            return 0;
+    }
+    return hIcon != NULL && dispose_image(hIcon) == 0;
 }

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using de.allalia.ChampionSeries.Modules.Configurator.controls;
 using de.allalia.ChampionSeries.Modules.Configurator.data;
@@ -520,13 +521,23 @@ namespace de.allalia.ChampionSeries.ChampionShot.view
 			Mainframe.Instance.openMAS();
 		}
 
+		[DllImport("user32.dll")]
+		private static extern bool DestroyIcon(IntPtr hIcon);
+
 		private void Startscreen_Maximize(Object sender,EventArgs e)
 		{
 			// Problembeseitigung beim Maximieren des Haupfenter
 			try {
-				this.Icon = System.Drawing.Icon.FromHandle(((Bitmap) this.Icon.
-					ToBitmap().GetThumbnailImage(16,16,null,IntPtr.Zero)).
-					GetHicon());
+				using ( Bitmap bmp = this.Icon.ToBitmap() )
+				using ( Bitmap thumb = (Bitmap) bmp.GetThumbnailImage(16,16,null,IntPtr.Zero) ) {
+					IntPtr hIcon = thumb.GetHicon();
+					try {
+						this.Icon = (System.Drawing.Icon) System.Drawing.Icon.FromHandle(hIcon).Clone();
+					}
+					finally {
+						DestroyIcon(hIcon);
+					}
+				}
 			}
 			catch {
 
