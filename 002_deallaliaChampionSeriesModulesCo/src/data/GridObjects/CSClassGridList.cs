@@ -49,8 +49,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.GridObjects
                     foreach (var element in unfilteredList)
                     {
                         // Case-insensitive prefix match; filters combine with AND because each
-                        // pass narrows the previous result. A null property value throws here.
-                        if (pd.GetValue(element).ToString().ToLower().StartsWith(filter.Value.ToString().ToLower()))
+                        // pass narrows the previous result. A null property value is read as an empty string.
+                        if (Convert.ToString(pd.GetValue(element)).ToLower().StartsWith(filter.Value.ToString().ToLower()))
                             classList.Add(element);
                     }
 
