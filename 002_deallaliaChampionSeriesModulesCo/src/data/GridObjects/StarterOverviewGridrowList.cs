@@ -60,8 +60,10 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.GridObjects
                     foreach(StarterOverviewGridrowObject si in fitem)
                     {
                         // The match ignores case and tests for a substring; a property value of
-                        // null throws here.
-                        if (pd.GetValue(si).ToString().ToLower().Contains(deFilter.Value.ToString().ToLower()))
+                        // null never matches.
+                        object value = pd.GetValue(si);
+
+                        if (value != null && value.ToString().ToLower().Contains(deFilter.Value.ToString().ToLower()))
                         {
                             classList.Add(si);
                         }
@@ -157,13 +159,14 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.GridObjects
 
 
         /// <summary>
-        /// The new row goes only into the visible list, so the next Filter call drops it.
+        /// The new row goes into the visible list and the full copy, so a later Filter keeps it.
         /// </summary>
         public object AddNew()
         {
             StarterOverviewGridrowObject rowObj = new StarterOverviewGridrowObject();
 
             classList.Add(rowObj);
+            classListUnfiltered.Add(rowObj);
 
             return rowObj;
         }
@@ -253,11 +256,13 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.GridObjects
         }
 
         /// <summary>
-        /// Removal affects only the visible list; the row reappears after the next Filter.
+        /// Removal affects the visible list and the full copy, so the row stays gone after a Filter.
         /// </summary>
         public void RemoveAt(int index)
         {
+            StarterOverviewGridrowObject removed = classList[index];
             classList.RemoveAt(index);
+            classListUnfiltered.Remove(removed);
         }
 
         public object this[int index]
@@ -329,17 +334,23 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.GridObjects
         #region IComparer<StarterOverviewRow Member>
 
         /// <summary>
-        /// Values that are not IComparable, null included, compare as equal and keep no defined
-        /// order between them.
+        /// Null values sort before all others; other values that are not IComparable compare as
+        /// equal and keep no defined order between them.
         /// </summary>
         public int Compare(StarterOverviewGridrowObject x, StarterOverviewGridrowObject y)
         {
             object xValue = _pd.GetValue(x);
+            object yValue = _pd.GetValue(y);
+
+            if (xValue == null || yValue == null)
+            {
+                int nullResult = (xValue == null ? 0 : 1) - (yValue == null ? 0 : 1);
+
+                return _dir != ListSortDirection.Ascending ? -nullResult : nullResult;
+            }
 
             if (xValue is IComparable)
             {
-                object yValue = _pd.GetValue(y);
-
                 int result = ((IComparable)xValue).CompareTo(yValue);
 
                 // Any direction other than ascending flips the comparison to give descending
