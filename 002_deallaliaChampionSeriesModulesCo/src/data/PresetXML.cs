@@ -49,9 +49,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data
 
                     foreach (Discipline d in DisciplineControl.SortedDisciplines)
                     {
-                        // This is a prefix match, so a first part "1" also matches codes such as
-                        // "10.x" when "*" is used.
-                        if (d.Code.StartsWith(filterCodes[0]))
+                        // This matches the first part followed by a dot, so a first part "1" does
+                        // not match codes such as "10.x".
+                        if (d.Code.StartsWith(filterCodes[0] + "."))
                         {
                             if (filterCodes[1].Equals("*") || d.Code.Equals(filterCodes[0] + "." + filterCodes[1]))
                             {
