@@ -43,9 +43,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.printobjects
 		public int Print(XGraphics gfx,XFont f,System.Drawing.Point p)
 		{
 			gfx.DrawString(this.PrintText, f, Brushes.Black, p);
-			// The PDF version advances only 5 units, without the font height, unlike the paper
+			// The PDF version advances by the font height plus 5 units, like the paper
 			// layout.
-			return p.Y + 5;
+			return p.Y + (int)f.Height + 5;
 		}
 
 		public int GetPrintHeight()
