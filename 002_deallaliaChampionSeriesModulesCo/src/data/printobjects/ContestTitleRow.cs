@@ -687,14 +687,14 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.printobjects
             {
                 foreach (string s in team.EqualPlaceDescription.Values)
                 {
+                    punkt.Y += f.Height;
                     punkt.X = (int)gfx.PageSize.Width - 110 - (int)gfx.MeasureString(s, f2).Width;
                     gfx.DrawString(s, f2, XBrushes.Black, punkt.X, punkt.Y);
-                    punkt.Y += f.Height;
 
                 }
-                // Takes back the last line step so the usual return adds only one line height
-                // after the final description.
-                p.Y = punkt.Y - f.Height;
+                // Follows the last description so the usual return adds only one line height
+                // after it.
+                p.Y = punkt.Y;
             }
 
             return p.Y + f.Height + 5;
@@ -854,9 +854,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.printobjects
         {
             p.Y += 10;
             gfx.DrawString(Title, f, System.Drawing.Brushes.Black, p);
-            // The returned Y does not include the text height, so the next row starts on the
-            // title's baseline area.
-            return p.Y;
+            // The returned Y includes the text height, so the next row starts below the title.
+            return p.Y + f.Height;
         }
 
         public int GetPrintHeight()
