@@ -30,8 +30,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.printobjects
 			p2.Y += f.Height;
 			p2.X = p.X + 10;
 			gfx.DrawString(this._starter.PlanningReason, f, XBrushes.Black, p2);
-			// Returns the height used, not the next Y position as the other rows do.
-			return 2 * f.Height;
+			// Returns the next Y position, as the other rows do.
+			return p.Y + 2 * f.Height;
 		}
 
 		public int Print(PrintPageEventArgs pea, Font f, Point p)
