@@ -268,6 +268,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
         /// </summary>
         internal static List<Contest> GetContestsByClubs(List<Club> clubs)
         {
+            if (clubs.Count == 0) return new List<Contest>();
             String query = @"
                 SELECT CS_CONTESTS.con_id AS con_id
                   FROM CS_STARTS
