@@ -109,11 +109,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
 							// A team value of -2 marks this error entry as concerning the single
 							// fee; the team block uses the mirror pattern.
 							invError.TeamValue = (decimal)-2.0;
-							// Errors are keyed by CON_ID, so a second error for the same contest
-							// (e.g. its withdrawn-start row) makes Add throw; that throw is caught
-							// below, which then tries to add the same key again outside any
-							// handler.
-							coll.Errors.Add(invError.CON_ID, invError);
+							// Errors are keyed by CON_ID, so only the first error for a contest
+							// is kept (e.g. its withdrawn-start row adds no second entry).
+							if (!coll.Errors.ContainsKey(invError.CON_ID)) coll.Errors.Add(invError.CON_ID, invError);
 
 							if (bIncludeZeroSingle)
 							{
@@ -133,7 +131,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
 						invError.CON_ID = c.CON_ID;
 						invError.SingleValue = -1;
 						invError.TeamValue = (decimal)-2.0;
-						coll.Errors.Add(invError.CON_ID, invError);
+						if (!coll.Errors.ContainsKey(invError.CON_ID)) coll.Errors.Add(invError.CON_ID, invError);
 					}
 				}
 			}
@@ -278,8 +276,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
 							invError.SingleValue = booking.Value;
 							invError.TeamValue = (decimal)-2.0;
 							// Errors are keyed by CON_ID only, so when two clubs lack a fee for
-							// the same contest, the second Add throws.
-							coll.Errors.Add(invError.CON_ID, invError);
+							// the same contest, only the first error is kept.
+							if (!coll.Errors.ContainsKey(invError.CON_ID)) coll.Errors.Add(invError.CON_ID, invError);
 
 							if (bIncludeZeroSingle)
 							{
@@ -299,7 +297,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
 						invError.CON_ID = c.CON_ID;
 						invError.SingleValue = -1;
 						invError.TeamValue = (decimal)-2.0;
-						coll.Errors.Add(invError.CON_ID, invError);
+						if (!coll.Errors.ContainsKey(invError.CON_ID)) coll.Errors.Add(invError.CON_ID, invError);
 					}
 				}
 			}
