@@ -130,7 +130,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
 				}
 				else
 				{
-					single = decimal.Parse(dr["SINGLE_LIMIT"].ToString().Replace(".", ","));
+					single = decimal.Parse(dr["SINGLE_LIMIT"].ToString(), CultureInfo.CreateSpecificCulture("en-US"));
 				}
 
 				// parse team limit
@@ -140,7 +140,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
 				}
 				else
 				{
-					team = decimal.Parse(dr["TEAM_LIMIT"].ToString().Replace(".", ","));
+					team = decimal.Parse(dr["TEAM_LIMIT"].ToString(), CultureInfo.CreateSpecificCulture("en-US"));
 				}
 
 				limits.Add(new Limit(DBObjects.GetInt(dr["CON_ID"]), single, team));
