@@ -328,7 +328,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
             foreach (DataRow row in Result.Rows) {
                 LocationCapacity.Add (
                     new LocationCapacity () {
-                        LocationCapacityID = row ["LOC_CAPTYPE_ID"] as string,
+                        LocationCapacityID = Convert.ToString (row ["LOC_CAPTYPE_ID"]),
                         LocationCapacityLabel = row ["CAPACITY_LABEL"] as string,
                     });
             }
