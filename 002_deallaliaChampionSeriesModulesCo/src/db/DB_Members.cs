@@ -232,6 +232,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
         public static bool InsertNewMember(Person person, Editor CHANGED_BY_OPTION)
         {
             string sqlCmd;
+            bool personInserted = false;
             try
             {
                 sqlCmd = "INSERT INTO CS_PERSONS (PID, name, firstname, birth, sex, AK_birth, AK_declared_standard, AK_declared_benchrest, AK_declared_archery, AK_disabled_gun, AK_disabled_pistol, injured, changedbyuser) VALUES (" +
@@ -243,6 +244,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
                 cmd.Parameters.AddWithValue("@class_disabled_gun", person.ClassCodeDisabledGun);
                 cmd.Parameters.AddWithValue("@class_disabled_pistol", person.ClassCodeDisabledPistol);
                 cmd.ExecuteNonQuery();
+                personInserted = true;
                 cmd.Dispose();
                 if (person.Memberships[0].Club != null)
                 {
@@ -256,12 +258,15 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
             {
                 de.allalia.Libraries.IO.Log.Err.WriteLine( "DB:Members.insertNewMember(Person, int)", e.Message);
                 //delete person
-                sqlCmd = "DELETE from CS_MEMBERSHIPS WHERE WKP like '" + EscapeSql(person.Memberships[0].WKP) + "'";
-                DBAccess.Connection.Execute(sqlCmd);
-                if (DBAccess.Connection.GetInt("Select count(*) from CS_MEMBERSHIPS where pid = " + person.PID, -1)==0)
+                if (personInserted)
                 {
-                    sqlCmd = "DELETE from CS_PERSONS WHERE PID = " + person.PID;
+                    sqlCmd = "DELETE from CS_MEMBERSHIPS WHERE WKP like '" + EscapeSql(person.Memberships[0].WKP) + "' AND PID = " + person.PID;
                     DBAccess.Connection.Execute(sqlCmd);
+                    if (DBAccess.Connection.GetInt("Select count(*) from CS_MEMBERSHIPS where pid = " + person.PID, -1)==0)
+                    {
+                        sqlCmd = "DELETE from CS_PERSONS WHERE PID = " + person.PID;
+                        DBAccess.Connection.Execute(sqlCmd);
+                    }
                 }
                 return false;
             }
@@ -829,9 +834,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
                         MemberID = importPerson.PID, FullName = importPerson.Fullname, ChangeTypeText = "Klassenerklärung geändert", IsChangeable = !ex, OriginalValue = ClassOLDDb, ChangedValue = ClassOLDImport,
                         LogEntry = dbPerson.PID + " - " + dbPerson.Lastname + ", " + dbPerson.Firstname + ": Klassenerklärung geändert: [Meisterschaft] " +ClassOLDDb + " <-> " + ClassOLDImport + " [Stammdaten]" + (!ex? "" : "(Starts vorhanden, Löschung nicht möglich!)"),
 
-                        SqlCommands = new List<string>() { "UPDATE CS_PERSONS SET AK_declared_standard = " + (importPerson.ClassCodeDeclaredStandard??"null") + " WHERE pid= " + dbPerson.PID,
-                        "UPDATE CS_PERSONS SET AK_declared_benchrest = " + (importPerson.ClassCodeDeclaredBenchrest??"null") + " WHERE pid= " + dbPerson.PID,
-                        "UPDATE CS_PERSONS SET AK_declared_archery = " + (importPerson.ClassCodeDeclaredArchery??"null") + " WHERE pid= " + dbPerson.PID }
+                        SqlCommands = new List<string>() { "UPDATE CS_PERSONS SET AK_declared_standard = " + (importPerson.ClassCodeDeclaredStandard == null ? "null" : "'" + EscapeSql(importPerson.ClassCodeDeclaredStandard) + "'") + " WHERE pid= " + dbPerson.PID,
+                        "UPDATE CS_PERSONS SET AK_declared_benchrest = " + (importPerson.ClassCodeDeclaredBenchrest == null ? "null" : "'" + EscapeSql(importPerson.ClassCodeDeclaredBenchrest) + "'") + " WHERE pid= " + dbPerson.PID,
+                        "UPDATE CS_PERSONS SET AK_declared_archery = " + (importPerson.ClassCodeDeclaredArchery == null ? "null" : "'" + EscapeSql(importPerson.ClassCodeDeclaredArchery) + "'") + " WHERE pid= " + dbPerson.PID }
                     });
                 }
                 if (importPerson.ClassCodeDisabledGun != dbPerson.ClassCodeDisabledGun || importPerson.ClassCodeDisabledPistol != dbPerson.ClassCodeDisabledPistol)
@@ -841,8 +846,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
                     personChangeList.Add(new PersonChange() { ChangeID = iChangeID++,
                         MemberID = importPerson.PID, FullName = importPerson.Fullname, ChangeTypeText = "Versehrtenklasse geändert", IsChangeable = !ex, OriginalValue = ClassOLDDb, ChangedValue = ClassOLDImport,
                         LogEntry = dbPerson.PID + " - " + dbPerson.Lastname + ", " + dbPerson.Firstname + ": Versehrtenklasse geändert: [Meisterschaft] "+ClassOLDDb + " <-> " + ClassOLDImport + " [Stammdaten]" + (!ex ? "" : "(Starts vorhanden, Löschung nicht möglich!)"),
-                        SqlCommands = new List<string>() { "UPDATE CS_PERSONS SET AK_disabled_gun = " + (importPerson.ClassCodeDisabledGun??"null") + " WHERE pid= " + dbPerson.PID,
-                        "UPDATE CS_PERSONS SET AK_disabled_pistol = " + (importPerson.ClassCodeDisabledPistol??"null") + " WHERE pid= " + dbPerson.PID }
+                        SqlCommands = new List<string>() { "UPDATE CS_PERSONS SET AK_disabled_gun = " + (importPerson.ClassCodeDisabledGun == null ? "null" : "'" + EscapeSql(importPerson.ClassCodeDisabledGun) + "'") + " WHERE pid= " + dbPerson.PID,
+                        "UPDATE CS_PERSONS SET AK_disabled_pistol = " + (importPerson.ClassCodeDisabledPistol == null ? "null" : "'" + EscapeSql(importPerson.ClassCodeDisabledPistol) + "'") + " WHERE pid= " + dbPerson.PID }
                     });
                 }
             }
@@ -899,6 +904,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
 
                         foreach (Membership membership in importPerson.Memberships)
                         {
+                            membershipcommands = new List<string>();
                             membershipcommands.Add("DELETE FROM CS_ZUSATZRE WHERE wkp ='" + EscapeSql(membership.WKP) + "' ");
                             foreach (string perm in membership.Permitted_Disciplines)
                             {
