@@ -81,6 +81,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
         /// <param name="SID">Starter</param>
         private static void DeleteShotpic(int SID)
         {
+            DBAccess.Connection.Execute("DELETE FROM CS_SHOTPIC_SHOT WHERE SID=" + SID);
             DBAccess.Connection.Execute("DELETE FROM CS_SHOTPICS WHERE SID=" + SID);
         }
 
