@@ -50,6 +50,16 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
             return Int64.Parse(value, NumberStyles.Integer, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
         }
 
+        /// <summary>
+        /// The reason as a SQL literal: no reason gives null. The starter input hands the reason
+        /// over already quoted ('X'), other callers pass the bare code; as in SetResult, quotes
+        /// are stripped and the code is quoted once.
+        /// </summary>
+        private static string SqlNzqReason(string value)
+        {
+            return (String.IsNullOrEmpty(value) || value == "null") ? "null" : "'" + value.Replace("'", "") + "'";
+        }
+
         public static bool StarterEntered()
         {
             return CountAllStarter() > 0;
@@ -199,7 +209,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
             Int32 startnumber;
 
             // check if Startnummer o.K.
-            if (starting_sid < 0)
+            if (starting_sid > 0)
             {
                 startnumber = starting_sid;
             }
@@ -314,7 +324,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
                     + false.ToString() + ", "
                     + false.ToString() + ", "
                     + "0, "
-                    + starter.NZQ_Reason + ", "
+                    + SqlNzqReason(starter.NZQ_Reason) + ", "
                     + false.ToString() + ");";
 
             }
@@ -327,7 +337,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
                     + false.ToString() + ", "
                     + false.ToString() + ", "
                     + "0, "
-                    + (starter.NZQ_Reason ?? "null") + ", "
+                    + SqlNzqReason(starter.NZQ_Reason) + ", "
                     + false.ToString() + ");";
             }
 
@@ -407,7 +417,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
                     + "' WHERE SID=" + starter.SID.ToString();
             DBAccess.Connection.Execute(s);
 
-            s = "UPDATE CS_START_RESULT SET nzq_reason=" + starter.NZQ_Reason
+            s = "UPDATE CS_START_RESULT SET nzq_reason=" + SqlNzqReason(starter.NZQ_Reason)
                     + " WHERE SID=" + starter.SID.ToString();
             DBAccess.Connection.Execute(s);
 
