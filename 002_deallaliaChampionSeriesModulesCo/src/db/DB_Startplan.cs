@@ -247,10 +247,10 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
             foreach (int i in _entry.AffectedContests)
             {
                 string strUpdateDate = "";
-                // The date is written only when none of hour, minute and second equals 11, because
+                // The date is written unless its time is exactly 11:11:11, because
                 // a time of 11:11:11 marks a start date that was never set. In that case the
                 // stored start date stays as it is.
-                if (_entry.Date.Hour != 11 && _entry.Date.Minute != 11 && _entry.Date.Second != 11) // default value for startdate
+                if (!(_entry.Date.Hour == 11 && _entry.Date.Minute == 11 && _entry.Date.Second == 11)) // default value for startdate
                     strUpdateDate = "startdate='" + DBObjects.ToDate(_entry.Date)?.ToString() + "', ";
 
                 string strUpdateBegin = "";
@@ -520,7 +520,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
                 {
                     // A missing preresult becomes -1. A comma decimal separator is turned into a
                     // dot before parsing.
-                    start.Preresult = (dr["Vorergebnis"] == DBNull.Value ? -1m : decimal.Parse(dr["Vorergebnis"].ToString().Replace(",", ".")));
+                    start.Preresult = (dr["Vorergebnis"] == DBNull.Value ? -1m : decimal.Parse(dr["Vorergebnis"].ToString().Replace(",", "."), System.Globalization.CultureInfo.InvariantCulture));
                 }
 
                 start.StartDate = DBObjects.GetDate(dr["Datum"]);
@@ -865,7 +865,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
                 string strUpdateDate = "";
                 // The same 11:11:11 marker applies here. A default date leaves the stored start
                 // date of the second-run plan unchanged.
-                if (_entry.Date.Hour != 11 && _entry.Date.Minute != 11 && _entry.Date.Second != 11) // default value for startdate
+                if (!(_entry.Date.Hour == 11 && _entry.Date.Minute == 11 && _entry.Date.Second == 11)) // default value for startdate
                     strUpdateDate = "startdate='" + DBObjects.ToDate(_entry.Date)?.ToString() + "', ";
 
                 string strUpdateBegin = "";
