@@ -49,18 +49,20 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
                 // nine false flags are passed as they stand.
                 contestStarters = DB_Starter.GetStartsOrderedByResult(contest.CON_ID, false, false, false, false, false, false, false, false, false);
                 int place = 1;
+                int position = 1;
                 foreach (Starter2 start in contestStarters)
                 {
                     // Starters flagged NZQ get no place and do not advance the place counter.
                     if (!start.NZQ)
                     {
                         // A starter whose FullEqualSIDs holds the previous starter's SID tied with
-                        // them, so the place counter is stepped back to give both the same place.
-                        // Example: the second starter ties the first, place goes 2 -> 1, both get
+                        // them, so the place is kept to give both the same place; otherwise the
+                        // place follows the running position.
+                        // Example: the second starter ties the first, place stays 1, both get
                         // gold, and the next starter gets place 3 (bronze, no silver).
-                        if (start.FullEqualSIDs.Contains(lastStarterID))//vorher schon Startpltze vergeben
+                        if (!start.FullEqualSIDs.Contains(lastStarterID))//vorher schon Startpltze vergeben
                         {
-                            place--;
+                            place = position;
                         }
                         lastStarterID = start.SID;
                         // Clubs are matched by their label with an ordinal-style CompareTo, so two
@@ -106,11 +108,11 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
                         // found must be reset for every starter; otherwise a later club not yet in
                         // the list would be treated as already counted and never added.
                         found = false;
-                        place++;
+                        position++;
                         // Stop once three places are handed out, unless this starter has tied
                         // partners; then the loop goes on so a tied starter at place 3 still gets
                         // a medal. A place above 3 matches no case and awards nothing.
-                        if (place == 4 && start.FullEqualSIDs.Count == 0)
+                        if (position == 4 && start.FullEqualSIDs.Count == 0)
                         {
                             break;
                         }
@@ -146,15 +148,16 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
                 {
                     contestList = DB_Starter.GetStartsOrderedByResult(contest.CON_ID, false, false, false, false, false, false, false, false, false);
                     int place = 1;
+                    int position = 1;
                     foreach (Starter2 start in contestList)
                     {
                         if (!start.NZQ)
                         {
                             // Same tie handling as in the single medal table: a tie with the
                             // previous starter keeps the same place.
-                            if (start.FullEqualSIDs.Contains(lastStarterID))//vorher schon Startpltze vergeben
+                            if (!start.FullEqualSIDs.Contains(lastStarterID))//vorher schon Startpltze vergeben
                             {
-                                place--;
+                                place = position;
                             }
                             lastStarterID = start.SID;
                             foreach (MedalTableEntry med in mtlist)//wurde der Verein schon mal bercksichtigt?
@@ -195,10 +198,10 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
                             }
                             // Reset per starter so the next club is looked up afresh.
                             found = false;
-                            place++;
+                            position++;
                             // Stop after place 3 only when this starter has no tied partners, so
                             // ties at bronze still count.
-                            if (place == 4 && start.FullEqualSIDs.Count == 0)
+                            if (position == 4 && start.FullEqualSIDs.Count == 0)
                             {
                                 break;
                             }
@@ -417,13 +420,13 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
             foreach (DataRow row in dataTable.Rows)
             {
                 FaultRateEntry frec = new FaultRateEntry((row["club"]).ToString(), int.Parse((row["anzahlges"]).ToString()), 0);
-                // One extra query per club row; the default of -1 is passed to GetInt for the case
+                // One extra query per club row; the default of 0 is passed to GetInt for the case
                 // the query yields no value.
                 frec.PresentCount = DBAccess.Connection.GetInt("SELECT Count(CS_START_RESULT.result) AS Anzahlvonresult FROM CS_CLUBS INNER JOIN ((CS_STARTS INNER JOIN CS_START_RESULT ON CS_STARTS.SID = " +
                         "CS_START_RESULT.SID) INNER JOIN CS_MEMBERSHIPS ON CS_STARTS.WKP = CS_MEMBERSHIPS.WKP) ON CS_CLUBS.VID " +
                         "= CS_MEMBERSHIPS.VID where CS_START_RESULT.result > 0 and CS_CLUBS.VID =" + (row["vid"]).ToString() +
                         " and CS_STARTS.renounce != " + (int)LicenceHost.CurrentLicence.LicenceType +
-                        " GROUP BY CS_CLUBS.name, CS_CLUBS.VID ORDER BY CS_CLUBS.VID;", -1);
+                        " GROUP BY CS_CLUBS.name, CS_CLUBS.VID ORDER BY CS_CLUBS.VID;", 0);
                 list.Add(frec);
             }
             dataTable.Dispose();
