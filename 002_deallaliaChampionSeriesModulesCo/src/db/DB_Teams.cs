@@ -1201,6 +1201,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
 					AddTeam(new Team(team) { TID = tid });
 				}
 			}
+			team.TID = tid;
 			AddTeamStarter(team);
 			return tid;
 		}
