@@ -55,7 +55,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
                 command.Parameters.AddWithValue("@SentDate", log.SentDate);
                 command.Parameters.AddWithValue("@WsCode", log.WsCode);
                 command.Parameters.AddWithValue("@ContestCode", log.ContestCode);
-                command.Parameters.AddWithValue("@SentData", "");
+                command.Parameters.AddWithValue("@SentData", log.SentData);
                 command.Parameters.AddWithValue("@Result", log.Result);
                 command.ExecuteNonQuery();
             }
