@@ -135,6 +135,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
 				DBAccess.Connection.Execute(query);
 			} catch (Exception e) {
 				Log.Out.WriteLine(string.Format("Error writing result for SID {0}: {1}", sid, e));
+				throw;
 			}
 		}
 
@@ -212,8 +213,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
 		public static void ChangeFinal(int con_id, string starterCount, string shotCount,
 			int preDuration, int trialDuration, int shotDuration) {
 
-			String query = "UPDATE CS_FINAL_SETTINGS SET starterCount=" + starterCount
-				+ ", shotCount=" + shotCount + ", PreDuration=" + preDuration
+			String query = "UPDATE CS_FINAL_SETTINGS SET starterCount='" + Escape(starterCount)
+				+ "', shotCount='" + Escape(shotCount) + "', PreDuration=" + preDuration
 				+ ", TrialDuration=" + trialDuration + ", ShotDuration=" + shotDuration
 				+ " WHERE CON_ID=" + con_id;
 
@@ -279,7 +280,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
 		 */
 		public static void SetEqualPlace(int sid, string place)
 		{
-			string query = "UPDATE CS_FINAL_STARTS SET finalequalplace=" + place + " WHERE SID=" + sid;
+			string query = "UPDATE CS_FINAL_STARTS SET finalequalplace='" + Escape(place) + "' WHERE SID=" + sid;
 			DBAccess.Connection.Execute(query);
 		}
 		
