@@ -270,14 +270,21 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.Settings
         /// <param name="value">Wert</param>
         public static void setInt(string param, int value)
         {
-            // Unlike setString and setBoolean, this does only an UPDATE, so it has no effect when
-            // the param row does not exist yet.
+            // Like setString and setBoolean, an INSERT follows when the UPDATE affects no rows
+            // because the param row does not exist yet.
             OleDbCommand command = new OleDbCommand();
             command.Connection = _connection;
             command.CommandText = "UPDATE CS_SETTINGS SET val=? where param=?";
             command.Parameters.AddWithValue("@val", value.ToString());
             command.Parameters.AddWithValue("@param", param ?? string.Empty);
-            command.ExecuteNonQuery();
+            if (command.ExecuteNonQuery() == 0)
+            {
+                command.CommandText = "INSERT INTO CS_SETTINGS (param, val) VALUES(?, ?)";
+                command.Parameters.Clear();
+                command.Parameters.AddWithValue("@param", param ?? string.Empty);
+                command.Parameters.AddWithValue("@val", value.ToString());
+                command.ExecuteNonQuery();
+            }
             command.Dispose();
         }
     }
