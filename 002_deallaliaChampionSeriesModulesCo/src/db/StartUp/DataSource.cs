@@ -212,8 +212,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.StartUp
                 // Get names
                 var result = this.GetFromQuery(dataProvider, query);
 
-                // Throws if conRef is null, because result is used without a null check.
-                if (result.Rows.Count > 0)
+                // Null means no connection for this provider; null is returned then.
+                if (result != null && result.Rows.Count > 0)
                 {
 
                     DataRow row;
