@@ -481,6 +481,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
         /// Returns null on success, or one message naming all failed parts.
         /// </summary>
         public string ImportDiscipline(Discipline _discipline) {
+            int fwd_dis_id = _discipline.DIS_ID;
             string sqlTest = "SELECT count(*) FROM CS_DISCIPLINES WHERE code=?";
             string sqlGetID = "SELECT DIS_ID FROM CS_DISCIPLINES WHERE code=?";
 
@@ -575,11 +576,10 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
             try {
                 string sql = "SELECT CRITERIA_ORDER, CRITERIA_ID"+
                              "  FROM CS_DISCIPLINE_RESULT_CRITERIA"+
-                             " WHERE DIS_ID = " + _discipline.DIS_ID;
+                             " WHERE DIS_ID = " + fwd_dis_id;
                 DataTable mydt = fwd_connection.GetDataTable(sql);
-                // Result criteria are read from the forwarded file under the discipline's id. For
-                // a discipline inserted above, DIS_ID was already replaced by the local id, so
-                // this query uses the local id against the forwarded file.
+                // Result criteria are read from the forwarded file under the forwarded id, kept
+                // before DIS_ID may have been replaced by the local id.
                 foreach (DataRow myrow in mydt.Rows) {
                     ResultCriteria rc =new ResultCriteria();
                     rc.Id = DBObjects.GetInt(myrow["CRITERIA_ID"]);
@@ -1529,6 +1529,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
 
 
         public string ImportStart(ImportStarter _start) {
+            int sid = -1;
             try {
                 if (importHandler.ImportMode == ImportModes.RTRANSM_EXCEL ||
                     importHandler.ImportMode == ImportModes.RTRANS_TXT ) {
@@ -1542,7 +1543,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
                 }
                 // The insert may assign a different SID than NewSID. The difference is reported
                 // back in the return text.
-                int sid = DB_Starter.InsertRTRANSMStarter(_start);
+                sid = DB_Starter.InsertRTRANSMStarter(_start);
                 
                 //refresh Team-Memberlist
                 if (importHandler.ImportMode == ImportModes.JOIN_CSEXP && importHandler.ImportMode == ImportModes.JOIN_CSEXP) {
@@ -1579,10 +1580,10 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
                 return null;
             } catch (Exception ex) {
                 _start.ErrorCode = PublicConstants.ErrorCode.JOIN_STARTER_SYSTEM_ERROR;
-                // This removes the partially inserted start by its planned number, and errors
-                // during the removal are swallowed. The returned message still reports the
-                // original failure.
-                try { DB_Starter.DeleteStarter(_start.NewSID); }catch {}
+                // This removes the partially inserted start by its inserted number, or by its
+                // planned number if the insert itself failed, and errors during the removal are
+                // swallowed. The returned message still reports the original failure.
+                try { DB_Starter.DeleteStarter(sid != -1 ? sid : _start.NewSID); }catch {}
                 Log.Err.WriteLine(this, "Error saving Start "+_start.SID+": "+ex.Message);
                 return String.Format("FEHLER: Starter {0} ({1}) wurde nicht in den Wettkampf\r\n" +
                 "                    {2} übernommen ({3})", _start.Name, _start.SID, _start.Contest.Code, _start.ErrorMessage);
@@ -1833,7 +1834,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
                             // A team needs a team class for every member. That class config is set
                             // by CheckRule in LoadStarter. A starter rejected before CheckRule
                             // would have no config here.
-                            if (_team.Starter.Cast<ImportStarter>().ToList().Where(s => s.StarterClassConfig.ClassTeam == null).Count() > 0) {
+                            if (_team.Starter.Cast<ImportStarter>().ToList().Where(s => s.StarterClassConfig == null || s.StarterClassConfig.ClassTeam == null).Count() > 0) {
                                 _team.ErrorCode = PublicConstants.ErrorCode.EXCHANGE_TEAM_STARTER_INVALID_RULES;
                                 importHandler.PublicProtocol.Add(2, "Mannschaft "+_team.TID+": Zusammenstellung ungültig");
 
@@ -2327,9 +2328,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
 
 
         public int CountContestStarterFromSuperclass(int con_id, bool ignoreRenounce) {
-            // The renounce condition is appended after the OR, so it binds only to the sub-select
-            // part.
-            string sql = "SELECT count(*) FROM CS_STARTS WHERE CON_ID=" + con_id + " OR CON_ID IN (SELECT CON_ID FROM CS_STARTPLAN WHERE PARENT=" + con_id + ")";
+            // The contest conditions are grouped in parentheses, so the renounce condition
+            // applies to both parts.
+            string sql = "SELECT count(*) FROM CS_STARTS WHERE (CON_ID=" + con_id + " OR CON_ID IN (SELECT CON_ID FROM CS_STARTPLAN WHERE PARENT=" + con_id + "))";
             if (ignoreRenounce) {
                 sql+=" AND CS_STARTS.Renounce != "+(int)LicenceHost.CurrentLicence.LicenceType;
             }
@@ -2450,9 +2451,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.exchange.import
             // Disciplines with a second run also carry a second plan row in CS_STARTPLAN2. Its
             // location is mapped the same way.
             if (((ImportContestStartplanElement)entry.ContestElement).ImportDiscipline.SecondRun) {
-                StartplanEntry se2 = GetStartplanSecondRun(entry);
-
                 try {
+                    StartplanEntry se2 = GetStartplanSecondRun(entry);
                     if (se2.LocationID != -1) {
                         foreach (ImportLocation _location in Locations) {
                             if (se2.LocationID == _location.LID) {
