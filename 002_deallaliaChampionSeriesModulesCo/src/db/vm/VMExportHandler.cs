@@ -180,6 +180,13 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.vm
 					if (!ZipUtil.ZipFile(filename_zip, filename)) throw new Exception("Ausgabefehler beim komprimieren");
 					File.Delete(filename); //delete original
 				}
+				else
+				{
+					Disconnect();
+					if (File.Exists(filename)) File.Delete(filename);
+					monitor.Finish();
+					return;
+				}
 				monitor.Finish();
 
                 if (save_file_dialog.ShowDialog(ChampionshipControl.Configurator) == DialogResult.OK)
