@@ -421,7 +421,12 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.vm
           Forward = (bool)dr["forward"],
           ForwardTo = (ForwardLevel)(int)dr["forwardto"],
           Name = dr["Fullname"].ToString(),
-          Preresult = (decimal)dr["Result"]
+          Preresult = (decimal)dr["Result"],
+          Contest = new ImportContest()
+          {
+            CON_ID = DBObjects.GetInt(dr["CON_ID"]),
+            DIS_ID = DBObjects.GetInt(dr["DIS_ID"])
+          }
         };
 
         // A member whose change was rejected keeps the local name, so the start is shown under
@@ -650,7 +655,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.vm
                           "CS_STARTS.forward, " +
                           "CS_STARTS.forwardTo, " +
                           "CS_STARTS.preresult AS Result, " +
-                          "CS_START_PLAN.reason AS notice " +
+                          "CS_START_PLAN.reason AS notice, " +
+                          "CS_CONTESTS.DIS_ID " +
                    "FROM (((CS_MEMBERSHIPS " +
                           "INNER JOIN CS_PERSONS ON CS_MEMBERSHIPS.PID = CS_PERSONS.PID) " +
                           "INNER JOIN CS_STARTS ON CS_MEMBERSHIPS.WKP = CS_STARTS.WKP) " +
@@ -671,7 +677,12 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.vm
           ForwardTo = (ForwardLevel)DBObjects.GetInt(dr["forwardTo"]),
           Name = dr["Fullname"].ToString(),
           Preresult = (decimal)dr["Result"],
-          PlanningReason = dr["notice"].ToString()
+          PlanningReason = dr["notice"].ToString(),
+          Contest = new ImportContest()
+          {
+            CON_ID = DBObjects.GetInt(dr["CON_ID"]),
+            DIS_ID = DBObjects.GetInt(dr["DIS_ID"])
+          }
         };
 
 
