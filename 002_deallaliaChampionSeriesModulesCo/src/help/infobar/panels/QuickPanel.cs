@@ -483,8 +483,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.help.infobar.panels
             OleDbCommand tmpcmd = new OleDbCommand();
 			tmpcmd.Connection = DBAccess.Connection;
 			tmpcmd.CommandText = "SELECT count(*) FROM CS_STARTS WHERE SID=" + tmp;
-			// The count check runs first so that the later join query, which reads Rows[0] without
-			// checking, is only reached for an existing start.
+			// The count check runs first so that the later join query is only reached for an
+			// existing start.
 			if((int)tmpcmd.ExecuteScalar() <= 0)
 			{
 				ModuleContext.Instance.Host.SendMessage(MessageType.MT_WARNING, "Starter " + tbStartNo.Text + " nicht gefunden!"); 
@@ -492,13 +492,21 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.help.infobar.panels
 				return;
 			}
 			// This query uses inner joins across memberships, contests, disciplines and class
-			// sets; a start missing any link yields no rows and Rows[0] throws. The class join can
+			// sets; a start missing any link yields no rows and a warning is shown. The class join can
 			// also return several rows, of which only the first is shown.
 			tmpcmd.CommandText = "SELECT CS_MEMBERSHIPS.WKP as WKP, (CS_PERSONS.name & ',  '  & CS_PERSONS.firstname) as Name, CS_CLUBS.name as Verein, CS_DISCIPLINES.label as DNr, CS_CLASSES.label as AK FROM CS_CLASSES INNER JOIN ((((CS_CLUBS INNER JOIN CS_MEMBERSHIPS ON CS_CLUBS.VID = CS_MEMBERSHIPS.VID) INNER JOIN CS_PERSONS ON CS_MEMBERSHIPS.PID = CS_PERSONS.PID) INNER JOIN ((CS_CONTESTS INNER JOIN CS_DISCIPLINES ON CS_CONTESTS.DID = CS_DISCIPLINES.DID) INNER JOIN CS_STARTS ON CS_CONTESTS.WID = CS_STARTS.WID) ON CS_MEMBERSHIPS.WKP = CS_STARTS.WKP) INNER JOIN CS_CLASS_SETS ON CS_DISCIPLINES.CLSID = CS_CLASS_SETS.CLSID) ON CS_CLASSES.CLSID = CS_CLASS_SETS.CLSID WHERE CS_STARTS.SID = " + tbStartNo.Text;
 			
             OleDbDataAdapter tmpad = new OleDbDataAdapter(tmpcmd);
             DataTable table = new DataTable();
 			tmpad.Fill(table);
+			if(table.Rows.Count == 0)
+			{
+				ModuleContext.Instance.Host.SendMessage(MessageType.MT_WARNING, "Starter " + tbStartNo.Text + " nicht gefunden!"); 
+				table.Dispose();
+				tmpad.Dispose();
+				tmpcmd.Dispose();
+				return;
+			}
 			DataRow entry = table.Rows[0];
 			string infoData = "Gefundener Datensatz:\n\n" +
 				"Start-Nr:\t" + tbStartNo.Text + "\n" +
