@@ -57,7 +57,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.export.Meyton
                 Contest contest = ContestControl.Get(DB_Startplan.GetSuperContest(start.Contest.CON_ID));
                 // Check if file must be opened
                 if (writer == null || (option == FileExportOption.OneFilePerStartplan && iLastContestId != contest.CON_ID) ||
-                    (option == FileExportOption.OneFilePerStartplanAndRun && sLastTime.CompareTo(start.Time) != 0))
+                    (option == FileExportOption.OneFilePerStartplanAndRun && (iLastContestId != contest.CON_ID || sLastTime.CompareTo(start.Time) != 0)))
                 {
                     // Close old file
                     if (writer != null)
