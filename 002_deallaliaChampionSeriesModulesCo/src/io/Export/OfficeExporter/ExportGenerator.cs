@@ -910,6 +910,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.Export.OfficeExporte
                                     cellTitleText [i] = cellTitleText [i].Replace ("WKAnzMannschaft", cs.CountTeams.ToString ());
                                     fieldFormat = "numeric";
                                     break;
+                                default:
+                                    fieldFormat = "string";
+                                    break;
                             }
 
                             // The column is the segment's index plus one, because SpreadsheetLight
@@ -961,7 +964,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.Export.OfficeExporte
                             for (int x = 0; x < cellStartText.Length; x++)
                             {
                                 // Segments that are not starter placeholders are written as they
-                                // are, with the format that was last set.
+                                // are, as text.
                                 bool isStarterField = true;
                                 switch (cellStartText [x].Trim ())
                                 {
@@ -1012,6 +1015,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.Export.OfficeExporte
                                         break;
                                     default:
                                         isStarterField = false;
+                                        fieldFormat = "string";
                                         break;
                                 }
                                 if (isStarterField)
@@ -1110,6 +1114,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.Export.OfficeExporte
                                             }
                                         }
 
+                                        fieldFormat = "string";
+                                        break;
+                                    default:
                                         fieldFormat = "string";
                                         break;
                                 }
