@@ -93,10 +93,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.export.Quantum
                   else
                      FilePath = folderBrowser.SelectedPath + "\\" + Contest.Code.Replace(".", "") + "_Durchgang" + St.Time.Replace(":", "");
 
-                  // All dots are stripped from the whole path, including the folder part, before
-                  // the extension is added; a chosen folder whose name contains a dot therefore
-                  // yields a different path.
-                  FilePath = FilePath.Replace(".", "") + ".csv";
+                  // All dots are stripped from the file name part only, before the extension is
+                  // added; the chosen folder is kept as it is.
+                  FilePath = folderBrowser.SelectedPath + "\\" + FilePath.Substring(folderBrowser.SelectedPath.Length + 1).Replace(".", "") + ".csv";
 
                   // Deleting first matters because File.OpenWrite does not truncate, so a shorter
                   // export would otherwise leave the tail of the old file behind.
