@@ -144,8 +144,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.exchange.export
             monitor.Init("Weitermeldung erstellen", max_steps, this.owner);
             monitor.ShowInTaskbar = false;
             monitor.ErrorSupport = false;
-            // The main window stays disabled during the export and is enabled again only on the
-            // success path.
+            // The main window stays disabled during the export and is enabled again when the
+            // export ends.
             ModuleContext.Instance.Host.Form.Enabled = false;
             monitor.Show();
             monitor.Refresh();
@@ -169,12 +169,13 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.exchange.export
             // Aktuelle Datenbank kopieren
             externCSConfig = this.GetExportConfig();
             // When the database file cannot be found, the method returns before any copy exists,
-            // but the main window stays disabled.
+            // and the main window is enabled again.
             if (externCSConfig == null)
             {
                 monitor.AddText(0, "FEHLER: Erforderliche Programmdateien wurden nicht gefunden!", false);
                 monitor.Fill();
                 monitor.EnableExit(null);
+                ModuleContext.Instance.Host.Form.Enabled = true;
                 return false;
             }
             monitor.PerformStep();
