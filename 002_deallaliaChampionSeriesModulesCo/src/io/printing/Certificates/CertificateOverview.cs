@@ -631,6 +631,12 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.Certificate
 				ModuleContext.Instance.MessageBoxes.ShowAlert(this, "Es wurde keine Mannschafts-Urkunde ausgewählt!!");
 				return false;
 			}
+			// plazierungen
+			if (!int.TryParse(tfSinglePlaces.Text, out int singlePlaces) || !int.TryParse(tfTeamPlaces.Text, out int teamPlaces))
+			{
+				ModuleContext.Instance.MessageBoxes.ShowAlert(this, "Die Anzahl der Plazierungen ist keine gültige Zahl!");
+				return false;
+			}
 
 			CreateContestList();
 
@@ -655,15 +661,15 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.Certificate
 
 			// Both data factories are always created, even for an unchecked type, so that
 			// GetDocumentCount can be summed here and in the print events without null checks.
-			// int.Parse throws on a places field that is empty or not a number.
-			dataFactorySingle = new SingleDataFactory(list, int.Parse(tfSinglePlaces.Text));
+			// Both places fields were checked to hold numbers before this point.
+			dataFactorySingle = new SingleDataFactory(list, singlePlaces);
 			if (cbSingle.Checked)
 			{
 				printFactorySingle = docSingle.GetPrintFactory(dataFactorySingle);
 				dataFactorySingle.Create(monitor, printFactorySingle, cbFinal.Checked, cbMulti.Checked, false, null, null);
 			}
 
-			dataFactoryTeam = new TeamDataFactory(list, int.Parse(tfTeamPlaces.Text));
+			dataFactoryTeam = new TeamDataFactory(list, teamPlaces);
 			if (cbTeams.Checked)
 			{
 				printFactoryTeam = docTeam.GetPrintFactory(dataFactoryTeam);
