@@ -360,9 +360,15 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.Certificate
             monitor.Show();
             monitor.Refresh();
 
-            // The places count must parse as an integer, because int.Parse throws otherwise. The
+            // The places count must parse as an integer, otherwise nothing is printed. The
             // designer starts it at 3.
-            this.dataFactorySingle = new SingleDataFactory(contestList, int.Parse(this.tfSinglePlaces.Text));
+            if (!int.TryParse(this.tfSinglePlaces.Text, out int places))
+            {
+                monitor.Dispose();
+                ModuleContext.Instance.MessageBoxes.ShowAlert(this, "Ungültige Anzahl Plätze!");
+                return false;
+            }
+            this.dataFactorySingle = new SingleDataFactory(contestList, places);
             // Both factories are kept in fields because BeginPrint and PrintPage read them later,
             // after this method returns. They must be rebuilt before every print or preview.
             this.printFactorySingle = this.docSingle.GetPrintFactory(this.dataFactorySingle);
