@@ -331,7 +331,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.MedalsTable
                 _bronzeCount = medalTableEntry.Bronze;
             }
 
-            lastPrintedPlace = place - _placeMinus;
+            lastPrintedPlace = place;
         }
 
         /// <summary>
