@@ -73,7 +73,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.PrintPrefer
             if (logoFile.Exists && DBAccess.Settings.GetString("PrintLogo").Length > 0) {
                 try {
                     var reader = new FileStream(logoFilename, FileMode.Open);
-                    var img = Image.FromStream(reader);
+                    Image img;
+                    using (var src = Image.FromStream(reader)) img = new Bitmap(src);
                     reader.Close();
                     logoPictureBox.Image = img;
                 } catch (Exception) { /* ignore errors, show no image */ }
@@ -111,8 +112,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.PrintPrefer
                 cbClassSets.SelectedIndex = 0;
 
             // Must run after the first set is selected, since the grid has no data source before
-            // that.
-            DisableNewDelete(dgClasses);
+            // that; with no class sets it has none and is left as it is.
+            if (dgClasses.DataSource != null)
+                DisableNewDelete(dgClasses);
 
             tbPrintTitle.Text = DBAccess.Settings.GetString("startInfoPrintTitle", "");
 
@@ -622,7 +624,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.PrintPrefer
                 // The stream is opened read-only, so the copied file is read and the source file
                 // is never locked.
                 var reader = new FileStream(ChampionshipControl.Instance.ProjectInfo.Location + @"\" + DBAccess.Settings.GetString("PrintLogo", "logo" + sourceFile.Extension), FileMode.Open, FileAccess.Read);
-                logoPictureBox.Image = Image.FromStream(reader);
+                using (var img = Image.FromStream(reader)) logoPictureBox.Image = new Bitmap(img);
                 reader.Close();
                 btDelLogo.Enabled = true;
                 btDelLogo.BackColor = ModuleContext.Instance.ColorControl.BackColor;
