@@ -339,9 +339,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultBook
 					if (sContestCode.CompareTo(sCode) != 0)
 					{
 						// Only the immediately previous code is compared. A code that appears
-						// again after another code came between would be added twice, and
-						// Dictionary.Add throws.
-						dicContent.Add(sCode, iCount);
+						// again after another code came between keeps its first contents entry.
+						if (!dicContent.ContainsKey(sCode))
+							dicContent.Add(sCode, iCount);
 						sContestCode = sCode;
 						lContests.Add(sCode);
 					}
