@@ -229,6 +229,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultBook
         {
             actualPage = 0;
             maxPrintPage = Resultbook.PageCount;
+            bCheckedRange = false;
         }
 
         private void PrintDocument_PrintPage(object sender, PrintPageEventArgs e)
@@ -265,8 +266,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultBook
                     maxPrintPage = endPage - 1;
                 }
             }
-            // Once set, this is never cleared, so a second print with this handler skips the range
-            // check and starts at the page BeginPrint reset to.
+            // Once set, this stays until BeginPrint clears it for the next job, so each print job
+            // runs the range check on its first page.
             bCheckedRange = true;
             Resultbook.PrintPage(actualPage, gfx);
             actualPage++;
