@@ -726,9 +726,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultList
         private void Output_Click(object sender, System.EventArgs e)
         {
             // Settings are saved before validation, so choices persist even when the checks below
-            // reject the request. The saved contest codes come from the contests field, which
-            // still holds the list from the previous run or chooser commit, not the current
-            // checkbox state.
+            // reject the request. The contests field is rebuilt from the checked list entries
+            // first, so the saved contest codes match the current checkbox state.
+            CreateContestList();
             SaveSettings();
 
             // A deadline of zero or fewer minutes is refused only when the deadline option is
@@ -749,9 +749,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultList
                 ModuleContext.Instance.MessageBoxes.ShowAlert(this, "Es wurde kein Listen-Typ (Einzel/Mannschaft) ausgewählt!!");
                 return;
             }
-            // The contests field is rebuilt from the checked list entries only after validation
-            // passes. Unchecked entries are dropped here, and SaveSettings will store this reduced
-            // list on the next click.
+            // The contests field is rebuilt from the checked list entries again after validation
+            // passes. Unchecked entries are dropped here.
             CreateContestList();
             #region Start Data gathering
             Monitor dialog = new Monitor();
