@@ -71,6 +71,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultList 
 		bool bPrintRange;
 		int actualPageNum, totalNumPages = 0;
 		int place = 0;
+		int lastSeriesSID = 0;
 
 		int iRetransmissionPlaceholder = 0;
 
@@ -90,6 +91,30 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultList 
 			printDialog.Document = printDocument;
 
 			printDocument.PrintPage += new PrintPageEventHandler(this.PrintDocument_PrintPage);
+			printDocument.BeginPrint += new PrintEventHandler(this.PrintDocument_BeginPrint);
+		}
+
+		private void PrintDocument_BeginPrint(object sender, PrintEventArgs e) {
+			place = 0;
+			lastSeriesSID = 0;
+			int startPage = actualPageNum >= totalNumPages ? 0 : actualPageNum;
+			for(int k = 0; k < startPage; k++) {
+				ResultListPage page = (ResultListPage)htPrintPages[k];
+				foreach(Object o in page.Objects) {
+					Starter2 starter = o as Starter2;
+					Team team = o as Team;
+					if(o is ResultListHeader) {
+						place = 0;
+					} else if(starter != null) {
+						if(printPlaces && !starter.NZQ && starter.Result > 0 && !starter.FullEqualSIDs.Contains(lastSeriesSID))
+							place++;
+						lastSeriesSID = starter.SID;
+					} else if(team != null) {
+						if(!team.IsNZQ && printTeamPlaces && !team.ContainsStarterWithoutResult())
+							place++;
+					}
+				}
+			}
 		}
 
 		/// <summary>
@@ -352,7 +377,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultList 
 					iRetransmissionPlaceholder = 25;
 				}
 
-				int seriesXFactor = 0;
+				int seriesXFactor = lastSeriesSID;
 
 				foreach(Object o in page.Objects) {
 					int positive = page.X;
@@ -724,6 +749,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultList 
 						}
 					}
 				}
+				lastSeriesSID = seriesXFactor;
 				// The deadline text is drawn right-aligned 83 above the bottom edge on every
 				// printed page, just above the common footer.
 				int height = e.PageBounds.Height - 83;
