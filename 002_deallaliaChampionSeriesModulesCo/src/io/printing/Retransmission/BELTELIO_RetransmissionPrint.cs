@@ -39,6 +39,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.Retransmiss
             while (row <= alPrintRows.Count)
             {
                 row = (page - iDescriptionPages) * iRowsPerPage;
+                singleBlank = true;
 
                 for (int rowcounter = row; row < rowcounter + iRowsPerPage; row++)
                 {
