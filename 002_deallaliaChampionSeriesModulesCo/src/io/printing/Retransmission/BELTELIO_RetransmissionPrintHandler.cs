@@ -254,15 +254,6 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.Retransmiss
 
             Templates.DrawHeader(gfx, "Ergebnisheft");
 
-            if (iContentPageCount > 0 && actualPage < iContentPageCount)
-            {
-                Templates.DrawFooter(gfx);
-            }
-            else
-            {
-                Templates.DrawFooterWithPageNumber(gfx, (actualPage + 1 - iContentPageCount).ToString());
-            }
-
             var iFromPage = e.PageSettings.PrinterSettings.FromPage;
             var iToPage = e.PageSettings.PrinterSettings.ToPage;
 
@@ -299,10 +290,12 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.Retransmiss
 
             if (iContentPageCount > 0 && actualPage < iContentPageCount)
             {
+                Templates.DrawFooter(gfx);
                 retransmissionPrint.BuildContentPage(actualPage, gfx);
             }
             else
             {
+                Templates.DrawFooterWithPageNumber(gfx, (actualPage + 1 - iContentPageCount).ToString());
                 retransmissionPrint.BuildResultbookPage(actualPage - iContentPageCount, gfx, alPrintRows);
             }
 
