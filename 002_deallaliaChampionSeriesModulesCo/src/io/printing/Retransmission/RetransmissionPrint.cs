@@ -79,12 +79,12 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.Retransmiss
 
                     ContestTitleRow ctRow = alPrintRows[row] as ContestTitleRow;
                     // A new entry is made only when the discipline label differs from the previous
-                    // title; if a discipline shows up again later, SortedList.Add would throw on
-                    // the duplicate key.
+                    // title; if a discipline shows up again later, the entry keeps its first page.
                     if (ctRow != null && discCode.CompareTo(ctRow.Contest.Discipline.Label) != 0)
                     {
                         discCode = ctRow.Contest.Discipline.Label;
-                        contentTableList.Add(ctRow.Contest.Discipline.Code + " " + ctRow.Contest.Discipline.Label, (page + 1).ToString());
+                        if (!contentTableList.ContainsKey(ctRow.Contest.Discipline.Code + " " + ctRow.Contest.Discipline.Label))
+                            contentTableList.Add(ctRow.Contest.Discipline.Code + " " + ctRow.Contest.Discipline.Label, (page + 1).ToString());
                     }
                 }
 
