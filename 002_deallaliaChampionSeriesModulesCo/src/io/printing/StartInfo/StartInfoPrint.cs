@@ -204,6 +204,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.StartInfo
             gfx.DrawString("Stand", boldFont, Brushes.Black, COLUMN_WIDTH_STANDS, y);
             gfx.DrawString("Ort", boldFont, Brushes.Black, COLUMN_WIDTH_LOCATION, y);
             y = y + 16;
+            if (siPage.Starts != null)
             foreach (Start2 st2 in siPage.Starts)
             {
                 gfx.DrawString(st2.SID.ToString() ?? "", tableFont, Brushes.Black, COLUMN_WIDTH_SID, y);
