@@ -858,8 +858,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.StartInfo
                 printPages = new List<StartInfoPage>();
                 StartInfoPage spage = new StartInfoPage();
                 var lContests = clbContests2.CheckedItems.Cast<Contest>().ToList();
-                // Unlike CreatePrintSingle, this path does not rebuild the start plan before
-                // reading the member's starts.
+                // Like CreatePrintSingle, this path rebuilds the start plan before reading the
+                // member's starts.
+                DB_Start_Plan.CreateStartPlan(lContests);
                 spage.Member = DB_Members.GetMemberByWKP(wkpLabel.Text);
                 spage.Starts = DB_Starter.GetStartsByMember(spage.Member.WKP, lContests.Select(c => c.CON_ID).ToList(), false);
                 printPages.Add(spage);
@@ -1338,9 +1339,18 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.StartInfo
                         i++;
                     }
 
-                    PdfSharp.Pdf.PdfDocument document = new PdfSharp.Pdf.PdfDocument(sPath + sFullFilename + ".pdf");
-                    document.Info.Creator = "ChampionShot, www.scoring-suite.example";
-                    document.Info.CreationDate = DateTime.Now;
+                    PdfSharp.Pdf.PdfDocument document;
+                    try
+                    {
+                        document = new PdfSharp.Pdf.PdfDocument(sPath + sFullFilename + ".pdf");
+                        document.Info.Creator = "ChampionShot, www.scoring-suite.example";
+                        document.Info.CreationDate = DateTime.Now;
+                    }
+                    catch (Exception ex)
+                    {
+                        MessageBox.Show(this, "Datei konnte nicht erstellt werden: " + ex.Message, "Dateifehler", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        continue;
+                    }
                     int aPage = 0;
                     {
                         while (true)
