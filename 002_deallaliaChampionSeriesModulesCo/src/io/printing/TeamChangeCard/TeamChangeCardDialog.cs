@@ -488,7 +488,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.TeamChangeC
 		private List<TeamChangeCardPage> GetPrintPages(List<Contest> contestList, string sTeamID)
 		{
 			// Builds one card per team, either for every team of the given contests or for the
-			// team whose number is in tbTID. contestList may be null only when sTeamID is
+			// team whose number is sTeamID. contestList may be null only when sTeamID is
 			// non-empty.
 			Monitor monitor = new Monitor();
 			if (contestList != null) {
@@ -513,9 +513,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.TeamChangeC
             if (sTeamID != null && sTeamID.Length > 0)
             {
                 int iTeamID;
-                // The id is reparsed from the text box; the sTeamID argument only decides that
-                // this branch runs.
-                if (this.tbTID.Text.Length == 0 || !int.TryParse(tbTID.Text, out iTeamID))
+                // The id is parsed from the sTeamID argument.
+                if (!int.TryParse(sTeamID, out iTeamID))
                 {
                     ModuleContext.Instance.MessageBoxes.ShowAlert("Keine gültige Mannschaftsnummer.");
                 }
@@ -658,9 +657,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.TeamChangeC
                     ModuleContext.Instance.MessageBoxes.ShowInfo("Suchen Sie zuerst eine Mannschaft aus.");
                     return;
                 }
-                // Passes the raw text box content, not the searched team shown in lblTeam, so
-                // editing the box after a search changes which team is exported.
-                teamChangeCardPageData = this.GetPrintPages(null, tbTID.Text);
+                // Passes the searched team shown in lblTeam, not the raw text box content.
+                teamChangeCardPageData = this.GetPrintPages(null, lblTeam.Text);
             }
 
             de.allalia.ChampionSeries.Modules.Configurator.io.printing.TeamChangeCard.TeamChangeCardPrint TeamChangeCardPrint = new de.allalia.ChampionSeries.Modules.Configurator.io.printing.TeamChangeCard.TeamChangeCardPrint(cbPrintOnePerPage.Checked);
