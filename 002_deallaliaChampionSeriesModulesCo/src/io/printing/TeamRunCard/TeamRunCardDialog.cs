@@ -771,11 +771,11 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.TeamRunCard
             {
                 foreach (Contest cont in contestList)
                 {
-                    // The series count is read again only when this contest's id differs from the
-                    // one before. Consecutive entries with the same CON_ID reuse the count. iIndex
-                    // starts at 1.
+                    // The series count is read again when this contest's id differs from the
+                    // one before or no count is loaded yet. Consecutive entries with the same
+                    // CON_ID reuse a loaded count. iIndex starts at 1.
                     iAktConID = cont.CON_ID;
-                    if (iAktConID != iIndex)
+                    if (iAktConID != iIndex || iSerienCount == 0)
                         iSerienCount = DB_Disciplines.GetSeriesCount(cont.CON_ID);
 
                     foreach (Team team in DB_Teams.GetContestTeamListRunCard(cont.CON_ID))
