@@ -189,7 +189,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.VMReport
 
         private void PrintDocument_BeginPrint(object sender, PrintEventArgs e)
         {
-            actualPage = 0;
+            actualPage = printDocument.PrinterSettings.PrintRange == PrintRange.SomePages ? printDocument.PrinterSettings.FromPage - 1 : 0;
             pagesPrinted = 0;
         }
 
@@ -235,8 +235,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.VMReport
             if (alPrintRows.Count % rows > 0)
                 maxPage++;
 
-            // yMin is taken from actualPage before a "some pages" range moves actualPage, so the
-            // first page of such a job uses the old index.
+            // yMin is taken from actualPage, which BeginPrint already sets to the first requested
+            // page of a "some pages" job.
             var yMin = actualPage * rows;
             var firstPrintPage = e.PageSettings.PrinterSettings.FromPage;
             var lastPrintPage = e.PageSettings.PrinterSettings.ToPage;
