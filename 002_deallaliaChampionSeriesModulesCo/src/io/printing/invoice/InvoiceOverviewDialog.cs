@@ -492,7 +492,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.invoice
 						}
 						page.TextBegin = false;
 						page.Text = new List<string>();
-						while (arInt[0] < bookings.Count+(arStr.Length+footerHeight) && arInt[0] < (InvoiceListPrint.PRINT_ROWS_PER_PAGE*i))
+						while (sumPrinted && arInt[0] < bookings.Count+(arStr.Length+footerHeight) && arInt[0] < (InvoiceListPrint.PRINT_ROWS_PER_PAGE*i))
 						{
 							if(!textAlreadyBegun)
 							{
