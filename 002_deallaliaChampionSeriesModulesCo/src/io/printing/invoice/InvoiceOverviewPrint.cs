@@ -213,7 +213,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.invoice
             // Starts at -1 so the pre-increment gives the first booking index 0 and a gray band.
             rowPos = -1;
 
-            foreach (InvoiceBooking ib in page.Bookings)
+            foreach (InvoiceBooking ib in page.Bookings ?? new List<InvoiceBooking>())
             {
                 if ((++rowPos) % 2 == 0)
                     gfx.DrawRectangle(XBrushes.LightGray, 43, (int)actualRow - 10, width - 100 + 2, 14);
