@@ -69,8 +69,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.invoice
             this.tbBIC.Text = DBAccess.Settings.GetString("invoiceBlz");
             this.tbIBAN.Text = DBAccess.Settings.GetString("invoiceKonto");
           	// The stored date is read back in the same dd.MM.yyyy form it is saved in. The default
-          	// ToShortDateString only parses when the current culture uses that form too.
-          	this.dateTimePicker1.Value = DateTime.ParseExact(DBAccess.Settings.GetString("invoiceRequestedCollectionDate", DateTime.Now.ToShortDateString()), "dd.MM.yyyy", CultureInfo.InvariantCulture);
+          	// is today's date written in that same form.
+          	this.dateTimePicker1.Value = DateTime.ParseExact(DBAccess.Settings.GetString("invoiceRequestedCollectionDate", DateTime.Now.ToString("dd.MM.yyyy", CultureInfo.InvariantCulture)), "dd.MM.yyyy", CultureInfo.InvariantCulture);
             this.tbCreditorIdentifier.Text = DBAccess.Settings.GetString("invoiceCreditorIdentifier");
 
 		}
