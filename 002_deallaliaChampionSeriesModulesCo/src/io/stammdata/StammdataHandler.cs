@@ -61,6 +61,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.stammdata
         {
             // deactivate archiving for insertion of persons and clubs to keep a record of the original data of the shootfest ("stammdaten") in the archive 
             DBAccess.Connection.Archiving = false;
+            try
+            {
 
             // Replaced on each run, so the completion handler reports only this run's errors.
             errorMessages = new List<string>();
@@ -117,9 +119,12 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.stammdata
             }
 
             DB_Members.CleanupZusatzRe();
-
+            }
+            finally
+            {
             // activate archiving after insertion of persons and clubs
             DBAccess.Connection.Archiving = true;
+            }
         }
 
         private void InsertStammdataCompleted(object sender, RunWorkerCompletedEventArgs e)
@@ -138,7 +143,11 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.stammdata
                     logMessages += "- " + s;
                 }
             }
-            if (logMessages.Length > 0)
+            if (e.Error != null)
+            {
+                ModuleContext.Instance.MessageBoxes.LogWarning("StaDaX", "Fehler beim Einlesen der Stammdaten: " + e.Error.Message);
+            }
+            else if (logMessages.Length > 0)
             {
                 ModuleContext.Instance.MessageBoxes.LogWarning("StaDaX", "Die Stammdaten wurden eingelesen." + Environment.NewLine + logMessages);
             }
