@@ -160,7 +160,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.webservice.zmi
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.White;
             this.CancelButton = this.btClose;
-            this.ClientSize = new System.Drawing.Size(710, 515);
+            this.ClientSize = new System.Drawing.Size(842, 680);
             this.Controls.Add(this.btClose);
             this.Controls.Add(this.tbResult);
             this.Controls.Add(this.tbSentData);
