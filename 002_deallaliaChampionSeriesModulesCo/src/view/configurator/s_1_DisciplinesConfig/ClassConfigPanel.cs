@@ -208,9 +208,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_1_D
 
             // Every child of pRules_Boxes is disposed and removed before the boxes are rebuilt, so
             // reloading a discipline does not stack old boxes under new ones.
-            foreach (Control disposing in pRules_Boxes.Controls)
+            for (int i = pRules_Boxes.Controls.Count - 1; i >= 0; i--)
             {
-                disposing.Dispose();
+                pRules_Boxes.Controls[i].Dispose();
             }
             pRules_Boxes.Controls.Clear();
             pRules_Boxes.Invalidate();
