@@ -219,6 +219,13 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_1_D
                             case "31":
                             case "90":
                             case "92":
+                            case "22":
+                            case "23":
+                            case "93":
+                            case "24":
+                            case "94":
+                            case "25":
+                            case "96":
                                 _cc.ChangeSingleValue(_class.CLA_ID, "-");
                                 _cc.ChangeTeamValue(_class.CLA_ID, "-");
                                 break;
@@ -313,6 +320,13 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_1_D
                             case "31":
                             case "90":
                             case "92":
+                            case "22":
+                            case "23":
+                            case "93":
+                            case "24":
+                            case "94":
+                            case "25":
+                            case "96":
                                 _cc.ChangeSingleValue(_class.CLA_ID, "-");
                                 _cc.ChangeTeamValue(_class.CLA_ID, "-");
                                 break;
