@@ -254,6 +254,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_1_D
         /// focused.
         /// </summary>
         public void SetNewDiscipline(DisciplineModel _discipline_model) {
+            disciplineModel = _discipline_model;
             discipline = _discipline_model.CurrentConfig.Discipline;
             tbDNr.Text = "";
             SetTextboxColors();
