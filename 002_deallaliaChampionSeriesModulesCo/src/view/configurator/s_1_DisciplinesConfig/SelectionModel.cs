@@ -55,8 +55,12 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_1_D
             disciplinesConfig.LoadPanel(Select());
         }
 
+        private TreeNode GroupOf(TreeNode node) {
+            return node.Parent == disciplineTreeView.RootNode ? node : node.Parent;
+        }
+
         public void Navigation_NextGroup() {
-            Int32 i = disciplineTreeView.RootNode.Nodes.IndexOf(disciplineTreeView.SelectedNode.Parent);
+            Int32 i = disciplineTreeView.RootNode.Nodes.IndexOf(GroupOf(disciplineTreeView.SelectedNode));
             Int32 n = i == disciplineTreeView.RootNode.Nodes.Count - 1 ? 0 : i + 1;
             TreeNode node = disciplineTreeView.RootNode.Nodes[n].Nodes[0];
             _work_done = false;
@@ -69,7 +73,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_1_D
             if (disciplineTreeView.SelectedNode.PrevNode != null) {
                 node = disciplineTreeView.SelectedNode.PrevNode;
             } else {
-                Int32 i = disciplineTreeView.RootNode.Nodes.IndexOf(disciplineTreeView.SelectedNode.Parent);
+                Int32 i = disciplineTreeView.RootNode.Nodes.IndexOf(GroupOf(disciplineTreeView.SelectedNode));
                 // At the first child, this steps to the last child of the previous group, and from
                 // group 0 to the last group. For example, with 3 groups and i = 0, n becomes 3 and
                 // group 2 is used.
@@ -83,7 +87,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_1_D
         }
 
         public void Navigation_PreviousGroup() {
-            Int32 i = disciplineTreeView.RootNode.Nodes.IndexOf(disciplineTreeView.SelectedNode.Parent);
+            Int32 i = disciplineTreeView.RootNode.Nodes.IndexOf(GroupOf(disciplineTreeView.SelectedNode));
             Int32 n = i == 0 ? disciplineTreeView.RootNode.Nodes.Count : i;
             TreeNode prevNode = disciplineTreeView.RootNode.Nodes[n - 1];
             TreeNode node = prevNode.Nodes[prevNode.Nodes.Count - 1];
