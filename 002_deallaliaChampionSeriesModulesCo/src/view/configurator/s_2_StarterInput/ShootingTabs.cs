@@ -1745,7 +1745,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_2_S
 					sortString = "Start-Nr ";
 					break;
 				case 1:
-					sortString = wkpColumnName;
+					sortString = wkpColumnName + " ";
 					break;
 				case 2:
 					sortString = "Name ";
