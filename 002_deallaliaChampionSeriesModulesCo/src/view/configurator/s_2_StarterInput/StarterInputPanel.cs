@@ -262,12 +262,16 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_2_S
 					this.currentlyChangedContests.Clear();
 				}
 			}
-			// Walks root, group and discipline levels; only nodes whose Tag is a ShootingTabs are
-			// checked for an unsaved current start.
+			// Walks root, group and discipline levels; only discipline nodes whose tabs have been
+			// created are checked for an unsaved current start.
 			foreach(TreeNode rootNode in this.tvNavigation.Nodes) {
 				foreach(TreeNode groupNode in rootNode.Nodes) {
 					foreach(TreeNode discNode in groupNode.Nodes) {
-						if(!(discNode.Tag is ShootingTabs tabs)) {
+						if(!(discNode.Tag is Discipline discipline)) {
+							continue;
+						}
+						ShootingTabs tabs = this.tabList[discipline.DIS_ID];
+						if(tabs == null) {
 							continue;
 						}
 						string not_saved = tabs.GetCurrentStarter();
