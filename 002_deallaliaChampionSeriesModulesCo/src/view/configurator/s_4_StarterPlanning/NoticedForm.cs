@@ -234,6 +234,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_4_S
 				}
 				this.dtPlan.Rows.Remove(this.dtPlan.Rows[row]);
 				this.dgvStarts.SelectedRows[0].Cells[0].Value = false;
+				this.lPlannedSIDs.Remove(sid);
 				this.lUnplannedSIDs.Add(sid);
 				this.dgPreview.RecalcPlan();
 			}
