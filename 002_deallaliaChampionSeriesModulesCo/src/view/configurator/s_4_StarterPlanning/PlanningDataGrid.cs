@@ -814,7 +814,10 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_4_S
 
             int currentRow = CurrentRowIndex;
             // The current row moves into the found slot and the rows in between shift by one.
-            MoveRowFromTo(currentRow, foundRow);
+            if (!(bool)DataTable.Rows[currentRow]["pinned"])
+            {
+                MoveRowFromTo(currentRow, foundRow);
+            }
             Cursor.Current = Cursors.Default;
         }
         
