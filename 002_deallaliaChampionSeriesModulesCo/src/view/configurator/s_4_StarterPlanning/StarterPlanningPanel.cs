@@ -433,7 +433,7 @@ public class StarterPlanningPanel : UserControl, IPanelDescriptor, IPropertyList
     private void Sort_Click(object sender, EventArgs e)
     {
         ContestStartplanElement cont = this.tvContestNavigation.SelectedNode.Tag as ContestStartplanElement;
-        if (cont != null)
+        if (cont != null && cont.IsSuperNode)
         {
             // Current edits are saved before the sort dialog opens, so the dialog works on stored
             // data. The planning panel is passed on so the dialog can update it.
