@@ -456,10 +456,13 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_5_E
         /// </summary>
         void AllCommit_Click( object sender, EventArgs e )
         {
-            Cursor.Current = Cursors.WaitCursor;
-            // Needs a selected discipline row. next_row is row 0 when the current row is the last
+            // Works from the selected discipline row, else the current one; an empty grid has
+            // neither and nothing to apply. next_row is row 0 when the current row is the last
             // one, otherwise row 1. With a single row, next_row is the current row.
-            DataGridViewRow current = dgvDisciplines.SelectedRows[0];
+            DataGridViewRow current = dgvDisciplines.SelectedRows.Count > 0 ? dgvDisciplines.SelectedRows[0] : dgvDisciplines.CurrentRow;
+            if (current == null)
+                return;
+            Cursor.Current = Cursors.WaitCursor;
             int current_dis_id = DBObjects.GetInt(current.Cells[INDEX_DISCIPLINE_ID].Value);
             DataGridViewRow next_row;
             if (current.Index >= dgvDisciplines.Rows.Count-1)
