@@ -1646,10 +1646,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_7_C
             this.Invoke(new Action(() => { pTaskList.ResizeColumns(); }));
             this.Invoke(new Action(() => { btReset.Text = "&Zurücksetzen"; }));
             InvokeEnabled(btControl, true);
-            // On normal completion the source is disposed and cleared here, on the worker thread,
-            // so a later Reset sees null and clears the list instead of cancelling.
-            cts.Dispose();
-            cts = null;
+            // On normal completion the source is disposed and cleared here, on the UI thread and only
+            // if it still belongs to this check, so a later Reset sees null and clears the list instead of cancelling.
+            this.Invoke(new Action(() => { if (cts != null && cts.Token == token) { cts.Dispose(); cts = null; } }));
         }
 
         private void TogglePanel_Click (object sender, System.EventArgs e)
