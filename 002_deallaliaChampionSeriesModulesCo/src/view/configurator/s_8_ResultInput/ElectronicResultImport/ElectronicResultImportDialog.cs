@@ -226,7 +226,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_R
         /// </summary>
         private void Commit_Click(object sender, EventArgs e)
         {
-            var list = (List<ResultImportStarter>)dataGrid.DataSource;
+            var list = dataGrid.DataSource as List<ResultImportStarter> ?? new List<ResultImportStarter>();
             int iCountAll = 0;
             int iCountOK = 0;
             string failed = "";
