@@ -81,11 +81,11 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_R
 
             // Rows are sorted by start number and then by column 20, so shot indices follow that
             // order. The query is lazy and is re-run for every starter below, and any non-numeric
-            // column 0 or 20 throws here rather than being reported.
+            // column 0 or 20 sorts first; a non-numeric start number is reported below.
             var lines = csvString.Select(line => new
             {
-                SortStartNr = Int32.Parse(line.Split(';')[0]),
-                SortShotNr = Int32.Parse(line.Split(';')[20]),
+                SortStartNr = Int32.TryParse(line.Split(';')[0], out int sortStartNr) ? sortStartNr : Int32.MinValue,
+                SortShotNr = Int32.TryParse(line.Split(';')[20], out int sortShotNr) ? sortShotNr : Int32.MinValue,
                 Line = line
             })
              .OrderBy(x => x.SortStartNr)
@@ -104,7 +104,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_R
 
                         // Only rows with 1 in column 2 count as shots. The index starts at 0,
                         // unlike the other readers, which number shots from 1.
-                        shots = lines.Where(starterresult => Int32.Parse(starterresult[0]) == filecode && Int32.Parse(starterresult[2]) == 1)
+                        shots = lines.Where(starterresult => Int32.TryParse(starterresult[0], out int startNr) && startNr == filecode && Int32.Parse(starterresult[2]) == 1)
                             .Select((x, index) => ConvertToShot(x, index)).ToList();
 
                         // A starter whose shot count differs from the discipline's count is
