@@ -366,7 +366,10 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_R
     /// Writes every ticked row, then always closes with OK, even if some rows failed.
     /// </summary>
     private void BtCommit_Click(object sender, EventArgs e) {
-      List<ResultImportStarter> allStarters = (List<ResultImportStarter>)dataGrid.DataSource;
+      List<ResultImportStarter> allStarters = dataGrid.DataSource as List<ResultImportStarter>;
+      if (allStarters == null) {
+        return;
+      }
 
       int datasetsTotalCount = 0;
       int datasetsCommitedCount = 0;
