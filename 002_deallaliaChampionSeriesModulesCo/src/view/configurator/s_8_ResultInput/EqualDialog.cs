@@ -39,8 +39,8 @@ public class EqualDialog : Form
         this.ForeColor = ModuleContext.Instance.ColorControl.FontColor;
         pControls.BackColor = ModuleContext.Instance.ColorControl.BackColor;
 
-        // Order numbers start at 1 in list order; the Sorting setting then sorts rows by the text
-        // of this first column.
+        // Order numbers start at 1 in list order; the item sorter then sorts rows by the numeric
+        // value of this first column.
         int i = 1;
         foreach(Starter2 s in equalStarter)
         {
@@ -107,7 +107,8 @@ public class EqualDialog : Form
         this.listBox.MultiSelect = false;
         this.listBox.Name = "listBox";
         this.listBox.Size = new System.Drawing.Size(534, 174);
-        this.listBox.Sorting = System.Windows.Forms.SortOrder.Ascending;
+        this.listBox.Sorting = System.Windows.Forms.SortOrder.None;
+        this.listBox.ListViewItemSorter = new OrderNumberComparer();
         this.listBox.TabIndex = 9;
         this.listBox.UseCompatibleStateImageBehavior = false;
         this.listBox.View = System.Windows.Forms.View.Details;
@@ -259,8 +260,7 @@ public class EqualDialog : Form
             }
         }
         listBox.Focus();
-        // Sorting by the order text is string-based, so ten or more entries would place "10"
-        // before "2".
+        // Sorting uses the numeric value of the order text, so "10" follows "2".
         listBox.Sort();
     }
 
@@ -375,5 +375,18 @@ public class EqualDialog : Form
             return int.Parse(listBox.Items[index].SubItems[0].Text);
         }
         return -1;
+    }
+
+    /// <summary>
+    /// Sortiert Eintraege aufsteigend nach der numerischen Reihenfolgenummer.
+    /// </summary>
+    private class OrderNumberComparer : System.Collections.IComparer
+    {
+        public int Compare(object x, object y)
+        {
+            int a = int.Parse(((ListViewItem)x).SubItems[0].Text);
+            int b = int.Parse(((ListViewItem)y).SubItems[0].Text);
+            return a.CompareTo(b);
+        }
     }
 }
