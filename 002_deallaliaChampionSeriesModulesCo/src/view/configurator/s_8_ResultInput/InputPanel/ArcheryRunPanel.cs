@@ -87,14 +87,14 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_R
             bool initialLoad = nupControl.Value == min;
 
             // scroll and scrollbar
-            nupControl.Value = min;
-            nupControl.Minimum = min;
-            nupControl.Maximum = max;
-
-            sbScrollTargets.Value = min;
             sbScrollTargets.Minimum = min;
             sbScrollTargets.Maximum = max;
+            sbScrollTargets.Value = min;
             sbScrollTargets.Visible = false;
+
+            nupControl.Minimum = min;
+            nupControl.Maximum = max;
+            nupControl.Value = min;
 
             if (initialLoad)
             {
@@ -223,6 +223,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_R
         {
             if (!loading && sender is TextBox tb)
             {
+                currentTargetSaved = false;
                 // Each box belongs to exactly one row tuple, so the loop stops at the first match.
                 // Only the sum for the column that was edited is rebuilt.
                 foreach ((TextBox _, TextBox _, TextBox _, TextBox tbTotal, TextBox tbWk1, TextBox tbWk2, TextBox tbD1Total, TextBox tbD1Wk1, TextBox tbD1Wk2, TextBox tbD2Total, TextBox tbD2Wk1, TextBox tbD2Wk2) in TextBoxMap.Values)
