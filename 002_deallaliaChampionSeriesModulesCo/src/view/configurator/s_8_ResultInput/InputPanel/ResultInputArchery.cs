@@ -178,7 +178,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_R
         /// <param name="sender"></param>
         public void RelaodCurrent(NoticedForm sender)
         {
-            if(_preloaded == true)
+            if(_preloaded == true && tvContestNavigation.SelectedNode != null)
             {
                 // The sender here is not a TreeView, so no save is forced before reselecting.
                 ContestNavigation_AfterSelect(sender, new TreeViewEventArgs(tvContestNavigation.SelectedNode));
