@@ -389,14 +389,19 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_R
                 return;
             }
 
-            // A loaded starter is marked by a non-empty start number label. Yes saves first, No
-            // discards, and Abort leaves everything as it is.
+            // A loaded starter is marked by a non-empty start number label. Yes saves first and
+            // stops the search if the starter is still loaded afterwards, No discards, and Abort
+            // leaves everything as it is.
             if (lStartNr.Text.Length > 0)
             {
                 switch (ModuleContext.Instance.MessageBoxes.ShowQuestionCancelOption("Möchten Sie den aktuell geladenen Starter speichern?"))
                 {
                     case DialogResult.Yes:
                         Commit_Click(null, null);
+                        if (lStartNr.Text.Length > 0)
+                        {
+                            return;
+                        }
                         break;
                     case DialogResult.No:
                         ResetGUI();
@@ -1301,7 +1306,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_R
         /// </summary>
         private void Commit_Click(object sender, EventArgs e)
         {
-            double result = double.Parse(tbEndResult.Text);
+            double result = tbEndResult.Text.Length == 0 ? 0 : double.Parse(tbEndResult.Text);
             // The maximum is the shot count times the shot value of the valuation type, for
             // example 40 × 10 = 400. A maximum of 0 disables the check.
             double maxResult = shotCount * ValuationType.GetShotValue(valuationType);
@@ -1459,7 +1464,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_R
             // KM takes precedence if both boxes were somehow checked. If neither is, the value is
             // UNASSIGNED.
             var renounce = cbRenounceKM.Checked ? RenouncementLevel.KM : cbRenounceBM.Checked ? RenouncementLevel.BM : RenouncementLevel.NONE; 
-            DB_Starter.SetResult(sid, serien, tbEndResult.Text, cbNZQ.Checked, cbDisq.Checked, cbAbort.Checked, forward, (int)requestedForwardLevel, grund, cbRuleBreak.Checked, renounce);
+            DB_Starter.SetResult(sid, serien, fehlt ? "" : tbEndResult.Text, cbNZQ.Checked, cbDisq.Checked, cbAbort.Checked, forward, (int)requestedForwardLevel, grund, cbRuleBreak.Checked, renounce);
             DB_Forward.SetRtmMsg(sid, tbRtmMsg.Text);
             if (!ModuleContext.Instance.IsVMReport)
             {
@@ -1476,9 +1481,10 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_R
                 DB_Shotpic.SetShotPic(shotsX, sid, machineConfig == null ? MachineConfig.MachineType.UNKNOWN : machineConfig.MachineTypeValue);
             }
 
-            // A record check runs only for ChampionShot and when record checking is switched on. A
+            // A record check runs only for a complete entry with a total, for ChampionShot and
+            // when record checking is switched on. A
             // record key that already exists is skipped, so saving again does not prompt again.
-            if (ModuleContext.Instance.IsChampionShot && RecordListCheck)
+            if (ModuleContext.Instance.IsChampionShot && RecordListCheck && !fehlt && tbEndResult.Text.Length > 0)
             {
                 highValModule = RecordList.ModuleContext.GetInstance(ModuleContext.Instance.Host, LicenceHost.CurrentLicence.NumberString);
                 var continueRewriteRecord = false;
@@ -1720,6 +1726,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_R
             }
 
             tbRtmMsg.Text = string.Empty;
+            tbEndResult.Text = string.Empty;
             pResultTextboxPanel.Controls.Remove(btTeilerFaktor);
             // This is the same licence rule as in Preload. It runs again because LockGUI may have
             // enabled both renounce boxes.
