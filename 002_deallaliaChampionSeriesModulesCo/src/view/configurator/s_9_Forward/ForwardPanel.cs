@@ -397,6 +397,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_9_F
 				return;
 			}
 			
+			try {
 			handler.Contests = contests;
 			handler.Export();
 
@@ -422,9 +423,11 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_9_F
 				new ResultPrintProperties( false, false, false, true, true, true, true, true, true, int.MaxValue, false, true, true, true, false, false, 0, false, true )
 			);
 			printer.PrintPDF( conts, handler.FilenameForwardlist, false );
-
+			}
+			finally {
 			handler.Dispose();
 			handler.EnableExit();
+			}
 		}
 
 		private void ChooseDirectory( object sender, EventArgs e ){
@@ -542,9 +545,12 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_9_F
 			Preset preset = cbPresets.SelectedItem as Preset;
 			if( preset != null ) {
 				// Unchecking "all contests" first fires AllContests_CheckedChanged. That handler
-				// can clear the list and reset cbPresets, so the preset's contests are added
-				// afterwards.
+				// can clear the list and reset cbPresets, so the preset is selected again and its
+				// contests are added afterwards.
 				cbAllContests.Checked = false;
+				cbPresets.SelectedIndexChanged -= new System.EventHandler( this.Presets_SelectedIndexChanged );
+				cbPresets.SelectedItem = preset;
+				cbPresets.SelectedIndexChanged += new System.EventHandler( this.Presets_SelectedIndexChanged );
 				lbContests.Items.Clear();
 				foreach( Contest contest in preset.Contests ) {
 					lbContests.Items.Add( contest, true );
