@@ -93,7 +93,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.setti
                 // leaves it unchanged.
                 if (fbdDirectoryChooser.ShowDialog() == DialogResult.OK)
                 {
-                    ((DataTable)dgvPathes.DataSource).Rows[e.RowIndex]["DIR"] = this.fbdDirectoryChooser.SelectedPath;
+                    ((DataRowView)dgvPathes.Rows[e.RowIndex].DataBoundItem).Row["DIR"] = this.fbdDirectoryChooser.SelectedPath;
                 }
 
 
