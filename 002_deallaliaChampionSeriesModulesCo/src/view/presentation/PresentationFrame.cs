@@ -415,10 +415,14 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.presentation
                         webpagePage.Refresh();
 
                         webpagePage.UpdatePage();
-                        // Busy-waits for iAdditionalWebpageDuration seconds while the web page is
-                        // shown. The UI thread handles no messages meanwhile, so the page only
-                        // shows what was drawn before the loop started.
-                        do { } while (now > DateTime.Now);
+                        // Waits for iAdditionalWebpageDuration seconds while the web page is
+                        // shown. Pending messages are handled meanwhile, so the page can load
+                        // and render.
+                        do { Application.DoEvents(); } while (now > DateTime.Now && !IsDisposed);
+                        if (IsDisposed)
+                        {
+                            return;
+                        }
 
                         Controls.Remove(webpagePage);
                     }
