@@ -64,13 +64,13 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.presentation
 			ShotPicView view = null;
 			int n = 0;
 			// Panel size follows the contest code prefix: "1.60" gives 40 shots per target, "1.80"
-			// gives 20, and every other code keeps 10.
+			// gives 20, and every other code keeps 10, raised when needed so all shots fit the four locations.
 			if ( ((BaseContest) contest).Code.StartsWith( "1.60" ) ) shotsperpos = 40;
 			else if ( ((BaseContest) contest).Code.StartsWith( "1.80" ) ) shotsperpos = 20;
+			shotsperpos = Math.Max( shotsperpos, (shots.Count + loc.Count - 1) / loc.Count );
 			for ( int i = 0; i < shots.Count; i++ ) {
-				// A new target starts on every multiple of shotsperpos, so 45 shots at 10 per
-				// target give five views. Only four locations exist, so a fifth view fails on
-				// loc[p++].
+				// A new target starts on every multiple of shotsperpos, so 45 shots give four
+				// views of at most 12 shots, one per location.
 				if ( i % shotsperpos == 0 ) {
 					view = new ShotPicView( type, ++n, 350 );
 					view.Location = loc[p++];
