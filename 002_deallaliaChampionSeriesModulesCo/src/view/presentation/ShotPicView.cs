@@ -916,7 +916,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.presentation
                                             this.BEGIN_Y + index_3);
                         }
 
-                        index_3 += 5 + this.SHOT_FONT_DISTANCE;
+                        index_3 += 5 + this.KK_SHOT_FONT_DISTANCE;
 
                         g.FillRectangle(ShotPicView.GUI_BRUSHES.DARK_DIGIT, this.BEGIN_X + this.KK_SHOT_FONT_LAST_INDEX - 45, this.BEGIN_Y + index_3 + 1,
                             this.KK_SHOT_FONT_LAST_INDEX - 4 - (this.KK_SHOT_FONT_LAST_INDEX - 45), 2);
@@ -1067,7 +1067,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.presentation
                                             this.BEGIN_Y + index_3);
                         }
 
-                        index_3 += 5 + this.SHOT_FONT_DISTANCE;
+                        index_3 += 5 + this.LP_SHOT_FONT_DISTANCE;
 
                         g.FillRectangle(ShotPicView.GUI_BRUSHES.DARK_DIGIT, this.BEGIN_X + this.LP_SHOT_FONT_LAST_INDEX - 45, this.BEGIN_Y + index_3 + 1,
                             this.LP_SHOT_FONT_LAST_INDEX - 4 - (this.LP_SHOT_FONT_LAST_INDEX - 45), 2);
