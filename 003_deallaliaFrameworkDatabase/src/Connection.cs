@@ -182,6 +182,7 @@ namespace de.allalia.Framework.Database
 
                 // ToList takes a copy, so the dispose loop does not iterate the live list.
                 RegisteredCommands?.ToList().ForEach(cmd => cmd?.Dispose());
+                RegisteredCommands?.Clear();
                 if (dBTypeHandler.IsSQLite())
                 {
                     // Exceptions from the provider are swallowed, so the reference is always
@@ -510,10 +511,9 @@ namespace de.allalia.Framework.Database
 
         public int GetLastAutoValue()
         {
-            DbCommand cmd = CreateCommand("SELECT @@IDENTITY");
-            // The result is unboxed directly to int, so a value of any other boxed type throws
-            // InvalidCastException.
-            int ret = (int)cmd.ExecuteScalar();
+            DbCommand cmd = CreateCommand(dBTypeHandler.IsSQLite() ? "SELECT last_insert_rowid()" : "SELECT @@IDENTITY");
+            // The result is converted to int, so integer and decimal results are both accepted.
+            int ret = Convert.ToInt32(cmd.ExecuteScalar());
             cmd.Dispose();
             return ret;
         }
@@ -521,8 +521,8 @@ namespace de.allalia.Framework.Database
         #region Commands
 
         /// <summary>
-        /// Every command is recorded so that Close can dispose it, even if the caller has already
-        /// disposed it.
+        /// Every command is recorded until it is disposed, so that Close can dispose any command
+        /// the caller left open.
         /// </summary>
         private DbCommand CreateCommand()
         {
@@ -536,6 +536,7 @@ namespace de.allalia.Framework.Database
                 command = OleDBConnection!.CreateCommand();
             }
             RegisteredCommands.Add(command);
+            command.Disposed += (s, e) => RegisteredCommands.Remove(command);
             return command;
         }
 
@@ -590,7 +591,7 @@ namespace de.allalia.Framework.Database
             {
                 if (value)
                 {
-                    Execute("PRAGMA journal_mode = ON;");
+                    Execute("PRAGMA journal_mode = DELETE;");
                     Execute("PRAGMA synchronous = 1;");
                 }
                 else
