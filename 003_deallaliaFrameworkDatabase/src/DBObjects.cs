@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text;
 
 namespace de.allalia.Framework.Database
@@ -79,8 +80,8 @@ namespace de.allalia.Framework.Database
         }
 
         /// <summary>
-        /// Dots become commas before parsing with the current culture, so "1.5" reads as 1.5 only
-        /// where the comma is the decimal separator. In en-US, "1,5" parses as 15. Unparseable text
+        /// Dots become the current culture's decimal separator before parsing with that culture, so
+        /// "1.5" reads as 1.5 in any culture. In en-US, "1,5" parses as 15. Unparseable text
         /// returns dflt.
         /// </summary>
         public static decimal GetDecimal(object o, decimal dflt = (decimal)0.0)
@@ -96,7 +97,7 @@ namespace de.allalia.Framework.Database
 
             try
             {
-                if (decimal.TryParse(o.ToString()!.Replace(".", ","), out decimal x))
+                if (decimal.TryParse(o.ToString()!.Replace(".", CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator), out decimal x))
                 {
                     return x;
                 }
