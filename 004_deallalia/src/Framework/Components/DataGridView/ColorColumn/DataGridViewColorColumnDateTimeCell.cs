@@ -54,7 +54,7 @@ namespace de.allalia.Framework.Components.DataGridView.ColorColumn
                 }
 
                 // We need the DataGridViewColorColumnColumn to obtain the name of the column which contains the background color
-                if (dataGridViewColorColumnDateTimeColumn != null && RowIndex >= 0) {
+                if (dataGridViewColorColumnDateTimeColumn != null && rowIndex >= 0) {
                     string backgroundColumnName = dataGridViewColorColumnDateTimeColumn.BackgroundColorColumn;
 
                     // to shorten the search, we cache the mentioned background column
@@ -71,7 +71,7 @@ namespace de.allalia.Framework.Components.DataGridView.ColorColumn
 
                     if (colorColumn != null) {
                         // Obtain background color value from the mentioned column
-                        object backgroundClr = (object)DataGridView.Rows[RowIndex].Cells[colorColumn.Name].Value;
+                        object backgroundClr = (object)DataGridView.Rows[rowIndex].Cells[colorColumn.Name].Value;
 
                         // The cast below throws unless the value is a boxed int. The catch
                         // swallows it and the finally block paints normally.
