@@ -54,7 +54,7 @@ namespace de.allalia.Framework.Components.DataGridView.ColorColumn
                 }
 
                 // We need the DataGridViewColorColumnColumn to obtain the name of the column which contains the background color
-                if (dataGridViewColorColumnTextBoxColumn != null && RowIndex >= 0)
+                if (dataGridViewColorColumnTextBoxColumn != null && rowIndex >= 0)
                 {
                     string backgroundColumnName = dataGridViewColorColumnTextBoxColumn.BackgroundColorColumn;
 
@@ -76,7 +76,7 @@ namespace de.allalia.Framework.Components.DataGridView.ColorColumn
                     if (colorColumn != null)
                     {
                         // Obtain background color value from the mentioned column
-                        object backgroundClr = (object)DataGridView.Rows[RowIndex].Cells[colorColumn.Name].Value;
+                        object backgroundClr = (object)DataGridView.Rows[rowIndex].Cells[colorColumn.Name].Value;
 
                         // -1 is opaque white (0xFFFFFFFF) and is skipped before conversion. A
                         // stored 0 is rejected by the Empty test below.
