@@ -52,8 +52,12 @@ namespace de.allalia.Framework.Components.Forms
 
         private void Commit_Click(object sender, System.EventArgs e)
         {
-            DialogResult = DialogResult.No;
-            if (CheckValueDelegate != null && cbValues.SelectedItem != null)
+            if (cbValues.SelectedItem == null)
+            {
+                DialogResult = DialogResult.No;
+                return;
+            }
+            if (CheckValueDelegate != null)
             {
                 // The check returns null to accept the choice; any other string is shown as the
                 // error and the dialog stays open.
@@ -63,9 +67,9 @@ namespace de.allalia.Framework.Components.Forms
                     MessageBox.Show(Owner, msg, "Fehler", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
-                DialogResult = DialogResult.OK;
-                Visible = false;
             }
+            DialogResult = DialogResult.OK;
+            Visible = false;
         }
 
         private void Cancel_Click(object sender, System.EventArgs e)
