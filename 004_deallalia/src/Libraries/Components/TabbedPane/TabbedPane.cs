@@ -74,7 +74,8 @@ public class TabbedPane : System.Windows.Forms.UserControl
 		}
 		else
 		{
-			int pos = tabs.Count;
+			Control last = pTabs.Controls[pTabs.Controls.Count - 1];
+			int pos = (last.Left - 2) / (btTab.Width + 2) + 1;
 			GradientButton button = new GradientButton();
 			button.GradientColorActive = color;
 			button.GradientColorTwo = color;
@@ -114,9 +115,9 @@ public class TabbedPane : System.Windows.Forms.UserControl
 		
 		if(button != null)
 		{
-			// With one tab left, btTab is hidden and reset instead of disposed, so the next AddTab
-			// can reuse it.
-			if(tabs.Count == 1)
+			// btTab is hidden and reset instead of disposed, so the next AddTab can reuse it once
+			// no tabs are left.
+			if(button == btTab)
 			{
 				btTab.Text = "Tab";
 				btTab.Visible = false;
