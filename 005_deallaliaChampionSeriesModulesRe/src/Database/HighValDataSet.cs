@@ -477,7 +477,7 @@ namespace de.allalia.ChampionSeries.Modules.RecordList.Database {
 			public long final {
 				get {
 					try {
-						return ((long)(this[this.HighValTable.finalColumn]));
+						return global::System.Convert.ToInt64(this[this.HighValTable.finalColumn]);
 					}
 					catch (global::System.InvalidCastException e) {
 						throw new global::System.Data.StrongTypingException("Der Wert für Spalte final in Tabelle CS_HIGHSCORE_V ist DBNull.", e);
