@@ -364,8 +364,8 @@ namespace de.allalia.ChampionSeries.Modules.RecordList.View
         private bool DoExit() {
             DialogResult result;
 
-            // Looks only at the single entries table.
-            if (highValEntriesDataSet.HighValEntries != null && highValEntriesDataSet.HighValEntries.Rows.Count > 1)
+            // Looks at the single entries table first, then at the team entries table.
+            if (highValEntriesDataSet.HighValEntries != null && highValEntriesDataSet.HighValEntries.Rows.Count > 0)
             {
                 foreach (DataRow r in highValEntriesDataSet.HighValEntries.Rows)
                 {
@@ -381,17 +381,37 @@ namespace de.allalia.ChampionSeries.Modules.RecordList.View
                     {
                         case DialogResult.Yes:
                             highValEntriesTableAdapter.Update(highValEntriesDataSet.HighValEntries);
+                            highValTeamEntriesTableAdapter.Update(highValTeamEntriesDataSet.HighValTeamEntries);
                             this.highValEntriesDataSet.HighValEntries.AcceptChanges();
+                            this.highValTeamEntriesDataSet.HighValTeamEntries.AcceptChanges();
                             return true;
                         case DialogResult.No:
-                            // Discards every pending change in the table, not just the row that
-                            // triggered the prompt.
+                            // Discards every pending change in both entry tables, not just the row
+                            // that triggered the prompt.
                             this.highValEntriesDataSet.HighValEntries.RejectChanges();
+                            this.highValTeamEntriesDataSet.HighValTeamEntries.RejectChanges();
                             return true;
                         case DialogResult.Cancel:
                         default:
                             return false;
                     }
+                }
+            }
+            if (highValTeamEntriesDataSet.HighValTeamEntries != null && highValTeamEntriesDataSet.HighValTeamEntries.GetChanges() != null)
+            {
+                result = MessageBox.Show(this, "Die Rekordliste wurde geändert, möchten Sie die Änderungen speichern?", "Rekordliste", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button3);
+                if (result == DialogResult.Yes)
+                {
+                    highValTeamEntriesTableAdapter.Update(highValTeamEntriesDataSet.HighValTeamEntries);
+                    this.highValTeamEntriesDataSet.HighValTeamEntries.AcceptChanges();
+                }
+                else if (result == DialogResult.No)
+                {
+                    this.highValTeamEntriesDataSet.HighValTeamEntries.RejectChanges();
+                }
+                else
+                {
+                    return false;
                 }
             }
             return true;
