@@ -53,6 +53,7 @@ namespace C1.Win.C1SplitContainer
 		{
 			this.isSet = false;
 			value = AmbientPropertyValue<T>.FindAmbientValue(this.control, propertyName, this.defaultValue);
+			AmbientPropertyValue<T>.ResetChildren(this.control, propertyName);
 		}
 
 		private void OnParentChanged(object sender, EventArgs e)
