@@ -64,9 +64,9 @@ namespace C1.Win.C1SplitContainer
 		public void Add(ImageList list)
 		{
 			// Each image is added separately, so ListChanged is raised once per image.
-			foreach (String key in list.Images.Keys)
+			for (int i = 0; i < list.Images.Count; i++)
 			{
-				Add(key, list.Images[key]);
+				Add(list.Images.Keys[i], list.Images[i]);
 			}
 		}
 
