@@ -717,10 +717,10 @@ namespace TableLayout.Framework
 
                 #region Update current physical size based on column contents
 
-                if (Columns.Count > 0)
+                if ((Columns.Count > 0) && (Rows.Count > 0))
                 {
                     // Width comes from the last row because every row is given the full row width
-                    // in UpdatePositions; Rows.GetLast is called even when only columns exist.
+                    // in UpdatePositions; with no rows the width stays empty.
                     Rectangle rcLine = Rows.GetLast().Bounds;
                     rcExtent.Width = rcLine.Right - rcExtent.X;
                 }
@@ -743,19 +743,19 @@ namespace TableLayout.Framework
 
                     if (cl.Visible)
                     {
-                        for (int j = 0; j < cl.Children.Count; ++j)
+                        for (int j = 0; (j < cl.Children.Count) && (j < Columns.Count); ++j)
                         {
                             GridItem cell = cl.Children[j];
-                            // Indexes Columns with the cell index, so a row must never hold more
-                            // cells than there are columns.
+                            // Indexes Columns with the cell index; cells beyond the last column
+                            // are skipped.
                             Column col = Columns[j];
                             if ((cell != null) && col.Visible)
                             {
                                 cell.SetLocation(new Point(col.Left, 0));
                                 Rectangle rcCell = new Rectangle(col.Left, 0, col.Width, cl.Height);
-                                // The value read with flag true is treated as the number of rows
+                                // The value read with flag false is treated as the number of rows
                                 // the cell covers.
-                                int rowSpan = cl.GetSpan(j, true);
+                                int rowSpan = cl.GetSpan(j, false);
                                 if (rowSpan > 1)
                                 {
                                     // A span is clipped to the last row and then moved back past
@@ -773,7 +773,7 @@ namespace TableLayout.Framework
                                     cl.HeightOverride = Math.Max(cl.HeightOverride, rcCell.Height);
                                 }
 
-                                int colSpan = cl.GetSpan(j, false);
+                                int colSpan = cl.GetSpan(j, true);
                                 if (colSpan > 1)
                                 {
                                     int lastColIndexThisSpan = Math.Min(j + colSpan - 1, Columns.Count - 1);
@@ -885,13 +885,13 @@ namespace TableLayout.Framework
         /// </summary>
         private void UpdateSpanVisibility()
         {
-            if (!HasSpans)
-                return;
-
             for (int i = 0; i < Rows.Count; ++i)
                 foreach (GridItem child in Rows[i].Children)
                     if (child != null)
                         child.SetSpanVisible(true);
+
+            if (!HasSpans)
+                return;
 
             for (int lineIndex = 0; lineIndex < Rows.Count; ++lineIndex)
             {
@@ -900,8 +900,8 @@ namespace TableLayout.Framework
                 {
                     for (int cellIndex = 0; cellIndex < Columns.Count; ++cellIndex)
                     {
-                        int verticalSpan = cl.GetSpan(cellIndex, true);
-                        int horizontalSpan = cl.GetSpan(cellIndex, false);
+                        int verticalSpan = cl.GetSpan(cellIndex, false);
+                        int horizontalSpan = cl.GetSpan(cellIndex, true);
                         if ((verticalSpan > 1) || (horizontalSpan > 1))
                         {
                             int lastLineThisSpan = Math.Min(lineIndex + verticalSpan - 1, Rows.Count - 1);
@@ -932,7 +932,7 @@ namespace TableLayout.Framework
 
         /// <summary>
         /// Clears fixed row widths, then sizes each auto-width column to its widest visible cell. A
-        /// cell's width is divided by the span read through RowSpan, sharing a spanning cell among
+        /// cell's width is divided by the span read through ColumnSpan, sharing a spanning cell among
         /// the columns. The columns are then equalized or shrunk to fit.
         /// </summary>
         private void SizeColumns(Graphics g)
@@ -958,7 +958,7 @@ namespace TableLayout.Framework
                                 cell.Layout(g);
 
                             // Example: a cell 120 wide with span 3 asks for 40 from this column.
-                            maxCellWidthThisColumn = Math.Max(maxCellWidthThisColumn, cell.Width / cellRef.RowSpan);
+                            maxCellWidthThisColumn = Math.Max(maxCellWidthThisColumn, cell.Width / cellRef.ColumnSpan);
                         }
                     }
                     column.SetLayoutWidth(maxCellWidthThisColumn);
@@ -1122,7 +1122,7 @@ namespace TableLayout.Framework
                                 // Determine the width available to the cell across the columns it spans.
                                 int spannedColumn;
                                 for (spannedColumn = cellIndex + 1;
-                                     spannedColumn < cellIndex + cellRef.RowSpan && spannedColumn < Columns.Count; ++spannedColumn)
+                                     spannedColumn < cellIndex + cellRef.ColumnSpan && spannedColumn < Columns.Count; ++spannedColumn)
                                 {
                                     if (Columns[spannedColumn].Visible)
                                     {
@@ -1139,8 +1139,8 @@ namespace TableLayout.Framework
                                 cell.SetFlag(ItemFlags.AutoSizeWidth, cellAutoSizeWidth);
                             }
                             // Cell height is shared by dividing by the span read through
-                            // ColumnSpan, as a row-spanning share.
-                            maxScaledCellHeight = Math.Max(maxScaledCellHeight, cell.Height / cellRef.ColumnSpan);
+                            // RowSpan, as a row-spanning share.
+                            maxScaledCellHeight = Math.Max(maxScaledCellHeight, cell.Height / cellRef.RowSpan);
                         }
                     }
                     cl.SetLayoutHeight(maxScaledCellHeight);
