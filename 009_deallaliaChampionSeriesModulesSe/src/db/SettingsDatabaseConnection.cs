@@ -206,10 +206,10 @@ namespace de.allalia.ChampionSeries.Modules.Settings.db {
         /// <returns></returns>
         public int GetInt(string param, int defaultValue = -1) {
             string query = "SELECT val FROM CS_SETTINGS WHERE param='" + Escape(param) + "'";
-            // -1 is the "not found" marker, so a stored -1 is indistinguishable from a missing row
-            // and gets re-inserted.
+            // -1 is the "not found" marker, so on -1 the stored text is checked: only a stored "-1"
+            // is returned as it is; otherwise a default is inserted.
             int result = connection.GetInt(query, -1);
-            if (result == -1) {
+            if (result == -1 && connection.GetString(query, null) != "-1") {
                 // A default of -1 is stored as 0; for example GetInt("x") on a missing row stores
                 // and returns 0.
                 int valToSet = defaultValue == -1 ? 0 : defaultValue;
