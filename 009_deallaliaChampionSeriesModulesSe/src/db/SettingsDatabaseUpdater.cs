@@ -53,23 +53,24 @@ namespace de.allalia.ChampionSeries.Modules.Settings.db {
              * (2001 - first version of de connection with db version).
              */
             switch (dbVersion) {
-                // Only one step runs from 0 or 2000; reaching 2002 and 2003 needs another start.
+                // From 0 or 2000 the later steps follow as long as each step succeeds.
                 case 0:
                 case 2000:
                     if (UpdateToDBVersion2001()) {
                         settingsAdapter.SetInt(DB_VERSION_PARAM, 2001);
+                        goto case 2001;
                     }
-                    // Break stops here, so version 2001 is only upgraded further on the next
-                    // SetUp.
+                    // Break stops here only if the 2001 step failed.
                     break;
 
                 case 2001:
                     if (UpdateToDBVersion2002()) {
                         settingsAdapter.SetInt(DB_VERSION_PARAM, 2002);
+                        goto case 2002;
                     } 
-                    // Continues to the 2003 step even if 2002 failed, leaving the stored version
-                    // at 2001 in that case.
-                    goto case 2002;
+                    // Continues to the 2003 step only if 2002 succeeded, otherwise the stored
+                    // version stays at 2001.
+                    break;
 
                 case 2002:
                     if (UpdateToDBVersion2003()) {
