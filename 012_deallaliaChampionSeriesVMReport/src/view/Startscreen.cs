@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Data.OleDb;
+using System.Runtime.InteropServices;
 
 using de.allalia.ChampionSeries.VMReport.db;
 using de.allalia.Framework.Licence;
@@ -341,9 +342,20 @@ namespace de.allalia.ChampionSeries.VMReport.view
 			try {
 				// The form icon is reduced to 16x16. Any error is ignored so resizing goes on
 				// without it.
-				Icon = System.Drawing.Icon.FromHandle((Icon.ToBitmap().GetThumbnailImage(16,16, null, IntPtr.Zero) as System.Drawing.Bitmap).GetHicon());
+				using (Bitmap full = Icon.ToBitmap())
+				using (Bitmap small = full.GetThumbnailImage(16,16, null, IntPtr.Zero) as System.Drawing.Bitmap) {
+					IntPtr hIcon = small.GetHicon();
+					System.Drawing.Icon oldIcon = Icon;
+					using (System.Drawing.Icon tmp = System.Drawing.Icon.FromHandle(hIcon))
+						Icon = (System.Drawing.Icon)tmp.Clone();
+					DestroyIcon(hIcon);
+					oldIcon.Dispose();
+				}
 			} catch (Exception) {}
 		}
+		
+		[DllImport("user32.dll")]
+		private static extern bool DestroyIcon(IntPtr hIcon);
 		
 		protected override void OnResize(EventArgs e)
 		{
