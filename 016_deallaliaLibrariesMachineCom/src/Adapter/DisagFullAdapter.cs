@@ -259,6 +259,8 @@ namespace de.allalia.Libraries.MachineCom.Adapter
                     }
                     else
                     {
+                        try
+                        {
                         shot = new XShot();
                         shot.MachineCode = machineConfig.MachineTypeValue;
                         // Fields in order: shot number; ring value in tenths; Teiler; X; Y; then a
@@ -358,11 +360,15 @@ namespace de.allalia.Libraries.MachineCom.Adapter
                         shot.Value = decimal.Parse(sShotValue) / 10;
                         shot.Point = new Point(iX, iY);
                         shot.Teiler = dShotTeiler;
-                        // Clearing the buffer and the indexes is required: the next line's number
-                        // is read from offset iIndexTmp.
-                        str = "";
-                        iIndexTmp = 0;
-                        iIndexTmp2 = 0;
+                        }
+                        finally
+                        {
+                            // Clearing the buffer and the indexes is required: the next line's number
+                            // is read from offset iIndexTmp.
+                            str = "";
+                            iIndexTmp = 0;
+                            iIndexTmp2 = 0;
+                        }
                     }
                 }
             }
