@@ -169,9 +169,15 @@ namespace de.allalia.Libraries.MachineCom.Adapter
             {
                 try
                 {
-                    // Busy-waits without a timeout until at least 56 bytes are buffered.
+                    // Waits, up to the read timeout, until at least 56 bytes are buffered.
+                    DateTime waitUntil = DateTime.Now.AddMilliseconds(Math.Max(serialport.ReadTimeout, 0));
                     while (serialport.BytesToRead < 56)
                     {
+                        if (serialport.ReadTimeout != SerialPort.InfiniteTimeout && DateTime.Now > waitUntil)
+                        {
+                            throw new TimeoutException();
+                        }
+                        System.Threading.Thread.Sleep(10);
                     }
                     byte[] buffer = new byte[9];
                     serialport.Read(buffer, 0, 9); //Datum
@@ -208,8 +214,8 @@ namespace de.allalia.Libraries.MachineCom.Adapter
                         buffer = new byte[4];
                         serialport.Read(buffer, 0, 4); //Shot value
                         // Three digits with an implied decimal after the second, e.g. 104 becomes
-                        // 10,4; the comma makes parsing depend on the current culture.
-                        shot.Value = decimal.Parse(((char)buffer[0]) + "" + ((char)buffer[1]) + ("," + ((char)buffer[2])));
+                        // 10,4; the comma is parsed as the decimal separator.
+                        shot.Value = decimal.Parse(((char)buffer[0]) + "" + ((char)buffer[1]) + ("," + ((char)buffer[2])), new System.Globalization.NumberFormatInfo { NumberDecimalSeparator = "," });
 
                         // Inner tens are set from the ring value only; KK100 and unlisted cards
                         // never set it.
@@ -244,7 +250,7 @@ namespace de.allalia.Libraries.MachineCom.Adapter
                         buffer = new byte[6];
                         serialport.Read(buffer, 0, 6);
                         // Five digits with one decimal, e.g. 01234 becomes 123,4.
-                        shot.Teiler = decimal.Parse(((char)buffer[0]) + "" + ((char)buffer[1]) + "" + ((char)buffer[2]) + "" + ((char)buffer[3]) + "," + ((char)buffer[4]));
+                        shot.Teiler = decimal.Parse(((char)buffer[0]) + "" + ((char)buffer[1]) + "" + ((char)buffer[2]) + "" + ((char)buffer[3]) + "," + ((char)buffer[4]), new System.Globalization.NumberFormatInfo { NumberDecimalSeparator = "," });
 
                         //X-deviation with 10th of mu accuracy
                         buffer = new byte[7];
