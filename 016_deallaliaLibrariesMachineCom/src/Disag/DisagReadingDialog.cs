@@ -156,8 +156,8 @@ namespace de.allalia.Libraries.MachineCom.Disag
 		/// <summary>
 		/// Collects characters into str until a CR arrives. A record counts only if it has more
 		/// than one non-space character and contains a '.'. The integer part before the first '.'
-		/// becomes the shot value, so " 9.7\r" gives 9. A record with no '.' is never cleared from
-		/// str, so it runs into the next record.
+		/// becomes the shot value, so " 9.7\r" gives 9. A record with no '.', or whose integer part
+		/// cannot be read, is dropped from str.
 		/// </summary>
 		private void SerialPortDisag_DataReceived(object sender, SerialDataReceivedEventArgs e)
 		{
@@ -171,8 +171,14 @@ namespace de.allalia.Libraries.MachineCom.Disag
 					if(str.Contains(".")==true)
 					{
 						str=str.Substring(0,str.IndexOf("."));
+						int value;
+						if(!int.TryParse(new String(Array.FindAll(str.ToCharArray(), delegate(char ch) { return !Char.IsControl(ch); })), out value))
+						{
+							str="";
+							continue;
+						}
 						XShot shot=new XShot();
-						shot.Value=int.Parse(str);
+						shot.Value=value;
 						shots.Add(shot);
 						if(shots.Count==shotCount)
 						{
@@ -184,6 +190,10 @@ namespace de.allalia.Libraries.MachineCom.Disag
 							lState.Text="Warte auf "+(shots.Count+1)+". Schuß...";
 							str="";
 						}
+					}
+					else
+					{
+						str="";
 					}
 				}
 			}
