@@ -77,8 +77,7 @@ namespace de.allalia.Libraries.MachineCom.Printing
         {
             #region Zeilen und Spalten
 
-            // Gives the grid size and the page count for up to 24 series. With any other count the
-            // earlier values stay, and with 0 on a new object the division by ColumnCount fails.
+            // Gives the grid size and the page count. Above 4 series, four series fit on each page.
             switch (this.SeriesCount)
             {
                 case 1:
@@ -140,6 +139,11 @@ namespace de.allalia.Libraries.MachineCom.Printing
                     this.RowCount = 2;
                     this.ColumnCount = 2;
                     this.PageCount = 6;
+                    break;
+                default:
+                    this.RowCount = 2;
+                    this.ColumnCount = 2;
+                    this.PageCount = (this.SeriesCount + 3) / 4;
                     break;
             }
             #endregion
