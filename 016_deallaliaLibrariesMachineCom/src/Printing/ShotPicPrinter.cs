@@ -113,9 +113,8 @@ namespace de.allalia.Libraries.MachineCom.Printing
                 CreateShotPicImages();
             }
             this.PrintPage(gfx);
-            // PageCount is set by CalculateSettings. If SeriesCount was not between 1 and 24,
-            // PageCount keeps its earlier value (0 on a new object), so the run ends after one
-            // page.
+            // PageCount is set by CalculateSettings, four series to a page, so the run ends after
+            // the page with the last series.
             this.iActualPage++;
             // es muss zum Beenden des Druckvorgangs explizit angegeben werden, dass keine Seiten mehr kommen
             if (this.iActualPage <= this.printProperties.PageCount)
@@ -536,6 +535,8 @@ namespace de.allalia.Libraries.MachineCom.Printing
                 PdfPage pdfPage = pdfDoc.AddPage();
                 pdfPage.Size = PdfSharp.PageSize.A4;
                 XGraphics gfx = XGraphics.FromPdfPage(pdfPage);
+                this.iActualPage = 1;
+                this.iCurrentSeries = 1;
                 // This path does not run BeginPrint, so the flag is checked here directly.
                 if (!this.bDimensionsCalculated)
                 {
