@@ -4,13 +4,14 @@ using System.Collections;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Threading;
+using System.Globalization;
 using de.allalia.Libraries.MachineCom.data;
 
 namespace de.allalia.Libraries.MachineCom.Rika
 {
 	/// <summary>
 	/// Waits on a background thread for a shot series and collects Shot_old entries. ReadShots
-	/// returns them, or null if the user cancels.
+	/// returns them, or null if the user cancels or a frame cannot be read.
 	/// </summary>
 	public class ReadingDialog : System.Windows.Forms.Form
 	{
@@ -26,6 +27,7 @@ namespace de.allalia.Libraries.MachineCom.Rika
 		private System.Threading.Thread reading;
 		private readonly IMComControl icontrol;
 		private static bool thread_running = false;
+		private bool cancelled = false;
 
 		public ReadingDialog(IMComControl icontrol) : this()
 		{
@@ -54,7 +56,7 @@ namespace de.allalia.Libraries.MachineCom.Rika
 			reading.Start();
 			ShowDialog();
 
-			return this.shots;
+			return this.cancelled ? null : this.shots;
 		}
 
 		private void BeginReading()
@@ -68,7 +70,7 @@ namespace de.allalia.Libraries.MachineCom.Rika
 			// -> "1" -> 1.
 			if(short.Parse(cp.Read(1)[0].ToString()) == 1)
 			{
-				this.Read();
+				this.TryRead();
 				return;
 			}
 			TimerCallback tc = new TimerCallback(Timer_Tick);
@@ -88,12 +90,26 @@ namespace de.allalia.Libraries.MachineCom.Rika
 			if(short.Parse(cp.Read(1)[0].ToString()) == 1)
 			{
 				this.t.Dispose();
-				this.Read();
+				this.TryRead();
 				return;
 			}
 			else
 			{
 				ReadingDialog.thread_running = false;
+			}
+		}
+
+		private void TryRead()
+		{
+			try
+			{
+				this.Read();
+			}
+			catch (Exception e) when (e is FormatException || e is TimeoutException)
+			{
+				this.cancelled = true;
+				ReadingDialog.thread_running = false;
+				this.Close();
 			}
 		}
 
@@ -115,17 +131,17 @@ namespace de.allalia.Libraries.MachineCom.Rika
 			for( int i = 0 ; i < schusszahl ; i++ )
 			{
 				ab = cp.Read(4);
-				// Three digits with the point after two, e.g. "104" -> "10,4". double.Parse uses
-				// the current culture, which must treat ',' as the decimal separator.
-				double ring = double.Parse(((char)ab[0]).ToString()+((char)ab[1]).ToString()+","+((char)ab[2]).ToString());
+				// Three digits with the point after two, e.g. "104" -> "10.4". double.Parse uses
+				// the invariant culture, which treats '.' as the decimal separator.
+				double ring = double.Parse(((char)ab[0]).ToString()+((char)ab[1]).ToString()+"."+((char)ab[2]).ToString(), CultureInfo.InvariantCulture);
 				cp.Read(6);
 				ab = cp.Read(7);
 				// Six digits with one decimal place, rounded; the seventh byte is ignored. E.g.
 				// "001234" -> 123.4 -> 123.
-				int x = (int) Math.Round(double.Parse(((char)ab[0]).ToString()+((char)ab[1]).ToString()+((char)ab[2]).ToString()+((char)ab[3]).ToString()+((char)ab[4]).ToString()+","+((char)ab[5]).ToString()));
+				int x = (int) Math.Round(double.Parse(((char)ab[0]).ToString()+((char)ab[1]).ToString()+((char)ab[2]).ToString()+((char)ab[3]).ToString()+((char)ab[4]).ToString()+"."+((char)ab[5]).ToString(), CultureInfo.InvariantCulture));
 
 				ab = cp.Read(7);
-				int y = (int) Math.Round( double.Parse(((char)ab[0]).ToString()+((char)ab[1]).ToString()+((char)ab[2]).ToString()+((char)ab[3]).ToString()+((char)ab[4]).ToString()+","+((char)ab[5]).ToString()) );
+				int y = (int) Math.Round( double.Parse(((char)ab[0]).ToString()+((char)ab[1]).ToString()+((char)ab[2]).ToString()+((char)ab[3]).ToString()+((char)ab[4]).ToString()+"."+((char)ab[5]).ToString(), CultureInfo.InvariantCulture) );
 
 				this.shots.Add( new Shot_old(ring,new Point(x,y)) );
 			}
@@ -237,8 +253,8 @@ namespace de.allalia.Libraries.MachineCom.Rika
 		{
 			this.t?.Dispose();
 			this.reading.Abort();
-			// A null list tells the ReadShots caller that reading was cancelled.
-			this.shots = null;
+			// ReadShots then returns null, which tells its caller that reading was cancelled.
+			this.cancelled = true;
 			this.Close();
 		}
 
