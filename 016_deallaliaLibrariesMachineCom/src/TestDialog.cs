@@ -194,7 +194,7 @@ namespace de.allalia.Libraries.MachineCom
 			this.pBTime.Value = 30;
 			this.t_progress.Stop();
 			this.t.Stop();
-			this.cp.Close();
+			this.cp?.Close();
 			_ret_val = ABORTED;
 			this.Close();
 		}
