@@ -77,9 +77,9 @@ namespace de.allalia.Libraries.MachineCom.data
 					shotPicList.Clear();
 					foreach(ShotPic mi in mappingList)
 					{
-						// A property value that is null throws at ToString, for example a null
-						// WKP.
-						if(pd.GetValue(mi).ToString().ToLower().StartsWith(de.Value.ToString().ToLower()))
+						// A property value that is null is treated as an empty string, for example
+						// a null WKP.
+						if(Convert.ToString(pd.GetValue(mi)).ToLower().StartsWith(de.Value.ToString().ToLower()))
 						{
 							shotPicList.Add(mi);
 						}
@@ -97,13 +97,14 @@ namespace de.allalia.Libraries.MachineCom.data
 		}
 
 		/// <summary>
-		/// New rows get SID -1. They are added to the view only, so the next Filter call drops
-		/// them.
+		/// New rows get SID -1. They are added to the view and to the unfiltered copy, so the
+		/// next Filter call keeps them.
 		/// </summary>
 		public object AddNew()
 		{
 			ShotPic mi = new ShotPic(-1);
 			shotPicList.Add(mi);
+			shotPicListUnfiltered.Add(mi);
 			return mi;
 		}
 
@@ -299,21 +300,23 @@ namespace de.allalia.Libraries.MachineCom.data
 		}
 
 		/// <summary>
-		/// Compares by the sort property's value. If x's value is null or not IComparable, the pair
-		/// counts as equal. For descending order the result is negated.
+		/// Compares by the sort property's value. Null values sort before non-null values; values
+		/// that are not IComparable count as equal. For descending order the result is negated.
 		/// </summary>
 		public int Compare(ShotPic x, ShotPic y)
 		{
 			var c1 = _pd.GetValue(x) as IComparable;
+            object obj = _pd.GetValue(y);
+			int rslt;
 			if (c1 != null)
-			{
-                object obj = _pd.GetValue(y);
-				int rslt = c1.CompareTo(obj);
-				if (_dir != ListSortDirection.Ascending)
-					return -rslt;
-				return rslt;
-			}
-			return 0;
+				rslt = obj == null ? 1 : c1.CompareTo(obj);
+			else if (_pd.GetValue(x) == null && obj is IComparable)
+				rslt = -1;
+			else
+				return 0;
+			if (_dir != ListSortDirection.Ascending)
+				return -rslt;
+			return rslt;
 		}
 	}
 	#endregion
