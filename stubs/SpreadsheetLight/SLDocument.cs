@@ -116,6 +116,10 @@ namespace SpreadsheetLight
         /// <summary>A new style with the workbook's default font.</summary>
         public SLStyle CreateStyle() => new SLStyle();
 
+        /// <summary>A copy of the cell's style, or the default style for a cell without one.</summary>
+        public SLStyle GetCellStyle(int rowIndex, int columnIndex) =>
+            current.Cells.TryGetValue((rowIndex, columnIndex), out SLCell cell) && cell.Style != null ? cell.Style.Clone() : new SLStyle();
+
         public bool SetCellStyle(int rowIndex, int columnIndex, SLStyle style) => SetCellStyle(rowIndex, columnIndex, rowIndex, columnIndex, style);
 
         /// <summary>Gives every cell of the range a copy of the style.</summary>

@@ -106,9 +106,9 @@ namespace de.allalia.Libraries.OfficeExport.Excel
             get => document.GetCellValueAsDouble(startRow, startColumn);
             set
             {
-                // "F" with en-US gives a dot and two decimals whatever the thread culture, so
-                // 1234.5678 becomes "1234.57".
-                string doubleString = value.ToString("F", System.Globalization.CultureInfo.GetCultureInfo("en-US"));
+                // "R" with en-US gives a dot and full round-trip precision whatever the thread
+                // culture, so 1234.5678 stays "1234.5678".
+                string doubleString = value.ToString("R", System.Globalization.CultureInfo.GetCultureInfo("en-US"));
                 document.SetCellValueNumeric(startRow, startColumn, doubleString);
             }
         }
@@ -118,10 +118,9 @@ namespace de.allalia.Libraries.OfficeExport.Excel
         /// </summary>
         public DateTime Date
         {
-            get => DateTime.FromOADate(document.GetCellValueAsInt32(startRow, startColumn));
+            get => DateTime.FromOADate(document.GetCellValueAsDouble(startRow, startColumn));
             // The date is stored as an OLE Automation serial through Double, so the time of day
-            // keeps two decimals of a day, which is steps of about 14 minutes. Noon on serial
-            // 45000 is written as "45000.50".
+            // is kept as the fraction of a day. Noon on serial 45000 is written as "45000.5".
             set => Double = value.ToOADate();
         }
 
@@ -174,24 +173,30 @@ namespace de.allalia.Libraries.OfficeExport.Excel
         {
             var translatedAlignment = EnumTranslation.TranslateBorderStyle(borderStyle);
 
-            // Each edge is a separate Range with its own fresh style, so only cells on that edge
-            // get the border and this Range's Style stays as it is. Corner cells belong to two
-            // edges, and for a single cell all four ranges cover the same cell.
-            var left = new Range(this.document, this.startRow, this.startColumn, this.endRow, this.startColumn);
-            left.Style.SetLeftBorder(translatedAlignment, color);
-            left.Save();
+            // Each edge is applied cell by cell on top of the style the cell already has, so only
+            // cells on that edge get the border and this Range's Style stays as it is. Corner
+            // cells keep both of their edges, and a single cell keeps all four.
+            for (int row = this.startRow; row <= this.endRow; row++)
+            {
+                var leftStyle = this.document.GetCellStyle(row, this.startColumn);
+                leftStyle.SetLeftBorder(translatedAlignment, color);
+                this.document.SetCellStyle(row, this.startColumn, leftStyle);
 
-            var right = new Range(this.document, this.startRow, this.endColumn, this.endRow, this.endColumn);
-            right.Style.SetRightBorder(translatedAlignment, color);
-            right.Save();
+                var rightStyle = this.document.GetCellStyle(row, this.endColumn);
+                rightStyle.SetRightBorder(translatedAlignment, color);
+                this.document.SetCellStyle(row, this.endColumn, rightStyle);
+            }
 
-            var top = new Range(this.document, this.startRow, this.startColumn, this.startRow, this.endColumn);
-            top.Style.SetTopBorder(translatedAlignment, color);
-            top.Save();
+            for (int column = this.startColumn; column <= this.endColumn; column++)
+            {
+                var topStyle = this.document.GetCellStyle(this.startRow, column);
+                topStyle.SetTopBorder(translatedAlignment, color);
+                this.document.SetCellStyle(this.startRow, column, topStyle);
 
-            var bottom = new Range(this.document, this.endRow, this.startColumn, this.endRow, this.endColumn);
-            bottom.Style.SetBottomBorder(translatedAlignment, color);
-            bottom.Save();
+                var bottomStyle = this.document.GetCellStyle(this.endRow, column);
+                bottomStyle.SetBottomBorder(translatedAlignment, color);
+                this.document.SetCellStyle(this.endRow, column, bottomStyle);
+            }
         }
 
         /// <summary>
