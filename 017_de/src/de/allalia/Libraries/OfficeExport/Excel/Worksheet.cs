@@ -12,8 +12,8 @@ namespace de.allalia.Libraries.OfficeExport.Excel
     public class Worksheet
     {
         /// <summary>
-        /// This document is shared with the Workbook. Ranges and cells from this class act on
-        /// whichever sheet is selected at call time, and GetWorksheet selects this one.
+        /// This document is shared with the Workbook. Each method that works on the sheet selects
+        /// it first; a Range or Cell acts on whichever sheet is selected when it is used.
         /// </summary>
         private readonly SLDocument document;
         private readonly string sheetName;
@@ -41,7 +41,8 @@ namespace de.allalia.Libraries.OfficeExport.Excel
         /// </summary>
         public Range GetRange(int startRow, int startColumn, int endRow, int endColumn)
         {
-            // This doesn't select the sheet, so the range acts on the currently selected one.
+            // Selects this sheet first, so the range acts on this one.
+            Select();
             return new Range(document, startRow, startColumn, endRow, endColumn);
         }
 
@@ -50,6 +51,7 @@ namespace de.allalia.Libraries.OfficeExport.Excel
         /// </summary>
         public Cell GetCell(int row, int column)
         {
+            Select();
             return new Cell(document, row, column);
         }
 
@@ -96,6 +98,7 @@ namespace de.allalia.Libraries.OfficeExport.Excel
             // Convert.ToInt32 throws FormatException when no digits were found.
             int row = Convert.ToInt32(numbers);
 
+            Select();
             return new Cell(document, row, column);
         }
 
@@ -113,6 +116,7 @@ namespace de.allalia.Libraries.OfficeExport.Excel
         /// </summary>
         public void AutoFit(int rowCount, int colCount)
         {
+            Select();
             // Zero or a negative count skips that axis, so AutoFit(0, 10) fits only columns 1 to
             // 10.
             if (rowCount > 0)
@@ -130,6 +134,7 @@ namespace de.allalia.Libraries.OfficeExport.Excel
         /// </summary>
         public void InsertRow(int rowNum)
         {
+            Select();
             document.InsertRow(rowNum, 1);
         }
 
@@ -138,6 +143,7 @@ namespace de.allalia.Libraries.OfficeExport.Excel
         /// </summary>
         public void DeleteRow(int rowNum)
         {
+            Select();
             document.DeleteRow(rowNum, 1);
         }
 
@@ -146,6 +152,7 @@ namespace de.allalia.Libraries.OfficeExport.Excel
         /// </summary>
         public void HideRow(int rowNum)
         {
+            Select();
             document.HideRow(rowNum);
         }
 
@@ -154,6 +161,7 @@ namespace de.allalia.Libraries.OfficeExport.Excel
         /// </summary>
         public void InsertPageBreak(int row, int column)
         {
+            Select();
             document.InsertPageBreak(row, column);
         }
 
@@ -162,6 +170,7 @@ namespace de.allalia.Libraries.OfficeExport.Excel
         /// </summary>
         public void SetRowHeight(int row, int height)
         {
+            Select();
             document.SetRowHeight(row, height);
         }
 
@@ -170,6 +179,7 @@ namespace de.allalia.Libraries.OfficeExport.Excel
         /// </summary>
         public void SetColumnWidth(int column, int width)
         {
+            Select();
             document.SetColumnWidth(column, width);
         }
     }
