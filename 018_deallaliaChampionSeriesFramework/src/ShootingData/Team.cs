@@ -845,7 +845,10 @@ namespace de.allalia.ChampionSeries.Framework.Objects.ShootingData {
                     } else {//nein, Kleinkaliber
                         ArrayList ShotList1 = x.Series, ShotList2 = y.Series;
                         // The series are compared from the last one back to the first, so the
-                        // later series decides a tie; x's series count sets how many are compared.
+                        // later series decides a tie; the longer list sets how many are compared,
+                        // and a missing series counts as 0.
+                        while (ShotList1.Count < ShotList2.Count) ShotList1.Add(0m);
+                        while (ShotList2.Count < ShotList1.Count) ShotList2.Add(0m);
                         for (int j = ShotList1.Count - 1; j >= 0; j--) {
                             // Series entries are boxed decimals from Series, so each must be
                             // unboxed as decimal before comparing.
