@@ -1,4 +1,5 @@
 using System;
+using System.Security;
 using de.allalia.ChampionSeries.Framework.Objects;
 using de.allalia.ChampionSeries.Framework.Objects.accounting;
 using de.allalia.Framework.Licence;
@@ -98,13 +99,13 @@ namespace de.allalia.ChampionSeries.Framework.Objects.StaticData
             string strXML = "";
             strXML += "<club>" + Environment.NewLine;
             strXML += "<club_id>" + this.VID.ToString().PadLeft(6, '0') + "</club_id>" + Environment.NewLine;
-            strXML += "<name>" + this.Label + "</name>" + Environment.NewLine;
+            strXML += "<name>" + SecurityElement.Escape(this.Label) + "</name>" + Environment.NewLine;
             strXML += "<contactlist>" + Environment.NewLine;
             strXML += "<default_contact>" + Environment.NewLine;
-            strXML += "<name>" + this.Adress.Firstname + " " + this.Adress.Name + "</name>" + Environment.NewLine;
-            strXML += "<street>" + this.Adress.Street + "</street>" + Environment.NewLine;
-            strXML += "<postal_code>" + this.Adress.ZipCode + "</postal_code>" + Environment.NewLine;
-            strXML += "<city>" + this.Adress.City + "</city>" + Environment.NewLine;
+            strXML += "<name>" + SecurityElement.Escape(this.Adress.Firstname + " " + this.Adress.Name) + "</name>" + Environment.NewLine;
+            strXML += "<street>" + SecurityElement.Escape(this.Adress.Street) + "</street>" + Environment.NewLine;
+            strXML += "<postal_code>" + SecurityElement.Escape(this.Adress.ZipCode) + "</postal_code>" + Environment.NewLine;
+            strXML += "<city>" + SecurityElement.Escape(this.Adress.City) + "</city>" + Environment.NewLine;
             strXML += "</default_contact>" + Environment.NewLine;
             strXML += "</contactlist>" + Environment.NewLine;
             strXML += "</club>" + Environment.NewLine;
