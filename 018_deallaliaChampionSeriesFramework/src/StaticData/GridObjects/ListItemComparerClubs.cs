@@ -16,14 +16,18 @@ namespace de.allalia.ChampionSeries.Framework.Objects.StaticData.GridObjects
         }
 
         /// <summary>
-        /// Only x's value decides comparability: if it is null or not IComparable, the pair counts
-        /// as equal.
+        /// A null value sorts before any non-null value; if x's value is non-null but not
+        /// IComparable, the pair counts as equal.
         /// </summary>
         public int Compare(Club x, Club y)
         {
-            if ((_pd.GetValue(x) is IComparable value))
+            object xValue = _pd.GetValue(x);
+            object yValue = _pd.GetValue(y);
+            if (xValue == null && yValue != null)
+                return _dir == ListSortDirection.Descending ? 1 : -1;
+            if ((xValue is IComparable value))
             {
-                int result = value.CompareTo(_pd.GetValue(y));
+                int result = value.CompareTo(yValue);
 
                 // Negating flips the order for descending sorts, so one comparer serves both
                 // directions.
