@@ -4,6 +4,7 @@ using de.allalia.ChampionSeries.Framework.Objects;
 using de.allalia.ChampionSeries.Framework.Objects.Rules;
 using de.allalia.ChampionSeries.Modules.Configurator.data;
 using System.Linq;
+using System.Security;
 
 namespace de.allalia.ChampionSeries.Framework.Objects.StaticData
 {
@@ -181,8 +182,8 @@ namespace de.allalia.ChampionSeries.Framework.Objects.StaticData
             string sVID;
 
             strXML += "<person>" + Environment.NewLine;
-            strXML += "<name>" + this.Lastname + "</name>" + Environment.NewLine;
-            strXML += "<firstname>" + this.Firstname + "</firstname>" + Environment.NewLine;
+            strXML += "<name>" + SecurityElement.Escape(this.Lastname) + "</name>" + Environment.NewLine;
+            strXML += "<firstname>" + SecurityElement.Escape(this.Firstname) + "</firstname>" + Environment.NewLine;
             strXML += "<dateofbirth>" + this.Birthdate.ToString("yyyy-MM-dd") + "</dateofbirth>" + Environment.NewLine;
             // Any Sex other than MALE is written as "w", and that includes BOTH.
             strXML += "<sex>" + (this.Sex == ObjectConstants.DB.Sex.MALE ? "m" : "w" ) + "</sex>" + Environment.NewLine;
@@ -194,23 +195,23 @@ namespace de.allalia.ChampionSeries.Framework.Objects.StaticData
             // element at all, not an empty one.
             if (IsValidClassCode(this.ClassCodeDeclaredArchery))
             {
-                strXML += "<class_declared_archery>" + this.ClassCodeDeclaredArchery + "</class_declared_archery>" + Environment.NewLine;
+                strXML += "<class_declared_archery>" + SecurityElement.Escape(this.ClassCodeDeclaredArchery) + "</class_declared_archery>" + Environment.NewLine;
             }
             if (IsValidClassCode(this.ClassCodeDeclaredBenchrest))
             {
-                strXML += "<class_declared_benchrest>" + this.ClassCodeDeclaredBenchrest + "</class_declared_benchrest>" + Environment.NewLine;
+                strXML += "<class_declared_benchrest>" + SecurityElement.Escape(this.ClassCodeDeclaredBenchrest) + "</class_declared_benchrest>" + Environment.NewLine;
             }
             if (IsValidClassCode(this.ClassCodeDeclaredStandard))
             {
-                strXML += "<class_declared_standard>" + this.ClassCodeDeclaredStandard + "</class_declared_standard>" + Environment.NewLine;
+                strXML += "<class_declared_standard>" + SecurityElement.Escape(this.ClassCodeDeclaredStandard) + "</class_declared_standard>" + Environment.NewLine;
             }
             if (IsValidClassCode(this.ClassCodeDisabledGun))
             {
-                strXML += "<class_disabled_gun>" + this.ClassCodeDisabledGun + "</class_disabled_gun>" + Environment.NewLine;
+                strXML += "<class_disabled_gun>" + SecurityElement.Escape(this.ClassCodeDisabledGun) + "</class_disabled_gun>" + Environment.NewLine;
             }
             if(IsValidClassCode(this.ClassCodeDisabledPistol))
             {
-                strXML += "<class_disabled_pistol>" + this.ClassCodeDisabledPistol + "</class_disabled_pistol>" + Environment.NewLine;
+                strXML += "<class_disabled_pistol>" + SecurityElement.Escape(this.ClassCodeDisabledPistol) + "</class_disabled_pistol>" + Environment.NewLine;
             }
             strXML += "</classlist>" + Environment.NewLine;
 
@@ -241,7 +242,7 @@ namespace de.allalia.ChampionSeries.Framework.Objects.StaticData
                     strXML += "<permitted_disciplines>" + Environment.NewLine;
                     foreach (string discipline in membership.Permitted_Disciplines)
                     {
-                        strXML += "<discipline>" + discipline + "</discipline>" + Environment.NewLine;
+                        strXML += "<discipline>" + SecurityElement.Escape(discipline) + "</discipline>" + Environment.NewLine;
                     }
                     strXML += "</permitted_disciplines>" + Environment.NewLine;
                     strXML += "</additional_membership>" + Environment.NewLine;
