@@ -557,6 +557,7 @@ namespace de.allalia.Libraries.StaDaX
                             catch (Exception)
                             {
                                 this.LogEntryList.Add(new LogEntry(LogEntry.LogTypes.MemberError, person.Fullname + "; --> Keine gültige Vereinsnummer für weitere Mitgliedschaft: " + membershipNode.Current.Value + " (Error M1075)", membershipNode.Current.OuterXml));
+                                membershipNode.Current.MoveToParent();
                                 // A non-numeric club id skips only this additional membership, not
                                 // the person.
                                 continue;
@@ -573,6 +574,8 @@ namespace de.allalia.Libraries.StaDaX
                                     if (membership.Permitted_Disciplines.Count == 0)
                                     {
                                         this.LogEntryList.Add(new LogEntry(LogEntry.LogTypes.MemberError, person.Fullname + "; (Mitgliedsnr. " + person.PID.ToString() + ") --> Keine zugeordneten Disziplinen für die weitere Mitgliedschaft Vereinsnummer: " + membership.VID.ToString() + "  (Error M1077)", membershipNode.Current.OuterXml));
+                                        while (membershipNode.Current.Name.CompareTo("additional_membership") != 0)
+                                            membershipNode.Current.MoveToParent();
                                         // This continue drops only this additional membership. The
                                         // person is still added with the home membership and any
                                         // other valid additional memberships.
@@ -582,12 +585,15 @@ namespace de.allalia.Libraries.StaDaX
                                 catch (Exception)
                                 {
                                     this.LogEntryList.Add(new LogEntry(LogEntry.LogTypes.MemberError, person.Fullname + "; (Mitgliedsnr. " + person.PID.ToString() + ") --> Ungültige Disziplinen für weitere Mitgliedschaft Vereinsnummer: " + membership.VID.ToString() + " (Error M1078)", membershipNode.Current.OuterXml));
+                                    while (membershipNode.Current.Name.CompareTo("additional_membership") != 0)
+                                        membershipNode.Current.MoveToParent();
                                     continue;
                                 }
                             }
                             else
                             {
                                 this.LogEntryList.Add(new LogEntry(LogEntry.LogTypes.MemberError, person.Fullname + "; (Mitgliedsnr. " + person.PID.ToString() + ") -> Keine zugeordneten Disziplinen für die weitere Mitgliedschaft Vereinsnummer: " + membership.VID.ToString() + " (Error M1079)", membershipNode.Current.OuterXml));
+                                membershipNode.Current.MoveToParent();
                                 continue;
                             }
 
