@@ -195,6 +195,7 @@ namespace de.allalia.Libraries.StaDaX.reader
 			{
 				LogEntryList.Add(new LogEntry(LogEntry.LogTypes.GeneralError, "Stammdatenfehler: Unerwartete Ausnahme beim Lesen der Datei. Stammdatenformat nicht erkannt.", ""));
 				Log.Err.WriteLine("SYROVAN Stammdatenfehler:"+e.Message);
+				personen.Clear();
 				return personen;
 			}
 		}
