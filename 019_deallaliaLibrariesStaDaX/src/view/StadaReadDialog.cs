@@ -243,6 +243,13 @@ public partial class StadaReadDialog : Form
 		// 3700 s shows "1:40".
 		lblTime.Text = "Benötigte Zeit zum Einlesen der Stammdaten: " + timeTaken.Minutes + ":" + timeTaken.Seconds.ToString("00");
 		waitingForm.Finish();
+		if(e.Error != null)
+		{
+			AddErrorLog(e.Error.Message);
+			AddErrorLog("Die Stammdatendatei(en) sind fehlerhaft. Die Stammdaten können nicht eingelesen werden.");
+			btCommit.Enabled = false;
+			return;
+		}
 		// Only GeneralError counts as critical. MemberError and ClubError affect single records.
 		hasCriticalStadaError = LogEntryList.Any(log => log.LogType == LogEntry.LogTypes.GeneralError);
 		hasStadaError = LogEntryList.Any(log => log.LogType is LogEntry.LogTypes.MemberError or LogEntry.LogTypes.ClubError);
