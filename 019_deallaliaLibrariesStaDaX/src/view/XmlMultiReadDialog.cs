@@ -154,6 +154,10 @@ namespace de.allalia.Libraries.StaDaX.view
             this.rtbError.Text = "";
             logEntries = new List<LogEntry>();
 
+            pathList.Clear();
+            pidList.Clear();
+            DataSource.ClubList.Clear();
+            DataSource.PersonList.Clear();
             foreach (object entry in this.listBoxPathes.Items)
                 pathList.Add(entry.ToString());
 
@@ -217,6 +221,9 @@ namespace de.allalia.Libraries.StaDaX.view
 
         private void ReadStammDataCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+                logEntries.Add(new LogEntry(LogEntry.LogTypes.GeneralError, e.Error.Message, ""));
+
             // Entries are written in the order they were collected, then cleared so a later run
             // starts empty.
             foreach (LogEntry entry in logEntries)
@@ -236,9 +243,9 @@ namespace de.allalia.Libraries.StaDaX.view
 
             waitingForm.Finish();
 
-            // Stays disabled from the designer until a read has completed, so Commit cannot hand
-            // on data before a read.
-            this.btCommit.Enabled = true;
+            // Stays disabled from the designer until a read has completed without error, so Commit
+            // cannot hand on data before a read.
+            this.btCommit.Enabled = e.Error == null;
         }
 
         private void Commit_Click(object sender, EventArgs e)
