@@ -184,6 +184,16 @@ namespace de.allalia.Libraries.StaDaX.view
 			// Only the minutes and seconds parts are shown, so hours are dropped. For example, 75
 			// seconds shows as "1:15" and 3700 seconds shows as "1:40".
 			lblTime.Text = "Benötigte Zeit zum Einlesen der Stammdaten: " + ts.Minutes + ":" + ts.Seconds.ToString("00");
+			if (e.Error != null)
+			{
+				hasStadaError = true;
+				rtbError.Select(rtbError.Text.Length, 0);
+				rtbError.SelectionFont = fontStandardBold;
+				rtbError.SelectedText = e.Error.Message + Environment.NewLine;
+				waitingForm.Finish();
+				btCommit.Enabled = false;
+				return;
+			}
 			// Only the error types in ShowLogEntry set hasStadaError. A run that yields only
 			// warnings still ends with "Keine Fehler...".
 			if (!hasStadaError)
