@@ -137,6 +137,17 @@ namespace ChampionSeries.Tests.Configurator
         }
 
         [Fact]
+        public void MemberInsertedAgainKeepsTheStoredMember()
+        {
+            var person = new Person { PID = 90001, Lastname = "Kurz", Firstname = "Eva", Birthdate = new DateTime(1990, 1, 1) };
+            person.Memberships.Add(new Membership { PID = 90001, WKP = "54321000002", VID = 54321, IsHomeClub = true });
+            Assert.True(DB_Members.InsertNewMember(person, de.allalia.ChampionSeries.Framework.Objects.ObjectConstants.DB.Editor.NONE));
+            // the same member once more: refused, and the stored one stays
+            Assert.False(DB_Members.InsertNewMember(person, de.allalia.ChampionSeries.Framework.Objects.ObjectConstants.DB.Editor.NONE));
+            Assert.Equal("Kurz", DB_Members.GetPersonByWKP("54321000002")?.Lastname);
+        }
+
+        [Fact]
         public void ClubManagerRefusesAClubNumberInUse()
         {
             Club("22222", "SV Altdorf");

@@ -140,6 +140,37 @@ namespace ChampionSeries.Tests.Configurator
             Assert.Equal("12345001", Read("SELECT WKP FROM CS_STARTS WHERE SID=101").Rows[0]["WKP"]);
         }
 
+        // s_2: an edited start without a z.Q. reason is saved, and a reason as the tab hands it
+        // over ('1') is stored as its code
+        [Fact]
+        public void NzqReasonOfAnEditedStartIsSavedAsItsCode()
+        {
+            Member(1, "12345001", "Adler", 10, "SV Nord", 1);
+            Start(101, "12345001", HERREN);
+            var start = new de.allalia.ChampionSeries.Framework.Objects.ShootingData.Starter2
+            {
+                SID = 101, WKPNr = "12345001", Contest = ContestControl.Get(LG, HERREN), PlanningReason = ""
+            };
+            DB_Starter.UpdateStart(start);
+            start.NZQ_Reason = "'1'";
+            DB_Starter.UpdateStart(start);
+
+            Assert.Equal("1", Read("SELECT nzq_reason FROM CS_START_RESULT WHERE SID=101").Rows[0][0]);
+        }
+
+        // s_3/s_4: a preresult with decimals comes back for the plan (and its exports) as entered
+        [Fact]
+        public void PreresultWithDecimalsIsReadForThePlan()
+        {
+            Member(1, "12345001", "Adler", 10, "SV Nord", 1);
+            DB_Starter.InsertStart(new de.allalia.ChampionSeries.Framework.Objects.ShootingData.Starter2
+            {
+                SID = 101, WKPNr = "12345001", Contest = ContestControl.Get(LG, HERREN), NZQ_Reason = "null", PlanningReason = "", Preresult = 385.6m
+            });
+
+            Assert.Equal(385.6m, DB_Startplan.GetAllStarts(ContestControl.Get(LG, HERREN).CON_ID, false, true, false, false).Single().Preresult);
+        }
+
         private static StartplanEntry EntryFor(int con_id)
         {
             var entry = new StartplanEntry { BeforeEditContests = new List<int>(), CON_ID = con_id, Date = new DateTime(2006, 1, 1, 11, 11, 11) };
