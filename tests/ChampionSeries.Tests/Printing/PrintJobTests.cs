@@ -127,6 +127,21 @@ namespace ChampionSeries.Tests.Printing
         }
 
         [Fact]
+        public void MedalTableGivesBronzeAfterTwoTiedWinners()
+        {
+            // Becker (SG Sued) ties Adler (SV Nord); Claasen (SV Nord) comes next
+            DBAccess.Connection.Execute("UPDATE CS_START_RESULT SET result=390, series='97$98$97$98' WHERE SID=2");
+            try
+            {
+                var table = (List<MedalTableEntry>)typeof(DBAccess).Assembly.GetType(typeof(DBAccess).Namespace + ".DB_Statistics")
+                    .GetMethod("GetSingleMedalTable").Invoke(null, null);
+                MedalTableEntry nord = table.Single(m => m.Clubname == "SV Nord");
+                Assert.Equal((1, 0, 1), (nord.Gold, nord.Silver, nord.Bronze));
+            }
+            finally { DBAccess.Connection.Execute("UPDATE CS_START_RESULT SET result=385, series='96$97$96$96' WHERE SID=2"); }
+        }
+
+        [Fact]
         public void StartNotificationsHoldEachMembersStarts()
         {
             List<StartInfoPage> pages;
