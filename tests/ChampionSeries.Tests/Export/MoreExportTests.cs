@@ -175,6 +175,22 @@ namespace ChampionSeries.Tests.Export
         }
 
         [Fact]
+        public void QuantumCsvGoesIntoTheChosenFolderWithADotInItsName()
+        {
+            using (var cs = new ExportChampionship())
+            {
+                string folder = Path.Combine(cs.Dir, "Export.2026");
+                using (var dialog = new QuantumExportDialog())
+                {
+                    ((CheckedListBox)Field(Field(dialog, "multiContestSelection1"), "clbContests")).Items.Add(ContestControl.Get(ExportChampionship.CON_ID), true);
+                    using (AnswerFolder((FolderBrowserDialog)Field(dialog, "folderBrowser"), folder))
+                        dialog.Export(null, EventArgs.Empty);
+                }
+                Assert.True(File.Exists(Path.Combine(folder, "11010_Durchgang0900.csv")));
+            }
+        }
+
+        [Fact]
         public void HaeringCsvPerRunListsEachStarterWithStandAndContest()
         {
             using (var cs = new ExportChampionship())

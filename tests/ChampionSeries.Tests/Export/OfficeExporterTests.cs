@@ -31,5 +31,27 @@ namespace ChampionSeries.Tests.Export
                     paragraphs.Select(p => p.Trim()).Where(p => ExportChampionship.Starters.Any(s => p.Contains((string)s[1]))).OrderBy(p => p));
             }
         }
+
+        [Fact]
+        public void ExcelExportWritesTextAfterACountAsText()
+        {
+            using (var cs = new ExportChampionship())
+            using (var exporter = new OfficeExporter())
+            {
+                string file = Path.Combine(cs.Dir, "starter.xlsx");
+                // a title line with the starter count, then lines with text and the place or the date,
+                // and a starter line with text before the start number
+                try
+                {
+                    new ExportGenerator().GenerateExcelModeContest(new List<Contest> { ContestControl.Get(ExportChampionship.CON_ID) }, exporter, file,
+                        new List<string> { "Starter: $WKAnzStarter", "Ort: $WKOrt", "Datum: $WKDatum" }, new List<string> { "Nr. $StarterStartNr" }, new List<string>());
+                }
+                catch (System.ComponentModel.Win32Exception) { } // no program here to open the saved .xlsx
+                var back = new SpreadsheetLight.SLDocument(file);
+                Assert.Equal(4, back.GetCellValueAsInt32(1, 2));
+                Assert.Equal("Ort: ", back.GetCellValueAsString(2, 1));
+                Assert.Equal("Nr. ", back.GetCellValueAsString(4, 1));
+            }
+        }
     }
 }

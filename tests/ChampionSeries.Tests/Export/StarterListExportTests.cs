@@ -32,6 +32,23 @@ namespace ChampionSeries.Tests.Export
         }
 
         [Fact]
+        public void MeytonXmlFilePerStartplanAndRunStartsANewFileAtTheNextContest()
+        {
+            using (var cs = new ExportChampionship())
+            using (var dialog = new MeytonExportDialog())
+            {
+                // a second contest with a run at the first contest's last start time
+                cs.AddSecondContest();
+                var option = (System.Windows.Forms.ComboBox)typeof(MeytonExportDialog).GetField("cbFileOption", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(dialog);
+                option.BindingContext = new System.Windows.Forms.BindingContext(); // as when the dialog is shown
+                option.SelectedValue = FileExportOption.OneFilePerStartplanAndRun;
+                dialog.Export(cs.Dir, new List<int> { ExportChampionship.CON_ID, ExportChampionship.CON_ID2 }, true);
+                XDocument doc = XDocument.Load(Path.Combine(cs.Dir, "2.10.10_10.00.xml"));
+                Assert.Equal(new[] { "5", "6" }, doc.Root.Elements("StarterRecord").Select(r => r.Element("StartID").Element("StartNo").Value));
+            }
+        }
+
+        [Fact]
         public void SiusStartlistPerRunHoldsStartersWithLane()
         {
             using (var cs = new ExportChampionship())
