@@ -517,7 +517,12 @@ p.AK_declared_archery
 
             q = @"SELECT CS_MEMBERSHIPS.WKP as WKP, (CS_PERSONS.name || ',  '  || CS_PERSONS.firstname) as Name, CS_CLUBS.name as Verein, CS_DISCIPLINES.label as DNr, CS_CLASSES.label as AK FROM CS_CLASSES INNER JOIN ((((CS_CLUBS INNER JOIN CS_MEMBERSHIPS ON CS_CLUBS.VID = CS_MEMBERSHIPS.VID) INNER JOIN CS_PERSONS ON CS_MEMBERSHIPS.PID = CS_PERSONS.PID) INNER JOIN ((CS_CONTESTS INNER JOIN CS_DISCIPLINES ON CS_CONTESTS.DIS_ID = CS_DISCIPLINES.DIS_ID) INNER JOIN CS_STARTS ON CS_CONTESTS.CON_ID = CS_STARTS.CON_ID) ON CS_MEMBERSHIPS.WKP = CS_STARTS.WKP) INNER JOIN CS_CLASS_SETS ON CS_DISCIPLINES.CLS_ID = CS_CLASS_SETS.CLS_ID) ON CS_CLASSES.CLS_ID = CS_CLASS_SETS.CLS_ID WHERE CS_STARTS.SID = " + sid.ToString();
             DataTable dt = DBAccess.Connection.GetDataTable(q);
-            // there is at least ONE line!
+            // A start missing its member, club, contest, discipline or class set link yields no row.
+            if (dt.Rows.Count == 0)
+            {
+                ModuleContext.Instance.Host.SendMessage(de.allalia.Framework.Modules.MessageType.INFO, "Starter " + tbStartNo.Text + " nicht gefunden!");
+                return;
+            }
             DataRow dr = dt.Rows[0];
 
             string msg =
