@@ -601,7 +601,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.TeamRunCard
                     return;
                 }
                 else
-                    pPages = GetPrintPages(null, tbTID.Text);
+                    pPages = GetPrintPages(null, lblTeam.Text);
 
             }
 
@@ -748,12 +748,12 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.TeamRunCard
             List<TeamRunCardPage> PrintPages = new List<TeamRunCardPage>();
 
             // Any non-empty team_desc selects single-team mode. The team number itself is parsed
-            // from tbTID, and an unparsable number shows an alert and yields an empty list. No
+            // from team_desc, and an unparsable number shows an alert and yields an empty list. No
             // Series value is set for this page.
             if (team_desc != null && team_desc.Length > 0)
             {
                 int teamId = 0;
-                if (tbTID.Text.Length == 0 || !int.TryParse(tbTID.Text, out teamId))
+                if (!int.TryParse(team_desc, out teamId))
                 {
                     ModuleContext.Instance.MessageBoxes.ShowAlert("Keine gültige Mannschaftsnummer.");
                 }
