@@ -296,16 +296,6 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.Retransmiss
 
             Templates.DrawHeader(gfx, "Ergebnisheft");
 
-            if (iContentPageCount > 0 && actualPage < iContentPageCount)
-            {
-                Templates.DrawFooter(gfx);
-            }
-            else
-            {
-                Templates.DrawFooterWithPageNumber(gfx, (actualPage + 1 - iContentPageCount).ToString());
-
-            }
-
             // Auswahl des Druckbereichs bei nur einem Pdruckvorgang
             int iFromPage = e.PageSettings.PrinterSettings.FromPage;
             int iToPage = e.PageSettings.PrinterSettings.ToPage;
@@ -337,16 +327,19 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.Retransmiss
             // Content pages
             if (iContentPageCount > 0 && actualPage < iContentPageCount)
             {
+                Templates.DrawFooter(gfx);
                 retransmissionPrint.BuildContentPage(actualPage, gfx);
             }
             // Desctiption page
             else if (actualPage < iContentPageCount + iDescriptionPages)
             {
+                Templates.DrawFooterWithPageNumber(gfx, (actualPage + 1 - iContentPageCount).ToString());
                 retransmissionPrint.BuildDescriptionPage(gfx);
             }
             // Result pages
             else
             {
+                Templates.DrawFooterWithPageNumber(gfx, (actualPage + 1 - iContentPageCount).ToString());
                 retransmissionPrint.BuildResultbookPage(actualPage - iContentPageCount, gfx, alPrintRows);
             }
 
