@@ -46,5 +46,19 @@ namespace ChampionSeries.Tests.Documents
                 Assert.Contains("[FEHLER ] 1002 SG Süd: Ungültige IBAN", File.ReadAllText(Path.Combine(cs.Dir, "sepa-Protokoll.txt")));
             }
         }
+
+        [Fact]
+        public void DialogOpensWithoutAStoredDateUnderAnotherDateFormat()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            using (new ExportChampionship(false))
+                try
+                {
+                    System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
+                    using (var dialog = new SEPASettingDialog())
+                        Assert.Equal(System.DateTime.Today, ((DateTimePicker)dialog.Controls.Find("dateTimePicker1", true)[0]).Value.Date);
+                }
+                finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+        }
     }
 }

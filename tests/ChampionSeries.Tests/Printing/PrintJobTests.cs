@@ -187,6 +187,21 @@ namespace ChampionSeries.Tests.Printing
         }
 
         [Fact]
+        public void TeamChangeCardOfTheSearchedTeamStaysWhenTheNumberIsEdited()
+        {
+            using (var dialog = new TeamChangeCardDialog())
+            {
+                var number = Field<System.Windows.Forms.TextBox>(dialog, "tbTID");
+                number.Text = "1";
+                typeof(TeamChangeCardDialog).GetMethod("Search_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, System.EventArgs.Empty });
+                number.Text = "2";
+                var pages = (List<TeamChangeCardPage>)typeof(TeamChangeCardDialog).GetMethod("GetPrintPages", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(dialog, new object[] { null, Field<System.Windows.Forms.Label>(dialog, "lblTeam").Text });
+                Assert.Equal(1, pages.Single().Team.TID);
+            }
+        }
+
+        [Fact]
         public void ForwardListPdfHoldsTheStarters()
         {
             var props = new ResultPrintProperties(false, false, false, true, true, true, true, true, true, int.MaxValue, false, true, true, true, false, false, 0, false, true);
@@ -224,6 +239,30 @@ namespace ChampionSeries.Tests.Printing
             string printed = PrintedPdf(document.Print);
             AssertNames(printed);
             Assert.Contains("Stand:", printed);
+        }
+
+        [Fact]
+        public void ResultListPageRangeGoesOnWithThePlacesBeforeIt()
+        {
+            // five rounds of the four starters: places 1-14 on page 1, 15-20 on page 2
+            var starters = DB_Starter.GetStartsOrderedByResult(CONTEST, false, true, true, true, false, false, false, false, false);
+            var contest = new ResultListContest { List_Type = ResultListContest.SINGLE_LIST, Contest = LgHerren.Code, StarterList = Enumerable.Repeat(starters, 5).SelectMany(s => s).ToList() };
+            var print = new ResultListPrint();
+            System.Action<string, object> set = (name, value) => print.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(print, value);
+            set("allContestObjects", new List<ResultListContest> { contest });
+            set("printPlaces", true);
+            set("sEinspruchsfrist", "");
+            print.GetType().GetMethod("CalcPages", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(print, null);
+            Assert.Equal(2, Field<int>(print, "totalNumPages"));
+
+            // pages 2 to 2 in the print dialog, as WriteOut takes them
+            set("bPrintRange", true);
+            set("iFromPage", 2);
+            set("iToPage", 2);
+            set("actualPageNum", 1);
+            var document = Field<PrintDocument>(print, "printDocument");
+            document.PrintController = new StandardPrintController();
+            Assert.Matches(@"\b15\.\s+Claasen", PrintedPdf(document.Print));
         }
 
         [Fact]
