@@ -157,6 +157,38 @@ namespace ChampionSeries.Tests.Configurator
             Assert.Equal(1, Int("SELECT count(*) FROM CS_STARTS WHERE SID=101"));
         }
 
+        // s_2: the single overview sorted by its member-number column can still be filtered
+        [Fact]
+        public void SingleOverviewSortedByMemberNumberIsFiltered()
+        {
+            EnterStart(1, "12345001", 101, "");
+            ShootingTabs tabs = ShownTabs();
+            typeof(ShootingTabs).GetField("currentSingleSortedColumnNumber", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(tabs, 1);
+            var filter = Field<ComboBox>(tabs, "cbSingleFilter");
+            filter.SelectedIndex = filter.Items.Count - 1;
+            filter.SelectedIndex = 0;
+            Assert.Equal(1, ((DataTable)Field<DataGrid>(tabs, "dgOvSingle").DataSource).Rows.Count);
+        }
+
+        // s_2: a start searched but not committed is reported when the step is saved
+        [Fact]
+        public void UncommittedStartIsReportedOnSave()
+        {
+            EnterStart(1, "12345001", 101, "");
+            Sql("INSERT INTO CS_PERSONS (PID, name, firstname, birth, sex, AK_birth) VALUES (2, 'Name2', 'Max', '1980-05-01 00:00:00', 0, '10')");
+            Sql("INSERT INTO CS_MEMBERSHIPS (WKP, PID, VID, home) VALUES ('12345002', 2, 12345, 1)");
+            var panel = new StarterInputPanel();
+            new Form { Controls = { panel } }.Show();
+            panel.Preload();
+            Field<de.allalia.ChampionSeries.Modules.Configurator.view.elements.DisciplineTreeView>(panel, "tvNavigation").NavigateTo("1.10");
+            ShootingTabs tabs = panel.Controls.Cast<Control>().SelectMany(c => c.Controls.OfType<ShootingTabs>()).Single();
+            Field<RadioButton>(tabs, "rbWKP").Checked = true;
+            Field<Control>(tabs, "tfInputWKPNr").Text = "12345002";
+            Assert.Empty(Answering(DialogResult.No, () => Invoke(tabs, "Search_Click")));
+            bool cancel = false;
+            Assert.NotNull(panel.DoSave(PublicConstants.ExitType.STEP_CHANGE, ref cancel));
+        }
+
         // s_2 team line-up: a starter swapped in for a team member and one put on a free place are stored
         [Fact]
         public void TeamLineUpChangeIsStored()
