@@ -46,6 +46,22 @@ namespace ChampionSeries.Tests.Configurator
             Assert.Equal(3, DBAccess.Connection.GetInt("SELECT count(*) FROM CS_DISCIPLINES WHERE entryfees_s = 12"));
         }
 
+        // s_5: one fee for all is applied also when no discipline row is selected
+        [Fact]
+        public void Entryfees_OneFeeForAll_WithNoRowSelected_IsSaved()
+        {
+            using (var panel = new EntryfeesPanel())   // disposing drops DB_Entryfees' cached tables
+            {
+                Show(panel);
+                panel.Preload();
+                ((DataGridView)Field(panel, "dgvDisciplines")).ClearSelection();
+                ((TextBox)Field(panel, "tbAllSingle")).Text = "12";
+                AnswerDialogs(() => Call(panel, "AllCommit_Click", null, EventArgs.Empty), DialogResult.Yes);
+
+                Assert.Equal(3, DBAccess.Connection.GetInt("SELECT count(*) FROM CS_DISCIPLINES WHERE entryfees_s = 12"));
+            }
+        }
+
         [Fact]
         public void Forward_ContestMapping_IsReadByTheForwardQueries()
         {
