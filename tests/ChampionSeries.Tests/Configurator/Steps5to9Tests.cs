@@ -101,6 +101,28 @@ namespace ChampionSeries.Tests.Configurator
         }
 
         [Fact]
+        public void ResultInput_MissingSeriesConfirmed_StoresNoResult()
+        {
+            var input = NewResultInput();
+            EnterResult(input, 101, DialogResult.OK, "95", "96");
+
+            Assert.Equal(0.0, Convert.ToDouble(DBAccess.Connection.GetDecimal("SELECT result FROM CS_START_RESULT WHERE SID=101")));
+            Assert.Equal(" ", DBAccess.Connection.GetString("SELECT series FROM CS_START_RESULT WHERE SID=101"));
+        }
+
+        [Fact]
+        public void EqualDialog_TenTiedStarters_AreListedByOrderNumber()
+        {
+            var starters = Enumerable.Range(1, 10).Select(i => new Starter2 { SID = 100 + i, Name = "S" + i, SeriesString = "", Result = 90 }).ToList();
+            using (var dialog = new de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_ResultInput.EqualDialog(starters))
+            {
+                dialog.Show();
+                var list = (ListView)Field(dialog, "listBox");
+                Assert.Equal(Enumerable.Range(1, 10).Select(i => i.ToString()), list.Items.Cast<ListViewItem>().Select(i => i.Text));
+            }
+        }
+
+        [Fact]
         public void MeytonImport_WritesResultsOfBothStarters()
         {
             string file = Path.Combine(dir, "meyton.xml");
@@ -171,9 +193,11 @@ namespace ChampionSeries.Tests.Configurator
 
         /// <summary>
         /// Searches the start number, types the series and commits, as the user does; returns the
-        /// text of a dialog shown meanwhile (answered with its default button).
+        /// text of a dialog shown meanwhile (answered with the button giving answer, else closed).
         /// </summary>
-        private static string EnterResult(ResultInputSingle input, int sid, params string[] series)
+        private static string EnterResult(ResultInputSingle input, int sid, params string[] series) => EnterResult(input, sid, DialogResult.None, series);
+
+        private static string EnterResult(ResultInputSingle input, int sid, DialogResult answer, params string[] series)
         {
             Field(input, "dateSearchBlocked", false, DateTime.MinValue);
             ((RadioButton)Field(input, "rbStartNr")).Checked = true;
@@ -182,7 +206,7 @@ namespace ChampionSeries.Tests.Configurator
             var boxes = ((Panel)Field(input, "pResultTextboxPanel")).Controls.Cast<Control>().ToList();
             for (int i = 0; i < series.Length; i++) boxes[i].Text = series[i];
             Call(input, "ResultTextBox_GotFocus", null, EventArgs.Empty);
-            return AnswerDialogs(() => Call(input, "Commit_Click", null, EventArgs.Empty));
+            return AnswerDialogs(() => Call(input, "Commit_Click", null, EventArgs.Empty), answer);
         }
 
         /// <summary>
