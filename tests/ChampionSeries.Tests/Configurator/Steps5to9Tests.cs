@@ -27,7 +27,8 @@ namespace ChampionSeries.Tests.Configurator
     /// Configurator steps 5 to 9 on a championship made from the shipped template ms_.csp, behind
     /// the start-up checks: one fee for all disciplines, the result input saves and ranks, the
     /// Meyton import writes results, the check finds a missing nzQ reason, a result over the
-    /// maximum is refused, a contest mapping reaches the forward queries.
+    /// maximum is refused, missing series store no result, an archery lap on another target loads,
+    /// ten tied starters keep their numeric order, a contest mapping reaches the forward queries.
     /// </summary>
     [Collection("Configurator")]
     public class Steps5to9Tests : TwoStartsChampionship
@@ -108,6 +109,19 @@ namespace ChampionSeries.Tests.Configurator
 
             Assert.Equal(0.0, Convert.ToDouble(DBAccess.Connection.GetDecimal("SELECT result FROM CS_START_RESULT WHERE SID=101")));
             Assert.Equal(" ", DBAccess.Connection.GetString("SELECT series FROM CS_START_RESULT WHERE SID=101"));
+        }
+
+        [Fact]
+        public void ArcheryRun_SecondLapOnAnotherTarget_LoadsItsStarter()
+        {
+            // start 101 shoots lap 1 on target 1, start 102 lap 2 on target 2
+            for (int i = 1; i <= 2; i++)
+                DBAccess.Connection.Execute($"UPDATE CS_START_PLAN SET manual=0, row={i}, startrun={i}, startstand='{i}A' WHERE SID={100 + i}");
+            var panel = new ArcheryRunPanel();
+            Call(panel, "Init", contest, 1);
+            Call(panel, "Init", contest, 2);
+
+            Assert.Equal("102", ((TextBox)Field(panel, "tbASid")).Text);
         }
 
         [Fact]
