@@ -131,6 +131,24 @@ namespace ChampionSeries.Tests.RecordList
             form.Dispose();
         }
 
+        /// <summary>With one single and one team entry, both edited, Yes on closing saves both.</summary>
+        [Fact]
+        public void CloseSavesEditsOfOneSingleAndOneTeamEntry()
+        {
+            var module = new ModuleContext(licence);
+            module.DataSouce.AddValue(Entry(RecordType.SingleRecord, 380m));
+            module.DataSouce.AddValue(Entry(RecordType.TeamRecord, 1100m));
+            var form = (ListEdit)module.GetView();
+            form.Show();
+            SingleEntries(form).Rows[0]["high_value"] = 390;
+            ((DataSet)Field(form, "highValTeamEntriesDataSet")).Tables[0].Rows[0]["high_value"] = 1120;
+            using (Answer(DialogResult.Yes))
+                form.Close();
+            Assert.Equal(390m, module.DataSouce.GetRecord(Entry(RecordType.SingleRecord, 0m)).HighValue);
+            Assert.Equal(1120m, module.DataSouce.GetRecord(Entry(RecordType.TeamRecord, 0m)).HighValue);
+            form.Dispose();
+        }
+
         [Fact]
         public void CsvOfTwoRecordsImportsAndExportsWithSameValues()
         {
