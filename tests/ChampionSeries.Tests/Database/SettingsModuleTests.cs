@@ -45,5 +45,15 @@ namespace ChampionSeries.Tests.Database
             Assert.Equal(7, settings.GetInt("FehltZahl", 7));
             Assert.Equal(7, settings.GetInt("FehltZahl"));
         }
+
+        [Fact]
+        public void StoredMinusOneIsReadBackWithoutANewRow()
+        {
+            var settings = BehindChecks.Settings.Settings;
+            settings.GetInt("TestMinus");
+            settings.SetInt("TestMinus", -1);
+            Assert.Equal(-1, settings.GetInt("TestMinus", 5));
+            Assert.Equal("1", settings.GetStringFromQuery("SELECT COUNT(*) FROM CS_SETTINGS WHERE param='TestMinus'"));
+        }
     }
 }
