@@ -16,7 +16,7 @@ namespace de.allalia.Libraries.MachineCom.Disag
 		public const byte ENQ=0x05;
 		public const byte ACK=0x06;
 		public const byte STX=0x02;
-		public const byte NAK=0x0f;
+		public const byte NAK=0x15;
 		public const byte CR=0x0d;		
 
 
