@@ -284,9 +284,9 @@ namespace de.allalia.Libraries.MachineCom.Adapter
 
                         string sShotTeiler = str.Substring(iIndexTmp, iIndexTmp2 - iIndexTmp);
                         decimal dShotTeiler;
-                        // The decimal point is swapped for a comma before parsing, so the result
-                        // depends on the current culture; a failed parse leaves the Teiler at 0.
-                        decimal.TryParse(sShotTeiler.Replace(".", ","),out dShotTeiler);
+                        // A decimal point or comma is parsed whatever the current culture; a failed
+                        // parse leaves the Teiler at 0.
+                        decimal.TryParse(sShotTeiler.Replace(",", "."), System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out dShotTeiler);
 
                         iIndexTmp = iIndexTmp2 + 1;
                         readingDialog.AddLogText(sShotTeiler);
