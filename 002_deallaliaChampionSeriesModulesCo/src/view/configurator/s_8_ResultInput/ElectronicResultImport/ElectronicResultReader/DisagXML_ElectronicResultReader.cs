@@ -99,12 +99,10 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_R
                     {
                         try
                         {
-                            // The decimal point is swapped for a comma before parsing, so this
-                            // parse relies on a culture that uses a comma as its decimal
-                            // separator.
-                            shots.Add(new XShot(shotnr, decimal.Parse(shotnode.Attributes["dec"].Value.Replace(".", ",")),
+                            // A decimal point or comma is parsed whatever the current culture.
+                            shots.Add(new XShot(shotnr, decimal.Parse(shotnode.Attributes["dec"].Value.Replace(",", "."), System.Globalization.CultureInfo.InvariantCulture),
                                 Int32.Parse(shotnode.Attributes["x"].Value), Int32.Parse(shotnode.Attributes["y"].Value),
-                                decimal.Parse(shotnode.Attributes["teiler"].Value.Replace(".", ",")), Boolean.Parse(shotnode.Attributes["isinnerten"].Value),
+                                decimal.Parse(shotnode.Attributes["teiler"].Value.Replace(",", "."), System.Globalization.CultureInfo.InvariantCulture), Boolean.Parse(shotnode.Attributes["isinnerten"].Value),
                                 MachineType.DISAG_ELECTRONIC));
                         }
                         catch (Exception e)

@@ -87,8 +87,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_R
                                 {
                                     Number = index + 1,
                                     Point = new Point(Int32.Parse(hResultString[1]), Int32.Parse(hResultString[2])),
-                                    Value = Decimal.Parse(hResultString[4].Replace(".", ",")),
-                                    Teiler = Decimal.Parse(hResultString[5].Replace(".", ",")),
+                                    Value = Decimal.Parse(hResultString[4].Replace(",", "."), System.Globalization.CultureInfo.InvariantCulture),
+                                    Teiler = Decimal.Parse(hResultString[5].Replace(",", "."), System.Globalization.CultureInfo.InvariantCulture),
                                     Innenzehner = (hResultString[6].CompareTo("*") == 0),
                                     MachineCode = MachineType.QUANTUM
                                 };
