@@ -45,7 +45,7 @@ namespace ChampionSeries.Tests.Documents
             File.Delete(file);
         }
 
-        /// <summary>017's Workbook adds a named sheet; Double keeps two decimals.</summary>
+        /// <summary>017's Workbook adds a named sheet; Double keeps all its decimals.</summary>
         [Fact]
         public void WorkbookWritesNamedSheet()
         {
@@ -62,7 +62,7 @@ namespace ChampionSeries.Tests.Documents
             SLDocument back = new SLDocument(file);
             Assert.True(back.SelectWorksheet("Ergebnisse"));
             Assert.Equal("Meier", back.GetCellValueAsString(3, 2));
-            Assert.Equal(1234.57, back.GetCellValueAsDouble(4, 2));
+            Assert.Equal(1234.5678, back.GetCellValueAsDouble(4, 2));
             Assert.Throws<System.Exception>(() => { Workbook w = new Workbook(); w.Open(file); w.GetWorksheet("Fehlt"); });
             File.Delete(file);
         }
