@@ -123,6 +123,34 @@ namespace ChampionSeries.Tests.MachineCom
             }
         }
 
+        [Theory]
+        [InlineData("disag")]
+        [InlineData("rika")]
+        public void Adapters_ReadDecimalsUnderEnglishCulture(string machine)
+        {
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("en-US");
+            try
+            {
+                using (var line = new DeviceLine(machine, 24, "10.4;25.3;262;524"))
+                {
+                    var config = new MachineConfig();
+                    if (machine == "rika")
+                        config.SetRikaConfig(24, false, 10, 10, 1, MachineConfig.CardFormat.EINZELSCHEIBE, MachineConfig.CardType.LG);
+                    else
+                        config.SetDisagConfig(24, false, 10, 10, 1, MachineConfig.CardFormat.EINZELSCHEIBE, MachineConfig.CardType.LG);
+                    XShot shot = Read(config, 1, line).Single();
+
+                    Assert.Equal(10.4m, shot.Value);
+                    Assert.Equal(25.3m, shot.Teiler);
+                }
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = culture;
+            }
+        }
+
         [Fact]
         public void TestDialog_FindsPortTheMachineAnswersOn()
         {
