@@ -54,6 +54,22 @@ namespace ChampionSeries.Tests.StaDaX
         }
 
         [Fact]
+        public void XmlStadaReader_BadAdditionalMembership_KeepsTheNextOne()
+        {
+            TestLicence.Use("RSB");
+            string dir = Path.Combine(Path.GetTempPath(), "cs_stada_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            File.Copy(Path.Combine(Data, "club.xml"), Path.Combine(dir, "club.xml"));
+            File.WriteAllText(Path.Combine(dir, "person.xml"), File.ReadAllText(Path.Combine(Data, "person.xml"))
+                .Replace("<additional_membership>", "<additional_membership><club_id>12003</club_id></additional_membership><additional_membership>"));
+            var reader = new XmlStadaReader(dir, null, Classes(), new List<CSClass>(), new List<CSClass>(), new List<CSClass>());
+            reader.GetClubObjects();
+
+            Assert.Equal(new[] { 12002, 12001 }, reader.GetPersonObjects()[1].Memberships.Select(m => m.VID));
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
         public void XmlStadaReader_MissingFolder_LogsGeneralErrorAndReturnsNull()
         {
             TestLicence.Use("RSB");

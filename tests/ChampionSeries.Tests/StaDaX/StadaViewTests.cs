@@ -64,6 +64,22 @@ namespace ChampionSeries.Tests.StaDaX
         }
 
         [Fact]
+        public void XmlMultiReadDialog_SecondReadReplacesTheFirst()
+        {
+            TestLicence.Use("RSB");
+            using var dialog = new XmlMultiReadDialog(Classes());
+            dialog.Show();
+            ((ListBox)dialog.Controls.Find("listBoxPathes", true).Single()).Items.Add(Data);
+            ClickAndWait(dialog, "ReadFiles_Click");
+            ((Button)dialog.Controls.Find("btCommit", true).Single()).Enabled = false;
+            ClickAndWait(dialog, "ReadFiles_Click");
+
+            Assert.Equal(2, dialog.DataSource.ClubList.Count);
+            Assert.Equal(new[] { 11, 12 }, dialog.DataSource.PersonList.Select(p => p.PID));
+            dialog.Close();
+        }
+
+        [Fact]
         public void StammdataViewer_ShowsListsAndFiltersPersons()
         {
             TestLicence.Use("RSB");
