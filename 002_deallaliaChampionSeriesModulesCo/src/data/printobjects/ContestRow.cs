@@ -45,7 +45,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.data.printobjects
 			gfx.DrawString(this.PrintText, f, Brushes.Black, p);
 			// The PDF version advances by the font height plus 5 units, like the paper
 			// layout.
-			return p.Y + (int)f.Height + 5;
+			return p.Y + f.Height + 5;
 		}
 
 		public int GetPrintHeight()
