@@ -63,67 +63,66 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.stammdata
             DBAccess.Connection.Archiving = false;
             try
             {
+                // Replaced on each run, so the completion handler reports only this run's errors.
+                errorMessages = new List<string>();
 
-            // Replaced on each run, so the completion handler reports only this run's errors.
-            errorMessages = new List<string>();
-
-            bool sortTmpIsFilled = false;
-            try
-            {
-                // If this check fails, the error is logged and the import continues with false.
-                sortTmpIsFilled = DB_Sorting.IsSortingTmpFilled();
-            }
-            catch (Exception ex)
-            {
-                Err.WriteLine("CommonInfoPanel.InsertStammdata", ex.Message);
-            }
-
-            foreach (Club club in StammdataDialog.ClubList)
-            {
-                string vid = club.VID.ToString();
-                // IDs shorter than five digits get one leading zero before the licence check. For
-                // example, 1234 becomes "01234". Only one zero is ever added, so 123 becomes
-                // "0123".
-                if (vid.Length < 5)
-                {
-                    vid = "0" + vid;
-                }
-                // Only clubs covered by the licence are stored.
-                if (LicenceHost.CurrentLicence.IsLicensedMember(vid))
-                {
-                    DB_Clubs.InsertClub(club, sortTmpIsFilled);
-                }
-            }
-
-            foreach (Person person in StammdataDialog.PersonList)
-            {
+                bool sortTmpIsFilled = false;
                 try
                 {
-                    foreach (Membership membership in person.Memberships)
+                    // If this check fails, the error is logged and the import continues with false.
+                    sortTmpIsFilled = DB_Sorting.IsSortingTmpFilled();
+                }
+                catch (Exception ex)
+                {
+                    Err.WriteLine("CommonInfoPanel.InsertStammdata", ex.Message);
+                }
+
+                foreach (Club club in StammdataDialog.ClubList)
+                {
+                    string vid = club.VID.ToString();
+                    // IDs shorter than five digits get one leading zero before the licence check. For
+                    // example, 1234 becomes "01234". Only one zero is ever added, so 123 becomes
+                    // "0123".
+                    if (vid.Length < 5)
                     {
-                        // A person is inserted once for each licensed membership. A person with
-                        // several such memberships may be inserted more than once.
-                        if (LicenceHost.CurrentLicence.IsLicensedMember(membership.WKP))
-                        {
-                            person.ClassCodeByBirth = ClassSetControl.DefaultSet.GetClassByAge(person.Birthdate, person.Sex).Code;
-                            DB_Members.InsertMember(person);
-                        }
+                        vid = "0" + vid;
+                    }
+                    // Only clubs covered by the licence are stored.
+                    if (LicenceHost.CurrentLicence.IsLicensedMember(vid))
+                    {
+                        DB_Clubs.InsertClub(club, sortTmpIsFilled);
                     }
                 }
-                catch (Exception)
-                {
-                    // A failure skips the rest of this person's memberships but not the remaining
-                    // persons.
-                    errorMessages.Add("Fehler beim Einlesen des Mitglieds " + person.Fullname + " (CS_8272 AK- oder DB-Fehler)" + Environment.NewLine);
-                }
-            }
 
-            DB_Members.CleanupZusatzRe();
+                foreach (Person person in StammdataDialog.PersonList)
+                {
+                    try
+                    {
+                        foreach (Membership membership in person.Memberships)
+                        {
+                            // A person is inserted once for each licensed membership. A person with
+                            // several such memberships may be inserted more than once.
+                            if (LicenceHost.CurrentLicence.IsLicensedMember(membership.WKP))
+                            {
+                                person.ClassCodeByBirth = ClassSetControl.DefaultSet.GetClassByAge(person.Birthdate, person.Sex).Code;
+                                DB_Members.InsertMember(person);
+                            }
+                        }
+                    }
+                    catch (Exception)
+                    {
+                        // A failure skips the rest of this person's memberships but not the remaining
+                        // persons.
+                        errorMessages.Add("Fehler beim Einlesen des Mitglieds " + person.Fullname + " (CS_8272 AK- oder DB-Fehler)" + Environment.NewLine);
+                    }
+                }
+
+                DB_Members.CleanupZusatzRe();
             }
             finally
             {
-            // activate archiving after insertion of persons and clubs
-            DBAccess.Connection.Archiving = true;
+                // activate archiving after insertion of persons and clubs
+                DBAccess.Connection.Archiving = true;
             }
         }
 
