@@ -398,35 +398,35 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_9_F
 			}
 			
 			try {
-			handler.Contests = contests;
-			handler.Export();
+				handler.Contests = contests;
+				handler.Export();
 
-			// Print Resultbook
-			List<Contest> conts = new List<Contest>();
-			if( cbAllContests.Checked ) {
-				foreach( Contest con in ContestControl.GetAllowedContests() ) {
-					conts.Add( con );
+				// Print Resultbook
+				List<Contest> conts = new List<Contest>();
+				if( cbAllContests.Checked ) {
+					foreach( Contest con in ContestControl.GetAllowedContests() ) {
+						conts.Add( con );
+					}
 				}
-			}
-			else {
-				foreach( Contest con in lbContests.CheckedItems ) {
-					conts.Add( con );
+				else {
+					foreach( Contest con in lbContests.CheckedItems ) {
+						conts.Add( con );
+					}
 				}
-			}
 			
-			ResultPrintProperties printProperties = new ResultPrintProperties( false, false, false, true, true, true, true, true, true, int.MaxValue, false, true, true, true, false, false, 0, false, true );
-			ResultbookPrintHandler resultPrintHandler = new ResultbookPrintHandler( printProperties, conts, false, null );
-			resultPrintHandler.PrintPDF( handler.FilenameResultbook, false );
+				ResultPrintProperties printProperties = new ResultPrintProperties( false, false, false, true, true, true, true, true, true, int.MaxValue, false, true, true, true, false, false, 0, false, true );
+				ResultbookPrintHandler resultPrintHandler = new ResultbookPrintHandler( printProperties, conts, false, null );
+				resultPrintHandler.PrintPDF( handler.FilenameResultbook, false );
 
-			// Print Retransmission
-			io.printing.Retransmission.RetransmissionPrintHandler printer = new io.printing.Retransmission.RetransmissionPrintHandler(
-				new ResultPrintProperties( false, false, false, true, true, true, true, true, true, int.MaxValue, false, true, true, true, false, false, 0, false, true )
-			);
-			printer.PrintPDF( conts, handler.FilenameForwardlist, false );
+				// Print Retransmission
+				io.printing.Retransmission.RetransmissionPrintHandler printer = new io.printing.Retransmission.RetransmissionPrintHandler(
+					new ResultPrintProperties( false, false, false, true, true, true, true, true, true, int.MaxValue, false, true, true, true, false, false, 0, false, true )
+				);
+				printer.PrintPDF( conts, handler.FilenameForwardlist, false );
 			}
 			finally {
-			handler.Dispose();
-			handler.EnableExit();
+				handler.Dispose();
+				handler.EnableExit();
 			}
 		}
 
