@@ -261,105 +261,105 @@ namespace de.allalia.Libraries.MachineCom.Adapter
                     {
                         try
                         {
-                        shot = new XShot();
-                        shot.MachineCode = machineConfig.MachineTypeValue;
-                        // Fields in order: shot number; ring value in tenths; Teiler; X; Y; then a
-                        // flag whose first character M marks a shot that needs confirmation.
-                        iIndexTmp2 = str.IndexOf(";");
+                            shot = new XShot();
+                            shot.MachineCode = machineConfig.MachineTypeValue;
+                            // Fields in order: shot number; ring value in tenths; Teiler; X; Y; then a
+                            // flag whose first character M marks a shot that needs confirmation.
+                            iIndexTmp2 = str.IndexOf(";");
 
-                        sShotNumber = str.Substring(iIndexTmp, iIndexTmp2);
+                            sShotNumber = str.Substring(iIndexTmp, iIndexTmp2);
 
-                        iShotNumber = int.Parse(sShotNumber);
-                        shot.Number = iShotNumber -1;
-                        // Inserts one extra index per completed series, e.g. with ShotsPerSeries
-                        // 10 the 11th shot (0-based 10) becomes number 11.
-                        shot.Number += shot.Number / machineConfig.ShotsPerSeries;
-                        iIndexTmp = iIndexTmp2 + 1;
-                        iIndexTmp2 = str.IndexOf(";", iIndexTmp);
+                            iShotNumber = int.Parse(sShotNumber);
+                            shot.Number = iShotNumber -1;
+                            // Inserts one extra index per completed series, e.g. with ShotsPerSeries
+                            // 10 the 11th shot (0-based 10) becomes number 11.
+                            shot.Number += shot.Number / machineConfig.ShotsPerSeries;
+                            iIndexTmp = iIndexTmp2 + 1;
+                            iIndexTmp2 = str.IndexOf(";", iIndexTmp);
 
-                        sShotValue = str.Substring(iIndexTmp, iIndexTmp2 - iIndexTmp);
-                        readingDialog.AddLogText(sShotValue);
-                        iIndexTmp = iIndexTmp2 + 1;
-                        iIndexTmp2 = str.IndexOf(";", iIndexTmp);
+                            sShotValue = str.Substring(iIndexTmp, iIndexTmp2 - iIndexTmp);
+                            readingDialog.AddLogText(sShotValue);
+                            iIndexTmp = iIndexTmp2 + 1;
+                            iIndexTmp2 = str.IndexOf(";", iIndexTmp);
 
-                        string sShotTeiler = str.Substring(iIndexTmp, iIndexTmp2 - iIndexTmp);
-                        decimal dShotTeiler;
-                        // A decimal point or comma is parsed whatever the current culture; a failed
-                        // parse leaves the Teiler at 0.
-                        decimal.TryParse(sShotTeiler.Replace(",", "."), System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out dShotTeiler);
+                            string sShotTeiler = str.Substring(iIndexTmp, iIndexTmp2 - iIndexTmp);
+                            decimal dShotTeiler;
+                            // A decimal point or comma is parsed whatever the current culture; a failed
+                            // parse leaves the Teiler at 0.
+                            decimal.TryParse(sShotTeiler.Replace(",", "."), System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out dShotTeiler);
 
-                        iIndexTmp = iIndexTmp2 + 1;
-                        readingDialog.AddLogText(sShotTeiler);
-                        iIndexTmp2 = str.IndexOf(";", iIndexTmp);
+                            iIndexTmp = iIndexTmp2 + 1;
+                            readingDialog.AddLogText(sShotTeiler);
+                            iIndexTmp2 = str.IndexOf(";", iIndexTmp);
 
-                        sShotTeiler = str.Substring(iIndexTmp, iIndexTmp2 - iIndexTmp);
-                        double dX;
-                        double.TryParse(sShotTeiler, out dX);
-                        iX = ((int)Math.Round(dX));
+                            sShotTeiler = str.Substring(iIndexTmp, iIndexTmp2 - iIndexTmp);
+                            double dX;
+                            double.TryParse(sShotTeiler, out dX);
+                            iX = ((int)Math.Round(dX));
 
-                        iIndexTmp = iIndexTmp2 + 1;
-                        readingDialog.AddLogText("X: "+iX.ToString());
-                        iIndexTmp2 = str.IndexOf(";", iIndexTmp);
-                        double dY;
-                        double.TryParse(str.Substring(iIndexTmp, iIndexTmp2 - iIndexTmp), out dY);
-                        iY = ((int)Math.Round(dY));
-                        readingDialog.AddLogText("Y: " + iY.ToString());
+                            iIndexTmp = iIndexTmp2 + 1;
+                            readingDialog.AddLogText("X: "+iX.ToString());
+                            iIndexTmp2 = str.IndexOf(";", iIndexTmp);
+                            double dY;
+                            double.TryParse(str.Substring(iIndexTmp, iIndexTmp2 - iIndexTmp), out dY);
+                            iY = ((int)Math.Round(dY));
+                            readingDialog.AddLogText("Y: " + iY.ToString());
 
-                        iIndexTmp = iIndexTmp2 + 1;
+                            iIndexTmp = iIndexTmp2 + 1;
 
-                        string sT4 = str.Substring(iIndexTmp, 1);
-                        if(sT4.CompareTo("M") == 0)
-                        {
-                            shot.ConfirmationRequired = true;
-                            shot.Error = true;
-                        }
-
-                        // A ring value of ?.? marks an unreadable shot; it is recorded as 0,
-                        // flagged as an error, and a command sequence is written back to the
-                        // machine.
-                        if (sShotValue.CompareTo("?.?") == 0)
-                        {
-                            if(sShotValue.CompareTo("?.?") == 0)
+                            string sT4 = str.Substring(iIndexTmp, 1);
+                            if(sT4.CompareTo("M") == 0)
                             {
-                                sShotValue = "0";
+                                shot.ConfirmationRequired = true;
+                                shot.Error = true;
                             }
-                            serialport.Write(new byte[] { 0x35, (byte)0x0D }, 0, 2);
-                            serialport.Write(new byte[] { 0x33, 0x30, (byte)0x0D }, 0, 3);
-                            serialport.Write(new byte[] { (byte)0x0D }, 0, 1);
-                            serialport.Write(new byte[] { 0x45, 0x44, 0x49, 0x54, (byte)0x0D }, 0, 5);
-                            shot.Error = true;
-                        }
 
-                        // On LP, KK50 and ZS cards in BAND_5 format the Y axis is inverted; LG and
-                        // other formats keep the sign.
-                        switch(machineConfig.CardTypeValue)
-                        {
-                            case MachineConfig.CardType.LG:
-                                break;
-                            case MachineConfig.CardType.LP:
-                                if (machineConfig.CardFormatValue == MachineConfig.CardFormat.BAND_5)
+                            // A ring value of ?.? marks an unreadable shot; it is recorded as 0,
+                            // flagged as an error, and a command sequence is written back to the
+                            // machine.
+                            if (sShotValue.CompareTo("?.?") == 0)
+                            {
+                                if(sShotValue.CompareTo("?.?") == 0)
                                 {
-                                    iY = -iY;
+                                    sShotValue = "0";
                                 }
-                                break;
-                            case MachineConfig.CardType.KK50:
-                                if (machineConfig.CardFormatValue == MachineConfig.CardFormat.BAND_5)
-                                {
-                                    iY = -iY;
-                                }
-                                break;
-                            case MachineConfig.CardType.ZS:
-                                if (machineConfig.CardFormatValue == MachineConfig.CardFormat.BAND_5)
-                                {
-                                    iY = -iY;
-                                }
-                                break;
-                        }
+                                serialport.Write(new byte[] { 0x35, (byte)0x0D }, 0, 2);
+                                serialport.Write(new byte[] { 0x33, 0x30, (byte)0x0D }, 0, 3);
+                                serialport.Write(new byte[] { (byte)0x0D }, 0, 1);
+                                serialport.Write(new byte[] { 0x45, 0x44, 0x49, 0x54, (byte)0x0D }, 0, 5);
+                                shot.Error = true;
+                            }
 
-                        // The machine sends tenths, so 104 becomes 10.4.
-                        shot.Value = decimal.Parse(sShotValue) / 10;
-                        shot.Point = new Point(iX, iY);
-                        shot.Teiler = dShotTeiler;
+                            // On LP, KK50 and ZS cards in BAND_5 format the Y axis is inverted; LG and
+                            // other formats keep the sign.
+                            switch(machineConfig.CardTypeValue)
+                            {
+                                case MachineConfig.CardType.LG:
+                                    break;
+                                case MachineConfig.CardType.LP:
+                                    if (machineConfig.CardFormatValue == MachineConfig.CardFormat.BAND_5)
+                                    {
+                                        iY = -iY;
+                                    }
+                                    break;
+                                case MachineConfig.CardType.KK50:
+                                    if (machineConfig.CardFormatValue == MachineConfig.CardFormat.BAND_5)
+                                    {
+                                        iY = -iY;
+                                    }
+                                    break;
+                                case MachineConfig.CardType.ZS:
+                                    if (machineConfig.CardFormatValue == MachineConfig.CardFormat.BAND_5)
+                                    {
+                                        iY = -iY;
+                                    }
+                                    break;
+                            }
+
+                            // The machine sends tenths, so 104 becomes 10.4.
+                            shot.Value = decimal.Parse(sShotValue) / 10;
+                            shot.Point = new Point(iX, iY);
+                            shot.Teiler = dShotTeiler;
                         }
                         finally
                         {
