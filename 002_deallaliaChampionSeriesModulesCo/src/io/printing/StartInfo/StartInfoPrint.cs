@@ -205,46 +205,46 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.StartInfo
             gfx.DrawString("Ort", boldFont, Brushes.Black, COLUMN_WIDTH_LOCATION, y);
             y = y + 16;
             if (siPage.Starts != null)
-            foreach (Start2 st2 in siPage.Starts)
-            {
-                gfx.DrawString(st2.SID.ToString() ?? "", tableFont, Brushes.Black, COLUMN_WIDTH_SID, y);
+                foreach (Start2 st2 in siPage.Starts)
+                {
+                    gfx.DrawString(st2.SID.ToString() ?? "", tableFont, Brushes.Black, COLUMN_WIDTH_SID, y);
 
-				string sInvalidDateOut = null;
-                // A start date whose minute and second are both 11 is taken as a missing date and
-                // printed as "FEHLT" instead of the date; any real start at hh:11:11 prints the
-                // same way.
-                if (st2.StartDate.Minute == 11 && st2.StartDate.Second == 11)
-                {
-                    sInvalidDateOut = "FEHLT";
-                }
-                else
-                {
-                    sInvalidDateOut = st2.StartDate.ToShortDateString();
-                }
-                gfx.DrawString(sInvalidDateOut, tableFont, Brushes.Black, COLUMN_WIDTH_DATE, y);
-                gfx.DrawString(st2.Time, tableFont, Brushes.Black, COLUMN_WIDTH_TIME, y);
-                gfx.DrawString(st2.Contest.Code + " " + st2.Contest.Discipline.PrintLabel, tableFont, Brushes.Black, COLUMN_WIDTH_CONEST, y);
+					string sInvalidDateOut = null;
+                    // A start date whose minute and second are both 11 is taken as a missing date and
+                    // printed as "FEHLT" instead of the date; any real start at hh:11:11 prints the
+                    // same way.
+                    if (st2.StartDate.Minute == 11 && st2.StartDate.Second == 11)
+                    {
+                        sInvalidDateOut = "FEHLT";
+                    }
+                    else
+                    {
+                        sInvalidDateOut = st2.StartDate.ToShortDateString();
+                    }
+                    gfx.DrawString(sInvalidDateOut, tableFont, Brushes.Black, COLUMN_WIDTH_DATE, y);
+                    gfx.DrawString(st2.Time, tableFont, Brushes.Black, COLUMN_WIDTH_TIME, y);
+                    gfx.DrawString(st2.Contest.Code + " " + st2.Contest.Discipline.PrintLabel, tableFont, Brushes.Black, COLUMN_WIDTH_CONEST, y);
 
-                if (st2.TeamID >= 0)
-                {
-                    sTemp = st2.TeamNo.ToString() + " (" + st2.TeamID.ToString() + ")";
-                }
-                else
-                {
-                    sTemp = "-";
-                }
-                // The team text is centred on COLUMN_WIDTH_TEAM + 30 by shifting it left by half
-                // its measured width.
-                fTemp = (gfx.MeasureString(sTemp, tableFont).Width) / 2;
-                gfx.DrawString(sTemp, tableFont, Brushes.Black, (COLUMN_WIDTH_TEAM - fTemp + 30), y);
+                    if (st2.TeamID >= 0)
+                    {
+                        sTemp = st2.TeamNo.ToString() + " (" + st2.TeamID.ToString() + ")";
+                    }
+                    else
+                    {
+                        sTemp = "-";
+                    }
+                    // The team text is centred on COLUMN_WIDTH_TEAM + 30 by shifting it left by half
+                    // its measured width.
+                    fTemp = (gfx.MeasureString(sTemp, tableFont).Width) / 2;
+                    gfx.DrawString(sTemp, tableFont, Brushes.Black, (COLUMN_WIDTH_TEAM - fTemp + 30), y);
 
-                // The stand text is right-aligned so that it ends at x = 417.
-                fTemp = gfx.MeasureString(st2.Stand ?? "", tableFont).Width;
-                gfx.DrawString(st2.Stand ?? "", tableFont, Brushes.Black, 417 - fTemp, y);
+                    // The stand text is right-aligned so that it ends at x = 417.
+                    fTemp = gfx.MeasureString(st2.Stand ?? "", tableFont).Width;
+                    gfx.DrawString(st2.Stand ?? "", tableFont, Brushes.Black, 417 - fTemp, y);
                 
-                gfx.DrawString(st2.Location, tableFont, Brushes.Black, COLUMN_WIDTH_LOCATION, y);
-                y = y + 12;
-            }
+                    gfx.DrawString(st2.Location, tableFont, Brushes.Black, COLUMN_WIDTH_LOCATION, y);
+                    y = y + 12;
+                }
 
             // The notice lines are placed relative to the bottom of the block, not after the
             // table, so a long start list can run into them.
