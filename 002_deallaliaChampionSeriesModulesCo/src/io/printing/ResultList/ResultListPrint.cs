@@ -71,7 +71,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultList 
 		bool bPrintRange;
 		int actualPageNum, totalNumPages = 0;
 		int place = 0;
-		int lastSeriesSID = 0;
+		int lastStarterSID = 0;
 
 		int iRetransmissionPlaceholder = 0;
 
@@ -96,7 +96,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultList 
 
 		private void PrintDocument_BeginPrint(object sender, PrintEventArgs e) {
 			place = 0;
-			lastSeriesSID = 0;
+			lastStarterSID = 0;
 			int startPage = actualPageNum >= totalNumPages ? 0 : actualPageNum;
 			for(int k = 0; k < startPage; k++) {
 				ResultListPage page = (ResultListPage)htPrintPages[k];
@@ -106,9 +106,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultList 
 					if(o is ResultListHeader) {
 						place = 0;
 					} else if(starter != null) {
-						if(printPlaces && !starter.NZQ && starter.Result > 0 && !starter.FullEqualSIDs.Contains(lastSeriesSID))
+						if(printPlaces && !starter.NZQ && starter.Result > 0 && !starter.FullEqualSIDs.Contains(lastStarterSID))
 							place++;
-						lastSeriesSID = starter.SID;
+						lastStarterSID = starter.SID;
 					} else if(team != null) {
 						if(!team.IsNZQ && printTeamPlaces && !team.ContainsStarterWithoutResult())
 							place++;
@@ -377,7 +377,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultList 
 					iRetransmissionPlaceholder = 25;
 				}
 
-				int seriesXFactor = lastSeriesSID;
+				int seriesXFactor = lastStarterSID;
 
 				foreach(Object o in page.Objects) {
 					int positive = page.X;
@@ -749,7 +749,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultList 
 						}
 					}
 				}
-				lastSeriesSID = seriesXFactor;
+				lastStarterSID = seriesXFactor;
 				// The deadline text is drawn right-aligned 83 above the bottom edge on every
 				// printed page, just above the common footer.
 				int height = e.PageBounds.Height - 83;
