@@ -377,7 +377,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultList 
 					iRetransmissionPlaceholder = 25;
 				}
 
-				int seriesXFactor = lastStarterSID;
+				int previousStarterSID = lastStarterSID;
 
 				foreach(Object o in page.Objects) {
 					int positive = page.X;
@@ -504,7 +504,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultList 
 							}
 
 							//position in the contest result
-							if(printPlaces && !starter.NZQ && starter.Result > 0 && !starter.FullEqualSIDs.Contains(seriesXFactor)) {
+							if(printPlaces && !starter.NZQ && starter.Result > 0 && !starter.FullEqualSIDs.Contains(previousStarterSID)) {
 								place++;
 								String text = place.ToString() + ".";
 								SizeF titleWidth1 = g.MeasureString(text, starterFont);
@@ -612,7 +612,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultList 
 							g.DrawLine(Pens.Black, xPos, yPos, width - 25, yPos);
 							// Remembers this starter's SID so that the next starter's tie check
 							// compares against it.
-							seriesXFactor = starter.SID;
+							previousStarterSID = starter.SID;
 							yPos = yPos + 13;
 						} else {
 							Team team = o as Team;
@@ -749,7 +749,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultList 
 						}
 					}
 				}
-				lastStarterSID = seriesXFactor;
+				lastStarterSID = previousStarterSID;
 				// The deadline text is drawn right-aligned 83 above the bottom edge on every
 				// printed page, just above the common footer.
 				int height = e.PageBounds.Height - 83;
