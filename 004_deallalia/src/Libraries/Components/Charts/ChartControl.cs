@@ -180,7 +180,7 @@ public class ChartControl : Panel
                     int height = (int)(value * yfactor);
                     // Bar c of row r starts at Left + r*(cols+1)*w + (c - 0.5)*w. With w 25, cols
                     // 3, r 1 and c 2: 30 + 100 + 37.5 = 167.5, drawn at 167.
-                    double x = _rect.X + _padding.Left - ((double)xwfactor / 2) + (r * (cols + 1) * xwfactor) + (c * xwfactor);
+                    double x = _rect.X + _padding.Left - (xwfactor / 2) + (r * (cols + 1) * xwfactor) + (c * xwfactor);
                     g.FillRectangle(ChartBrushes[(c - 1) % ChartBrushes.Length], (int)x, yzero - height, (int)xwfactor, height);
                     g.DrawRectangle(Pens.Black, (int)x, yzero - height, (int)xwfactor, height);
                     tSize = g.MeasureString(value.ToString(), f);
@@ -205,7 +205,7 @@ public class ChartControl : Panel
                 tSize = g.MeasureString(text, f);
                 int textwidth = (int)tSize.Width;
                 int xtext = yzero + 5;
-                int ytext = (int)(_rect.X + _padding.Left - ((double)xwfactor / 2) + (r * (cols + 1) * xwfactor) + xwfactor);
+                int ytext = (int)(_rect.X + _padding.Left - (xwfactor / 2) + (r * (cols + 1) * xwfactor) + xwfactor);
                 // A label wider than its row's group is centred on the group, and odd rows move
                 // down one text line so neighbouring labels do not collide.
                 if (textwidth > (cols + 1) * xwfactor)

@@ -71,7 +71,7 @@ namespace de.allalia.Framework.Components.DataGridView.ColorColumn
 
                     if (colorColumn != null) {
                         // Obtain background color value from the mentioned column
-                        object backgroundClr = (object)DataGridView.Rows[rowIndex].Cells[colorColumn.Name].Value;
+                        object backgroundClr = DataGridView.Rows[rowIndex].Cells[colorColumn.Name].Value;
 
                         // The cast below throws unless the value is a boxed int. The catch
                         // swallows it and the finally block paints normally.

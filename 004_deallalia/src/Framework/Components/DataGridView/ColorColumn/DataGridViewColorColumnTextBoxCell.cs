@@ -76,7 +76,7 @@ namespace de.allalia.Framework.Components.DataGridView.ColorColumn
                     if (colorColumn != null)
                     {
                         // Obtain background color value from the mentioned column
-                        object backgroundClr = (object)DataGridView.Rows[rowIndex].Cells[colorColumn.Name].Value;
+                        object backgroundClr = DataGridView.Rows[rowIndex].Cells[colorColumn.Name].Value;
 
                         // -1 is opaque white (0xFFFFFFFF) and is skipped before conversion. A
                         // stored 0 is rejected by the Empty test below.

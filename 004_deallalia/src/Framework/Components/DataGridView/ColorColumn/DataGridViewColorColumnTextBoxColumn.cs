@@ -59,7 +59,7 @@ namespace de.allalia.Framework.Components.DataGridView.ColorColumn
 				// is assignable to, or InvalidCastException is thrown.
 				if (value != null && !value.GetType().IsAssignableFrom(typeof(DataGridViewColorColumnTextBoxCell)))
 				{
-					throw new InvalidCastException("CellTemplate must inherit from DataGridViewColorColumnTextBoxCell, " + ((object)value).GetType().Name + " is invalid!");
+					throw new InvalidCastException("CellTemplate must inherit from DataGridViewColorColumnTextBoxCell, " + value.GetType().Name + " is invalid!");
 				}
 				base.CellTemplate = value;
 			}
