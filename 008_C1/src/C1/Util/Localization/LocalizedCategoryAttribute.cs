@@ -15,7 +15,7 @@ namespace C1.Util.Localization
 		/// </summary>
 		protected override string GetLocalizedString(string value)
 		{
-			string text = d.b(value);
+			string text = Localizer.TranslateCategory(value);
 			if (text == null)
 			{
 				return value;

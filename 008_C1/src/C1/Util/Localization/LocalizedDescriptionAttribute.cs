@@ -35,7 +35,7 @@ namespace C1.Util.Localization
 			{
 				if (this.key != null)
 				{
-					string text = d.c(this.key);
+					string text = Localizer.TranslateDescription(this.key);
 					// A null result leaves the constructor text in place.
 					if (text != null)
 					{

@@ -7,7 +7,7 @@ namespace C1.Util.Localization
 	/// Translation tables for the current UI culture, filled once by LocalizationTableLoader.
 	/// A lookup without an entry answers null.
 	/// </summary>
-	internal static class d
+	internal static class Localizer
 	{
 		private static Hashtable descriptions;
 		private static Hashtable categories;
@@ -30,21 +30,21 @@ namespace C1.Util.Localization
 		}
 
 		/// <summary>Translated category name.</summary>
-		internal static string b(string category)
+		internal static string TranslateCategory(string category)
 		{
 			Load();
 			return category == null ? null : categories[category] as string;
 		}
 
 		/// <summary>Translated description for a "Type.Member" key.</summary>
-		internal static string c(string key)
+		internal static string TranslateDescription(string key)
 		{
 			Load();
 			return key == null ? null : descriptions[key] as string;
 		}
 
 		/// <summary>Translated user interface string.</summary>
-		internal static string a(string text)
+		internal static string TranslateString(string text)
 		{
 			Load();
 			if (text == null)
@@ -58,7 +58,7 @@ namespace C1.Util.Localization
 	{
 		public static string GetString(string text)
 		{
-			return d.a(text) ?? text;
+			return Localizer.TranslateString(text) ?? text;
 		}
 	}
 }
