@@ -49,7 +49,7 @@ namespace TableLayout.Framework
     }
 
     /// <summary>Ausrichtung eines Textes.</summary>
-    internal enum a3
+    internal enum TextAlignment
     {
         Left,
         Center,
@@ -89,14 +89,14 @@ namespace TableLayout.Framework
         }
     }
 
-    internal class a5 : Thickness
+    internal class StyleThickness : Thickness
     {
-        public a5(int all)
+        public StyleThickness(int all)
             : base(all)
         {
         }
 
-        public a5(int left, int top, int right, int bottom)
+        public StyleThickness(int left, int top, int right, int bottom)
             : base(left, top, right, bottom)
         {
         }
@@ -122,7 +122,7 @@ namespace TableLayout.Framework
         protected Font font;
         protected Thickness border = new Thickness(0);
         protected Thickness padding = new Thickness(0);
-        protected a3 alignment = a3.Left;
+        protected TextAlignment alignment = TextAlignment.Left;
         protected bool rightToLeft;
         protected Cursor cursor;
         protected FontSlot fontSlot = new FontSlot();
@@ -182,7 +182,7 @@ namespace TableLayout.Framework
     {
         internal av f() { return (av)Clone(); }
 
-        internal void c(a5 value) { SetBorderThickness(value); }
+        internal void c(StyleThickness value) { SetBorderThickness(value); }
 
         internal void e(Color value) { SetBorderColor(value); }
 
@@ -196,11 +196,11 @@ namespace TableLayout.Framework
 
         internal FontSlot t() { return fontSlot; }
 
-        internal void a(a3 value) { alignment = value; }
+        internal void a(TextAlignment value) { alignment = value; }
 
         internal void e(bool value) { rightToLeft = value; }
 
-        internal void b(a5 value) { padding = value ?? new Thickness(0); }
+        internal void b(StyleThickness value) { padding = value ?? new Thickness(0); }
 
         /// <summary>Setzt den Mauszeiger über dem Element (ein Cursor).</summary>
         internal void a(object value) { cursor = value as Cursor; }
@@ -228,8 +228,8 @@ namespace TableLayout.Framework
             TextFormatFlags flags = TextFormatFlags.SingleLine | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPadding;
             switch (alignment)
             {
-                case a3.Center: flags |= TextFormatFlags.HorizontalCenter; break;
-                case a3.Right: flags |= TextFormatFlags.Right; break;
+                case TextAlignment.Center: flags |= TextFormatFlags.HorizontalCenter; break;
+                case TextAlignment.Right: flags |= TextFormatFlags.Right; break;
             }
             if (rightToLeft)
                 flags |= TextFormatFlags.RightToLeft;

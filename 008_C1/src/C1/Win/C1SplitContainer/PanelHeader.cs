@@ -99,13 +99,13 @@ namespace C1.Win.C1SplitContainer
 			switch (align)
 			{
 			case PanelTextAlign.Left:
-				style.a(a3.Left);
+				style.a(TextAlignment.Left);
 				break;
 			case PanelTextAlign.Right:
-				style.a(a3.Right);
+				style.a(TextAlignment.Right);
 				break;
 			case PanelTextAlign.Center:
-				style.a(a3.Center);
+				style.a(TextAlignment.Center);
 				break;
 			}
 			C1SplitContainer container = this.panel.SplitContainer;
@@ -129,13 +129,13 @@ namespace C1.Win.C1SplitContainer
 			switch (align)
 			{
 			case PanelTextAlign.Left:
-				style.b(new a5(container.HeaderTextOffset, 0, 3, 0));
+				style.b(new StyleThickness(container.HeaderTextOffset, 0, 3, 0));
 				break;
 			case PanelTextAlign.Right:
-				style.b(new a5(3, 0, container.HeaderTextOffset, 0));
+				style.b(new StyleThickness(3, 0, container.HeaderTextOffset, 0));
 				break;
 			case PanelTextAlign.Center:
-				style.b(new a5(3, 0, 3, 0));
+				style.b(new StyleThickness(3, 0, 3, 0));
 				break;
 			}
 			color = this.panel.s();

@@ -66,7 +66,7 @@ namespace C1.Win.C1SplitContainer
 					// Copied before the border is set so the shared OuterPanel style is left
 					// unchanged.
 					style = style.f();
-					style.c(new a5(this.panel.BorderWidth));
+					style.c(new StyleThickness(this.panel.BorderWidth));
 					style.e(this.panel.i());
 				}
 				this.content.b(style);
