@@ -107,7 +107,7 @@ namespace TableLayout.Framework
     {
         internal Font Font;
 
-        internal void a(Font font)
+        internal void SetFont(Font font)
         {
             Font = font;
         }
@@ -178,9 +178,9 @@ namespace TableLayout.Framework
         }
     }
 
-    internal class av : LayoutStyle
+    internal class ItemStyle : LayoutStyle
     {
-        internal av f() { return (av)Clone(); }
+        internal ItemStyle Copy() { return (ItemStyle)Clone(); }
 
         internal void c(StyleThickness value) { SetBorderThickness(value); }
 
@@ -188,25 +188,25 @@ namespace TableLayout.Framework
 
         internal void d(Color value) { SetBackColor(value); }
 
-        internal void b(Color value) { foreColor = value; }
+        internal void SetForeColor(Color value) { foreColor = value; }
 
         internal void a(Font value) { font = value; }
 
-        internal Font c() { return font; }
+        internal Font GetFont() { return font; }
 
-        internal FontSlot t() { return fontSlot; }
+        internal FontSlot GetFontSlot() { return fontSlot; }
 
-        internal void a(TextAlignment value) { alignment = value; }
+        internal void SetAlignment(TextAlignment value) { alignment = value; }
 
-        internal void e(bool value) { rightToLeft = value; }
+        internal void SetRightToLeft(bool value) { rightToLeft = value; }
 
-        internal void b(StyleThickness value) { padding = value ?? new Thickness(0); }
+        internal void SetPadding(StyleThickness value) { padding = value ?? new Thickness(0); }
 
         /// <summary>Setzt den Mauszeiger über dem Element (ein Cursor).</summary>
-        internal void a(object value) { cursor = value as Cursor; }
+        internal void SetCursor(object value) { cursor = value as Cursor; }
 
         /// <summary>Größe des Textes samt Innenabstand und Rahmen.</summary>
-        internal Size a(h item, Graphics g, string text, int maxWidth)
+        internal Size MeasureText(h item, Graphics g, string text, int maxWidth)
         {
             TextFormatFlags flags = TextFormatFlags.SingleLine | TextFormatFlags.NoPadding;
             Size size = TextRenderer.MeasureText(g, text ?? string.Empty, EffectiveFont, new Size(maxWidth < 0 ? int.MaxValue : maxWidth, int.MaxValue), flags);
@@ -214,7 +214,7 @@ namespace TableLayout.Framework
         }
 
         /// <summary>Vergrößert ein Rechteck um Innenabstand und Rahmen.</summary>
-        internal Rectangle c(Rectangle r)
+        internal Rectangle AddBorderAndPadding(Rectangle r)
         {
             return new Rectangle(r.X, r.Y,
                 r.Width + padding.Left + padding.Right + border.Left + border.Right,
@@ -222,7 +222,7 @@ namespace TableLayout.Framework
         }
 
         /// <summary>Zeichnet den Text ausgerichtet in das Rechteck.</summary>
-        internal void b(Graphics g, h item, string text, Rectangle bounds)
+        internal void DrawText(Graphics g, h item, string text, Rectangle bounds)
         {
             Rectangle content = ContentOf(bounds);
             TextFormatFlags flags = TextFormatFlags.SingleLine | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPadding;
@@ -369,7 +369,7 @@ namespace TableLayout.Framework
         private Container owner;
         private ItemFlags flags = ItemFlags.NeedsLayout | ItemFlags.AutoSizeWidth | ItemFlags.AutoSizeHeight;
         private Rectangle bounds;
-        private av style;
+        private ItemStyle style;
         private int fixedWidth = -1;
         private int fixedHeight = -1;
 
@@ -737,20 +737,20 @@ namespace TableLayout.Framework
         }
 
         /// <summary>Setzt den Stil.</summary>
-        internal void b(av value)
+        internal void b(ItemStyle value)
         {
             style = value;
             OnDimensionsChanged();
         }
 
         /// <summary>Eigener Stil (oder null).</summary>
-        internal av ar()
+        internal ItemStyle ar()
         {
             return style;
         }
 
         /// <summary>Wirksamer Stil: eigener oder der des nächsten Vorfahren.</summary>
-        internal av at()
+        internal ItemStyle at()
         {
             GridItem item = this;
             while (item != null)
@@ -759,7 +759,7 @@ namespace TableLayout.Framework
                     return item.style;
                 item = item.ParentItem;
             }
-            return new av();
+            return new ItemStyle();
         }
 
         /// <summary>Feste Höhe.</summary>
@@ -897,7 +897,7 @@ namespace TableLayout.Framework
 
         public void SetStyle(LayoutStyle style)
         {
-            b(style as av);
+            b(style as ItemStyle);
         }
 
         /// <summary>Ordnet die Elemente an (wenn nötig) und zeichnet sie.</summary>
@@ -1003,7 +1003,7 @@ namespace TableLayout.Framework
         {
         }
 
-        public bb(av style)
+        public bb(ItemStyle style)
         {
             if (style != null)
                 b(style);
@@ -1028,7 +1028,7 @@ namespace TableLayout.Framework
 
         public override void b(Graphics g, Rectangle r)
         {
-            at().b(g, this, text, r);
+            at().DrawText(g, this, text, r);
         }
     }
 

@@ -11,7 +11,7 @@ namespace C1.Win.C1SplitContainer
 		private C1SplitterPanel panel;
 		private bool vertical;
 
-		internal FixedLineRenderer(C1SplitterPanel panel, bool vertical) : base((av)null)
+		internal FixedLineRenderer(C1SplitterPanel panel, bool vertical) : base((ItemStyle)null)
 		{
 			this.panel = panel;
 			this.vertical = vertical;
@@ -27,7 +27,7 @@ namespace C1.Win.C1SplitContainer
 			C1SplitContainer container = this.panel.SplitContainer;
 			// The shared style is copied before its colour is set, so other users of the FixedLine
 			// style keep theirs.
-			av style = styles.a(ScStyles.FixedLine).f();
+			ItemStyle style = styles.a(ScStyles.FixedLine).Copy();
 			style.d(container.FixedLineColor);
 			if (this.vertical)
 			{

@@ -22,7 +22,7 @@ namespace C1.Win.C1SplitContainer
 		public override void b(Graphics graphics, Rectangle bounds)
 		{
 			string text = this.b();
-			av style = this.at();
+			ItemStyle style = this.at();
 			bool truncated = false;
 			if (this.host.a())
 			{
@@ -34,8 +34,8 @@ namespace C1.Win.C1SplitContainer
 				while (length > 1 && !fits)
 				{
 					Rectangle needed = Rectangle.Empty;
-					needed.Size = style.a(this, graphics, text, -1);
-					needed = style.c(needed);
+					needed.Size = style.MeasureText(this, graphics, text, -1);
+					needed = style.AddBorderAndPadding(needed);
 					fits = true;
 					if (needed.Width > this.ay() || needed.Height > this.ao())
 					{
@@ -77,7 +77,7 @@ namespace C1.Win.C1SplitContainer
 			{
 				this.host.a(string.Empty);
 			}
-			style.b(graphics, this, text, bounds);
+			style.DrawText(graphics, this, text, bounds);
 		}
 	}
 }

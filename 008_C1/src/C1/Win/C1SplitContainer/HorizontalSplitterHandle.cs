@@ -28,14 +28,14 @@ namespace C1.Win.C1SplitContainer
 		internal override void ApplyStyle(StyleSheet styles)
 		{
 			C1SplitContainer container = this.SplitContainer();
-			av style = styles.a(ScStyles.Splitter).f();
+			ItemStyle style = styles.a(ScStyles.Splitter).Copy();
 			if (container.UseSizingCursor)
 			{
-				style.a(Cursors.SizeNS);
+				style.SetCursor(Cursors.SizeNS);
 			}
 			else
 			{
-				style.a(Cursors.HSplit);
+				style.SetCursor(Cursors.HSplit);
 			}
 			style.d(container.SplitterColor);
 			this.i(container.SplitterWidth);

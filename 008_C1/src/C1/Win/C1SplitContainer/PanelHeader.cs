@@ -67,25 +67,25 @@ namespace C1.Win.C1SplitContainer
 		{
 			this.textRenderer.a(this.panel.Text);
 			this.b(styles.a(ScStyles.PanelHeader));
-			av style = this.textRenderer.ar();
+			ItemStyle style = this.textRenderer.ar();
 			// A bold font created on an earlier pass is disposed here, so restyling doesn't leak
 			// one font per call.
-			if (style != null && style.c() != null)
+			if (style != null && style.GetFont() != null)
 			{
-				style.c().Dispose();
+				style.GetFont().Dispose();
 				style.a(null);
-				if (style.t() != null)
+				if (style.GetFontSlot() != null)
 				{
-					style.t().a(null);
+					style.GetFontSlot().SetFont(null);
 				}
 			}
 			PanelTextAlign align = this.panel.HeaderTextAlign;
-			style = styles.a(ScStyles.PanelHeaderText).f();
+			style = styles.a(ScStyles.PanelHeaderText).Copy();
 			// In right-to-left mode Left and Right swap, so the alignment follows the reading
 			// direction while Center stays as is.
 			if (this.panel.Rtl)
 			{
-				style.e(true);
+				style.SetRightToLeft(true);
 				switch (align)
 				{
 				case PanelTextAlign.Left:
@@ -99,13 +99,13 @@ namespace C1.Win.C1SplitContainer
 			switch (align)
 			{
 			case PanelTextAlign.Left:
-				style.a(TextAlignment.Left);
+				style.SetAlignment(TextAlignment.Left);
 				break;
 			case PanelTextAlign.Right:
-				style.a(TextAlignment.Right);
+				style.SetAlignment(TextAlignment.Right);
 				break;
 			case PanelTextAlign.Center:
-				style.a(TextAlignment.Center);
+				style.SetAlignment(TextAlignment.Center);
 				break;
 			}
 			C1SplitContainer container = this.panel.SplitContainer;
@@ -114,28 +114,28 @@ namespace C1.Win.C1SplitContainer
 			{
 				color = container.ForeColor;
 			}
-			style.b(color);
+			style.SetForeColor(color);
 			if (container.BoldHeaderFont)
 			{
 				// This font is built here and owned by the header; it is disposed on the next call
 				// to this method.
 				style.a(new Font(container.Font, container.Font.Style | FontStyle.Bold));
-				style.t().a(style.c());
+				style.GetFontSlot().SetFont(style.GetFont());
 			}
 			this.textRenderer.b(style);
-			style = styles.a(ScStyles.PanelTextCell).f();
+			style = styles.a(ScStyles.PanelTextCell).Copy();
 			// The configurable offset goes on the aligned side and a 3 pixel pad on the other;
 			// centred text gets 3 on both sides.
 			switch (align)
 			{
 			case PanelTextAlign.Left:
-				style.b(new StyleThickness(container.HeaderTextOffset, 0, 3, 0));
+				style.SetPadding(new StyleThickness(container.HeaderTextOffset, 0, 3, 0));
 				break;
 			case PanelTextAlign.Right:
-				style.b(new StyleThickness(3, 0, container.HeaderTextOffset, 0));
+				style.SetPadding(new StyleThickness(3, 0, container.HeaderTextOffset, 0));
 				break;
 			case PanelTextAlign.Center:
-				style.b(new StyleThickness(3, 0, 3, 0));
+				style.SetPadding(new StyleThickness(3, 0, 3, 0));
 				break;
 			}
 			color = this.panel.s();
@@ -155,7 +155,7 @@ namespace C1.Win.C1SplitContainer
 				// The line is taken out of the header height so the whole header keeps
 				// HeaderHeight; e.g. 24 high with a 1 wide line leaves 23 for the drawer.
 				this.drawer.i(Math.Max(0, container.HeaderHeight - lineWidth));
-				style = styles.a(ScStyles.FixedLine).f();
+				style = styles.a(ScStyles.FixedLine).Copy();
 				style.d(this.panel.d());
 				this.fixedLine.i(lineWidth);
 				this.fixedLine.b(style);

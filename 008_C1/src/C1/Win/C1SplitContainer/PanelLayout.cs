@@ -60,12 +60,12 @@ namespace C1.Win.C1SplitContainer
 			}
 			if (this.panel.Visible)
 			{
-				av style = styles.a(ScStyles.OuterPanel);
+				ItemStyle style = styles.a(ScStyles.OuterPanel);
 				if (this.panel.BorderWidth > 0)
 				{
 					// Copied before the border is set so the shared OuterPanel style is left
 					// unchanged.
-					style = style.f();
+					style = style.Copy();
 					style.c(new StyleThickness(this.panel.BorderWidth));
 					style.e(this.panel.i());
 				}

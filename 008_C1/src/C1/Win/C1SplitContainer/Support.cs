@@ -282,12 +282,12 @@ namespace C1.Win.C1SplitContainer
     internal class StyleSheet
     {
         private static readonly StyleSheet current = new StyleSheet();
-        private readonly Dictionary<ScStyles, av> styles = new Dictionary<ScStyles, av>();
+        private readonly Dictionary<ScStyles, ItemStyle> styles = new Dictionary<ScStyles, ItemStyle>();
 
         private StyleSheet()
         {
             foreach (ScStyles name in Enum.GetValues(typeof(ScStyles)))
-                styles[name] = new av();
+                styles[name] = new ItemStyle();
             styles[ScStyles.ViewPanel].d(SystemColors.Control);
             styles[ScStyles.PanelHeader].d(SystemColors.Control);
             styles[ScStyles.FixedLine].d(DefaultColors.FixedLineColor);
@@ -304,7 +304,7 @@ namespace C1.Win.C1SplitContainer
             return styles[name];
         }
 
-        internal av a(ScStyles name)
+        internal ItemStyle a(ScStyles name)
         {
             return styles[name];
         }
@@ -335,9 +335,9 @@ namespace C1.Win.C1SplitContainer
         internal void a(StyleSheet styles)
         {
             C1SplitContainer container = panel.SplitContainer;
-            av style = styles.a(ScStyles.Splitter).f();
+            ItemStyle style = styles.a(ScStyles.Splitter).Copy();
             style.d(container.CollapsingAreaColor);
-            style.a(Cursors.Hand);
+            style.SetCursor(Cursors.Hand);
             int size = container.EnlargeCollapsingHandle ? 11 : 7;
             if (panel.TopBottomDocked)
                 this.i(size);

@@ -28,14 +28,14 @@ namespace C1.Win.C1SplitContainer
 		internal override void ApplyStyle(StyleSheet styles)
 		{
 			C1SplitContainer container = this.SplitContainer();
-			av style = styles.a(ScStyles.Splitter).f();
+			ItemStyle style = styles.a(ScStyles.Splitter).Copy();
 			if (container.UseSizingCursor)
 			{
-				style.a(Cursors.SizeWE);
+				style.SetCursor(Cursors.SizeWE);
 			}
 			else
 			{
-				style.a(Cursors.VSplit);
+				style.SetCursor(Cursors.VSplit);
 			}
 			style.d(container.SplitterColor);
 			this.j(container.SplitterWidth);
