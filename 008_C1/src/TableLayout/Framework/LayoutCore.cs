@@ -674,8 +674,8 @@ namespace TableLayout.Framework
         {
             if (!Visible || bounds.Width <= 0 || bounds.Height <= 0)
                 return;
-            b(g, bounds);
-            c(g, bounds);
+            DrawItem(g, bounds);
+            DrawChildren(g, bounds);
         }
 
         public virtual void PaintRow(Graphics g, Rectangle clip)
@@ -690,14 +690,14 @@ namespace TableLayout.Framework
         }
 
         /// <summary>Zeichnet den Hintergrund des Elements.</summary>
-        public virtual void b(Graphics g, Rectangle r)
+        public virtual void DrawItem(Graphics g, Rectangle r)
         {
             if (style != null)
                 style.PaintBackground(g, r);
         }
 
         /// <summary>Zeichnet die Kinder des Elements.</summary>
-        public virtual void c(Graphics g, Rectangle r)
+        public virtual void DrawChildren(Graphics g, Rectangle r)
         {
             if (ChildItems == null)
                 return;
@@ -737,20 +737,20 @@ namespace TableLayout.Framework
         }
 
         /// <summary>Setzt den Stil.</summary>
-        internal void b(ItemStyle value)
+        internal void SetItemStyle(ItemStyle value)
         {
             style = value;
             OnDimensionsChanged();
         }
 
         /// <summary>Eigener Stil (oder null).</summary>
-        internal ItemStyle ar()
+        internal ItemStyle GetItemStyle()
         {
             return style;
         }
 
         /// <summary>Wirksamer Stil: eigener oder der des nächsten Vorfahren.</summary>
-        internal ItemStyle at()
+        internal ItemStyle GetEffectiveStyle()
         {
             GridItem item = this;
             while (item != null)
@@ -775,23 +775,23 @@ namespace TableLayout.Framework
         }
 
         /// <summary>Nimmt Mausereignisse an.</summary>
-        internal void i(bool interactive)
+        internal void SetInteractive(bool interactive)
         {
             SetFlag(ItemFlags.Interactive, interactive);
         }
 
         /// <summary>Kinder nebeneinander (true) oder untereinander (false) stapeln.</summary>
-        internal void m(bool horizontal)
+        internal void SetHorizontalStack(bool horizontal)
         {
             SetFlag(ItemFlags.HorizontalStack, horizontal);
         }
 
-        internal int ao()
+        internal int GetActualHeight()
         {
             return fixedHeight >= 0 && bounds.Height == 0 ? fixedHeight : bounds.Height;
         }
 
-        internal int ay()
+        internal int GetActualWidth()
         {
             return fixedWidth >= 0 && bounds.Width == 0 ? fixedWidth : bounds.Width;
         }
@@ -844,27 +844,27 @@ namespace TableLayout.Framework
         }
 
         /// <summary>Maustaste losgelassen.</summary>
-        public virtual void a(MouseEventArgs args)
+        public virtual void OnMouseUp(MouseEventArgs args)
         {
         }
 
         /// <summary>Maustaste gedrückt.</summary>
-        public virtual void b(MouseEventArgs args)
+        public virtual void OnMouseDown(MouseEventArgs args)
         {
         }
 
         /// <summary>Maus bewegt.</summary>
-        public virtual void c(MouseEventArgs args)
+        public virtual void OnMouseMove(MouseEventArgs args)
         {
         }
 
         /// <summary>Klick.</summary>
-        public virtual void b(EventArgs args)
+        public virtual void OnClick(EventArgs args)
         {
         }
 
         /// <summary>Doppelklick.</summary>
-        public virtual void e(EventArgs args)
+        public virtual void OnDoubleClick(EventArgs args)
         {
         }
 
@@ -897,7 +897,7 @@ namespace TableLayout.Framework
 
         public void SetStyle(LayoutStyle style)
         {
-            b(style as ItemStyle);
+            SetItemStyle(style as ItemStyle);
         }
 
         /// <summary>Ordnet die Elemente an (wenn nötig) und zeichnet sie.</summary>
@@ -1006,7 +1006,7 @@ namespace TableLayout.Framework
         public bb(ItemStyle style)
         {
             if (style != null)
-                b(style);
+                SetItemStyle(style);
         }
     }
 
@@ -1026,9 +1026,9 @@ namespace TableLayout.Framework
             OnDimensionsChanged();
         }
 
-        public override void b(Graphics g, Rectangle r)
+        public override void DrawItem(Graphics g, Rectangle r)
         {
-            at().DrawText(g, this, text, r);
+            GetEffectiveStyle().DrawText(g, this, text, r);
         }
     }
 

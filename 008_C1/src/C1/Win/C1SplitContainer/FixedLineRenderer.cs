@@ -37,7 +37,7 @@ namespace C1.Win.C1SplitContainer
 			{
 				this.i(container.FixedLineWidth);
 			}
-			this.b(style);
+			this.SetItemStyle(style);
 		}
 	}
 }

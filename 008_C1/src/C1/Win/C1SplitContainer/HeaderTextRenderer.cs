@@ -19,10 +19,10 @@ namespace C1.Win.C1SplitContainer
 			this.host = host;
 		}
 
-		public override void b(Graphics graphics, Rectangle bounds)
+		public override void DrawItem(Graphics graphics, Rectangle bounds)
 		{
 			string text = this.b();
-			ItemStyle style = this.at();
+			ItemStyle style = this.GetEffectiveStyle();
 			bool truncated = false;
 			if (this.host.a())
 			{
@@ -37,7 +37,7 @@ namespace C1.Win.C1SplitContainer
 					needed.Size = style.MeasureText(this, graphics, text, -1);
 					needed = style.AddBorderAndPadding(needed);
 					fits = true;
-					if (needed.Width > this.ay() || needed.Height > this.ao())
+					if (needed.Width > this.GetActualWidth() || needed.Height > this.GetActualHeight())
 					{
 						if (!truncated)
 						{

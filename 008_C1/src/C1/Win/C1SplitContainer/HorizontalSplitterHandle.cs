@@ -39,7 +39,7 @@ namespace C1.Win.C1SplitContainer
 			}
 			style.d(container.SplitterColor);
 			this.i(container.SplitterWidth);
-			this.b(style);
+			this.SetItemStyle(style);
 		}
 
 		/// <summary>
@@ -53,7 +53,7 @@ namespace C1.Win.C1SplitContainer
 			{
 				return false;
 			}
-			this.startSize = this.Panel().PanelHost.ao();
+			this.startSize = this.Panel().PanelHost.GetActualHeight();
 			C1SplitContainer container = this.SplitContainer();
 			int splitterWidth = container.SplitterWidth;
 			int fixedLineWidth = container.FixedLineWidth;
@@ -105,13 +105,13 @@ namespace C1.Win.C1SplitContainer
 				}
 				else if (other.Dock != dock || !other.Resizable)
 				{
-					available -= other.PanelHost.ao();
+					available -= other.PanelHost.GetActualHeight();
 					available -= (other.Resizable ? splitterWidth : fixedLineWidth);
 				}
 				else
 				{
 					// E.g. 100 here, 80 next with minimum 30: this panel may grow to 150.
-					limit = Math.Min(limit, this.startSize + other.PanelHost.ao() - other.MinHeight);
+					limit = Math.Min(limit, this.startSize + other.PanelHost.GetActualHeight() - other.MinHeight);
 					break;
 				}
 			}

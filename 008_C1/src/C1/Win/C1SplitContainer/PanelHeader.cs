@@ -26,8 +26,8 @@ namespace C1.Win.C1SplitContainer
 		internal PanelHeader(C1SplitterPanel panel)
 		{
 			this.panel = panel;
-			this.m(false);
-			this.i(true);
+			this.SetHorizontalStack(false);
+			this.SetInteractive(true);
 			this.drawer = new PanelHeader.HeaderCustomDrawer(panel);
 			this.textRenderer = new HeaderTextRenderer(this);
 			this.fixedLine = new FixedLineRenderer(panel, false);
@@ -66,8 +66,8 @@ namespace C1.Win.C1SplitContainer
 		internal void ApplyHeaderStyle(StyleSheet styles)
 		{
 			this.textRenderer.a(this.panel.Text);
-			this.b(styles.a(ScStyles.PanelHeader));
-			ItemStyle style = this.textRenderer.ar();
+			this.SetItemStyle(styles.a(ScStyles.PanelHeader));
+			ItemStyle style = this.textRenderer.GetItemStyle();
 			// A bold font created on an earlier pass is disposed here, so restyling doesn't leak
 			// one font per call.
 			if (style != null && style.GetFont() != null)
@@ -122,7 +122,7 @@ namespace C1.Win.C1SplitContainer
 				style.a(new Font(container.Font, container.Font.Style | FontStyle.Bold));
 				style.GetFontSlot().SetFont(style.GetFont());
 			}
-			this.textRenderer.b(style);
+			this.textRenderer.SetItemStyle(style);
 			style = styles.a(ScStyles.PanelTextCell).Copy();
 			// The configurable offset goes on the aligned side and a 3 pixel pad on the other;
 			// centred text gets 3 on both sides.
@@ -144,7 +144,7 @@ namespace C1.Win.C1SplitContainer
 				color = Color.Transparent;
 			}
 			style.d(color);
-			this.drawer.b(style);
+			this.drawer.SetItemStyle(style);
 			if (container.LineBelowHeader)
 			{
 				int lineWidth = container.HeaderLineWidth;
@@ -158,7 +158,7 @@ namespace C1.Win.C1SplitContainer
 				style = styles.a(ScStyles.FixedLine).Copy();
 				style.d(this.panel.d());
 				this.fixedLine.i(lineWidth);
-				this.fixedLine.b(style);
+				this.fixedLine.SetItemStyle(style);
 				// Added only when it is not already attached, so the line never appears twice.
 				if (this.fixedLine.aw() == null)
 				{
@@ -176,9 +176,9 @@ namespace C1.Win.C1SplitContainer
 			}
 		}
 
-		public override void b(EventArgs args)
+		public override void OnClick(EventArgs args)
 		{
-			base.b(args);
+			base.OnClick(args);
 			// At runtime a click is passed on to the panel; at design time it selects the panel in
 			// the designer instead.
 			if (!this.panel.InDesignMode)
@@ -199,9 +199,9 @@ namespace C1.Win.C1SplitContainer
 			}
 		}
 
-		public override void e(EventArgs args)
+		public override void OnDoubleClick(EventArgs args)
 		{
-			base.e(args);
+			base.OnDoubleClick(args);
 			if (!this.panel.InDesignMode)
 			{
 				this.panel.u();
@@ -219,9 +219,9 @@ namespace C1.Win.C1SplitContainer
 				this.panel = panel;
 			}
 
-			public override void b(Graphics graphics, Rectangle bounds)
+			public override void DrawItem(Graphics graphics, Rectangle bounds)
 			{
-				base.b(graphics, bounds);
+				base.DrawItem(graphics, bounds);
 				Region clip = graphics.Clip;
 				graphics.IntersectClip(bounds);
 				DrawHeaderEventArgs drawHeaderEventArgs = new DrawHeaderEventArgs(graphics, bounds);
@@ -232,11 +232,11 @@ namespace C1.Win.C1SplitContainer
 				graphics.Clip = clip;
 			}
 
-			public override void c(Graphics graphics, Rectangle bounds)
+			public override void DrawChildren(Graphics graphics, Rectangle bounds)
 			{
 				if (!this.finished)
 				{
-					base.c(graphics, bounds);
+					base.DrawChildren(graphics, bounds);
 				}
 			}
 		}

@@ -36,7 +36,7 @@ namespace C1.Win.C1SplitContainer
 			// settings never leave stale parts.
 			this.r().Clear();
 			this.content.r().Clear();
-			this.b(styles.a(ScStyles.PanelHost));
+			this.SetItemStyle(styles.a(ScStyles.PanelHost));
 			if (this.panel.p())
 			{
 				this.splitter.a(styles);
@@ -69,7 +69,7 @@ namespace C1.Win.C1SplitContainer
 					style.c(new StyleThickness(this.panel.BorderWidth));
 					style.e(this.panel.i());
 				}
-				this.content.b(style);
+				this.content.SetItemStyle(style);
 				this.a(this.content, DockStyle.Fill);
 				if (this.panel.HasCaption)
 				{

@@ -25,7 +25,7 @@ namespace C1.Win.C1SplitContainer
 		internal SplitterHandleBase(C1SplitterPanel panel)
 		{
 			this.panel = panel;
-			this.i(true);
+			this.SetInteractive(true);
 		}
 
 		internal C1SplitterPanel Panel()
@@ -74,18 +74,18 @@ namespace C1.Win.C1SplitContainer
 
 		protected abstract bool CanDrag();
 
-		public override void b(MouseEventArgs args)
+		public override void OnMouseDown(MouseEventArgs args)
 		{
-			base.b(args);
+			base.OnMouseDown(args);
 			if (args.Button == MouseButtons.Left && this.CanDrag())
 			{
 				this.BeginDrag(args.Location);
 			}
 		}
 
-		public override void c(MouseEventArgs args)
+		public override void OnMouseMove(MouseEventArgs args)
 		{
-			base.c(args);
+			base.OnMouseMove(args);
 			if (this.dragging)
 			{
 				// A move without the left button means the release was missed, so the drag ends
@@ -99,9 +99,9 @@ namespace C1.Win.C1SplitContainer
 			}
 		}
 
-		public override void a(MouseEventArgs args)
+		public override void OnMouseUp(MouseEventArgs args)
 		{
-			base.a(args);
+			base.OnMouseUp(args);
 			if (this.dragging && args.Button == MouseButtons.Left)
 			{
 				this.EndDrag(args.Location);
@@ -138,9 +138,9 @@ namespace C1.Win.C1SplitContainer
 			this.dragging = false;
 		}
 
-		public override void b(Graphics graphics, Rectangle bounds)
+		public override void DrawItem(Graphics graphics, Rectangle bounds)
 		{
-			base.b(graphics, bounds);
+			base.DrawItem(graphics, bounds);
 			Region clip = graphics.Clip;
 			graphics.IntersectClip(bounds);
 			this.panel.a(new DrawSplitterEventArgs(graphics, bounds, this.panel.LeftRightDocked));

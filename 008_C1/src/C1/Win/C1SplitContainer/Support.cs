@@ -329,7 +329,7 @@ namespace C1.Win.C1SplitContainer
         internal SplitterBar(C1SplitterPanel panel)
         {
             this.panel = panel;
-            this.i(true);
+            this.SetInteractive(true);
         }
 
         internal void a(StyleSheet styles)
@@ -343,7 +343,7 @@ namespace C1.Win.C1SplitContainer
                 this.i(size);
             else
                 this.j(size);
-            this.b(style);
+            this.SetItemStyle(style);
         }
 
         string TableLayout.Framework.b.a()
@@ -355,16 +355,16 @@ namespace C1.Win.C1SplitContainer
             return string.Format(format, panel.Text);
         }
 
-        public override void b(EventArgs args)
+        public override void OnClick(EventArgs args)
         {
-            base.b(args);
+            base.OnClick(args);
             if (!panel.InDesignMode)
                 panel.Visible = !panel.Visible;
         }
 
-        public override void c(Graphics graphics, Rectangle bounds)
+        public override void DrawChildren(Graphics graphics, Rectangle bounds)
         {
-            base.c(graphics, bounds);
+            base.DrawChildren(graphics, bounds);
             C1SplitContainer container = panel.SplitContainer;
             if (container == null)
                 return;

@@ -39,7 +39,7 @@ namespace C1.Win.C1SplitContainer
 			}
 			style.d(container.SplitterColor);
 			this.j(container.SplitterWidth);
-			this.b(style);
+			this.SetItemStyle(style);
 		}
 
 		/// <summary>
@@ -53,7 +53,7 @@ namespace C1.Win.C1SplitContainer
 			{
 				return false;
 			}
-			this.startSize = this.Panel().PanelHost.ay();
+			this.startSize = this.Panel().PanelHost.GetActualWidth();
 			C1SplitContainer container = this.SplitContainer();
 			int splitterWidth = container.SplitterWidth;
 			int fixedLineWidth = container.FixedLineWidth;
@@ -103,12 +103,12 @@ namespace C1.Win.C1SplitContainer
 				}
 				else if (other.Dock != dock || !other.Resizable)
 				{
-					available -= other.PanelHost.ay();
+					available -= other.PanelHost.GetActualWidth();
 					available -= (other.Resizable ? splitterWidth : fixedLineWidth);
 				}
 				else
 				{
-					limit = Math.Min(limit, this.startSize + other.PanelHost.ay() - other.MinWidth);
+					limit = Math.Min(limit, this.startSize + other.PanelHost.GetActualWidth() - other.MinWidth);
 					break;
 				}
 			}

@@ -154,7 +154,7 @@ namespace C1.Win.C1SplitContainer
             base.OnMouseDown(e);
             captured = HitTest(e.Location);
             if (captured != null && captured.Enabled)
-                captured.b(e);
+                captured.OnMouseDown(e);
         }
 
         protected override void OnMouseMove(MouseEventArgs e)
@@ -169,7 +169,7 @@ namespace C1.Win.C1SplitContainer
                 toolTipWindow.SetToolTip(this, tipSource == null ? null : tipSource.a());
             }
             if (target != null && target.Enabled)
-                target.c(e);
+                target.OnMouseMove(e);
         }
 
         protected override void OnMouseUp(MouseEventArgs e)
@@ -178,7 +178,7 @@ namespace C1.Win.C1SplitContainer
             GridItem target = captured ?? HitTest(e.Location);
             captured = null;
             if (target != null && target.Enabled)
-                target.a(e);
+                target.OnMouseUp(e);
         }
 
         protected override void OnMouseClick(MouseEventArgs e)
@@ -186,7 +186,7 @@ namespace C1.Win.C1SplitContainer
             base.OnMouseClick(e);
             GridItem target = HitTest(e.Location);
             if (target != null && target.Enabled)
-                target.b((EventArgs)e);
+                target.OnClick((EventArgs)e);
         }
 
         protected override void OnMouseDoubleClick(MouseEventArgs e)
@@ -194,7 +194,7 @@ namespace C1.Win.C1SplitContainer
             base.OnMouseDoubleClick(e);
             GridItem target = HitTest(e.Location);
             if (target != null && target.Enabled)
-                target.e((EventArgs)e);
+                target.OnDoubleClick((EventArgs)e);
         }
 
         protected override void OnMouseLeave(EventArgs e)
