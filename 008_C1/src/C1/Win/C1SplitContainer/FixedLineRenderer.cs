@@ -11,7 +11,7 @@ namespace C1.Win.C1SplitContainer
 		private C1SplitterPanel panel;
 		private bool vertical;
 
-		internal FixedLineRenderer(C1SplitterPanel panel, bool vertical) : base((ItemStyle)null)
+		internal FixedLineRenderer(C1SplitterPanel panel, bool vertical) : base(null)
 		{
 			this.panel = panel;
 			this.vertical = vertical;

@@ -186,7 +186,7 @@ namespace C1.Win.C1SplitContainer
             base.OnMouseClick(e);
             GridItem target = HitTest(e.Location);
             if (target != null && target.Enabled)
-                target.OnClick((EventArgs)e);
+                target.OnClick(e);
         }
 
         protected override void OnMouseDoubleClick(MouseEventArgs e)
@@ -194,7 +194,7 @@ namespace C1.Win.C1SplitContainer
             base.OnMouseDoubleClick(e);
             GridItem target = HitTest(e.Location);
             if (target != null && target.Enabled)
-                target.OnDoubleClick((EventArgs)e);
+                target.OnDoubleClick(e);
         }
 
         protected override void OnMouseLeave(EventArgs e)
