@@ -7,8 +7,8 @@ namespace TableLayout.Framework
 {
     // Base classes of the layout framework, written from their callers in this part: the item
     // tree (GridItem/LayoutItem, LayoutBase, ContentItem, ItemList), the host settings
-    // (Container), styles (LayoutStyle/av) and the short-named item kinds the split container
-    // builds on (w: dock panel, ac: stack, bb: drawer, h: text).
+    // (Container), styles (LayoutStyle/ItemStyle) and the item kinds the split container
+    // builds on (DockPanel, StackPanel, DrawingItem, TextItem).
 
     internal enum AutoSizeElement
     {
@@ -206,7 +206,7 @@ namespace TableLayout.Framework
         internal void SetCursor(object value) { cursor = value as Cursor; }
 
         /// <summary>Größe des Textes samt Innenabstand und Rahmen.</summary>
-        internal Size MeasureText(h item, Graphics g, string text, int maxWidth)
+        internal Size MeasureText(TextItem item, Graphics g, string text, int maxWidth)
         {
             TextFormatFlags flags = TextFormatFlags.SingleLine | TextFormatFlags.NoPadding;
             Size size = TextRenderer.MeasureText(g, text ?? string.Empty, EffectiveFont, new Size(maxWidth < 0 ? int.MaxValue : maxWidth, int.MaxValue), flags);
@@ -222,7 +222,7 @@ namespace TableLayout.Framework
         }
 
         /// <summary>Zeichnet den Text ausgerichtet in das Rechteck.</summary>
-        internal void DrawText(Graphics g, h item, string text, Rectangle bounds)
+        internal void DrawText(Graphics g, TextItem item, string text, Rectangle bounds)
         {
             Rectangle content = ContentOf(bounds);
             TextFormatFlags flags = TextFormatFlags.SingleLine | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPadding;
@@ -918,11 +918,11 @@ namespace TableLayout.Framework
     }
 
     /// <summary>Dock-Panel: Kinder liegen an einer Kante (mit fester Breite/Höhe) oder füllen den Rest.</summary>
-    internal class w : LayoutBase
+    internal class DockPanel : LayoutBase
     {
         private readonly System.Collections.Generic.Dictionary<GridItem, DockStyle> docks = new System.Collections.Generic.Dictionary<GridItem, DockStyle>();
 
-        internal void a(GridItem item, DockStyle dock)
+        internal void AddDocked(GridItem item, DockStyle dock)
         {
             docks[item] = dock;
             Children.Add(item);
@@ -968,7 +968,7 @@ namespace TableLayout.Framework
     }
 
     /// <summary>Stapel: Kinder untereinander (bzw. nebeneinander) mit ihrer festen Größe.</summary>
-    internal class ac : w
+    internal class StackPanel : DockPanel
     {
         protected override void ArrangeItems(Graphics g)
         {
@@ -997,13 +997,13 @@ namespace TableLayout.Framework
     }
 
     /// <summary>Zeichenelement: Hintergrund, dann Inhalt (die Kinder füllen den Inhaltsbereich).</summary>
-    internal class bb : LayoutItem
+    internal class DrawingItem : LayoutItem
     {
-        public bb()
+        public DrawingItem()
         {
         }
 
-        public bb(ItemStyle style)
+        public DrawingItem(ItemStyle style)
         {
             if (style != null)
                 SetItemStyle(style);
@@ -1011,16 +1011,16 @@ namespace TableLayout.Framework
     }
 
     /// <summary>Textelement: zeichnet seinen Text mit dem wirksamen Stil.</summary>
-    internal class h : LayoutItem
+    internal class TextItem : LayoutItem
     {
         private string text = string.Empty;
 
-        internal string b()
+        internal string GetText()
         {
             return text;
         }
 
-        internal void a(string value)
+        internal void SetText(string value)
         {
             text = value ?? string.Empty;
             OnDimensionsChanged();
@@ -1033,8 +1033,8 @@ namespace TableLayout.Framework
     }
 
     /// <summary>Liefert einen Hinweistext (z.B. den ungekürzten Titel).</summary>
-    internal interface b
+    internal interface IToolTipSource
     {
-        string a();
+        string GetToolTipText();
     }
 }

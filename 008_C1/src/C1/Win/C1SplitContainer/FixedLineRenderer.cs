@@ -6,7 +6,7 @@ namespace C1.Win.C1SplitContainer
 	/// Thin line drawn beside a panel that has no draggable splitter; vertical selects which
 	/// dimension takes the fixed line width.
 	/// </summary>
-	internal class FixedLineRenderer : bb
+	internal class FixedLineRenderer : DrawingItem
 	{
 		private C1SplitterPanel panel;
 		private bool vertical;

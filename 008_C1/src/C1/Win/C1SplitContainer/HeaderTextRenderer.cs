@@ -10,7 +10,7 @@ namespace C1.Win.C1SplitContainer
 	/// Draws a caption, dropping characters from the end and ending it with an ellipsis until it
 	/// fits the bounds.
 	/// </summary>
-	internal class HeaderTextRenderer : h
+	internal class HeaderTextRenderer : TextItem
 	{
 		private IHeaderTextHost host;
 
@@ -21,7 +21,7 @@ namespace C1.Win.C1SplitContainer
 
 		public override void DrawItem(Graphics graphics, Rectangle bounds)
 		{
-			string text = this.b();
+			string text = this.GetText();
 			ItemStyle style = this.GetEffectiveStyle();
 			bool truncated = false;
 			if (this.host.a())

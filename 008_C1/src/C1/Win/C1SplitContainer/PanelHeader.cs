@@ -11,13 +11,13 @@ namespace C1.Win.C1SplitContainer
 	/// Header strip of a panel: a custom drawer hosting the caption text, plus an optional fixed
 	/// line below it.
 	/// </summary>
-	internal class PanelHeader : ac, IHeaderTextHost, b
+	internal class PanelHeader : StackPanel, IHeaderTextHost, IToolTipSource
 	{
 		private C1SplitterPanel panel;
 
 		private HeaderTextRenderer textRenderer;
 
-		private bb drawer;
+		private DrawingItem drawer;
 
 		private FixedLineRenderer fixedLine;
 
@@ -53,7 +53,7 @@ namespace C1.Win.C1SplitContainer
 			this.fullText = text;
 		}
 
-		string b.a()
+		string IToolTipSource.GetToolTipText()
 		{
 			return this.fullText;
 		}
@@ -65,7 +65,7 @@ namespace C1.Win.C1SplitContainer
 
 		internal void ApplyHeaderStyle(StyleSheet styles)
 		{
-			this.textRenderer.a(this.panel.Text);
+			this.textRenderer.SetText(this.panel.Text);
 			this.SetItemStyle(styles.a(ScStyles.PanelHeader));
 			ItemStyle style = this.textRenderer.GetItemStyle();
 			// A bold font created on an earlier pass is disposed here, so restyling doesn't leak
@@ -208,7 +208,7 @@ namespace C1.Win.C1SplitContainer
 			}
 		}
 
-		private class HeaderCustomDrawer : bb
+		private class HeaderCustomDrawer : DrawingItem
 		{
 			private C1SplitterPanel panel;
 

@@ -7,11 +7,11 @@ namespace C1.Win.C1SplitContainer
 	/// Host for one panel: its splitter on the side facing the rest of the container, then its
 	/// content with an optional header.
 	/// </summary>
-	internal class PanelLayout : w
+	internal class PanelLayout : DockPanel
 	{
 		private C1SplitterPanel panel;
 
-		private w content;
+		private DockPanel content;
 
 		private SplitterBar splitter;
 
@@ -20,7 +20,7 @@ namespace C1.Win.C1SplitContainer
 		internal PanelLayout(C1SplitterPanel panel)
 		{
 			this.panel = panel;
-			this.content = new w();
+			this.content = new DockPanel();
 			this.splitter = new SplitterBar(panel);
 			this.header = new PanelHeader(panel);
 		}
@@ -45,16 +45,16 @@ namespace C1.Win.C1SplitContainer
 				switch (this.panel.EffectiveDock)
 				{
 				case PanelDockStyle.Left:
-					this.a(this.splitter, DockStyle.Right);
+					this.AddDocked(this.splitter, DockStyle.Right);
 					break;
 				case PanelDockStyle.Right:
-					this.a(this.splitter, DockStyle.Left);
+					this.AddDocked(this.splitter, DockStyle.Left);
 					break;
 				case PanelDockStyle.Top:
-					this.a(this.splitter, DockStyle.Bottom);
+					this.AddDocked(this.splitter, DockStyle.Bottom);
 					break;
 				case PanelDockStyle.Bottom:
-					this.a(this.splitter, DockStyle.Top);
+					this.AddDocked(this.splitter, DockStyle.Top);
 					break;
 				}
 			}
@@ -70,11 +70,11 @@ namespace C1.Win.C1SplitContainer
 					style.e(this.panel.i());
 				}
 				this.content.SetItemStyle(style);
-				this.a(this.content, DockStyle.Fill);
+				this.AddDocked(this.content, DockStyle.Fill);
 				if (this.panel.HasCaption)
 				{
 					this.header.ApplyHeaderStyle(styles);
-					this.content.a(this.header, DockStyle.Top);
+					this.content.AddDocked(this.header, DockStyle.Top);
 				}
 			}
 		}

@@ -8,7 +8,7 @@ namespace C1.Win.C1SplitContainer
 	/// Base for splitter handles: starts a drag on the left button and either resizes live or moves
 	/// a screen overlay until release.
 	/// </summary>
-	internal abstract class SplitterHandleBase : bb
+	internal abstract class SplitterHandleBase : DrawingItem
 	{
 		private Rectangle overlayBounds = Rectangle.Empty;
 

@@ -322,7 +322,7 @@ namespace C1.Win.C1SplitContainer
     /// Collapse bar of a collapsible panel: a strip on the side facing the rest of the container
     /// with an arrow; a click collapses or expands the panel.
     /// </summary>
-    internal class SplitterBar : bb, TableLayout.Framework.b
+    internal class SplitterBar : DrawingItem, TableLayout.Framework.IToolTipSource
     {
         private readonly C1SplitterPanel panel;
 
@@ -346,7 +346,7 @@ namespace C1.Win.C1SplitContainer
             this.SetItemStyle(style);
         }
 
-        string TableLayout.Framework.b.a()
+        string TableLayout.Framework.IToolTipSource.GetToolTipText()
         {
             C1SplitContainer container = panel.SplitContainer;
             if (container == null)

@@ -165,8 +165,8 @@ namespace C1.Win.C1SplitContainer
             {
                 hovered = target;
                 Cursor = hovered != null && hovered.ItemCursor != null ? hovered.ItemCursor : Cursors.Default;
-                TableLayout.Framework.b tipSource = hovered as TableLayout.Framework.b;
-                toolTipWindow.SetToolTip(this, tipSource == null ? null : tipSource.a());
+                TableLayout.Framework.IToolTipSource tipSource = hovered as TableLayout.Framework.IToolTipSource;
+                toolTipWindow.SetToolTip(this, tipSource == null ? null : tipSource.GetToolTipText());
             }
             if (target != null && target.Enabled)
                 target.OnMouseMove(e);
