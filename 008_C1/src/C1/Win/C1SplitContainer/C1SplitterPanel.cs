@@ -296,16 +296,16 @@ namespace C1.Win.C1SplitContainer
 
         #endregion
 
-        #region Short-named members used by the layout
+        #region Used by the layout
 
         /// <summary>Has a collapse bar.</summary>
-        internal bool p()
+        internal bool HasCollapseBar()
         {
             return collapsible;
         }
 
         /// <summary>Border color: the panel's, else the container's border or fixed line color.</summary>
-        internal Color i()
+        internal Color GetBorderColor()
         {
             if (!borderColor.IsEmpty)
                 return borderColor;
@@ -315,7 +315,7 @@ namespace C1.Win.C1SplitContainer
         }
 
         /// <summary>Header text color: the panel's, else the container's (may be empty).</summary>
-        internal Color h()
+        internal Color GetHeaderForeColor()
         {
             if (!headerForeColor.IsEmpty || splitContainer == null)
                 return headerForeColor;
@@ -323,7 +323,7 @@ namespace C1.Win.C1SplitContainer
         }
 
         /// <summary>Header background: the panel's, else the container's (may be empty).</summary>
-        internal Color s()
+        internal Color GetHeaderBackColor()
         {
             if (!headerBackColor.IsEmpty || splitContainer == null)
                 return headerBackColor;
@@ -331,32 +331,32 @@ namespace C1.Win.C1SplitContainer
         }
 
         /// <summary>Color of the line below the header.</summary>
-        internal Color d()
+        internal Color GetHeaderLineColor()
         {
             return splitContainer == null ? SystemColors.ControlDark : splitContainer.FixedLineColor;
         }
 
         /// <summary>Header clicked.</summary>
-        internal void e()
+        internal void OnHeaderClick()
         {
             OnClick(EventArgs.Empty);
         }
 
         /// <summary>Header double clicked: a collapsible panel collapses.</summary>
-        internal void u()
+        internal void OnHeaderDoubleClick()
         {
             OnDoubleClick(EventArgs.Empty);
             if (collapsible)
                 Visible = false;
         }
 
-        internal void a(DrawHeaderEventArgs args)
+        internal void OnDrawHeader(DrawHeaderEventArgs args)
         {
             if (DrawHeader != null)
                 DrawHeader(this, args);
         }
 
-        internal void a(DrawSplitterEventArgs args)
+        internal void OnDrawSplitter(DrawSplitterEventArgs args)
         {
             if (DrawSplitter != null)
                 DrawSplitter(this, args);

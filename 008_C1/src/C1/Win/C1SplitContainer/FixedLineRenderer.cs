@@ -27,7 +27,7 @@ namespace C1.Win.C1SplitContainer
 			C1SplitContainer container = this.panel.SplitContainer;
 			// The shared style is copied before its colour is set, so other users of the FixedLine
 			// style keep theirs.
-			ItemStyle style = styles.a(ScStyles.FixedLine).Copy();
+			ItemStyle style = styles.GetItemStyle(ScStyles.FixedLine).Copy();
 			style.d(container.FixedLineColor);
 			if (this.vertical)
 			{

@@ -24,7 +24,7 @@ namespace C1.Win.C1SplitContainer
 			string text = this.GetText();
 			ItemStyle style = this.GetEffectiveStyle();
 			bool truncated = false;
-			if (this.host.a())
+			if (this.host.CanTrimText())
 			{
 				StringBuilder builder = new StringBuilder(text);
 				int length = text.Length;
@@ -42,7 +42,7 @@ namespace C1.Win.C1SplitContainer
 						if (!truncated)
 						{
 							// The full text is reported once, before the first cut.
-							this.host.a(text);
+							this.host.SetFullText(text);
 							truncated = true;
 						}
 						length--;
@@ -75,7 +75,7 @@ namespace C1.Win.C1SplitContainer
 			}
 			if (!truncated)
 			{
-				this.host.a(string.Empty);
+				this.host.SetFullText(string.Empty);
 			}
 			style.DrawText(graphics, this, text, bounds);
 		}

@@ -28,7 +28,7 @@ namespace C1.Win.C1SplitContainer
 		internal override void ApplyStyle(StyleSheet styles)
 		{
 			C1SplitContainer container = this.SplitContainer();
-			ItemStyle style = styles.a(ScStyles.Splitter).Copy();
+			ItemStyle style = styles.GetItemStyle(ScStyles.Splitter).Copy();
 			if (container.UseSizingCursor)
 			{
 				style.SetCursor(Cursors.SizeNS);

@@ -39,7 +39,7 @@ namespace C1.Win.C1SplitContainer
 		/// <summary>
 		/// Always allows the caption to be trimmed with an ellipsis when it doesn't fit.
 		/// </summary>
-		bool IHeaderTextHost.a()
+		bool IHeaderTextHost.CanTrimText()
 		{
 			return true;
 		}
@@ -48,7 +48,7 @@ namespace C1.Win.C1SplitContainer
 		/// Stores the untrimmed caption while the drawn text is shortened; an empty string means
 		/// the caption was not trimmed.
 		/// </summary>
-		void IHeaderTextHost.a(string text)
+		void IHeaderTextHost.SetFullText(string text)
 		{
 			this.fullText = text;
 		}
@@ -66,7 +66,7 @@ namespace C1.Win.C1SplitContainer
 		internal void ApplyHeaderStyle(StyleSheet styles)
 		{
 			this.textRenderer.SetText(this.panel.Text);
-			this.SetItemStyle(styles.a(ScStyles.PanelHeader));
+			this.SetItemStyle(styles.GetItemStyle(ScStyles.PanelHeader));
 			ItemStyle style = this.textRenderer.GetItemStyle();
 			// A bold font created on an earlier pass is disposed here, so restyling doesn't leak
 			// one font per call.
@@ -80,7 +80,7 @@ namespace C1.Win.C1SplitContainer
 				}
 			}
 			PanelTextAlign align = this.panel.HeaderTextAlign;
-			style = styles.a(ScStyles.PanelHeaderText).Copy();
+			style = styles.GetItemStyle(ScStyles.PanelHeaderText).Copy();
 			// In right-to-left mode Left and Right swap, so the alignment follows the reading
 			// direction while Center stays as is.
 			if (this.panel.Rtl)
@@ -109,7 +109,7 @@ namespace C1.Win.C1SplitContainer
 				break;
 			}
 			C1SplitContainer container = this.panel.SplitContainer;
-			Color color = this.panel.h();
+			Color color = this.panel.GetHeaderForeColor();
 			if (color.IsEmpty)
 			{
 				color = container.ForeColor;
@@ -123,7 +123,7 @@ namespace C1.Win.C1SplitContainer
 				style.GetFontSlot().SetFont(style.GetFont());
 			}
 			this.textRenderer.SetItemStyle(style);
-			style = styles.a(ScStyles.PanelTextCell).Copy();
+			style = styles.GetItemStyle(ScStyles.PanelTextCell).Copy();
 			// The configurable offset goes on the aligned side and a 3 pixel pad on the other;
 			// centred text gets 3 on both sides.
 			switch (align)
@@ -138,7 +138,7 @@ namespace C1.Win.C1SplitContainer
 				style.SetPadding(new StyleThickness(3, 0, 3, 0));
 				break;
 			}
-			color = this.panel.s();
+			color = this.panel.GetHeaderBackColor();
 			if (color.IsEmpty)
 			{
 				color = Color.Transparent;
@@ -155,8 +155,8 @@ namespace C1.Win.C1SplitContainer
 				// The line is taken out of the header height so the whole header keeps
 				// HeaderHeight; e.g. 24 high with a 1 wide line leaves 23 for the drawer.
 				this.drawer.i(Math.Max(0, container.HeaderHeight - lineWidth));
-				style = styles.a(ScStyles.FixedLine).Copy();
-				style.d(this.panel.d());
+				style = styles.GetItemStyle(ScStyles.FixedLine).Copy();
+				style.d(this.panel.GetHeaderLineColor());
 				this.fixedLine.i(lineWidth);
 				this.fixedLine.SetItemStyle(style);
 				// Added only when it is not already attached, so the line never appears twice.
@@ -183,7 +183,7 @@ namespace C1.Win.C1SplitContainer
 			// the designer instead.
 			if (!this.panel.InDesignMode)
 			{
-				this.panel.e();
+				this.panel.OnHeaderClick();
 				return;
 			}
 			if (this.panel.Site != null)
@@ -204,7 +204,7 @@ namespace C1.Win.C1SplitContainer
 			base.OnDoubleClick(args);
 			if (!this.panel.InDesignMode)
 			{
-				this.panel.u();
+				this.panel.OnHeaderDoubleClick();
 			}
 		}
 
@@ -225,7 +225,7 @@ namespace C1.Win.C1SplitContainer
 				Region clip = graphics.Clip;
 				graphics.IntersectClip(bounds);
 				DrawHeaderEventArgs drawHeaderEventArgs = new DrawHeaderEventArgs(graphics, bounds);
-				this.panel.a(drawHeaderEventArgs);
+				this.panel.OnDrawHeader(drawHeaderEventArgs);
 				// When the handler reports Finished, the default content drawing is skipped for
 				// this paint.
 				this.finished = drawHeaderEventArgs.Finished;

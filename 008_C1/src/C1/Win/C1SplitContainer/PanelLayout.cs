@@ -36,10 +36,10 @@ namespace C1.Win.C1SplitContainer
 			// settings never leave stale parts.
 			this.r().Clear();
 			this.content.r().Clear();
-			this.SetItemStyle(styles.a(ScStyles.PanelHost));
-			if (this.panel.p())
+			this.SetItemStyle(styles.GetItemStyle(ScStyles.PanelHost));
+			if (this.panel.HasCollapseBar())
 			{
-				this.splitter.a(styles);
+				this.splitter.ApplyStyle(styles);
 				// The splitter goes on the side opposite the dock edge, e.g. a Left docked panel
 				// gets it on its right.
 				switch (this.panel.EffectiveDock)
@@ -60,14 +60,14 @@ namespace C1.Win.C1SplitContainer
 			}
 			if (this.panel.Visible)
 			{
-				ItemStyle style = styles.a(ScStyles.OuterPanel);
+				ItemStyle style = styles.GetItemStyle(ScStyles.OuterPanel);
 				if (this.panel.BorderWidth > 0)
 				{
 					// Copied before the border is set so the shared OuterPanel style is left
 					// unchanged.
 					style = style.Copy();
 					style.c(new StyleThickness(this.panel.BorderWidth));
-					style.e(this.panel.i());
+					style.e(this.panel.GetBorderColor());
 				}
 				this.content.SetItemStyle(style);
 				this.AddDocked(this.content, DockStyle.Fill);

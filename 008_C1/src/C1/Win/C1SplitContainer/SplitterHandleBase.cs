@@ -116,7 +116,7 @@ namespace C1.Win.C1SplitContainer
 				C1SplitContainer container = this.SplitContainer();
 				// Overlay bounds are in screen coordinates because the overlay is positioned on
 				// screen.
-				this.overlayBounds = container.c(this);
+				this.overlayBounds = container.GetItemBounds(this);
 				this.overlayBounds = container.RectangleToScreen(this.overlayBounds);
 				this.overlay = new SplitterOverlay(container.SplitterMovingColor, container.SplitterMovingOpacity);
 				this.overlay.Bounds = this.overlayBounds;
@@ -143,7 +143,7 @@ namespace C1.Win.C1SplitContainer
 			base.DrawItem(graphics, bounds);
 			Region clip = graphics.Clip;
 			graphics.IntersectClip(bounds);
-			this.panel.a(new DrawSplitterEventArgs(graphics, bounds, this.panel.LeftRightDocked));
+			this.panel.OnDrawSplitter(new DrawSplitterEventArgs(graphics, bounds, this.panel.LeftRightDocked));
 			graphics.Clip = clip;
 		}
 	}

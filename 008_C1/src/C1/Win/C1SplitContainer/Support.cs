@@ -304,7 +304,7 @@ namespace C1.Win.C1SplitContainer
             return styles[name];
         }
 
-        internal ItemStyle a(ScStyles name)
+        internal ItemStyle GetItemStyle(ScStyles name)
         {
             return styles[name];
         }
@@ -313,9 +313,9 @@ namespace C1.Win.C1SplitContainer
     /// <summary>Host of a header text: may the text be cut, and the full text when it is.</summary>
     internal interface IHeaderTextHost
     {
-        bool a();
+        bool CanTrimText();
 
-        void a(string text);
+        void SetFullText(string text);
     }
 
     /// <summary>
@@ -332,10 +332,10 @@ namespace C1.Win.C1SplitContainer
             this.SetInteractive(true);
         }
 
-        internal void a(StyleSheet styles)
+        internal void ApplyStyle(StyleSheet styles)
         {
             C1SplitContainer container = panel.SplitContainer;
-            ItemStyle style = styles.a(ScStyles.Splitter).Copy();
+            ItemStyle style = styles.GetItemStyle(ScStyles.Splitter).Copy();
             style.d(container.CollapsingAreaColor);
             style.SetCursor(Cursors.Hand);
             int size = container.EnlargeCollapsingHandle ? 11 : 7;

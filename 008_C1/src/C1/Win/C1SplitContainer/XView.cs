@@ -118,7 +118,7 @@ namespace C1.Win.C1SplitContainer
         }
 
         /// <summary>Rectangle of a layout item on this control.</summary>
-        internal Rectangle c(LayoutItem item)
+        internal Rectangle GetItemBounds(LayoutItem item)
         {
             return item.Bounds;
         }
