@@ -182,15 +182,7 @@ namespace TableLayout.Framework
     {
         internal ItemStyle Copy() { return (ItemStyle)Clone(); }
 
-        internal void c(StyleThickness value) { SetBorderThickness(value); }
-
-        internal void e(Color value) { SetBorderColor(value); }
-
-        internal void d(Color value) { SetBackColor(value); }
-
         internal void SetForeColor(Color value) { foreColor = value; }
-
-        internal void a(Font value) { font = value; }
 
         internal Font GetFont() { return font; }
 
@@ -728,13 +720,7 @@ namespace TableLayout.Framework
 
         #endregion
 
-        #region Short-named members
-
-        /// <summary>Kinderliste.</summary>
-        internal ItemList r()
-        {
-            return Children;
-        }
+        #region Style, sizing and mouse
 
         /// <summary>Setzt den Stil.</summary>
         internal void SetItemStyle(ItemStyle value)
@@ -760,18 +746,6 @@ namespace TableLayout.Framework
                 item = item.ParentItem;
             }
             return new ItemStyle();
-        }
-
-        /// <summary>Feste Höhe.</summary>
-        internal void i(int height)
-        {
-            SetFixedHeight(height);
-        }
-
-        /// <summary>Feste Breite.</summary>
-        internal void j(int width)
-        {
-            SetFixedWidth(width);
         }
 
         /// <summary>Nimmt Mausereignisse an.</summary>
@@ -815,11 +789,6 @@ namespace TableLayout.Framework
         internal int PreferredWidth
         {
             get { return fixedWidth >= 0 ? fixedWidth : 0; }
-        }
-
-        internal GridItem aw()
-        {
-            return ParentItem;
         }
 
         internal Cursor ItemCursor

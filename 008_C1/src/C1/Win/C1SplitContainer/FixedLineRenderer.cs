@@ -28,14 +28,14 @@ namespace C1.Win.C1SplitContainer
 			// The shared style is copied before its colour is set, so other users of the FixedLine
 			// style keep theirs.
 			ItemStyle style = styles.GetItemStyle(ScStyles.FixedLine).Copy();
-			style.d(container.FixedLineColor);
+			style.SetBackColor(container.FixedLineColor);
 			if (this.vertical)
 			{
-				this.j(container.FixedLineWidth);
+				this.SetFixedWidth(container.FixedLineWidth);
 			}
 			else
 			{
-				this.i(container.FixedLineWidth);
+				this.SetFixedHeight(container.FixedLineWidth);
 			}
 			this.SetItemStyle(style);
 		}

@@ -37,8 +37,8 @@ namespace C1.Win.C1SplitContainer
 			{
 				style.SetCursor(Cursors.HSplit);
 			}
-			style.d(container.SplitterColor);
-			this.i(container.SplitterWidth);
+			style.SetBackColor(container.SplitterColor);
+			this.SetFixedHeight(container.SplitterWidth);
 			this.SetItemStyle(style);
 		}
 

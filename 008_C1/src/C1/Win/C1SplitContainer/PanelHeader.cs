@@ -31,9 +31,9 @@ namespace C1.Win.C1SplitContainer
 			this.drawer = new PanelHeader.HeaderCustomDrawer(panel);
 			this.textRenderer = new HeaderTextRenderer(this);
 			this.fixedLine = new FixedLineRenderer(panel, false);
-			this.drawer.r().Add(this.textRenderer);
-			this.r().Add(this.drawer);
-			this.r().Add(this.fixedLine);
+			this.drawer.Children.Add(this.textRenderer);
+			this.Children.Add(this.drawer);
+			this.Children.Add(this.fixedLine);
 		}
 
 		/// <summary>
@@ -73,7 +73,7 @@ namespace C1.Win.C1SplitContainer
 			if (style != null && style.GetFont() != null)
 			{
 				style.GetFont().Dispose();
-				style.a(null);
+				style.SetFont(null);
 				if (style.GetFontSlot() != null)
 				{
 					style.GetFontSlot().SetFont(null);
@@ -119,7 +119,7 @@ namespace C1.Win.C1SplitContainer
 			{
 				// This font is built here and owned by the header; it is disposed on the next call
 				// to this method.
-				style.a(new Font(container.Font, container.Font.Style | FontStyle.Bold));
+				style.SetFont(new Font(container.Font, container.Font.Style | FontStyle.Bold));
 				style.GetFontSlot().SetFont(style.GetFont());
 			}
 			this.textRenderer.SetItemStyle(style);
@@ -143,7 +143,7 @@ namespace C1.Win.C1SplitContainer
 			{
 				color = Color.Transparent;
 			}
-			style.d(color);
+			style.SetBackColor(color);
 			this.drawer.SetItemStyle(style);
 			if (container.LineBelowHeader)
 			{
@@ -154,24 +154,24 @@ namespace C1.Win.C1SplitContainer
 				}
 				// The line is taken out of the header height so the whole header keeps
 				// HeaderHeight; e.g. 24 high with a 1 wide line leaves 23 for the drawer.
-				this.drawer.i(Math.Max(0, container.HeaderHeight - lineWidth));
+				this.drawer.SetFixedHeight(Math.Max(0, container.HeaderHeight - lineWidth));
 				style = styles.GetItemStyle(ScStyles.FixedLine).Copy();
-				style.d(this.panel.GetHeaderLineColor());
-				this.fixedLine.i(lineWidth);
+				style.SetBackColor(this.panel.GetHeaderLineColor());
+				this.fixedLine.SetFixedHeight(lineWidth);
 				this.fixedLine.SetItemStyle(style);
 				// Added only when it is not already attached, so the line never appears twice.
-				if (this.fixedLine.aw() == null)
+				if (this.fixedLine.Parent == null)
 				{
-					this.r().Add(this.fixedLine);
+					this.Children.Add(this.fixedLine);
 					return;
 				}
 			}
 			else
 			{
-				this.drawer.i(container.HeaderHeight);
-				if (this.fixedLine.aw() != null)
+				this.drawer.SetFixedHeight(container.HeaderHeight);
+				if (this.fixedLine.Parent != null)
 				{
-					this.r().Remove(this.fixedLine);
+					this.Children.Remove(this.fixedLine);
 				}
 			}
 		}

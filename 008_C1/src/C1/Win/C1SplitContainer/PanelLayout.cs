@@ -34,8 +34,8 @@ namespace C1.Win.C1SplitContainer
 		{
 			// Children are rebuilt from scratch on every call so changed dock or visibility
 			// settings never leave stale parts.
-			this.r().Clear();
-			this.content.r().Clear();
+			this.Children.Clear();
+			this.content.Children.Clear();
 			this.SetItemStyle(styles.GetItemStyle(ScStyles.PanelHost));
 			if (this.panel.HasCollapseBar())
 			{
@@ -66,8 +66,8 @@ namespace C1.Win.C1SplitContainer
 					// Copied before the border is set so the shared OuterPanel style is left
 					// unchanged.
 					style = style.Copy();
-					style.c(new StyleThickness(this.panel.BorderWidth));
-					style.e(this.panel.GetBorderColor());
+					style.SetBorderThickness(new StyleThickness(this.panel.BorderWidth));
+					style.SetBorderColor(this.panel.GetBorderColor());
 				}
 				this.content.SetItemStyle(style);
 				this.AddDocked(this.content, DockStyle.Fill);

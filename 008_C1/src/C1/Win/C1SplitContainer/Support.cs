@@ -288,10 +288,10 @@ namespace C1.Win.C1SplitContainer
         {
             foreach (ScStyles name in Enum.GetValues(typeof(ScStyles)))
                 styles[name] = new ItemStyle();
-            styles[ScStyles.ViewPanel].d(SystemColors.Control);
-            styles[ScStyles.PanelHeader].d(SystemColors.Control);
-            styles[ScStyles.FixedLine].d(DefaultColors.FixedLineColor);
-            styles[ScStyles.Splitter].d(DefaultColors.SplitterColor);
+            styles[ScStyles.ViewPanel].SetBackColor(SystemColors.Control);
+            styles[ScStyles.PanelHeader].SetBackColor(SystemColors.Control);
+            styles[ScStyles.FixedLine].SetBackColor(DefaultColors.FixedLineColor);
+            styles[ScStyles.Splitter].SetBackColor(DefaultColors.SplitterColor);
         }
 
         public static StyleSheet Current
@@ -336,13 +336,13 @@ namespace C1.Win.C1SplitContainer
         {
             C1SplitContainer container = panel.SplitContainer;
             ItemStyle style = styles.GetItemStyle(ScStyles.Splitter).Copy();
-            style.d(container.CollapsingAreaColor);
+            style.SetBackColor(container.CollapsingAreaColor);
             style.SetCursor(Cursors.Hand);
             int size = container.EnlargeCollapsingHandle ? 11 : 7;
             if (panel.TopBottomDocked)
-                this.i(size);
+                this.SetFixedHeight(size);
             else
-                this.j(size);
+                this.SetFixedWidth(size);
             this.SetItemStyle(style);
         }
 

@@ -37,8 +37,8 @@ namespace C1.Win.C1SplitContainer
 			{
 				style.SetCursor(Cursors.VSplit);
 			}
-			style.d(container.SplitterColor);
-			this.j(container.SplitterWidth);
+			style.SetBackColor(container.SplitterColor);
+			this.SetFixedWidth(container.SplitterWidth);
 			this.SetItemStyle(style);
 		}
 
