@@ -18,9 +18,9 @@ namespace TableLayout.Framework
 
         #region Construction
 
-        public ImageCell(Container compositer, Image image)
+        public ImageCell(Container host, Image image)
         {
-            SetOwner(compositer);
+            SetOwner(host);
             Image = image;
         }
 
@@ -29,8 +29,8 @@ namespace TableLayout.Framework
         {
         }
 
-        public ImageCell(Container compositer)
-            : this(compositer, null)
+        public ImageCell(Container host)
+            : this(host, null)
         {
         }
 

@@ -11,19 +11,19 @@ namespace TableLayout.Framework
     {
         #region Construction
 
-        public FlowPanel(Container compositer, bool initialExpansion)
+        public FlowPanel(Container host, bool horizontal)
         {
-            SetOwner(compositer);
-            SetFlag(ItemFlags.HorizontalFlow, initialExpansion);
+            SetOwner(host);
+            SetFlag(ItemFlags.HorizontalFlow, horizontal);
         }
 
-        public FlowPanel(Container compositer)
-            : this(compositer, false)
+        public FlowPanel(Container host)
+            : this(host, false)
         {
         }
 
-        public FlowPanel(bool initialExpansion)
-            : this(null, initialExpansion)
+        public FlowPanel(bool horizontal)
+            : this(null, horizontal)
         {
         }
 
@@ -66,20 +66,20 @@ namespace TableLayout.Framework
                 Point location = rcContent.Location;
 
                 bool horizontalLayout = GetFlag(ItemFlags.HorizontalFlow);
-                Container avParent = Host;
+                Container host = Host;
                 int cellSpacingX;
                 int cellSpacingY;
                 bool rightToLeft;
-                bool currentLinesBottomUp;
-                int nextLineMaxDimension;
+                bool currentLineEmpty;
+                int currentLineDepth;
                 {
-                    Size cellSpacing = avParent.ItemSpacing;
+                    Size cellSpacing = host.ItemSpacing;
                     cellSpacingX = cellSpacing.Width;
-                    cellSpacingY = avParent.ItemSpacing.Height;
+                    cellSpacingY = host.ItemSpacing.Height;
                     rightToLeft = IsRightToLeft;
-                    nextLineMaxDimension = 0;
+                    currentLineDepth = 0;
                     // Starting as true means the first item never wraps, even if it does not fit.
-                    currentLinesBottomUp = true;
+                    currentLineEmpty = true;
                 }
 
                 if (rightToLeft)
@@ -89,11 +89,11 @@ namespace TableLayout.Framework
                     location.X += rcContent.Width;
                 }
 
-                foreach (GridItem bg in Children)
-                    if (bg.Visible)
+                foreach (GridItem item in Children)
+                    if (item.Visible)
                     {
-                        if (bg.NeedsLayout)
-                            bg.Layout(g);
+                        if (item.NeedsLayout)
+                            item.Layout(g);
 
                         if (!rightToLeft)
                         {
@@ -102,38 +102,38 @@ namespace TableLayout.Framework
                                 // Wraps only after at least one sized item sits on the current
                                 // line, so an item wider than the whole line still goes on a line
                                 // of its own instead of looping onto empty lines.
-                                if (!currentLinesBottomUp && (location.X + bg.Width > rcContent.Width))
+                                if (!currentLineEmpty && (location.X + item.Width > rcContent.Width))
                                 {
-                                    currentLinesBottomUp = true;
-                                    location.Y += nextLineMaxDimension + cellSpacingY;
+                                    currentLineEmpty = true;
+                                    location.Y += currentLineDepth + cellSpacingY;
                                     location.X = rcContent.X;
-                                    nextLineMaxDimension = 0;
+                                    currentLineDepth = 0;
                                 }
-                                bg.SetLocation(location);
+                                item.SetLocation(location);
                                 // Zero-width items are placed but take no space and do not end the
                                 // empty-line state, so they never cause a wrap or add spacing.
-                                if (bg.Width > 0)
+                                if (item.Width > 0)
                                 {
-                                    currentLinesBottomUp = false;
-                                    nextLineMaxDimension = System.Math.Max(nextLineMaxDimension, bg.Height);
-                                    location.X += bg.Width + cellSpacingX;
+                                    currentLineEmpty = false;
+                                    currentLineDepth = System.Math.Max(currentLineDepth, item.Height);
+                                    location.X += item.Width + cellSpacingX;
                                 }
                             }
                             else
                             {
-                                if (!currentLinesBottomUp && (location.Y + bg.Height > rcContent.Height))
+                                if (!currentLineEmpty && (location.Y + item.Height > rcContent.Height))
                                 {
-                                    currentLinesBottomUp = true;
-                                    location.X += nextLineMaxDimension + cellSpacingX;
+                                    currentLineEmpty = true;
+                                    location.X += currentLineDepth + cellSpacingX;
                                     location.Y = rcContent.Y;
-                                    nextLineMaxDimension = 0;
+                                    currentLineDepth = 0;
                                 }
-                                bg.SetLocation(location);
-                                if (bg.Height > 0)
+                                item.SetLocation(location);
+                                if (item.Height > 0)
                                 {
-                                    currentLinesBottomUp = false;
-                                    nextLineMaxDimension = System.Math.Max(nextLineMaxDimension, bg.Width);
-                                    location.Y += bg.Height + cellSpacingY;
+                                    currentLineEmpty = false;
+                                    currentLineDepth = System.Math.Max(currentLineDepth, item.Width);
+                                    location.Y += item.Height + cellSpacingY;
                                 }
                             }
                         }
@@ -141,40 +141,40 @@ namespace TableLayout.Framework
                         {
                             // Wraps when the item would cross the left content edge; the next line
                             // restarts at the right edge.
-                            if (!currentLinesBottomUp && (location.X - bg.Width < rcContent.X))
+                            if (!currentLineEmpty && (location.X - item.Width < rcContent.X))
                             {
-                                currentLinesBottomUp = true;
-                                location.Y += nextLineMaxDimension + cellSpacingY;
+                                currentLineEmpty = true;
+                                location.Y += currentLineDepth + cellSpacingY;
                                 location.X = rcContent.Right;
-                                nextLineMaxDimension = 0;
+                                currentLineDepth = 0;
                             }
                             // In right-to-left flow location.X is the right edge of the next item,
                             // so the item is placed one width further left.
-                            bg.SetLocation(new Point(location.X - bg.Width, location.Y));
-                            if (bg.Width > 0)
+                            item.SetLocation(new Point(location.X - item.Width, location.Y));
+                            if (item.Width > 0)
                             {
-                                currentLinesBottomUp = false;
-                                nextLineMaxDimension = System.Math.Max(nextLineMaxDimension, bg.Height);
-                                location.X -= bg.Width + cellSpacingX;
+                                currentLineEmpty = false;
+                                currentLineDepth = System.Math.Max(currentLineDepth, item.Height);
+                                location.X -= item.Width + cellSpacingX;
                             }
                         }
                         else
                         {
                             // Right-to-left vertical flow still runs down the column; only the
                             // column advance is mirrored, leftward.
-                            if (!currentLinesBottomUp && (location.Y + bg.Height > rcContent.Height))
+                            if (!currentLineEmpty && (location.Y + item.Height > rcContent.Height))
                             {
-                                currentLinesBottomUp = true;
-                                location.X -= nextLineMaxDimension + cellSpacingX;
+                                currentLineEmpty = true;
+                                location.X -= currentLineDepth + cellSpacingX;
                                 location.Y = rcContent.Y;
-                                nextLineMaxDimension = 0;
+                                currentLineDepth = 0;
                             }
-                            bg.SetLocation(new Point(location.X - bg.Width, location.Y));
-                            if (bg.Height > 0)
+                            item.SetLocation(new Point(location.X - item.Width, location.Y));
+                            if (item.Height > 0)
                             {
-                                currentLinesBottomUp = false;
-                                nextLineMaxDimension = System.Math.Max(nextLineMaxDimension, bg.Width);
-                                location.Y += bg.Height + cellSpacingY;
+                                currentLineEmpty = false;
+                                currentLineDepth = System.Math.Max(currentLineDepth, item.Width);
+                                location.Y += item.Height + cellSpacingY;
                             }
                         }
                     }
@@ -185,21 +185,21 @@ namespace TableLayout.Framework
                     // If the last line started but got no sized item, the spacing already
                     // subtracted for it is given back; otherwise the last column's width is
                     // subtracted so location.X marks its left edge.
-                    if (currentLinesBottomUp)
+                    if (currentLineEmpty)
                         location.X += cellSpacingX;
                     else
-                        location.X -= nextLineMaxDimension;
+                        location.X -= currentLineDepth;
 
                     // Shifts every visible child left by the distance between where the leftmost
                     // column ended up and the content's left edge, so the block starts at
                     // rcContent.X.
                     int frameWidthAdjustment = location.X - rcContent.X;
-                    foreach (GridItem bg in Children)
-                        if (bg.Visible)
+                    foreach (GridItem item in Children)
+                        if (item.Visible)
                         {
-                            Point newLocation = bg.Location;
+                            Point newLocation = item.Location;
                             newLocation.X -= frameWidthAdjustment;
-                            bg.SetLocation(newLocation);
+                            item.SetLocation(newLocation);
                         }
                 }
             }
@@ -215,7 +215,7 @@ namespace TableLayout.Framework
         {
             if (HasContent)
             {
-                Container compositer = Host;
+                Container host = Host;
                 Rectangle rcFrame = ContentBounds;
                 int firstChildIndex = 0;
                 // Skips leading hidden children; if none are visible nothing is drawn.
@@ -226,28 +226,28 @@ namespace TableLayout.Framework
                     bool horizontalLayout = GetFlag(ItemFlags.HorizontalFlow);
                     if (horizontalLayout)
                     {
-                        Alignment cas = compositer.RowLines;
-                        if ((cas != 0) && (cas != Alignment.Hidden))
+                        Alignment rowLines = host.RowLines;
+                        if ((rowLines != 0) && (rowLines != Alignment.Hidden))
                         {
                             int lineTop = Children[firstChildIndex].Top;
                             for (int i = firstChildIndex + 1; i < Children.Count; ++i)
                             {
-                                GridItem bg = Children[i];
-                                if (bg.Visible && (bg.Top > lineTop))
+                                GridItem item = Children[i];
+                                if (item.Visible && (item.Top > lineTop))
                                 {
-                                    DrawRowLines(rcFrame, cas, firstChildIndex, i - firstChildIndex);
+                                    DrawRowLines(rcFrame, rowLines, firstChildIndex, i - firstChildIndex);
                                     firstChildIndex = i;
-                                    lineTop = bg.Top;
+                                    lineTop = item.Top;
                                 }
                             }
                             // Closes the last line, which the loop never flushes.
-                            DrawRowLines(rcFrame, cas, firstChildIndex, Children.Count - firstChildIndex);
+                            DrawRowLines(rcFrame, rowLines, firstChildIndex, Children.Count - firstChildIndex);
                         }
                     }
                     else
                     {
-                        Alignment cas1 = compositer.ColumnLines;
-                        if ((cas1 != 0) && (cas1 != Alignment.Hidden))
+                        Alignment columnLines = host.ColumnLines;
+                        if ((columnLines != 0) && (columnLines != Alignment.Hidden))
                         {
                             GridItem child = Children[firstChildIndex];
                             int childLeft = child.Left;
@@ -260,7 +260,7 @@ namespace TableLayout.Framework
                                     child = Children[i];
                                     if (child.Visible && (child.Left > childLeft))
                                     {
-                                        DrawColumnLines(rcFrame, cas1, firstChildIndex, i - firstChildIndex);
+                                        DrawColumnLines(rcFrame, columnLines, firstChildIndex, i - firstChildIndex);
                                         firstChildIndex = i;
                                         childLeft = child.Left;
                                     }
@@ -278,14 +278,14 @@ namespace TableLayout.Framework
                                     child = Children[i];
                                     if (child.Visible && ((child.Left + child.Width) < childLeft))
                                     {
-                                        DrawColumnLines(rcFrame, cas1, firstChildIndex, i - firstChildIndex);
+                                        DrawColumnLines(rcFrame, columnLines, firstChildIndex, i - firstChildIndex);
                                         firstChildIndex = i;
                                         childLeft = child.Left + child.Width;
                                     }
                                 }
                             }
 
-                            DrawColumnLines(rcFrame, cas1, firstChildIndex, Children.Count - firstChildIndex);
+                            DrawColumnLines(rcFrame, columnLines, firstChildIndex, Children.Count - firstChildIndex);
                         }
                     }
                 }
@@ -416,9 +416,9 @@ namespace TableLayout.Framework
 
         #region Construction
 
-        public ValueCell(Container compositer, object content)
+        public ValueCell(Container host, object content)
         {
-            SetOwner(compositer);
+            SetOwner(host);
             Value = content;
         }
 
@@ -566,9 +566,9 @@ namespace TableLayout.Framework
 
         #region Construction
 
-        public TableLayout2(Container compositer, int rows, int columns)
+        public TableLayout2(Container host, int rows, int columns)
         {
-            SetOwner(compositer);
+            SetOwner(host);
             RowItems = new RowCollection(this);
             ColumnItems = new ColumnCollection(this);
             for (int i = 0; i < rows; ++i)
@@ -580,8 +580,8 @@ namespace TableLayout.Framework
             ChildItems = RowItems;
         }
 
-        public TableLayout2(Container compositer)
-            : this(compositer, 0, 0)
+        public TableLayout2(Container host)
+            : this(host, 0, 0)
         {
         }
 
@@ -736,26 +736,26 @@ namespace TableLayout.Framework
                 MaxSpan = 1;
                 for (int i = 0; i < Rows.Count; ++i)
                 {
-                    Row cl = Rows[i];
+                    Row row = Rows[i];
                     // -1 means no span reaches below this row; PaintRow then uses its normal
                     // height.
-                    cl.HeightOverride = -1;
+                    row.HeightOverride = -1;
 
-                    if (cl.Visible)
+                    if (row.Visible)
                     {
-                        for (int j = 0; (j < cl.Children.Count) && (j < Columns.Count); ++j)
+                        for (int j = 0; (j < row.Children.Count) && (j < Columns.Count); ++j)
                         {
-                            GridItem cell = cl.Children[j];
+                            GridItem cell = row.Children[j];
                             // Indexes Columns with the cell index; cells beyond the last column
                             // are skipped.
                             Column col = Columns[j];
                             if ((cell != null) && col.Visible)
                             {
                                 cell.SetLocation(new Point(col.Left, 0));
-                                Rectangle rcCell = new Rectangle(col.Left, 0, col.Width, cl.Height);
+                                Rectangle rcCell = new Rectangle(col.Left, 0, col.Width, row.Height);
                                 // The value read with flag false is treated as the number of rows
                                 // the cell covers.
-                                int rowSpan = cl.GetSpan(j, false);
+                                int rowSpan = row.GetSpan(j, false);
                                 if (rowSpan > 1)
                                 {
                                     // A span is clipped to the last row and then moved back past
@@ -765,15 +765,15 @@ namespace TableLayout.Framework
                                     while (!Rows[lastLineIndexThisSpan].Visible)
                                         --lastLineIndexThisSpan;
                                     Rectangle rcLine = Rows[lastLineIndexThisSpan].Bounds;
-                                    rcCell.Height = rcLine.Bottom - cl.Top;
+                                    rcCell.Height = rcLine.Bottom - row.Top;
                                     HasSpans = true;
                                     MaxSpan = Math.Max(MaxSpan, rowSpan);
                                     // Records the taller spanning height so the row paints past
                                     // its own bottom for the cell.
-                                    cl.HeightOverride = Math.Max(cl.HeightOverride, rcCell.Height);
+                                    row.HeightOverride = Math.Max(row.HeightOverride, rcCell.Height);
                                 }
 
-                                int colSpan = cl.GetSpan(j, true);
+                                int colSpan = row.GetSpan(j, true);
                                 if (colSpan > 1)
                                 {
                                     int lastColIndexThisSpan = Math.Min(j + colSpan - 1, Columns.Count - 1);
@@ -799,7 +799,7 @@ namespace TableLayout.Framework
                                 cell.LayoutIn(g, rcCell);
                             }
                         }
-                        cl.SetNeedsLayout(false);
+                        row.SetNeedsLayout(false);
                     }
                 }
                 UpdateSpanVisibility();
@@ -895,13 +895,13 @@ namespace TableLayout.Framework
 
             for (int lineIndex = 0; lineIndex < Rows.Count; ++lineIndex)
             {
-                Row cl = Rows[lineIndex];
-                if (cl.HasSpans)
+                Row row = Rows[lineIndex];
+                if (row.HasSpans)
                 {
                     for (int cellIndex = 0; cellIndex < Columns.Count; ++cellIndex)
                     {
-                        int verticalSpan = cl.GetSpan(cellIndex, false);
-                        int horizontalSpan = cl.GetSpan(cellIndex, true);
+                        int verticalSpan = row.GetSpan(cellIndex, false);
+                        int horizontalSpan = row.GetSpan(cellIndex, true);
                         if ((verticalSpan > 1) || (horizontalSpan > 1))
                         {
                             int lastLineThisSpan = Math.Min(lineIndex + verticalSpan - 1, Rows.Count - 1);
@@ -937,9 +937,9 @@ namespace TableLayout.Framework
         /// </summary>
         private void SizeColumns(Graphics g)
         {
-            foreach (Row cl in Rows)
-                if (cl.Visible && cl.HasOwner)
-                    cl.SetFixedWidth(-1);
+            foreach (Row row in Rows)
+                if (row.Visible && row.HasOwner)
+                    row.SetFixedWidth(-1);
 
             bool visibleExpandingColumn = false;
             for (int columnIndex = 0; columnIndex < Columns.Count; ++columnIndex)
@@ -1106,8 +1106,8 @@ namespace TableLayout.Framework
             int cellSpacing = Spacing;
             for (int lineIndex = 0; lineIndex < Rows.Count; ++lineIndex)
             {
-                Row cl = Rows[lineIndex];
-                if (cl.Visible && cl.AutoSizeHeight)
+                Row row = Rows[lineIndex];
+                if (row.Visible && row.AutoSizeHeight)
                 {
                     int maxScaledCellHeight = 0;
                     for (int cellIndex = 0; cellIndex < Columns.Count; ++cellIndex)
@@ -1143,7 +1143,7 @@ namespace TableLayout.Framework
                             maxScaledCellHeight = Math.Max(maxScaledCellHeight, cell.Height / cellRef.RowSpan);
                         }
                     }
-                    cl.SetLayoutHeight(maxScaledCellHeight);
+                    row.SetLayoutHeight(maxScaledCellHeight);
                     growToHeight = true;
                 }
             }
@@ -1165,37 +1165,37 @@ namespace TableLayout.Framework
             if (AutoSizeHeight)
             {
                 int maxHeight = 0;
-                foreach (Row cl in Rows)
-                    if (cl.Visible && cl.AutoSizeHeight && (cl.Height > maxHeight))
-                        maxHeight = cl.Height;
+                foreach (Row row in Rows)
+                    if (row.Visible && row.AutoSizeHeight && (row.Height > maxHeight))
+                        maxHeight = row.Height;
 
-                foreach (Row cl in Rows)
-                    if (cl.Visible && cl.AutoSizeHeight)
-                        cl.SetFixedHeight(maxHeight);
+                foreach (Row row in Rows)
+                    if (row.Visible && row.AutoSizeHeight)
+                        row.SetFixedHeight(maxHeight);
             }
             else
             {
                 int totalRows = 0;
-                foreach (Row cl in Rows)
-                    if (cl.Visible)
+                foreach (Row row in Rows)
+                    if (row.Visible)
                         ++totalRows;
 
                 int totalOccurrences = totalRows;
                 int freeSpace = ContentBounds.Height;
                 freeSpace -= (totalRows + 1) * Spacing;
-                foreach (Row cl in Rows)
-                    if (cl.Visible && !cl.AutoSizeHeight)
+                foreach (Row row in Rows)
+                    if (row.Visible && !row.AutoSizeHeight)
                     {
-                        freeSpace -= cl.Height;
+                        freeSpace -= row.Height;
                         --totalOccurrences;
                     }
 
                 if (totalOccurrences > 0)
                 {
                     freeSpace /= totalOccurrences;
-                    foreach (Row cl in Rows)
-                        if (cl.Visible && cl.AutoSizeHeight)
-                            cl.SetFixedHeight(freeSpace);
+                    foreach (Row row in Rows)
+                        if (row.Visible && row.AutoSizeHeight)
+                            row.SetFixedHeight(freeSpace);
                 }
             }
         }
@@ -1215,14 +1215,14 @@ namespace TableLayout.Framework
 
                 int totalExpand = 0;
                 int totalShrink = 0;
-                foreach (Row cl in Rows)
+                foreach (Row row in Rows)
                 {
-                    if (cl.Visible)
+                    if (row.Visible)
                     {
-                        if (cl.AutoSizeHeight)
-                            totalExpand += cl.Height;
+                        if (row.AutoSizeHeight)
+                            totalExpand += row.Height;
                         else
-                            totalShrink += cl.Height;
+                            totalShrink += row.Height;
                     }
                     else
                         freeSpace += cellSpacing;
@@ -1231,9 +1231,9 @@ namespace TableLayout.Framework
                 if (freeSpace > 0 && totalExpand > 0)
                 {
                     float rowExpandScale = (float)(freeSpace - totalShrink) / (float)totalExpand;
-                    foreach (Row cl in Rows)
-                        if (cl.Visible && cl.AutoSizeHeight)
-                            cl.SetLayoutHeight((int)(cl.Height * rowExpandScale));
+                    foreach (Row row in Rows)
+                        if (row.Visible && row.AutoSizeHeight)
+                            row.SetLayoutHeight((int)(row.Height * rowExpandScale));
                 }
             }
         }
