@@ -7,8 +7,8 @@ namespace TableLayout.Framework
 {
     // Base classes of the layout framework, written from their callers in this part: the item
     // tree (GridItem/LayoutItem, LayoutBase, ContentItem, ItemList), the host settings
-    // (Container), styles (LayoutStyle/av) and the short-named item kinds the split container
-    // builds on (w: dock panel, ac: stack, bb: drawer, h: text).
+    // (Container), styles (LayoutStyle/ItemStyle) and the item kinds the split container
+    // builds on (DockPanel, StackPanel, DrawingItem, TextItem).
 
     internal enum AutoSizeElement
     {
@@ -49,7 +49,7 @@ namespace TableLayout.Framework
     }
 
     /// <summary>Ausrichtung eines Textes.</summary>
-    internal enum a3
+    internal enum TextAlignment
     {
         Left,
         Center,
@@ -89,14 +89,14 @@ namespace TableLayout.Framework
         }
     }
 
-    internal class a5 : Thickness
+    internal class StyleThickness : Thickness
     {
-        public a5(int all)
+        public StyleThickness(int all)
             : base(all)
         {
         }
 
-        public a5(int left, int top, int right, int bottom)
+        public StyleThickness(int left, int top, int right, int bottom)
             : base(left, top, right, bottom)
         {
         }
@@ -107,7 +107,7 @@ namespace TableLayout.Framework
     {
         internal Font Font;
 
-        internal void a(Font font)
+        internal void SetFont(Font font)
         {
             Font = font;
         }
@@ -122,7 +122,7 @@ namespace TableLayout.Framework
         protected Font font;
         protected Thickness border = new Thickness(0);
         protected Thickness padding = new Thickness(0);
-        protected a3 alignment = a3.Left;
+        protected TextAlignment alignment = TextAlignment.Left;
         protected bool rightToLeft;
         protected Cursor cursor;
         protected FontSlot fontSlot = new FontSlot();
@@ -178,35 +178,27 @@ namespace TableLayout.Framework
         }
     }
 
-    internal class av : LayoutStyle
+    internal class ItemStyle : LayoutStyle
     {
-        internal av f() { return (av)Clone(); }
+        internal ItemStyle Copy() { return (ItemStyle)Clone(); }
 
-        internal void c(a5 value) { SetBorderThickness(value); }
+        internal void SetForeColor(Color value) { foreColor = value; }
 
-        internal void e(Color value) { SetBorderColor(value); }
+        internal Font GetFont() { return font; }
 
-        internal void d(Color value) { SetBackColor(value); }
+        internal FontSlot GetFontSlot() { return fontSlot; }
 
-        internal void b(Color value) { foreColor = value; }
+        internal void SetAlignment(TextAlignment value) { alignment = value; }
 
-        internal void a(Font value) { font = value; }
+        internal void SetRightToLeft(bool value) { rightToLeft = value; }
 
-        internal Font c() { return font; }
-
-        internal FontSlot t() { return fontSlot; }
-
-        internal void a(a3 value) { alignment = value; }
-
-        internal void e(bool value) { rightToLeft = value; }
-
-        internal void b(a5 value) { padding = value ?? new Thickness(0); }
+        internal void SetPadding(StyleThickness value) { padding = value ?? new Thickness(0); }
 
         /// <summary>Setzt den Mauszeiger über dem Element (ein Cursor).</summary>
-        internal void a(object value) { cursor = value as Cursor; }
+        internal void SetCursor(object value) { cursor = value as Cursor; }
 
         /// <summary>Größe des Textes samt Innenabstand und Rahmen.</summary>
-        internal Size a(h item, Graphics g, string text, int maxWidth)
+        internal Size MeasureText(TextItem item, Graphics g, string text, int maxWidth)
         {
             TextFormatFlags flags = TextFormatFlags.SingleLine | TextFormatFlags.NoPadding;
             Size size = TextRenderer.MeasureText(g, text ?? string.Empty, EffectiveFont, new Size(maxWidth < 0 ? int.MaxValue : maxWidth, int.MaxValue), flags);
@@ -214,7 +206,7 @@ namespace TableLayout.Framework
         }
 
         /// <summary>Vergrößert ein Rechteck um Innenabstand und Rahmen.</summary>
-        internal Rectangle c(Rectangle r)
+        internal Rectangle AddBorderAndPadding(Rectangle r)
         {
             return new Rectangle(r.X, r.Y,
                 r.Width + padding.Left + padding.Right + border.Left + border.Right,
@@ -222,14 +214,14 @@ namespace TableLayout.Framework
         }
 
         /// <summary>Zeichnet den Text ausgerichtet in das Rechteck.</summary>
-        internal void b(Graphics g, h item, string text, Rectangle bounds)
+        internal void DrawText(Graphics g, TextItem item, string text, Rectangle bounds)
         {
             Rectangle content = ContentOf(bounds);
             TextFormatFlags flags = TextFormatFlags.SingleLine | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPadding;
             switch (alignment)
             {
-                case a3.Center: flags |= TextFormatFlags.HorizontalCenter; break;
-                case a3.Right: flags |= TextFormatFlags.Right; break;
+                case TextAlignment.Center: flags |= TextFormatFlags.HorizontalCenter; break;
+                case TextAlignment.Right: flags |= TextFormatFlags.Right; break;
             }
             if (rightToLeft)
                 flags |= TextFormatFlags.RightToLeft;
@@ -369,7 +361,7 @@ namespace TableLayout.Framework
         private Container owner;
         private ItemFlags flags = ItemFlags.NeedsLayout | ItemFlags.AutoSizeWidth | ItemFlags.AutoSizeHeight;
         private Rectangle bounds;
-        private av style;
+        private ItemStyle style;
         private int fixedWidth = -1;
         private int fixedHeight = -1;
 
@@ -674,8 +666,8 @@ namespace TableLayout.Framework
         {
             if (!Visible || bounds.Width <= 0 || bounds.Height <= 0)
                 return;
-            b(g, bounds);
-            c(g, bounds);
+            DrawItem(g, bounds);
+            DrawChildren(g, bounds);
         }
 
         public virtual void PaintRow(Graphics g, Rectangle clip)
@@ -690,14 +682,14 @@ namespace TableLayout.Framework
         }
 
         /// <summary>Zeichnet den Hintergrund des Elements.</summary>
-        public virtual void b(Graphics g, Rectangle r)
+        public virtual void DrawItem(Graphics g, Rectangle r)
         {
             if (style != null)
                 style.PaintBackground(g, r);
         }
 
         /// <summary>Zeichnet die Kinder des Elements.</summary>
-        public virtual void c(Graphics g, Rectangle r)
+        public virtual void DrawChildren(Graphics g, Rectangle r)
         {
             if (ChildItems == null)
                 return;
@@ -728,29 +720,23 @@ namespace TableLayout.Framework
 
         #endregion
 
-        #region Short-named members
-
-        /// <summary>Kinderliste.</summary>
-        internal ItemList r()
-        {
-            return Children;
-        }
+        #region Style, sizing and mouse
 
         /// <summary>Setzt den Stil.</summary>
-        internal void b(av value)
+        internal void SetItemStyle(ItemStyle value)
         {
             style = value;
             OnDimensionsChanged();
         }
 
         /// <summary>Eigener Stil (oder null).</summary>
-        internal av ar()
+        internal ItemStyle GetItemStyle()
         {
             return style;
         }
 
         /// <summary>Wirksamer Stil: eigener oder der des nächsten Vorfahren.</summary>
-        internal av at()
+        internal ItemStyle GetEffectiveStyle()
         {
             GridItem item = this;
             while (item != null)
@@ -759,39 +745,27 @@ namespace TableLayout.Framework
                     return item.style;
                 item = item.ParentItem;
             }
-            return new av();
-        }
-
-        /// <summary>Feste Höhe.</summary>
-        internal void i(int height)
-        {
-            SetFixedHeight(height);
-        }
-
-        /// <summary>Feste Breite.</summary>
-        internal void j(int width)
-        {
-            SetFixedWidth(width);
+            return new ItemStyle();
         }
 
         /// <summary>Nimmt Mausereignisse an.</summary>
-        internal void i(bool interactive)
+        internal void SetInteractive(bool interactive)
         {
             SetFlag(ItemFlags.Interactive, interactive);
         }
 
         /// <summary>Kinder nebeneinander (true) oder untereinander (false) stapeln.</summary>
-        internal void m(bool horizontal)
+        internal void SetHorizontalStack(bool horizontal)
         {
             SetFlag(ItemFlags.HorizontalStack, horizontal);
         }
 
-        internal int ao()
+        internal int GetActualHeight()
         {
             return fixedHeight >= 0 && bounds.Height == 0 ? fixedHeight : bounds.Height;
         }
 
-        internal int ay()
+        internal int GetActualWidth()
         {
             return fixedWidth >= 0 && bounds.Width == 0 ? fixedWidth : bounds.Width;
         }
@@ -817,11 +791,6 @@ namespace TableLayout.Framework
             get { return fixedWidth >= 0 ? fixedWidth : 0; }
         }
 
-        internal GridItem aw()
-        {
-            return ParentItem;
-        }
-
         internal Cursor ItemCursor
         {
             get { return style == null ? null : style.Cursor; }
@@ -844,27 +813,27 @@ namespace TableLayout.Framework
         }
 
         /// <summary>Maustaste losgelassen.</summary>
-        public virtual void a(MouseEventArgs args)
+        public virtual void OnMouseUp(MouseEventArgs args)
         {
         }
 
         /// <summary>Maustaste gedrückt.</summary>
-        public virtual void b(MouseEventArgs args)
+        public virtual void OnMouseDown(MouseEventArgs args)
         {
         }
 
         /// <summary>Maus bewegt.</summary>
-        public virtual void c(MouseEventArgs args)
+        public virtual void OnMouseMove(MouseEventArgs args)
         {
         }
 
         /// <summary>Klick.</summary>
-        public virtual void b(EventArgs args)
+        public virtual void OnClick(EventArgs args)
         {
         }
 
         /// <summary>Doppelklick.</summary>
-        public virtual void e(EventArgs args)
+        public virtual void OnDoubleClick(EventArgs args)
         {
         }
 
@@ -897,7 +866,7 @@ namespace TableLayout.Framework
 
         public void SetStyle(LayoutStyle style)
         {
-            b(style as av);
+            SetItemStyle(style as ItemStyle);
         }
 
         /// <summary>Ordnet die Elemente an (wenn nötig) und zeichnet sie.</summary>
@@ -918,11 +887,11 @@ namespace TableLayout.Framework
     }
 
     /// <summary>Dock-Panel: Kinder liegen an einer Kante (mit fester Breite/Höhe) oder füllen den Rest.</summary>
-    internal class w : LayoutBase
+    internal class DockPanel : LayoutBase
     {
         private readonly System.Collections.Generic.Dictionary<GridItem, DockStyle> docks = new System.Collections.Generic.Dictionary<GridItem, DockStyle>();
 
-        internal void a(GridItem item, DockStyle dock)
+        internal void AddDocked(GridItem item, DockStyle dock)
         {
             docks[item] = dock;
             Children.Add(item);
@@ -968,7 +937,7 @@ namespace TableLayout.Framework
     }
 
     /// <summary>Stapel: Kinder untereinander (bzw. nebeneinander) mit ihrer festen Größe.</summary>
-    internal class ac : w
+    internal class StackPanel : DockPanel
     {
         protected override void ArrangeItems(Graphics g)
         {
@@ -997,44 +966,44 @@ namespace TableLayout.Framework
     }
 
     /// <summary>Zeichenelement: Hintergrund, dann Inhalt (die Kinder füllen den Inhaltsbereich).</summary>
-    internal class bb : LayoutItem
+    internal class DrawingItem : LayoutItem
     {
-        public bb()
+        public DrawingItem()
         {
         }
 
-        public bb(av style)
+        public DrawingItem(ItemStyle style)
         {
             if (style != null)
-                b(style);
+                SetItemStyle(style);
         }
     }
 
     /// <summary>Textelement: zeichnet seinen Text mit dem wirksamen Stil.</summary>
-    internal class h : LayoutItem
+    internal class TextItem : LayoutItem
     {
         private string text = string.Empty;
 
-        internal string b()
+        internal string GetText()
         {
             return text;
         }
 
-        internal void a(string value)
+        internal void SetText(string value)
         {
             text = value ?? string.Empty;
             OnDimensionsChanged();
         }
 
-        public override void b(Graphics g, Rectangle r)
+        public override void DrawItem(Graphics g, Rectangle r)
         {
-            at().b(g, this, text, r);
+            GetEffectiveStyle().DrawText(g, this, text, r);
         }
     }
 
     /// <summary>Liefert einen Hinweistext (z.B. den ungekürzten Titel).</summary>
-    internal interface b
+    internal interface IToolTipSource
     {
-        string a();
+        string GetToolTipText();
     }
 }

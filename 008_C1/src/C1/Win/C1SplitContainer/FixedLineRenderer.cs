@@ -6,12 +6,12 @@ namespace C1.Win.C1SplitContainer
 	/// Thin line drawn beside a panel that has no draggable splitter; vertical selects which
 	/// dimension takes the fixed line width.
 	/// </summary>
-	internal class FixedLineRenderer : bb
+	internal class FixedLineRenderer : DrawingItem
 	{
 		private C1SplitterPanel panel;
 		private bool vertical;
 
-		internal FixedLineRenderer(C1SplitterPanel panel, bool vertical) : base((av)null)
+		internal FixedLineRenderer(C1SplitterPanel panel, bool vertical) : base(null)
 		{
 			this.panel = panel;
 			this.vertical = vertical;
@@ -27,17 +27,17 @@ namespace C1.Win.C1SplitContainer
 			C1SplitContainer container = this.panel.SplitContainer;
 			// The shared style is copied before its colour is set, so other users of the FixedLine
 			// style keep theirs.
-			av style = styles.a(ScStyles.FixedLine).f();
-			style.d(container.FixedLineColor);
+			ItemStyle style = styles.GetItemStyle(ScStyles.FixedLine).Copy();
+			style.SetBackColor(container.FixedLineColor);
 			if (this.vertical)
 			{
-				this.j(container.FixedLineWidth);
+				this.SetFixedWidth(container.FixedLineWidth);
 			}
 			else
 			{
-				this.i(container.FixedLineWidth);
+				this.SetFixedHeight(container.FixedLineWidth);
 			}
-			this.b(style);
+			this.SetItemStyle(style);
 		}
 	}
 }

@@ -10,7 +10,7 @@ namespace C1.Win.C1SplitContainer
 	/// Draws a caption, dropping characters from the end and ending it with an ellipsis until it
 	/// fits the bounds.
 	/// </summary>
-	internal class HeaderTextRenderer : h
+	internal class HeaderTextRenderer : TextItem
 	{
 		private IHeaderTextHost host;
 
@@ -19,12 +19,12 @@ namespace C1.Win.C1SplitContainer
 			this.host = host;
 		}
 
-		public override void b(Graphics graphics, Rectangle bounds)
+		public override void DrawItem(Graphics graphics, Rectangle bounds)
 		{
-			string text = this.b();
-			av style = this.at();
+			string text = this.GetText();
+			ItemStyle style = this.GetEffectiveStyle();
 			bool truncated = false;
-			if (this.host.a())
+			if (this.host.CanTrimText())
 			{
 				StringBuilder builder = new StringBuilder(text);
 				int length = text.Length;
@@ -34,15 +34,15 @@ namespace C1.Win.C1SplitContainer
 				while (length > 1 && !fits)
 				{
 					Rectangle needed = Rectangle.Empty;
-					needed.Size = style.a(this, graphics, text, -1);
-					needed = style.c(needed);
+					needed.Size = style.MeasureText(this, graphics, text, -1);
+					needed = style.AddBorderAndPadding(needed);
 					fits = true;
-					if (needed.Width > this.ay() || needed.Height > this.ao())
+					if (needed.Width > this.GetActualWidth() || needed.Height > this.GetActualHeight())
 					{
 						if (!truncated)
 						{
 							// The full text is reported once, before the first cut.
-							this.host.a(text);
+							this.host.SetFullText(text);
 							truncated = true;
 						}
 						length--;
@@ -75,9 +75,9 @@ namespace C1.Win.C1SplitContainer
 			}
 			if (!truncated)
 			{
-				this.host.a(string.Empty);
+				this.host.SetFullText(string.Empty);
 			}
-			style.b(graphics, this, text, bounds);
+			style.DrawText(graphics, this, text, bounds);
 		}
 	}
 }

@@ -11,13 +11,13 @@ namespace C1.Win.C1SplitContainer
 	/// Header strip of a panel: a custom drawer hosting the caption text, plus an optional fixed
 	/// line below it.
 	/// </summary>
-	internal class PanelHeader : ac, IHeaderTextHost, b
+	internal class PanelHeader : StackPanel, IHeaderTextHost, IToolTipSource
 	{
 		private C1SplitterPanel panel;
 
 		private HeaderTextRenderer textRenderer;
 
-		private bb drawer;
+		private DrawingItem drawer;
 
 		private FixedLineRenderer fixedLine;
 
@@ -26,20 +26,20 @@ namespace C1.Win.C1SplitContainer
 		internal PanelHeader(C1SplitterPanel panel)
 		{
 			this.panel = panel;
-			this.m(false);
-			this.i(true);
+			this.SetHorizontalStack(false);
+			this.SetInteractive(true);
 			this.drawer = new PanelHeader.HeaderCustomDrawer(panel);
 			this.textRenderer = new HeaderTextRenderer(this);
 			this.fixedLine = new FixedLineRenderer(panel, false);
-			this.drawer.r().Add(this.textRenderer);
-			this.r().Add(this.drawer);
-			this.r().Add(this.fixedLine);
+			this.drawer.Children.Add(this.textRenderer);
+			this.Children.Add(this.drawer);
+			this.Children.Add(this.fixedLine);
 		}
 
 		/// <summary>
 		/// Always allows the caption to be trimmed with an ellipsis when it doesn't fit.
 		/// </summary>
-		bool IHeaderTextHost.a()
+		bool IHeaderTextHost.CanTrimText()
 		{
 			return true;
 		}
@@ -48,12 +48,12 @@ namespace C1.Win.C1SplitContainer
 		/// Stores the untrimmed caption while the drawn text is shortened; an empty string means
 		/// the caption was not trimmed.
 		/// </summary>
-		void IHeaderTextHost.a(string text)
+		void IHeaderTextHost.SetFullText(string text)
 		{
 			this.fullText = text;
 		}
 
-		string b.a()
+		string IToolTipSource.GetToolTipText()
 		{
 			return this.fullText;
 		}
@@ -65,27 +65,27 @@ namespace C1.Win.C1SplitContainer
 
 		internal void ApplyHeaderStyle(StyleSheet styles)
 		{
-			this.textRenderer.a(this.panel.Text);
-			this.b(styles.a(ScStyles.PanelHeader));
-			av style = this.textRenderer.ar();
+			this.textRenderer.SetText(this.panel.Text);
+			this.SetItemStyle(styles.GetItemStyle(ScStyles.PanelHeader));
+			ItemStyle style = this.textRenderer.GetItemStyle();
 			// A bold font created on an earlier pass is disposed here, so restyling doesn't leak
 			// one font per call.
-			if (style != null && style.c() != null)
+			if (style != null && style.GetFont() != null)
 			{
-				style.c().Dispose();
-				style.a(null);
-				if (style.t() != null)
+				style.GetFont().Dispose();
+				style.SetFont(null);
+				if (style.GetFontSlot() != null)
 				{
-					style.t().a(null);
+					style.GetFontSlot().SetFont(null);
 				}
 			}
 			PanelTextAlign align = this.panel.HeaderTextAlign;
-			style = styles.a(ScStyles.PanelHeaderText).f();
+			style = styles.GetItemStyle(ScStyles.PanelHeaderText).Copy();
 			// In right-to-left mode Left and Right swap, so the alignment follows the reading
 			// direction while Center stays as is.
 			if (this.panel.Rtl)
 			{
-				style.e(true);
+				style.SetRightToLeft(true);
 				switch (align)
 				{
 				case PanelTextAlign.Left:
@@ -99,52 +99,52 @@ namespace C1.Win.C1SplitContainer
 			switch (align)
 			{
 			case PanelTextAlign.Left:
-				style.a(a3.Left);
+				style.SetAlignment(TextAlignment.Left);
 				break;
 			case PanelTextAlign.Right:
-				style.a(a3.Right);
+				style.SetAlignment(TextAlignment.Right);
 				break;
 			case PanelTextAlign.Center:
-				style.a(a3.Center);
+				style.SetAlignment(TextAlignment.Center);
 				break;
 			}
 			C1SplitContainer container = this.panel.SplitContainer;
-			Color color = this.panel.h();
+			Color color = this.panel.GetHeaderForeColor();
 			if (color.IsEmpty)
 			{
 				color = container.ForeColor;
 			}
-			style.b(color);
+			style.SetForeColor(color);
 			if (container.BoldHeaderFont)
 			{
 				// This font is built here and owned by the header; it is disposed on the next call
 				// to this method.
-				style.a(new Font(container.Font, container.Font.Style | FontStyle.Bold));
-				style.t().a(style.c());
+				style.SetFont(new Font(container.Font, container.Font.Style | FontStyle.Bold));
+				style.GetFontSlot().SetFont(style.GetFont());
 			}
-			this.textRenderer.b(style);
-			style = styles.a(ScStyles.PanelTextCell).f();
+			this.textRenderer.SetItemStyle(style);
+			style = styles.GetItemStyle(ScStyles.PanelTextCell).Copy();
 			// The configurable offset goes on the aligned side and a 3 pixel pad on the other;
 			// centred text gets 3 on both sides.
 			switch (align)
 			{
 			case PanelTextAlign.Left:
-				style.b(new a5(container.HeaderTextOffset, 0, 3, 0));
+				style.SetPadding(new StyleThickness(container.HeaderTextOffset, 0, 3, 0));
 				break;
 			case PanelTextAlign.Right:
-				style.b(new a5(3, 0, container.HeaderTextOffset, 0));
+				style.SetPadding(new StyleThickness(3, 0, container.HeaderTextOffset, 0));
 				break;
 			case PanelTextAlign.Center:
-				style.b(new a5(3, 0, 3, 0));
+				style.SetPadding(new StyleThickness(3, 0, 3, 0));
 				break;
 			}
-			color = this.panel.s();
+			color = this.panel.GetHeaderBackColor();
 			if (color.IsEmpty)
 			{
 				color = Color.Transparent;
 			}
-			style.d(color);
-			this.drawer.b(style);
+			style.SetBackColor(color);
+			this.drawer.SetItemStyle(style);
 			if (container.LineBelowHeader)
 			{
 				int lineWidth = container.HeaderLineWidth;
@@ -154,36 +154,36 @@ namespace C1.Win.C1SplitContainer
 				}
 				// The line is taken out of the header height so the whole header keeps
 				// HeaderHeight; e.g. 24 high with a 1 wide line leaves 23 for the drawer.
-				this.drawer.i(Math.Max(0, container.HeaderHeight - lineWidth));
-				style = styles.a(ScStyles.FixedLine).f();
-				style.d(this.panel.d());
-				this.fixedLine.i(lineWidth);
-				this.fixedLine.b(style);
+				this.drawer.SetFixedHeight(Math.Max(0, container.HeaderHeight - lineWidth));
+				style = styles.GetItemStyle(ScStyles.FixedLine).Copy();
+				style.SetBackColor(this.panel.GetHeaderLineColor());
+				this.fixedLine.SetFixedHeight(lineWidth);
+				this.fixedLine.SetItemStyle(style);
 				// Added only when it is not already attached, so the line never appears twice.
-				if (this.fixedLine.aw() == null)
+				if (this.fixedLine.Parent == null)
 				{
-					this.r().Add(this.fixedLine);
+					this.Children.Add(this.fixedLine);
 					return;
 				}
 			}
 			else
 			{
-				this.drawer.i(container.HeaderHeight);
-				if (this.fixedLine.aw() != null)
+				this.drawer.SetFixedHeight(container.HeaderHeight);
+				if (this.fixedLine.Parent != null)
 				{
-					this.r().Remove(this.fixedLine);
+					this.Children.Remove(this.fixedLine);
 				}
 			}
 		}
 
-		public override void b(EventArgs args)
+		public override void OnClick(EventArgs args)
 		{
-			base.b(args);
+			base.OnClick(args);
 			// At runtime a click is passed on to the panel; at design time it selects the panel in
 			// the designer instead.
 			if (!this.panel.InDesignMode)
 			{
-				this.panel.e();
+				this.panel.OnHeaderClick();
 				return;
 			}
 			if (this.panel.Site != null)
@@ -199,16 +199,16 @@ namespace C1.Win.C1SplitContainer
 			}
 		}
 
-		public override void e(EventArgs args)
+		public override void OnDoubleClick(EventArgs args)
 		{
-			base.e(args);
+			base.OnDoubleClick(args);
 			if (!this.panel.InDesignMode)
 			{
-				this.panel.u();
+				this.panel.OnHeaderDoubleClick();
 			}
 		}
 
-		private class HeaderCustomDrawer : bb
+		private class HeaderCustomDrawer : DrawingItem
 		{
 			private C1SplitterPanel panel;
 
@@ -219,24 +219,24 @@ namespace C1.Win.C1SplitContainer
 				this.panel = panel;
 			}
 
-			public override void b(Graphics graphics, Rectangle bounds)
+			public override void DrawItem(Graphics graphics, Rectangle bounds)
 			{
-				base.b(graphics, bounds);
+				base.DrawItem(graphics, bounds);
 				Region clip = graphics.Clip;
 				graphics.IntersectClip(bounds);
 				DrawHeaderEventArgs drawHeaderEventArgs = new DrawHeaderEventArgs(graphics, bounds);
-				this.panel.a(drawHeaderEventArgs);
+				this.panel.OnDrawHeader(drawHeaderEventArgs);
 				// When the handler reports Finished, the default content drawing is skipped for
 				// this paint.
 				this.finished = drawHeaderEventArgs.Finished;
 				graphics.Clip = clip;
 			}
 
-			public override void c(Graphics graphics, Rectangle bounds)
+			public override void DrawChildren(Graphics graphics, Rectangle bounds)
 			{
 				if (!this.finished)
 				{
-					base.c(graphics, bounds);
+					base.DrawChildren(graphics, bounds);
 				}
 			}
 		}

@@ -7,11 +7,11 @@ namespace C1.Win.C1SplitContainer
 	/// Host for one panel: its splitter on the side facing the rest of the container, then its
 	/// content with an optional header.
 	/// </summary>
-	internal class PanelLayout : w
+	internal class PanelLayout : DockPanel
 	{
 		private C1SplitterPanel panel;
 
-		private w content;
+		private DockPanel content;
 
 		private SplitterBar splitter;
 
@@ -20,7 +20,7 @@ namespace C1.Win.C1SplitContainer
 		internal PanelLayout(C1SplitterPanel panel)
 		{
 			this.panel = panel;
-			this.content = new w();
+			this.content = new DockPanel();
 			this.splitter = new SplitterBar(panel);
 			this.header = new PanelHeader(panel);
 		}
@@ -34,47 +34,47 @@ namespace C1.Win.C1SplitContainer
 		{
 			// Children are rebuilt from scratch on every call so changed dock or visibility
 			// settings never leave stale parts.
-			this.r().Clear();
-			this.content.r().Clear();
-			this.b(styles.a(ScStyles.PanelHost));
-			if (this.panel.p())
+			this.Children.Clear();
+			this.content.Children.Clear();
+			this.SetItemStyle(styles.GetItemStyle(ScStyles.PanelHost));
+			if (this.panel.HasCollapseBar())
 			{
-				this.splitter.a(styles);
+				this.splitter.ApplyStyle(styles);
 				// The splitter goes on the side opposite the dock edge, e.g. a Left docked panel
 				// gets it on its right.
 				switch (this.panel.EffectiveDock)
 				{
 				case PanelDockStyle.Left:
-					this.a(this.splitter, DockStyle.Right);
+					this.AddDocked(this.splitter, DockStyle.Right);
 					break;
 				case PanelDockStyle.Right:
-					this.a(this.splitter, DockStyle.Left);
+					this.AddDocked(this.splitter, DockStyle.Left);
 					break;
 				case PanelDockStyle.Top:
-					this.a(this.splitter, DockStyle.Bottom);
+					this.AddDocked(this.splitter, DockStyle.Bottom);
 					break;
 				case PanelDockStyle.Bottom:
-					this.a(this.splitter, DockStyle.Top);
+					this.AddDocked(this.splitter, DockStyle.Top);
 					break;
 				}
 			}
 			if (this.panel.Visible)
 			{
-				av style = styles.a(ScStyles.OuterPanel);
+				ItemStyle style = styles.GetItemStyle(ScStyles.OuterPanel);
 				if (this.panel.BorderWidth > 0)
 				{
 					// Copied before the border is set so the shared OuterPanel style is left
 					// unchanged.
-					style = style.f();
-					style.c(new a5(this.panel.BorderWidth));
-					style.e(this.panel.i());
+					style = style.Copy();
+					style.SetBorderThickness(new StyleThickness(this.panel.BorderWidth));
+					style.SetBorderColor(this.panel.GetBorderColor());
 				}
-				this.content.b(style);
-				this.a(this.content, DockStyle.Fill);
+				this.content.SetItemStyle(style);
+				this.AddDocked(this.content, DockStyle.Fill);
 				if (this.panel.HasCaption)
 				{
 					this.header.ApplyHeaderStyle(styles);
-					this.content.a(this.header, DockStyle.Top);
+					this.content.AddDocked(this.header, DockStyle.Top);
 				}
 			}
 		}

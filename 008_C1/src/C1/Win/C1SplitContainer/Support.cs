@@ -282,16 +282,16 @@ namespace C1.Win.C1SplitContainer
     internal class StyleSheet
     {
         private static readonly StyleSheet current = new StyleSheet();
-        private readonly Dictionary<ScStyles, av> styles = new Dictionary<ScStyles, av>();
+        private readonly Dictionary<ScStyles, ItemStyle> styles = new Dictionary<ScStyles, ItemStyle>();
 
         private StyleSheet()
         {
             foreach (ScStyles name in Enum.GetValues(typeof(ScStyles)))
-                styles[name] = new av();
-            styles[ScStyles.ViewPanel].d(SystemColors.Control);
-            styles[ScStyles.PanelHeader].d(SystemColors.Control);
-            styles[ScStyles.FixedLine].d(DefaultColors.FixedLineColor);
-            styles[ScStyles.Splitter].d(DefaultColors.SplitterColor);
+                styles[name] = new ItemStyle();
+            styles[ScStyles.ViewPanel].SetBackColor(SystemColors.Control);
+            styles[ScStyles.PanelHeader].SetBackColor(SystemColors.Control);
+            styles[ScStyles.FixedLine].SetBackColor(DefaultColors.FixedLineColor);
+            styles[ScStyles.Splitter].SetBackColor(DefaultColors.SplitterColor);
         }
 
         public static StyleSheet Current
@@ -304,7 +304,7 @@ namespace C1.Win.C1SplitContainer
             return styles[name];
         }
 
-        internal av a(ScStyles name)
+        internal ItemStyle GetItemStyle(ScStyles name)
         {
             return styles[name];
         }
@@ -313,40 +313,40 @@ namespace C1.Win.C1SplitContainer
     /// <summary>Host of a header text: may the text be cut, and the full text when it is.</summary>
     internal interface IHeaderTextHost
     {
-        bool a();
+        bool CanTrimText();
 
-        void a(string text);
+        void SetFullText(string text);
     }
 
     /// <summary>
     /// Collapse bar of a collapsible panel: a strip on the side facing the rest of the container
     /// with an arrow; a click collapses or expands the panel.
     /// </summary>
-    internal class SplitterBar : bb, TableLayout.Framework.b
+    internal class SplitterBar : DrawingItem, TableLayout.Framework.IToolTipSource
     {
         private readonly C1SplitterPanel panel;
 
         internal SplitterBar(C1SplitterPanel panel)
         {
             this.panel = panel;
-            this.i(true);
+            this.SetInteractive(true);
         }
 
-        internal void a(StyleSheet styles)
+        internal void ApplyStyle(StyleSheet styles)
         {
             C1SplitContainer container = panel.SplitContainer;
-            av style = styles.a(ScStyles.Splitter).f();
-            style.d(container.CollapsingAreaColor);
-            style.a(Cursors.Hand);
+            ItemStyle style = styles.GetItemStyle(ScStyles.Splitter).Copy();
+            style.SetBackColor(container.CollapsingAreaColor);
+            style.SetCursor(Cursors.Hand);
             int size = container.EnlargeCollapsingHandle ? 11 : 7;
             if (panel.TopBottomDocked)
-                this.i(size);
+                this.SetFixedHeight(size);
             else
-                this.j(size);
-            this.b(style);
+                this.SetFixedWidth(size);
+            this.SetItemStyle(style);
         }
 
-        string TableLayout.Framework.b.a()
+        string TableLayout.Framework.IToolTipSource.GetToolTipText()
         {
             C1SplitContainer container = panel.SplitContainer;
             if (container == null)
@@ -355,16 +355,16 @@ namespace C1.Win.C1SplitContainer
             return string.Format(format, panel.Text);
         }
 
-        public override void b(EventArgs args)
+        public override void OnClick(EventArgs args)
         {
-            base.b(args);
+            base.OnClick(args);
             if (!panel.InDesignMode)
                 panel.Visible = !panel.Visible;
         }
 
-        public override void c(Graphics graphics, Rectangle bounds)
+        public override void DrawChildren(Graphics graphics, Rectangle bounds)
         {
-            base.c(graphics, bounds);
+            base.DrawChildren(graphics, bounds);
             C1SplitContainer container = panel.SplitContainer;
             if (container == null)
                 return;
