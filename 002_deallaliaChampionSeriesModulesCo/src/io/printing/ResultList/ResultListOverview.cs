@@ -749,9 +749,6 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultList
                 ModuleContext.Instance.MessageBoxes.ShowAlert(this, "Es wurde kein Listen-Typ (Einzel/Mannschaft) ausgewählt!!");
                 return;
             }
-            // The contests field is rebuilt from the checked list entries again after validation
-            // passes. Unchecked entries are dropped here.
-            CreateContestList();
             #region Start Data gathering
             Monitor dialog = new Monitor();
             dialog.Init("Druckinhalte werden erstellt...", contests.Count, this);
