@@ -153,7 +153,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
         }
         /// <summary>
         /// Returns the duration for one contest, using the same half/electronic choice as the
-        /// start-plan list. The result is -1 only if none of the four branches applies.
+        /// start-plan list. The result is -1 if the contest has no rules row, or if none of the
+        /// four branches applies.
         /// </summary>
         public static int GetDuration(int con_id, bool elect)
         {
@@ -165,7 +166,10 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
             DataTable table = DBAccess.Connection.GetDataTable(sql);
 
             if (table.Rows.Count == 0)
+            {
                 Log.Err.WriteLine("DBStartplan:GetDuration(" + con_id.ToString() + "," + elect.ToString() + ")", "no result found!");
+                return -1;
+            }
 
             DataRow dr = table.Rows[0];
             bool half = (bool)dr["half"];

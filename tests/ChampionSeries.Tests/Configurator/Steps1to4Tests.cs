@@ -204,6 +204,16 @@ namespace ChampionSeries.Tests.Configurator
             Assert.StartsWith("2027-03-06", row["startdate"].ToString());
         }
 
+        // s_3: a contest without a rules row has no duration (-1) instead of a fault
+        [Fact]
+        public void DurationOfContestWithoutRulesIsMinusOne()
+        {
+            int con_id = ContestControl.Get(LG, HERREN).CON_ID;
+            Sql("DELETE FROM CS_RULES WHERE CON_ID=?", con_id);
+
+            Assert.Equal(-1, DB_Startplan.GetDuration(con_id, false));
+        }
+
         // s_3: a contest joined to another in the start plan's edit tab gets it as super-contest
         [Fact]
         public void ContestJoinedInStartplanStepGetsItsSuperContest()
