@@ -370,13 +370,12 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
         }
 
         /// <summary>
-        /// This writes only to the first-run dummy table, and the value written to startrun is the
-        /// row number.
+        /// This writes only to the first-run dummy table.
         /// </summary>
         public static void UpdateDummy(StartplanDummy dummy)
         {
             string query = "UPDATE CS_START_DUMMIES SET row=" + dummy.Row.ToString()
-                + ", startrun=" + dummy.Row.ToString()
+                + ", startrun=" + dummy.Run.ToString()
                 + ", starttime='" + EscapeSql(dummy.StartTime)
                 + "', startstand=" + dummy.StartStand.ToString()
                 + ", pinned=" + dummy.Pinned.ToString() + " WHERE SID=" + dummy.DummyID.ToString();

@@ -269,6 +269,17 @@ namespace ChampionSeries.Tests.Configurator
             Assert.Equal(new[] { 102, 101 }, Read("SELECT SID FROM CS_START_PLAN WHERE SID IN (101,102) ORDER BY row").Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["SID"])));
         }
 
+        // s_4: a break row updated in CS_START_DUMMIES keeps its run, not its row number
+        [Fact]
+        public void UpdatedBreakKeepsItsRun()
+        {
+            var dummy = new StartplanDummy { CON_ID = ContestControl.Get(LG, HERREN).CON_ID, Row = 5, Run = 2, StartPlanExtra = PublicConstants.DB.StartPlanExtra.BREAK, InfoText = "15 Pause", StartTime = "10:00" };
+            dummy.DummyID = DB_Start_Plan.CreateNewDummy(dummy, false);
+            DB_Start_Plan.UpdateDummy(dummy);
+
+            Assert.Equal(2, Convert.ToInt32(Read("SELECT startrun FROM CS_START_DUMMIES WHERE SID=" + dummy.DummyID).Rows[0][0]));
+        }
+
         // s_4: "pin all" is saved with the plan in CS_START_PLAN
         [Fact]
         public void PinAllIsSavedInStartPlan()
