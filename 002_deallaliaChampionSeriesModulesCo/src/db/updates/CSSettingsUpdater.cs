@@ -185,7 +185,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.updates
         private void LogUpdateFailed(String current_update, String message, String stack_trace)
         {
             Log.Out.WriteLine("  >>>>>>>>>>>>>>>  Update Failed    <<<<<<<<<<<<<<<");
-            Log.Out.WriteLine("  " + current_update + " for " + DBAccess.Connection.DataSource + " failed");
+            Log.Out.WriteLine("  " + current_update + " for " + CS_Settings.CS_DB_Settings_Connection.DataSource + " failed");
             Log.Out.WriteLine("  Error Message: " + message);
             Log.Out.WriteLine("  >>>>>>>>>>>>>>>  Stack Trace      <<<<<<<<<<<<<<<");
             Log.Out.WriteLine("");
@@ -193,7 +193,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.updates
             Log.Out.WriteLine("");
             Log.Out.WriteLine("  >>>>>>>>>>>>>>>  Stack Trace End  <<<<<<<<<<<<<<<");
             Log.Err.WriteLine("  >>>>>>>>>>>>>>>  Update Failed    <<<<<<<<<<<<<<<");
-            Log.Err.WriteLine("  " + current_update + " for " + DBAccess.Connection.DataSource + " failed");
+            Log.Err.WriteLine("  " + current_update + " for " + CS_Settings.CS_DB_Settings_Connection.DataSource + " failed");
             Log.Err.WriteLine("  Error Message: " + message);
             Log.Err.WriteLine("  >>>>>>>>>>>>>>>  Stack Trace      <<<<<<<<<<<<<<<");
             Log.Err.WriteLine("");
