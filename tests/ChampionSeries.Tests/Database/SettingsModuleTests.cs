@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using ChampionSeries.Tests.Fixture;
+using de.allalia.ChampionSeries.Modules.Configurator.db.Settings;
 using de.allalia.ChampionSeries.Modules.Settings;
 using Xunit;
 
@@ -29,6 +30,32 @@ namespace ChampionSeries.Tests.Database
                 {
                     module.Disconnect();
                     typeof(ModuleContext).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, before);
+                }
+            }
+        }
+
+        // the Configurator's settings updater on a file whose step 2002 fails (CS_REGIONS left by an
+        // earlier try): it connects, and 2002 stays due instead of 2003 being recorded over it
+        [Fact]
+        public void ConfiguratorUpdaterStopsAtAFailedStep()
+        {
+            using (BehindChecks.NewProjectsFolder(out string dir))
+            {
+                string file = Path.Combine(dir, "set.csp");
+                File.Copy(Path.Combine(dir, "set.bkp"), file);
+                using (var db = new System.Data.SQLite.SQLiteConnection("Data Source=" + file))
+                {
+                    db.Open();
+                    using (var cmd = new System.Data.SQLite.SQLiteCommand("CREATE TABLE CS_REGIONS(REG_ID NUMBER)", db)) cmd.ExecuteNonQuery();
+                }
+                try
+                {
+                    Assert.True(CS_Settings.ConnectSettingsDB());
+                    Assert.Equal(2001, CS_Settings.getInt("CSDBVersion"));
+                }
+                finally
+                {
+                    CS_Settings.disconnect();
                 }
             }
         }

@@ -41,17 +41,18 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.updates
                 case 0:
                 case 2000:
                 // Versions 0, 2000 and 2001 all get the full chain. If step 2002 fails, the
-                // version stays unchanged, but goto still tries 2003.
+                // version stays unchanged and 2003 is not tried.
                 case 2001: // Initialdatenbank setzen.
                     {
                         if (updateToDBVersion2002())
                         {
                             CS_Settings.setInt("CSDBVersion", 2002);
+                            // The fall-through via goto applies each later step in order, so a
+                            // database several versions behind catches up in one call.
+                            goto case 2002;
                         }
                     }
-                    // The fall-through via goto applies each later step in order, so a database
-                    // several versions behind catches up in one call.
-                    goto case 2002;
+                    break;
                 case 2002:
                     {
                         if (updateToDBVersion2003())
