@@ -205,7 +205,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
                     + (int)_discipline.ValuationLabel + ", "
                     + _discipline.MaxTeamSize + ", "
                     + (int)_discipline.GroupId + ", "
-                    + _discipline.ShotpicType.Type_id + ", "
+                    + (_discipline.ShotpicType?.Type_id ?? 0) + ", "
                     + (int)_discipline.SportType + " );";
 
                 DBAccess.Connection.Execute(SQL);
@@ -329,7 +329,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db
         /// new setting. When second run was off and stays off, none of these tables is touched.
         /// </summary>
         public static void UpdateDiscipline(Discipline _discipline, bool b2ndRunBefore) {
-            string SQL = "UPDATE CS_DISCIPLINES SET code='" + EscapeSql(_discipline.Code) + "', cls_id=" + _discipline.CLS_ID + ", label='" + EscapeSql(_discipline.Label) + "', distance='" + EscapeSql(_discipline.Distance) + "', second_run=" + _discipline.SecondRun + ", vp_shots=" + _discipline.VPShots + ", vp_series=" + _discipline.VPSeries + ", vp_prepare_time=" + _discipline.VPPrepareTime + ", vp_shot_time=" + _discipline.VPShotTime + ", vp_duration=" + _discipline.VPDuration + ", vp_elect_shot_time=" + _discipline.VPElectShotTime + ", vp_elect_dur=" + _discipline.VPElectDuration + ", hp_shots=" + _discipline.HPShots + ", hp_series=" + _discipline.HPSeries + ", hp_prepare_time=" + _discipline.HPPrepareTime + ", hp_shot_time=" + _discipline.HPShotTime + ", hp_duration=" + _discipline.HPDuration + ", hp_elect_shot_time=" + _discipline.HPElectShotTime + ", hp_elect_dur=" + _discipline.HPElectDuration + ", second_run_duration=" + _discipline.SecondRunDuration + ", valuation_type=" + _discipline.ValuationType + ", valuation_label=" + (int)_discipline.ValuationLabel + ", team_size=" + _discipline.MaxTeamSize + ", group_id=" + (int)_discipline.GroupId + ", sport_type=" + (int)_discipline.SportType + ", shotpic_type=" + _discipline.ShotpicType.Type_id + " WHERE DIS_ID=" + _discipline.DIS_ID;
+            string SQL = "UPDATE CS_DISCIPLINES SET code='" + EscapeSql(_discipline.Code) + "', cls_id=" + _discipline.CLS_ID + ", label='" + EscapeSql(_discipline.Label) + "', distance='" + EscapeSql(_discipline.Distance) + "', second_run=" + _discipline.SecondRun + ", vp_shots=" + _discipline.VPShots + ", vp_series=" + _discipline.VPSeries + ", vp_prepare_time=" + _discipline.VPPrepareTime + ", vp_shot_time=" + _discipline.VPShotTime + ", vp_duration=" + _discipline.VPDuration + ", vp_elect_shot_time=" + _discipline.VPElectShotTime + ", vp_elect_dur=" + _discipline.VPElectDuration + ", hp_shots=" + _discipline.HPShots + ", hp_series=" + _discipline.HPSeries + ", hp_prepare_time=" + _discipline.HPPrepareTime + ", hp_shot_time=" + _discipline.HPShotTime + ", hp_duration=" + _discipline.HPDuration + ", hp_elect_shot_time=" + _discipline.HPElectShotTime + ", hp_elect_dur=" + _discipline.HPElectDuration + ", second_run_duration=" + _discipline.SecondRunDuration + ", valuation_type=" + _discipline.ValuationType + ", valuation_label=" + (int)_discipline.ValuationLabel + ", team_size=" + _discipline.MaxTeamSize + ", group_id=" + (int)_discipline.GroupId + ", sport_type=" + (int)_discipline.SportType + ", shotpic_type=" + (_discipline.ShotpicType?.Type_id ?? 0) + " WHERE DIS_ID=" + _discipline.DIS_ID;
             DBAccess.Connection.Execute(SQL);
 
             // Second run switched off: all second-run copies for this discipline's contests are

@@ -115,6 +115,19 @@ namespace ChampionSeries.Tests.Configurator
             Assert.Equal(1, Int("SELECT count(*) FROM CS_DISCIPLINES WHERE DIS_ID=" + LG));
         }
 
+        // s_1: a discipline whose stored shot picture type is unknown is shown, edited and saved
+        [Fact]
+        public void DisciplineWithUnknownShotpicTypeIsSaved()
+        {
+            Sql("UPDATE CS_DISCIPLINES SET shotpic_type=99 WHERE DIS_ID=?", LG);
+            DisciplineControl.Init();
+            ClassConfigPanel panel = DisciplineStep("1.10");
+            Field<Control>(Field<DisciplineSettingsPanel>(panel, "disciplineSettingsPanel"), "tbBezeichnung").Text = "Luftgewehr neu";
+            panel.SaveCheckedValues(false);
+
+            Assert.Equal("Luftgewehr neu", DBAccess.Connection.GetString("SELECT label FROM CS_DISCIPLINES WHERE DIS_ID=1"));
+        }
+
         // s_1: marking a discipline forwarded (confirmed) sets preresultasresult for all its contests
         [Fact]
         public void ForwardedDisciplineIsMarkedInRules()

@@ -188,7 +188,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_1_D
                 // Matched by Type_id because the selection must be an instance from the bound
                 // list, not the discipline's own object. With no match, FirstOrDefault yields
                 // null.
-                cbShotpic.SelectedItem = ((List<ShotpicType>)cbShotpic.DataSource).FirstOrDefault(t => t.Type_id == discipline.ShotpicType.Type_id);
+                cbShotpic.SelectedItem = ((List<ShotpicType>)cbShotpic.DataSource).FirstOrDefault(t => t.Type_id == discipline.ShotpicType?.Type_id);
             }
 
             cbValuationLabel.SelectedItem = discipline.ValuationLabel;
