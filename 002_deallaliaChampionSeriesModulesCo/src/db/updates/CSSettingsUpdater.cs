@@ -41,17 +41,18 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.updates
                 case 0:
                 case 2000:
                 // Versions 0, 2000 and 2001 all get the full chain. If step 2002 fails, the
-                // version stays unchanged, but goto still tries 2003.
+                // version stays unchanged and 2003 is not tried.
                 case 2001: // Initialdatenbank setzen.
                     {
                         if (updateToDBVersion2002())
                         {
                             CS_Settings.setInt("CSDBVersion", 2002);
+                            // The fall-through via goto applies each later step in order, so a
+                            // database several versions behind catches up in one call.
+                            goto case 2002;
                         }
                     }
-                    // The fall-through via goto applies each later step in order, so a database
-                    // several versions behind catches up in one call.
-                    goto case 2002;
+                    break;
                 case 2002:
                     {
                         if (updateToDBVersion2003())
@@ -185,7 +186,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.updates
         private void LogUpdateFailed(String current_update, String message, String stack_trace)
         {
             Log.Out.WriteLine("  >>>>>>>>>>>>>>>  Update Failed    <<<<<<<<<<<<<<<");
-            Log.Out.WriteLine("  " + current_update + " for " + DBAccess.Connection.DataSource + " failed");
+            Log.Out.WriteLine("  " + current_update + " for " + CS_Settings.CS_DB_Settings_Connection.DataSource + " failed");
             Log.Out.WriteLine("  Error Message: " + message);
             Log.Out.WriteLine("  >>>>>>>>>>>>>>>  Stack Trace      <<<<<<<<<<<<<<<");
             Log.Out.WriteLine("");
@@ -193,7 +194,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.updates
             Log.Out.WriteLine("");
             Log.Out.WriteLine("  >>>>>>>>>>>>>>>  Stack Trace End  <<<<<<<<<<<<<<<");
             Log.Err.WriteLine("  >>>>>>>>>>>>>>>  Update Failed    <<<<<<<<<<<<<<<");
-            Log.Err.WriteLine("  " + current_update + " for " + DBAccess.Connection.DataSource + " failed");
+            Log.Err.WriteLine("  " + current_update + " for " + CS_Settings.CS_DB_Settings_Connection.DataSource + " failed");
             Log.Err.WriteLine("  Error Message: " + message);
             Log.Err.WriteLine("  >>>>>>>>>>>>>>>  Stack Trace      <<<<<<<<<<<<<<<");
             Log.Err.WriteLine("");
