@@ -338,11 +338,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.exchange.retransmiss
                             }
                             break;
                     }
-                    // The reformatted club number is parsed back into VID, so the padding zeros
-                    // added for RSB are lost again before writing. For RLP the eleven-digit number
-                    // exceeds Int32 and Int32.Parse throws an OverflowException.
-                    st.Club.VID = Int32.Parse(beltelio_string); // neuen Vereinscode übernehmen
-                    writer2.Write(st.Club.VID + "\t");
+                    // The reformatted club number is written as it stands, so the padding zeros
+                    // added for RSB stay and the eleven-digit RLP number is not parsed into an Int32.
+                    writer2.Write(beltelio_string + "\t"); // neuen Vereinscode übernehmen
                     writer2.Write(st.Club.Label + "\t");
                     writer2.Write(result + "\t");
                     writer2.Write(st.Birthdate.ToString("dd.MM.yyyy") + "\t");
