@@ -380,8 +380,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.dbf
 
 
             // The individual file is written with unmapped contest names. Here each original
-            // contest name is replaced by its mapped name as plain text across the whole file, so
-            // the same text anywhere in a line is replaced too.
+            // contest name is replaced by its mapped name in the first field of each line, the
+            // contest, so the same text in a name, club or number stays.
             List<ContestMapping> allMapping = ContestMapping.GetMappings();
             if (allMapping.Count > 0)
             {
@@ -393,7 +393,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.db.dbf
                 sr.Close();
 
                 foreach (ContestMapping m in allMapping)
-                    all = all.Replace(m.OriginalContest, m.MappedContest);
+                    all = System.Text.RegularExpressions.Regex.Replace(all, "^[^\t\r\n]*", code => code.Value.Replace(m.OriginalContest, m.MappedContest), System.Text.RegularExpressions.RegexOptions.Multiline);
 
                 StreamWriter sw1 = new StreamWriter(filename_single, false, System.Text.Encoding.GetEncoding(1252));
                 sw1.Write(all);

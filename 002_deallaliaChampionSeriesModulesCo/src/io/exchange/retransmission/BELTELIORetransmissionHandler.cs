@@ -10,6 +10,7 @@ using de.allalia.ChampionSeries.Modules.Configurator.db;
 using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_9_Forward;
 
 using System.Text;
+using System.Text.RegularExpressions;
 using de.allalia.Framework.Licence;
 using de.allalia.Framework.Licence.Data;
 
@@ -381,9 +382,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.exchange.retransmiss
             List<ContestMapping> contest_mappingss = DB_Contest.GetAllContestMappings();
             if (contest_mappingss.Count > 0)
             {
-                // Contest mappings are applied to the whole text of the single file, not per
-                // field, so an OriginalCode that also occurs inside a name, club label or number
-                // is replaced there as well. If a "tmp" file of the same name is left over,
+                // Contest mappings are applied to the first field of each line of the single
+                // file, the contest code, so an OriginalCode that also occurs inside a name, club
+                // label or number stays there. If a "tmp" file of the same name is left over,
                 // File.Move throws.
                 File.Move(filename_single, filename_single + "tmp");
                 StreamReader exported_file = new StreamReader(filename_single + "tmp", Encoding.GetEncoding(1252));
@@ -391,7 +392,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.exchange.retransmiss
                 exported_file.Close();
                 foreach (ContestMapping mapping in contest_mappingss)
                 {
-                    file_content = file_content.Replace(mapping.OriginalCode, mapping.MappedCode);
+                    file_content = Regex.Replace(file_content, "^[^\t\r\n]*", code => code.Value.Replace(mapping.OriginalCode, mapping.MappedCode), RegexOptions.Multiline);
                 }
 
                 StreamWriter exported_file2 = new StreamWriter(filename_single, false, Encoding.GetEncoding(1252));
