@@ -127,6 +127,21 @@ namespace ChampionSeries.Tests.Printing
         }
 
         [Fact]
+        public void ResultBookPdfPerClubIsWrittenWhereTheDialogSays()
+        {
+            var props = new ResultPrintProperties(true, true, false, true, true, true, true, true, true, int.MaxValue, true, true, true, false, false, false, 0, false, true);
+            string name = System.Guid.NewGuid().ToString("N");
+            using (RunningProgram.Answer(f => f is MultiPDFSaveDialog, d =>
+            {
+                Field<System.Windows.Forms.TextBox>(d, "tbPath").Text = Folder;
+                Field<System.Windows.Forms.TextBox>(d, "tbFormat").Text = name;
+                d.AcceptButton.PerformClick();
+            }))
+                new ResultbookPrintHandler(props, Contests, false, DB_Clubs.GetAllClubsAsObject()).PrintPDF(null, false);
+            AssertNames(PdfText(Path.Combine(Folder, name + ".pdf")));
+        }
+
+        [Fact]
         public void MedalTableGivesBronzeAfterTwoTiedWinners()
         {
             // Becker (SG Sued) ties Adler (SV Nord); Claasen (SV Nord) comes next

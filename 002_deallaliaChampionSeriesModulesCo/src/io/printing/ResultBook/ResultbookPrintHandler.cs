@@ -96,10 +96,11 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.printing.ResultBook
             else
             {
                 // When a club list is set, the multi-PDF dialog is shown and sPath keeps the value
-                // passed in.
+                // passed in; without one it is the folder and file name the dialog stored.
                 var MultiPDFDlg = new MultiPDFSaveDialog("MultiPdfFormat-Resultbook", "Ergebnisheft %i - %n",
                                                          "MultiPdfPath-Resultbook", MultiPDFSaveDialog.MultiType.Club);
                 bSaveResult = MultiPDFDlg.ShowDialog();
+                sPath = sPath ?? db.DBAccess.Settings.GetString("MultiPdfPath-Resultbook", "") + "\\" + db.DBAccess.Settings.GetString("MultiPdfFormat-Resultbook") + ".pdf";
             }
             if (bSaveResult == DialogResult.OK)
             {
