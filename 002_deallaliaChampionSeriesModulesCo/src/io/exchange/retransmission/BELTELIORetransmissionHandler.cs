@@ -10,6 +10,7 @@ using de.allalia.ChampionSeries.Modules.Configurator.db;
 using de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_9_Forward;
 
 using System.Text;
+using System.Text.RegularExpressions;
 using de.allalia.Framework.Licence;
 using de.allalia.Framework.Licence.Data;
 
@@ -338,11 +339,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.exchange.retransmiss
                             }
                             break;
                     }
-                    // The reformatted club number is parsed back into VID, so the padding zeros
-                    // added for RSB are lost again before writing. For RLP the eleven-digit number
-                    // exceeds Int32 and Int32.Parse throws an OverflowException.
-                    st.Club.VID = Int32.Parse(beltelio_string); // neuen Vereinscode übernehmen
-                    writer2.Write(st.Club.VID + "\t");
+                    // The reformatted club number is written as it stands, so the padding zeros
+                    // added for RSB stay and the eleven-digit RLP number is not parsed into an Int32.
+                    writer2.Write(beltelio_string + "\t"); // neuen Vereinscode übernehmen
                     writer2.Write(st.Club.Label + "\t");
                     writer2.Write(result + "\t");
                     writer2.Write(st.Birthdate.ToString("dd.MM.yyyy") + "\t");
@@ -383,9 +382,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.exchange.retransmiss
             List<ContestMapping> contest_mappingss = DB_Contest.GetAllContestMappings();
             if (contest_mappingss.Count > 0)
             {
-                // Contest mappings are applied to the whole text of the single file, not per
-                // field, so an OriginalCode that also occurs inside a name, club label or number
-                // is replaced there as well. If a "tmp" file of the same name is left over,
+                // Contest mappings are applied to the first field of each line of the single
+                // file, the contest code, so an OriginalCode that also occurs inside a name, club
+                // label or number stays there. If a "tmp" file of the same name is left over,
                 // File.Move throws.
                 File.Move(filename_single, filename_single + "tmp");
                 StreamReader exported_file = new StreamReader(filename_single + "tmp", Encoding.GetEncoding(1252));
@@ -393,7 +392,7 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.io.exchange.retransmiss
                 exported_file.Close();
                 foreach (ContestMapping mapping in contest_mappingss)
                 {
-                    file_content = file_content.Replace(mapping.OriginalCode, mapping.MappedCode);
+                    file_content = Regex.Replace(file_content, "^[^\t\r\n]*", code => code.Value.Replace(mapping.OriginalCode, mapping.MappedCode), RegexOptions.Multiline);
                 }
 
                 StreamWriter exported_file2 = new StreamWriter(filename_single, false, Encoding.GetEncoding(1252));
