@@ -17,9 +17,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_R
             var shots = starter.Shots;
             var criterias = DB_Disciplines.GetDisciplineResultCriterias(starter.Contest.DIS_ID, true);
 
-            // The loop runs from last to first. Cases 203 and 701 reverse starter.Shots in place
-            // and narrow the local list to 10 shots. Every criterion handled after them in this
-            // loop works on that narrowed, reversed list.
+            // The loop runs from last to first. Cases 203 and 701 read only the last 10 shots;
+            // starter.Shots and the other criteria keep all shots in their order.
             for (int i = (criterias.Count - 1); i >= 0; i--)
             {
                 var criteria = criterias[i];
@@ -54,9 +53,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_R
                         var ringList2 = new int[11];
                         var ringString2 = "";
                         // Anzahl der Ringe
-                        shots.Reverse();
-                        shots = shots.Take(10).ToList();
-                        foreach (var shot in shots)
+                        var lastShots = Enumerable.Reverse(shots).Take(10).ToList();
+                        foreach (var shot in lastShots)
                         {
                             if (shot.Value >= 1)
                                 ringList2[(int)shot.Value] += 1;
@@ -101,9 +99,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_R
                         criteria.Value = shots.OrderByDescending(shot => shot.Teiler).FirstOrDefault()?.Teiler.ToString() ?? "";
                         break;
                     case 701:   // 2. Letzter Zehntel
-                        shots.Reverse();
-                        shots = shots.Take(10).ToList();
-                        criteria.Value = shots.OrderByDescending(shot => shot.Teiler).FirstOrDefault()?.Teiler.ToString() ?? "";
+                        var lastShots2 = Enumerable.Reverse(shots).Take(10).ToList();
+                        criteria.Value = lastShots2.OrderByDescending(shot => shot.Teiler).FirstOrDefault()?.Teiler.ToString() ?? "";
                         break;
                 }
             }
