@@ -157,8 +157,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_R
 
           if (valuationType == 300) {
             bDaggerTimer = true;
-            // Starting at MaxValue lets the first series always win; for example, 12.5 then 11.8
-            // gives 11.8. With no series the result stays MaxValue.
+            // Starting at MaxValue lets the first parsed series always win; for example, 12.5 then
+            // 11.8 gives 11.8. With no series, or none that parses, the result stays MaxValue.
             fResult = decimal.MaxValue;
           }
           else {
@@ -175,12 +175,12 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_8_R
 
             decimal temp;
             // Points become commas so a comma-decimal culture parses "12.5" as 12.5; a field that
-            // fails to parse counts as 0.
-            decimal.TryParse(fields[i].Replace(".", ","), out temp);
+            // fails to parse counts as 0 and is left out of the lowest series.
+            bool bParsed = decimal.TryParse(fields[i].Replace(".", ","), out temp);
             series.Add(temp);
 
             if (bDaggerTimer) {
-              fResult = (temp < fResult) ? temp : fResult;
+              fResult = (bParsed && temp < fResult) ? temp : fResult;
             }
             else {
               fResult += temp;
