@@ -226,18 +226,18 @@ namespace de.allalia.Libraries.MachineCom.Adapter
         }
 
         /// <summary>
-        /// Consumes whatever bytes are buffered and returns the last complete shot line in them, or
-        /// null if no shot line was finished in this call.
+        /// Consumes the buffered bytes up to the end of the first complete shot line and returns
+        /// that shot, or null if no shot line was finished in this call; the bytes behind it stay
+        /// in the port for the next call.
         /// </summary>
         public XShot ReceiveShot(SerialPort serialport, MachineConfig machineConfig)
         {
             shot = null;
             // Each byte is turned into one char, so the text is rebuilt byte by byte.
-            Encoding ascii = System.Text.Encoding.Default;
-            byte[] bytesIn = ascii.GetBytes(serialport.ReadExisting());
             char chIn;
-            foreach (byte b in bytesIn)
+            while (shot == null && serialport.BytesToRead > 0)
             {
+                byte b = (byte)serialport.ReadByte();
                 chIn = (char)Convert.ToInt32(b);
                 str += chIn;
                 if (b == 0x0D) // ""0x0A" + "0x0D"

@@ -883,9 +883,10 @@ namespace de.allalia.Libraries.MachineCom.Gui {
 
             // Each shot lands in the panel control at index shot.Number. The panel holds shot
             // boxes, series-sum boxes and the total box in the order they were created, so that
-            // index counts all of them.
+            // index counts all of them. Bytes left behind a shot (lines that arrived together)
+            // are read on in the same call, shot by shot.
             var shot = this.machineAdapter.ReceiveShot(this.serialport, machineConfig);
-            if (shot != null) {
+            while (shot != null) {
                 this.AddLogText("#############################################");
                 ((MultiMaskedTextBox) this.panelShotValue.Controls[shot.Number]).Tag = shot;
                 ((MultiMaskedTextBox) this.panelShotValue.Controls[shot.Number]).Text = shot.Value.ToString();
@@ -894,6 +895,7 @@ namespace de.allalia.Libraries.MachineCom.Gui {
 
                 this.shotpic.AddShot(shot);
                 this.CalculateSums();
+                shot = this.serialport.BytesToRead > 0 ? this.machineAdapter.ReceiveShot(this.serialport, machineConfig) : null;
             }
 
             if (this.machineConfig.MachineTypeValue == MachineConfig.MachineType.RIKA_EASYSCORE) {

@@ -54,13 +54,15 @@ namespace ChampionSeries.Tests.MachineCom
         /// Opens the reading dialog as the result input does and returns the shots it shows once
         /// count of them came from the machine (the box tags that Commit hands back). It closes
         /// only after the dialog's handler is through (for RIKA: its sync timer polls again).
+        /// The dialog's thread may first be busy for busyMs, so that the shots come in together.
         /// </summary>
-        private static List<XShot> Read(MachineConfig config, int count, DeviceLine line)
+        private static List<XShot> Read(MachineConfig config, int count, DeviceLine line, int busyMs = 0)
         {
             config.SeriesCount = 1;
             using (var dialog = new ReadingDialog(config, Starter(), null, true))
             {
                 dialog.Show();
+                System.Threading.Thread.Sleep(busyMs);
                 Func<List<XShot>> read = () => All<MultiMaskedTextBox>(dialog).Select(b => b.Tag as XShot)
                     .Where(s => s != null && s.MachineCode == config.MachineTypeValue).ToList();
                 DeviceLine.WaitFor(() => read().Count >= count, "Schüsse");
@@ -74,14 +76,16 @@ namespace ChampionSeries.Tests.MachineCom
             }
         }
 
-        [Fact]
-        public void DisagFullAdapter_ReadsCardOfThreeShots()
+        [Theory]
+        [InlineData(0)]
+        [InlineData(1500)]
+        public void DisagFullAdapter_ReadsCardOfThreeShots(int busyMs)
         {
             using (var line = new DeviceLine("disag", 21, "10.4;25.3;12;-30", "9.7;187.0;-150;210", "10.0;80.5;45;60"))
             {
                 var config = new MachineConfig();
                 config.SetDisagConfig(21, false, 10, 10, 3, MachineConfig.CardFormat.EINZELSCHEIBE, MachineConfig.CardType.LG);
-                var shots = Read(config, 3, line);
+                var shots = Read(config, 3, line, busyMs);
 
                 Assert.Equal(new[] { 0, 1, 2 }, shots.Select(s => s.Number));
                 Assert.Equal(new[] { 10.4m, 9.7m, 10.0m }, shots.Select(s => s.Value));
