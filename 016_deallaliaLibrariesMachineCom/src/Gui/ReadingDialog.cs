@@ -1089,7 +1089,8 @@ namespace de.allalia.Libraries.MachineCom.Gui {
 
         /// <summary>
         /// The returned list is built from the Tag of each shot box, which is the XShot received or
-        /// preloaded. Typing into a box changes only its Text, not its Tag.
+        /// preloaded. Its value is taken from the box's text, so a value typed in counts; an empty
+        /// box counts as 0, as in the sums.
         /// </summary>
         private void Commit_Click(object sender, MouseEventArgs e) {
             if (this.machineConfig.MachineTypeValue == MachineConfig.MachineType.RIKA_EASYSCORE)
@@ -1099,6 +1100,8 @@ namespace de.allalia.Libraries.MachineCom.Gui {
             foreach (Control control in this.panelShotValue.Controls) {
                 if (((MultiMaskedTextBox) control).BackColor == Color.LightGray) // Masked-Box is no Shot-Value
                     continue; // next Control
+                decimal.TryParse(control.Text, out var value);
+                ((XShot) control.Tag).Value = value;
                 this.shots.Add((XShot) control.Tag);
             }
 

@@ -155,6 +155,36 @@ namespace ChampionSeries.Tests.MachineCom
             }
         }
 
+        /// <summary>
+        /// Ends the reading dialog (DISAG, two shot boxes, no shots from the machine) as a person
+        /// does: types the values into the shot boxes, clicks the button; what ReadShots hands back.
+        /// </summary>
+        private static List<XShot> EndReading(int port, string button, params string[] typed)
+        {
+            using (new DeviceLine("disag", port))
+            {
+                var config = new MachineConfig();
+                config.SetDisagConfig(port, false, 2, 2, 1, MachineConfig.CardFormat.EINZELSCHEIBE, MachineConfig.CardType.LG);
+                config.SeriesCount = 1;
+                using (var dialog = new ReadingDialog(config, Starter(), null, true))
+                using (Fixture.RunningProgram.Answer(f => f == dialog, d =>
+                {
+                    var boxes = All<MultiMaskedTextBox>(d).Where(b => !b.ReadOnly).ToList();
+                    for (int i = 0; i < typed.Length; i++)
+                        boxes[i].Text = typed[i];
+                    typeof(Control).GetMethod("OnMouseClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(d.Controls.Find(button, true)[0], new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+                }))
+                    return dialog.ReadShots();
+            }
+        }
+
+        [Fact]
+        public void ReadingDialog_Uebernehmen_HandsBackTheValuesTypedIn()
+        {
+            Assert.Equal(new[] { 9.8m, 10m }, EndReading(25, "btCommit", "9,8", "10").Select(s => s.Value));
+        }
+
         [Fact]
         public void TestDialog_FindsPortTheMachineAnswersOn()
         {
