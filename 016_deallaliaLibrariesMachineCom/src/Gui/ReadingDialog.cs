@@ -1126,7 +1126,7 @@ namespace de.allalia.Libraries.MachineCom.Gui {
         }
 
         private void Cancel_Click(object sender, MouseEventArgs e) {
-            Close();
+            this.Cancel_Click(sender, (EventArgs) e);
         }
 
         /// <summary>

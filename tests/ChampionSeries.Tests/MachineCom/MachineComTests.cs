@@ -186,6 +186,12 @@ namespace ChampionSeries.Tests.MachineCom
         }
 
         [Fact]
+        public void ReadingDialog_Abbrechen_HandsBackNoShots()
+        {
+            Assert.Null(EndReading(26, "btCancel", "9,8"));
+        }
+
+        [Fact]
         public void TestDialog_FindsPortTheMachineAnswersOn()
         {
             using (new DeviceLine("rika", 4))
