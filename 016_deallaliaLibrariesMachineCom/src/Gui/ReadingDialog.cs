@@ -883,9 +883,10 @@ namespace de.allalia.Libraries.MachineCom.Gui {
 
             // Each shot lands in the panel control at index shot.Number. The panel holds shot
             // boxes, series-sum boxes and the total box in the order they were created, so that
-            // index counts all of them.
+            // index counts all of them. Bytes left behind a shot (lines that arrived together)
+            // are read on in the same call, shot by shot.
             var shot = this.machineAdapter.ReceiveShot(this.serialport, machineConfig);
-            if (shot != null) {
+            while (shot != null) {
                 this.AddLogText("#############################################");
                 ((MultiMaskedTextBox) this.panelShotValue.Controls[shot.Number]).Tag = shot;
                 ((MultiMaskedTextBox) this.panelShotValue.Controls[shot.Number]).Text = shot.Value.ToString();
@@ -894,6 +895,7 @@ namespace de.allalia.Libraries.MachineCom.Gui {
 
                 this.shotpic.AddShot(shot);
                 this.CalculateSums();
+                shot = this.serialport.BytesToRead > 0 ? this.machineAdapter.ReceiveShot(this.serialport, machineConfig) : null;
             }
 
             if (this.machineConfig.MachineTypeValue == MachineConfig.MachineType.RIKA_EASYSCORE) {
@@ -1087,7 +1089,8 @@ namespace de.allalia.Libraries.MachineCom.Gui {
 
         /// <summary>
         /// The returned list is built from the Tag of each shot box, which is the XShot received or
-        /// preloaded. Typing into a box changes only its Text, not its Tag.
+        /// preloaded. Its value is taken from the box's text, so a value typed in counts; an empty
+        /// box counts as 0, as in the sums.
         /// </summary>
         private void Commit_Click(object sender, MouseEventArgs e) {
             if (this.machineConfig.MachineTypeValue == MachineConfig.MachineType.RIKA_EASYSCORE)
@@ -1097,6 +1100,8 @@ namespace de.allalia.Libraries.MachineCom.Gui {
             foreach (Control control in this.panelShotValue.Controls) {
                 if (((MultiMaskedTextBox) control).BackColor == Color.LightGray) // Masked-Box is no Shot-Value
                     continue; // next Control
+                decimal.TryParse(control.Text, out var value);
+                ((XShot) control.Tag).Value = value;
                 this.shots.Add((XShot) control.Tag);
             }
 
@@ -1121,7 +1126,7 @@ namespace de.allalia.Libraries.MachineCom.Gui {
         }
 
         private void Cancel_Click(object sender, MouseEventArgs e) {
-            Close();
+            this.Cancel_Click(sender, (EventArgs) e);
         }
 
         /// <summary>
