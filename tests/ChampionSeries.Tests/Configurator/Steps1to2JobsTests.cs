@@ -216,6 +216,26 @@ namespace ChampionSeries.Tests.Configurator
             Assert.Equal(new[] { 102, 103 }, DBAccess.Connection.GetDataTable("SELECT SID FROM CS_TEAM_STARTS WHERE TID=" + tid + " ORDER BY SID").Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["SID"])));
         }
 
+        // s_2 team line-up: a member swapped for an alternative starter, the replacement then cancelled, stays in the team
+        [Fact]
+        public void CancelledReplacementKeepsTheTeam()
+        {
+            EnterStart(1, "12345001", 101, "1");
+            Sql("INSERT INTO CS_PERSONS (PID, name, firstname, birth, sex, AK_birth) VALUES (2, 'Name2', 'Max', '1980-05-01 00:00:00', 0, '10')");
+            Sql("INSERT INTO CS_MEMBERSHIPS (WKP, PID, VID, home) VALUES ('12345002', 2, 12345, 1)");
+            Sql("INSERT INTO CS_STARTS_ALTERNATIVE (DIS_ID, CON_ID, WKP, PRERESULT) SELECT 1, CON_ID, '12345002', 0 FROM CS_STARTS WHERE SID=101");
+            int tid = Int("SELECT TID FROM CS_TEAM_STARTS WHERE SID=101");
+            var dialog = new TeamChangeDialog(tid);
+            dialog.Show();
+            var starts = Field<DataGridView>(dialog, "dgvStarts");
+            Field<DataGridView>(dialog, "dgvTeam").Rows[0].Selected = true;
+            starts.Rows.Cast<DataGridViewRow>().Single(r => ((de.allalia.ChampionSeries.Framework.Objects.ShootingData.Starter2)r.DataBoundItem).IsAlternativeStart).Selected = true;
+            Invoke(dialog, "Change_Click");
+            Assert.Single(Answering(DialogResult.Cancel, () => Invoke(dialog, "Commit_Click")));
+
+            Assert.Equal(1, Int("SELECT count(*) FROM CS_TEAM_STARTS WHERE TID=" + tid + " AND SID=101"));
+        }
+
         // s_2 team line-up: the receipt and its duplicate on one page of the printer (Mono's printer page
         // placed the text 1.39x too far: the duplicate's lower part fell off the page)
         [Fact]

@@ -417,11 +417,6 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_2_S
                  .Where(origStarter => teamStarterList != null && !teamStarterList.Any(currentStarter => currentStarter.SID == origStarter.SID))
                  .ToList();
 
-            foreach (Starter2 del in starterToDelete)
-            {
-                DB_Teams.DeleteStarter(del.SID);
-            }
-
             // see which starters were added to team and have to be insert to database
             var starterToAdd = teamStarterList
                 .Where(newStarter => originalTeam.Starter != null && !originalTeam.Starter.Any(origStarter => origStarter.SID == newStarter.SID))
@@ -432,6 +427,11 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_2_S
                 && MessageBox.Show(this, "Möchten Sie den vorhandenen Starter durch den Ersatzstarter in der Meisterschaft ersetzen? Dabei wird der bisherige Starter gelöscht und dessen Startnummer, Startereinplanung etc. durch den Ersatzstarter übernommen.", "Ersatzstarter einfügen", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.Cancel)
             {
                 return;
+            }
+
+            foreach (Starter2 del in starterToDelete)
+            {
+                DB_Teams.DeleteStarter(del.SID);
             }
 
             foreach (Starter2 newStarter in starterToAdd)
