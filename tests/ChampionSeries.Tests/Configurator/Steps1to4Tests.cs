@@ -222,6 +222,25 @@ namespace ChampionSeries.Tests.Configurator
             Assert.Equal(herren, DB_Startplan.GetSuperContest(ContestControl.Get(LG, 111).CON_ID));
         }
 
+        // s_3: a second-run contest whose second-run settings cannot be read is edited and saved without its second-run tab
+        [Fact]
+        public void UnreadableSecondRunIsReportedOnEdit()
+        {
+            int herren = ContestControl.Get(LG, HERREN).CON_ID;
+            Sql("UPDATE CS_DISCIPLINES SET second_run=1 WHERE DIS_ID=?", LG);
+            Sql("INSERT INTO CS_STARTPLAN2 (CON_ID, startdate) VALUES (?, 'kein Datum')", herren);
+            var step = new StartplanPanel();
+            step.Preload();
+            var list = Field<StartplanListPanel>(step, "pStartplanList");
+            list.DataGrid.SelectedItem = ((List<StartplanElement>)list.DataGrid.DataSource).Single(se => se.CON_ID == herren);
+            Assert.Contains(Answering(DialogResult.OK, () => Invoke(step, "Edit_Click")), t => t.Contains("zweiten Startzeit"));
+
+            Assert.DoesNotContain(Field<TabPage>(step, "tpEdit2ndRun"), Field<TabControl>(step, "tcStartplan").TabPages.Cast<TabPage>());
+            Assert.False(Field<Button>(step, "btEdit").Enabled);
+            Invoke(step, "Commit_Click");      // the first-run edit is still saved
+            Assert.True(Field<Button>(step, "btEdit").Enabled);
+        }
+
         // s_3 refuses more used stands than stands, and a begin that is no time of day
         [Theory]
         [InlineData("9:30", 4, 6)]

@@ -325,9 +325,9 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_3_S
                     // Reading the second-run settings can fail for a misconfigured discipline. In
                     // that case the error is shown and only the second-run tab is dropped, while
                     // the first-run edit stays open.
-                    StartplanEntry sEntry2ndRun = DB_Startplan.GetSecondRun(sEntry.CON_ID);
                     try
                     {
+                        StartplanEntry sEntry2ndRun = DB_Startplan.GetSecondRun(sEntry.CON_ID);
                         sEntry2ndRun.CON_ID = sEntry.CON_ID;
                         sEntry2ndRun.BeforeEditContests =
                             selectedItem.Childs.Select(se => se.CON_ID).ToList();
@@ -381,7 +381,8 @@ namespace de.allalia.ChampionSeries.Modules.Configurator.view.configurator.s_3_S
         private void Commit_Click(object sender, EventArgs e)
         {
             StartplanEntry _controlEntry = this.pEditPanel.StartplanEntry;
-            bool isCuppingSecondRun = DB_Disciplines.IsSecondRunContest(_controlEntry.CON_ID);
+            // Without its tab (dropped in Edit_Click when unreadable) the second run is not saved.
+            bool isCuppingSecondRun = DB_Disciplines.IsSecondRunContest(_controlEntry.CON_ID) && this.tcStartplan.TabPages.Contains(this.tpEdit2ndRun);
 
             // Both lock checks and Save2ndRun run before DB_Startplan.Update. A locked first or
             // second panel aborts the commit before anything is written.
