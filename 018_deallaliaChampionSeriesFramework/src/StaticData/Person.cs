@@ -173,8 +173,8 @@ namespace de.allalia.ChampionSeries.Framework.Objects.StaticData
         }
 
         /// <summary>
-        /// This builds the person element by string concatenation. It requires a home-club
-        /// membership, because the default club_id is read from DefaultMembership.
+        /// This builds the person element by string concatenation. The default club_id is read
+        /// from DefaultMembership; a person without a home club gets club_id 000000, no club.
         /// </summary>
         public string ToStadaXML()
         {
@@ -218,7 +218,7 @@ namespace de.allalia.ChampionSeries.Framework.Objects.StaticData
             strXML += "<member_id>" + this.PID.ToString() + "</member_id>" + Environment.NewLine;
             strXML += "<membershiplist>" + Environment.NewLine;
 
-            sVID = this.DefaultMembership.VID.ToString();
+            sVID = (this.DefaultMembership?.VID ?? 0).ToString();
             // Pads to six digits, for example VID 815 becomes "000815", matching the club_id in
             // Club.ToStadaXML.
             while (sVID.Length < 6)

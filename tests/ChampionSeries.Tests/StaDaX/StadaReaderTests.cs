@@ -70,6 +70,22 @@ namespace ChampionSeries.Tests.StaDaX
         }
 
         [Fact]
+        public void PersonWithoutHomeClub_IsWrittenAndReadAsClubless()
+        {
+            TestLicence.Use("RSB");
+            string dir = Path.Combine(Path.GetTempPath(), "cs_stada_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            File.Copy(Path.Combine(Data, "club.xml"), Path.Combine(dir, "club.xml"));
+            var person = new de.allalia.ChampionSeries.Framework.Objects.StaticData.Person { PID = 14, Lastname = "Ohne", Firstname = "Dora", Birthdate = new DateTime(1985, 1, 2) };
+            File.WriteAllText(Path.Combine(dir, "person.xml"), "<personlist version=\"1\">" + person.ToStadaXML() + "</personlist>");
+            var reader = new XmlStadaReader(dir, null, Classes(), new List<CSClass>(), new List<CSClass>(), new List<CSClass>());
+            reader.GetClubObjects();
+
+            Assert.Equal("Ohne, Dora 0 0000014", reader.GetPersonObjects().Select(p => p.Fullname + " " + p.DefaultMembership.VID + " " + p.DefaultMembership.WKP).Single());
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
         public void XmlStadaReader_MissingFolder_LogsGeneralErrorAndReturnsNull()
         {
             TestLicence.Use("RSB");
