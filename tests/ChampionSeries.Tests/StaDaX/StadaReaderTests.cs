@@ -53,36 +53,37 @@ namespace ChampionSeries.Tests.StaDaX
             Assert.All(reader.LogEntryList, l => Assert.True(l.LogType is LogEntry.LogTypes.ClubError or LogEntry.LogTypes.MemberError));
         }
 
-        [Fact]
-        public void XmlStadaReader_BadAdditionalMembership_KeepsTheNextOne()
+        /// <summary> Reads the given person.xml beside data/StaDaX's club.xml from a folder of their own. </summary>
+        private static List<de.allalia.ChampionSeries.Framework.Objects.StaticData.Person> ReadPersons(string personXml)
         {
             TestLicence.Use("RSB");
             string dir = Path.Combine(Path.GetTempPath(), "cs_stada_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             File.Copy(Path.Combine(Data, "club.xml"), Path.Combine(dir, "club.xml"));
-            File.WriteAllText(Path.Combine(dir, "person.xml"), File.ReadAllText(Path.Combine(Data, "person.xml"))
-                .Replace("<additional_membership>", "<additional_membership><club_id>12003</club_id></additional_membership><additional_membership>"));
+            File.WriteAllText(Path.Combine(dir, "person.xml"), personXml);
             var reader = new XmlStadaReader(dir, null, Classes(), new List<CSClass>(), new List<CSClass>(), new List<CSClass>());
             reader.GetClubObjects();
-
-            Assert.Equal(new[] { 12002, 12001 }, reader.GetPersonObjects()[1].Memberships.Select(m => m.VID));
+            var persons = reader.GetPersonObjects();
             Directory.Delete(dir, true);
+            return persons;
+        }
+
+        [Fact]
+        public void XmlStadaReader_BadAdditionalMembership_KeepsTheNextOne()
+        {
+            var persons = ReadPersons(File.ReadAllText(Path.Combine(Data, "person.xml"))
+                .Replace("<additional_membership>", "<additional_membership><club_id>12003</club_id></additional_membership><additional_membership>"));
+
+            Assert.Equal(new[] { 12002, 12001 }, persons[1].Memberships.Select(m => m.VID));
         }
 
         [Fact]
         public void PersonWithoutHomeClub_IsWrittenAndReadAsClubless()
         {
-            TestLicence.Use("RSB");
-            string dir = Path.Combine(Path.GetTempPath(), "cs_stada_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            File.Copy(Path.Combine(Data, "club.xml"), Path.Combine(dir, "club.xml"));
             var person = new de.allalia.ChampionSeries.Framework.Objects.StaticData.Person { PID = 14, Lastname = "Ohne", Firstname = "Dora", Birthdate = new DateTime(1985, 1, 2) };
-            File.WriteAllText(Path.Combine(dir, "person.xml"), "<personlist version=\"1\">" + person.ToStadaXML() + "</personlist>");
-            var reader = new XmlStadaReader(dir, null, Classes(), new List<CSClass>(), new List<CSClass>(), new List<CSClass>());
-            reader.GetClubObjects();
+            var persons = ReadPersons("<personlist version=\"1\">" + person.ToStadaXML() + "</personlist>");
 
-            Assert.Equal("Ohne, Dora 0 0000014", reader.GetPersonObjects().Select(p => p.Fullname + " " + p.DefaultMembership.VID + " " + p.DefaultMembership.WKP).Single());
-            Directory.Delete(dir, true);
+            Assert.Equal("Ohne, Dora 0 0000014", persons.Select(p => p.Fullname + " " + p.DefaultMembership.VID + " " + p.DefaultMembership.WKP).Single());
         }
 
         [Fact]
