@@ -873,6 +873,9 @@ namespace de.allalia.Libraries.MachineCom.Gui {
 
         private void SerialPort_DataReceived(object sender, SerialDataReceivedEventArgs e) {
             if (InvokeRequired) { Invoke(new SerialDataReceivedEventHandler(this.SerialPort_DataReceived), sender, e); return; }
+            // Handed over, the call may wait until the dialog has closed the port (Commit or Cancel);
+            // bytes that came in behind the last shot are then left unread, as on Windows.
+            if (!this.serialport.IsOpen) return;
             if (this.machineConfig.MachineTypeValue == MachineConfig.MachineType.RIKA_EASYSCORE) {
                 // On Rika the handler is unhooked and the sync timer stopped while a shot is read.
                 // This keeps sync bytes and a second DataReceived call from running during the
