@@ -36,6 +36,7 @@ namespace ChampionSeries.Tests.Printing
                 using (Answer(f => f is PrintPreviewDialog, preview =>
                 {
                     var control = preview.Controls.OfType<PrintPreviewControl>().Single();
+                    control.Refresh(); // Mono's preview makes its pages when it is first painted
                     pages[i] = ((PreviewPageInfo[])typeof(PrintPreviewControl).GetField("page_infos", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(control))?.Length ?? 0;
                     preview.Close();
                 }))
